@@ -1,0 +1,105 @@
+using System;
+using System.Globalization;
+
+public static class ServerClock
+{
+    private static readonly string timestampFormat;
+    private static readonly string keyFormat;
+    private static bool isCalibrated;
+    private static DateTime serverDate;
+    private static int hourOffset;
+    private static int minuteOffset;
+
+    public static void Calibrate(string serverTime)
+    {
+      DateTime now;
+      try
+      {
+        DateTime dateTime = DateTime.Parse(serverTime, (IFormatProvider) CultureInfo.InvariantCulture);
+        now = DateTime.Now;
+        ServerClock.isCalibrated = true;
+        ServerClock.minuteOffset = dateTime.Minute - now.Minute;
+        ServerClock.hourOffset = dateTime.Hour - now.Hour;
+        ServerClock.serverDate = dateTime;
+      }
+      catch (Exception ex)
+      {
+        Logger.LogWarning(ResourceStrings.GetString(102054) + ex?.ToString());
+      }
+    }
+
+    public static DateTime ApplyOffset(DateTime value)
+    {
+      if (!ServerClock.isCalibrated)
+        return value;
+      DateTime date = ServerClock.serverDate;
+      int hour1 = value.Hour;
+      int num1 = hour1 + ServerClock.hourOffset;
+      if (num1 > 23)
+      {
+        num1 = value.Hour;
+        ServerClock.hourOffset = 0;
+      }
+      if (num1 < 0)
+      {
+        num1 = value.Hour;
+        ServerClock.hourOffset = 0;
+      }
+      int minute = value.Minute;
+      int num2 = minute + ServerClock.minuteOffset;
+      if (num2 < 0 || num2 > 59)
+      {
+        num2 = value.Minute;
+        ServerClock.minuteOffset = 0;
+      }
+      return new DateTime(date.Year, date.Month, date.Day, num1, num2, 0);
+    }
+
+    public static string ToUtcKey(DateTime value)
+    {
+      DateTime universalTime = ServerClock.ApplyOffset(value).ToUniversalTime();
+      return universalTime.ToString(ServerClock.keyFormat, (IFormatProvider) CultureInfo.InvariantCulture);
+    }
+
+    public static string CorrectedNowText()
+    {
+      DateTime a = ServerClock.ApplyOffset(DateTime.Now);
+      DateTime universalTime = new DateTime(a.Year, a.Month, a.Day, a.Hour, a.Minute, a.Second, a.Millisecond, DateTimeKind.Local).ToUniversalTime();
+      return universalTime.ToString(ServerClock.timestampFormat, (IFormatProvider) CultureInfo.InvariantCulture);
+    }
+
+    public static string ToUtcText(DateTime value)
+    {
+      DateTime universalTime = value.ToUniversalTime();
+      return universalTime.ToString(ServerClock.timestampFormat, (IFormatProvider) CultureInfo.InvariantCulture);
+    }
+
+    public static string ToUtcTimestamp(DateTime value)
+    {
+      DateTime universalTime = new DateTime(value.Year, value.Month, value.Day, value.Hour, value.Minute, value.Second, value.Millisecond, DateTimeKind.Local).ToUniversalTime();
+      return universalTime.ToString(ResourceStrings.GetString(162660), (IFormatProvider) CultureInfo.InvariantCulture);
+    }
+
+    public static DateTime ParseTimestamp(string text)
+    {
+      return DateTime.ParseExact(text, ResourceStrings.GetString(162449), (IFormatProvider) CultureInfo.InvariantCulture).ToLocalTime();
+    }
+
+    public static string ToUtcDisplay(DateTime value)
+    {
+      return value.ToUniversalTime().ToString(ResourceStrings.GetString(162440), (IFormatProvider) CultureInfo.InvariantCulture);
+    }
+
+    public static DateTime FromUnixSeconds(double seconds)
+    {
+      DateTime utc = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+      DateTime universalTime = utc.AddSeconds(seconds);
+      return universalTime.ToLocalTime();
+    }
+
+    static ServerClock()
+    {
+      ServerClock.timestampFormat = ResourceStrings.GetString(162535);
+      ServerClock.keyFormat = ResourceStrings.GetString(162367);
+    }
+}

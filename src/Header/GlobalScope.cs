@@ -1,0 +1,7 @@
+internal sealed class GlobalScope : Scope
+{
+	public GlobalScope()
+	{
+		this.Name = ScopeNames.Instance[1];
+	}
+}

@@ -1,0 +1,7 @@
+internal sealed class TypeScope : Scope
+{
+	public TypeScope()
+	{
+		this.Name = ScopeNames.Instance[3];
+	}
+}

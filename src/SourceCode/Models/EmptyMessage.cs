@@ -1,0 +1,6 @@
+public class EmptyMessage : MessageBase
+{
+    public EmptyMessage()
+    {
+    }
+}

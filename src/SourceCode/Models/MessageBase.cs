@@ -1,0 +1,8 @@
+public class MessageBase
+{
+    public string Text;
+
+    public MessageBase()
+    {
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+
+sealed class SessionTask : ResumableDownload
+{
+   public SessionTask(string key, Cookie cookie, string path,
+             string label = null)
+      : base(key, cookie, path,
+             label)
+   { }
+
+   public override void Execute()
+   {
+      if (!CanResolve)
+      {
+         LogInfo(ResourceStrings.GetString(147705) + Secret + ResourceStrings.GetString(147472));
+         return;
+      }
+
+      if (!HasEnoughDiskSpace(Secret, totalBytes))
+      {
+         throw new Exception(ResourceStrings.GetString(147468));
+      }
+
+      BinaryValue archive;
+      ApplyResponse(out archive, true);
+      if (archive != null)
+      {
+         ReportArchive(archive);
+      }
+
+      base.Execute();
+      if (IsTerminal)
+      {
+         return;
+      }
+
+      TryInstall(resource.n, TempFilePath, totalBytes, true);
+      lock (Connection.p)
+      {
+         if (!CanResolve)
+         {
+            LogInfo(ResourceStrings.GetString(147705) + Secret + ResourceStrings.GetString(147472));
+            return;
+         }
+
+         if (transferOptions.f)
+         {
+            try
+            {
+               totalBytes = transferOptions.d;
+               CompleteDownload(TempFilePath, Secret);
+            }
+            finally
+            {
+               totalBytes = host.Size;
+            }
+         }
+         else
+         {
+            LongPathFile.MoveFile(TempFilePath, Secret);
+         }
+      }
+
+      SaveLastModified();
+      LogInfo(ResourceStrings.GetString(149403) + Identifier + ResourceStrings.GetString(149426) + Host
+         + ResourceStrings.GetString(149424) + RangeDescription + ResourceStrings.GetString(149254) + Secret);
+   }
+
+   public override void Complete()
+   {
+      if (IsWaiting || IsFailed)
+      {
+         new FileHandle(TempFilePath).Dispose();
+      }
+
+      base.Complete();
+   }
+
+   public override void Pause()
+   {
+      base.Pause();
+      Discard();
+   }
+}

@@ -1,0 +1,6 @@
+internal sealed class AgrSpecialization : ListViewTags<EditorState>
+{
+    public AgrSpecialization()
+    {
+    }
+}

@@ -1,0 +1,4 @@
+internal sealed class PresetEntry : CompositeKey
+{
+    public PresetEntry() => Version = 4;
+}

@@ -1,0 +1,459 @@
+internal sealed class RequestSettings
+{
+	public int RetryCount;
+	public ServerSettings2 ProxyConfig;
+
+    private static readonly System.Net.Security.RemoteCertificateValidationCallback acceptAllCallback = delegate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors errors) { return true; };
+    private static readonly System.Net.Security.RemoteCertificateValidationCallback checkPolicyCallback = delegate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors errors) { return errors == System.Net.Security.SslPolicyErrors.None; };
+
+    public bool AcceptAllCertificates
+	{
+		get
+		{
+			int mode = RetryCount;
+			if (mode == 1)
+			{
+				return false;
+			}
+			if (mode == 2)
+			{
+				return true;
+			}
+			return AppSettings.Instance.Encrypted.k;
+		}
+	}
+
+	public static void ApplyTo(System.Net.HttpWebRequest wr, RequestSettings proxy = null, bool useProxy = true)
+	{
+		bool ignore_ssl;
+		if (proxy != null)
+		{
+			ignore_ssl = proxy.AcceptAllCertificates;
+		}
+		else
+		{
+			ignore_ssl = AppSettings.Instance.Encrypted.k;
+		}
+        System.Net.Security.RemoteCertificateValidationCallback service_point2;
+        if (!ignore_ssl)
+		{
+			service_point2 = checkPolicyCallback;
+		}
+		else
+		{
+			service_point2 = acceptAllCallback;
+		}
+		wr.ServerCertificateValidationCallback = service_point2;
+		wr.Proxy = !useProxy ? null : ProxyFactory.CreateProxy(proxy?.ProxyConfig ?? AppSettings.Instance.PrimaryRootLocation);
+	}
+
+	public string Describe()
+	{
+		System.Text.StringBuilder sb = new System.Text.StringBuilder();
+		string formatString = ResourceStrings.GetString(118671);
+		string key = ResourceStrings.GetString(118712);
+		int retryCount = this.RetryCount;
+		sb.AppendFormat(formatString, key, retryCount);
+		if (ProxyConfig != null)
+		{
+			sb.AppendFormat(ResourceStrings.GetString(118671), ResourceStrings.GetString(118572), ProxyConfig.ToBase64());
+		}
+		return sb.ToString();
+	}
+
+	public static RequestSettings FromXml(System.Xml.XmlNode xmlProxy)
+	{
+		RequestSettings result = new RequestSettings();
+		if (xmlProxy == null)
+		{
+			return result;
+		}
+		System.Xml.XmlElement modeElement = xmlProxy[ResourceStrings.GetString(118614)];
+		int mode;
+		if (int.TryParse(modeElement?.InnerText, out mode) && mode >= 0 && mode <= 2)
+		{
+			result.RetryCount = mode;
+		}
+		if (xmlProxy[ResourceStrings.GetString(118592)] != null)
+		{
+			result.ProxyConfig = ServerSettings2.FromBase64(xmlProxy[ResourceStrings.GetString(118592)].InnerText);
+		}
+		return result;
+    }
+}
+
+internal sealed class BinaryChoices : CaseInsensitiveMap<int> {
+	public static BinaryChoices Instance
+	{
+		get
+		{
+			return instance.Value;
+		}
+	}
+
+	private BinaryChoices() : base(new System.Collections.Generic.Dictionary<int, string>{[0] = ResourceStrings.GetString(118653), [1] = ResourceStrings.GetString(118624)},
+	-1,
+	null) {
+	}
+
+    private static readonly System.Lazy<BinaryChoices> instance = new System.Lazy<BinaryChoices>(() => new BinaryChoices());
+}
+
+internal abstract class DeferredItem : SourceBase
+{
+	private ConfigItem3 cachedTarget;
+
+	private readonly object syncRoot = new object();
+
+	protected ConfigItem3 Target
+	{
+		get
+		{
+			lock (syncRoot)
+			{
+				if (null == cachedTarget)
+				{
+					cachedTarget = EntryStore.FindEntry(TargetName);
+					if (null != cachedTarget)
+					{
+						cachedTarget.Id = base.ak;
+					}
+				}
+				return cachedTarget;
+			}
+		}
+	}
+
+	public override string Title
+	{
+		get
+		{
+			if (null == Target)
+			{
+				return base.Title;
+			}
+			return Target.ElementName;
+		}
+	}
+
+	public override string Description
+	{
+		get
+		{
+			if (null == Target)
+			{
+				return base.Description;
+			}
+			return Target.Suffix;
+		}
+	}
+
+	public override string Category
+	{
+		get
+		{
+			if (null == Target)
+			{
+				return base.Category;
+			}
+			return Target.ExternalKey;
+		}
+	}
+
+	public override string Identifier
+	{
+		get
+		{
+			if (null == Target)
+			{
+				return base.Identifier;
+			}
+			return Target.SchemaName;
+		}
+	}
+
+	public override bool IsEnabled
+	{
+		get
+		{
+			if (null == Target)
+			{
+				return base.IsEnabled;
+			}
+			return Target.IsComposite;
+		}
+	}
+
+	public override bool IsVisible
+	{
+		get
+		{
+			if (null == Target)
+			{
+				return base.IsVisible;
+			}
+			return Target.IsExclusive;
+		}
+	}
+
+	public override CompositeKey[] Children
+	{
+		get
+		{
+			if (null == Target)
+			{
+				return base.Children;
+			}
+			return Target.Entries;
+		}
+	}
+
+	public string TargetName;
+
+	public override bool Contains(string propertyName)
+	{
+		if (null == this.Target)
+		{
+			return base.Contains(propertyName);
+		}
+		return this.Target.DiffersFrom(propertyName);
+	}
+
+	public override string Lookup(string propertyName)
+	{
+		if (null == Target)
+		{
+			return base.Lookup(propertyName);
+		}
+		return Target.Lookup(propertyName);
+	}
+
+	public override string Resolve(string propertyName)
+	{
+		if (null == Target)
+		{
+			return base.Resolve(propertyName);
+		}
+		return Target.Encode(propertyName);
+	}
+}
+
+internal abstract class UrlItem : SourceBase {
+	protected static bool IsSupportedPrefix(string url)
+	{
+		if (url == null)
+		{
+			return false;
+		}
+		return url.StartsWith(ResourceStrings.GetString(118704), System.StringComparison.InvariantCultureIgnoreCase);
+	}
+
+	protected static ConfigItem3 CreateResolver(string url, bool useFallback)
+	{
+		if (!IsSupportedPrefix(url))
+		{
+			return null;
+		}
+		if (!useFallback)
+		{
+			return new DefaultHandler();
+		}
+		return new FallbackHandler();
+	}
+
+	protected virtual ConfigItem3 Delegate
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	public override string Title
+	{
+		get
+		{
+			if (null == Delegate)
+			{
+				return base.Title;
+			}
+			return Delegate.ElementName;
+		}
+	}
+
+	public override string Description
+	{
+		get
+		{
+			if (null == Delegate)
+			{
+				return base.Description;
+			}
+			return Delegate.Suffix;
+		}
+	}
+
+	public override string Category
+	{
+		get
+		{
+			if (null == Delegate)
+			{
+				return base.Category;
+			}
+			return Delegate.ExternalKey;
+		}
+	}
+
+	public override string Identifier
+	{
+		get
+		{
+			if (null == Delegate)
+			{
+				return base.Identifier;
+			}
+			return Delegate.SchemaName;
+		}
+	}
+
+	public override bool IsEnabled
+	{
+		get
+		{
+			if (null == Delegate)
+			{
+				return base.IsEnabled;
+			}
+			return Delegate.IsComposite;
+		}
+	}
+
+	public override bool IsVisible
+	{
+		get
+		{
+			if (null == Delegate)
+			{
+				return base.IsVisible;
+			}
+			return Delegate.IsExclusive;
+		}
+	}
+
+	public override CompositeKey[] Children
+	{
+		get
+		{
+			if (null == Delegate)
+			{
+				return base.Children;
+			}
+			return Delegate.Entries;
+		}
+	}
+
+	public override bool Contains(string propertyName)
+	{
+		if (null == Delegate)
+		{
+			return base.Contains(propertyName);
+		}
+		return Delegate.DiffersFrom(propertyName);
+	}
+
+	public override string Lookup(string propertyName)
+	{
+		ConfigItem3 item = Delegate;
+		if (null == item)
+		{
+			return base.Lookup(propertyName);
+		}
+		item.isOptional = goz;
+		return item.Lookup(propertyName);
+	}
+
+	public override string Resolve(string propertyName)
+	{
+		if (null == Delegate)
+		{
+			return base.Resolve(propertyName);
+		}
+		return Delegate.Encode(propertyName);
+	}
+}
+
+internal class CompositeKey {
+	public int Version = 4;
+	public string Key;
+	public System.Collections.Generic.Dictionary<Category, System.Collections.Generic.Dictionary<int, float>> Weights = new System.Collections.Generic.Dictionary<Category, System.Collections.Generic.Dictionary<int, float>>();
+	public string Label;
+
+	public override bool Equals(object obj)
+	{
+		if (obj == null)
+		{
+			return false;
+		}
+        bool result;
+        if ((object)this == obj)
+		{
+			result = true;
+		}
+		else
+		{
+			result = ((obj.GetType() == GetType()) ? MembersEqual(obj as CompositeKey) : false);
+        }
+		return result;
+	}
+
+	public bool IsEqualTo(CompositeKey other)
+	{
+		if ((other as object) == null)
+		{
+			return false;
+		}
+		if ((object)this == (object)other)
+		{
+			return true;
+		}
+		return MembersEqual(other);
+	}
+
+	private bool MembersEqual(CompositeKey other)
+	{
+		if (Version == other.Version && string.Equals(Key, other.Key) && string.Equals(Label, other.Label))
+		{
+			return System.Linq.Enumerable.SequenceEqual(Weights, other.Weights);
+		}
+		return false;
+	}
+
+	public override int GetHashCode()
+	{
+		unchecked
+		{
+			int hash = (int)2166136261u;
+			hash = (hash * 16777619) ^ Version.GetHashCode();
+			hash = (hash * 16777619) ^ ((Key == null) ? 0 : Key.GetHashCode());
+			hash = (hash * 16777619) ^ ((Label == null) ? 0 : Label.GetHashCode());
+			hash = (hash * 16777619) ^ ((Weights == null) ? 0 : Weights.GetHashCode());
+			return hash;
+		}
+	}
+
+	public static bool operator ==(CompositeKey _set1, CompositeKey _set2)
+	{
+		int operator2 = ((object)_set1 == null) ? 1 : 0;
+		if (operator2 == 0)
+		{
+			return _set1.IsEqualTo(_set2);
+		}
+		return (object)_set2 == null;
+	}
+
+	public static bool operator !=(CompositeKey _set1, CompositeKey _set2)
+	{
+		return !(_set1 == _set2);
+	}
+}

@@ -1,0 +1,13 @@
+namespace cylelin.lib
+{
+    public enum TaskState
+    {
+        Queued,
+        Running,
+        Stopped,
+        Canceled,
+        Failed,
+        Succeded,
+        Unknown
+    }
+}

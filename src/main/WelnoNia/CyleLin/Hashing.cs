@@ -1,0 +1,3 @@
+static class StringUtil
+{
+};

@@ -1,0 +1,6 @@
+using System;
+
+internal sealed class ItemEventArgs : EventArgs
+{
+    public NameValueEntry Item;
+}

@@ -1,0 +1,34 @@
+using System.Windows.Forms;
+using System.Drawing;
+
+sealed class TitledGroupBox : GroupBox
+{
+    protected override void OnPaint(PaintEventArgs a)
+    {
+        if (AppSettings.Instance.UsesCompactLayout)
+        {
+            int top = DpiScaling.ScaleValue(7, this.DeviceDpi);
+            int titleLeft = DpiScaling.ScaleValue(7, this.DeviceDpi);
+            int textLeft = DpiScaling.ScaleValue(12, this.DeviceDpi); // for text
+            int bottom = DpiScaling.ScaleValue(2, this.DeviceDpi);
+
+            using (var borderPen = new Pen(Enabled ? ThemeColors.n : ThemeColors.o))
+                a.Graphics.DrawRectangle(
+                    borderPen,
+                    0, top, Width - 1, Height - top - bottom);
+
+            var textSize = System.Windows.Forms.TextRenderer.MeasureText(this.Text, this.Font);
+
+            using (var backBrush = new SolidBrush(ThemeColors.b))
+                a.Graphics.FillRectangle(backBrush,
+                    titleLeft, 0, textSize.Width,
+                    textSize.Height);
+
+            using (var textBrush = new SolidBrush(Enabled ? ThemeColors.c : ThemeColors.k))
+                a.Graphics.DrawString(Text, Font, textBrush, textLeft,
+                    0);
+        } else {
+            base.OnPaint(a);
+        }
+    }
+}

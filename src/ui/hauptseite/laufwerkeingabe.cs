@@ -1,0 +1,25 @@
+sealed partial class SettingsDialog5 : SettingsPanel3
+{
+    public SettingsDialog5()
+    {
+        hostForm = new BaseForm
+        {
+            Caption = Endpoints.ItemLinks.ItemActions.ArchiveAll
+        };
+
+        InitializeComponent();
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
+        base.Dispose(disposing);
+    }
+}

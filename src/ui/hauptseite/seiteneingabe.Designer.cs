@@ -1,0 +1,4 @@
+partial class SettingsSelector
+{
+    private System.ComponentModel.IContainer components = null;
+}

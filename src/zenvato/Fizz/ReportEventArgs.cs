@@ -1,0 +1,6 @@
+using System;
+
+public class ReportEventArgs : EventArgs
+{
+    public string Text;
+}
