@@ -40,7 +40,7 @@ internal sealed class BrowserForm : StatusDialog {
 
     void LoadDescription() {
         ItemListOperation lga = new ItemListOperation(this.BucketName);
-        BackgroundRunner.s(lga, new EventHandler(Controller));
+        BackgroundRunner.RunAsync(lga, new EventHandler(Controller));
     }
 
     private void Controller(object sender, EventArgs e) {
@@ -66,7 +66,7 @@ internal sealed class BrowserForm : StatusDialog {
 
     private void LoadHosts() {
         var lga = new PairFetchOperation(this.BucketName, SelectedFileName);
-        BackgroundRunner.s(lga, new EventHandler(GM));
+        BackgroundRunner.RunAsync(lga, new EventHandler(GM));
     }
 
     private void GM(object sender, EventArgs e) {
@@ -138,11 +138,11 @@ internal sealed class BrowserForm : StatusDialog {
             Text = ResourceStrings.GetString(41427),
             ShortcutKeys = Keys.C | Keys.Control
         };
-        copyItem.f = () => ImageArrayCatalog.ImageArray01;
+        copyItem.ImagesProvider = () => ImageArrayCatalog.ImageArray01;
         copyItem.Enabled = true;
-        copyItem.c += new EventHandler(this.ButtonUpload);
+        copyItem.ClickHandler += new EventHandler(this.ButtonUpload);
         ContextMenu menu = new ContextMenu();
-        menu.d = new AppMenuItem[] { copyItem };
+        menu.MenuItems = new AppMenuItem[] { copyItem };
         listingListView.ContextMenuStrip = menu;
     }
 
@@ -289,7 +289,7 @@ internal sealed class BrowserForm : StatusDialog {
         // closeButton
         // 
         this.closeButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        this.closeButton.f = 1;
+        this.closeButton.IconIndex = 1;
         this.closeButton.Location = new System.Drawing.Point(601, 609);
         this.closeButton.Margin = new System.Windows.Forms.Padding(4);
         this.closeButton.Name = "closeButton";
@@ -412,9 +412,9 @@ internal sealed class BrowserForm : StatusDialog {
         this.helpLink.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
         this.helpLink.AutoSize = true;
         this.helpLink.BackColor = System.Drawing.SystemColors.Control;
-        ((TextLabel)this.helpLink).b = true;
+        ((TextLabel)this.helpLink).AutoUnderline = true;
         this.helpLink.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(38)))), ((int)(((byte)(135)))), ((int)(((byte)(200)))));
-        this.helpLink.f = System.Drawing.Color.FromArgb(((int)(((byte)(38)))), ((int)(((byte)(135)))), ((int)(((byte)(200)))));
+        this.helpLink.HoverColor = System.Drawing.Color.FromArgb(((int)(((byte)(38)))), ((int)(((byte)(135)))), ((int)(((byte)(200)))));
         this.helpLink.Location = new System.Drawing.Point(629, 9);
         this.helpLink.Margin = new System.Windows.Forms.Padding(0);
         this.helpLink.Name = "helpLink";
@@ -423,7 +423,7 @@ internal sealed class BrowserForm : StatusDialog {
         this.helpLink.TabIndex = 46;
         this.helpLink.TabStop = true;
         this.helpLink.Text = "Close";
-        this.helpLink.g = "";
+        this.helpLink.HelpTopic = "";
         this.helpLink.UseMnemonic = false;
         // 
         // BrowserForm

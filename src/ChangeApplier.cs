@@ -24,7 +24,7 @@ internal sealed class ChangeApplier : BaseRequest
             return;
         }
         this.LogDisplay();
-        this.Send(null);
+        this.SendDelete(null);
         this.LogAndSetInfo(string.Concat(ResourceStrings.GetString(158660), Identifier));
     }
 }

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 sealed class ColumnListEditor : ItemListForm {
-    protected override int FieldCount {
+    protected override int EntryKind {
         get {
             return 4;
         }
@@ -21,25 +21,25 @@ sealed class ColumnListEditor : ItemListForm {
         }
     }
 
-    protected override string NameLabel {
+    protected override string DialogTitle {
         get {
             return ResourceStrings.GetString(19694);
         }
     }
 
-    protected override string GroupLabel {
+    protected override string HeaderText {
         get {
             return ResourceStrings.GetString(19488);
         }
     }
 
-    protected override string EmptyText {
+    protected override string DescriptionText {
         get {
             return ResourceStrings.GetString(19524);
         }
     }
 
-    protected override string HelpText {
+    protected override string HelpTopic {
         get {
             return Endpoints.HomeLinks.Index;
         }

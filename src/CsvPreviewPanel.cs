@@ -477,13 +477,13 @@ internal static class CsvPreviewPanel
 
         if (AppSettings.Instance.UsesCompactLayout)
         {
-            using (SolidBrush brush = new SolidBrush(selected ? ThemeColors.f : ThemeColors.p))
+            using (SolidBrush brush = new SolidBrush(selected ? ThemeColors.SelectionBackColor : ThemeColors.p))
                 e.Graphics.FillRectangle(brush, headerRect);
         }
 
         StringFormat format = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
         using (SolidBrush brush = new SolidBrush(AppSettings.Instance.UsesCompactLayout
-            ? (selected ? ThemeColors.e : ThemeColors.c)
+            ? (selected ? ThemeColors.e : ThemeColors.TextColor)
             : SystemColors.ControlText))
             e.Graphics.DrawString(text, view.Font, brush, headerRect, format);
 

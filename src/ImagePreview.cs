@@ -49,7 +49,7 @@ internal static class ImagePreview
         AppMenuItem firstMenuItem = new AppMenuItem
         {
             Text = ResourceStrings.GetString(107737),
-            ImageProvider = () => ImageArrayCatalog.ImageArray01
+            ImagesProvider = () => ImageArrayCatalog.ImageArray01
         };
         firstMenuItem.ClickHandler = delegate
         {
@@ -58,17 +58,17 @@ internal static class ImagePreview
         AppMenuItem fourthMenuItem = new AppMenuItem
         {
             Text = ResourceStrings.GetString(107749),
-            ImageProvider = () => ImageArrayCatalog.ImageArray01
+            ImagesProvider = () => ImageArrayCatalog.ImageArray01
         };
         fourthMenuItem.ClickHandler = delegate
         {
             LoadedImage loaded = CurrentImage;
-            ClipboardHelper.CopyText(loaded == null ? null : loaded.Path);
+            ClipboardHelper.CopyText(loaded == null ? null : loaded.ObjectPath);
         };
         AppMenuItem secondMenuItem = new AppMenuItem
         {
             Text = ResourceStrings.GetString(107541),
-            ImageProvider = () => IconSets.FirstIconSet
+            ImagesProvider = () => IconSets.FirstIconSet
         };
         secondMenuItem.ClickHandler = delegate
         {
@@ -77,7 +77,7 @@ internal static class ImagePreview
         AppMenuItem thirdMenuItem = new AppMenuItem
         {
             Text = ResourceStrings.GetString(107547),
-            ImageProvider = () => IconSets.SecondIconSet
+            ImagesProvider = () => IconSets.SecondIconSet
         };
         thirdMenuItem.ClickHandler = delegate
         {
@@ -86,7 +86,7 @@ internal static class ImagePreview
         AppMenuItem fifthMenuItem = new AppMenuItem
         {
             Text = ResourceStrings.GetString(107574),
-            ImageProvider = () => IconSets.ThirdIconSet,
+            ImagesProvider = () => IconSets.ThirdIconSet,
             ShortcutKeyDisplayString = ResourceStrings.GetString(107605)
         };
         fifthMenuItem.ClickHandler = delegate
@@ -96,7 +96,7 @@ internal static class ImagePreview
         AppMenuItem sixthMenuItem = new AppMenuItem
         {
             Text = ResourceStrings.GetString(107603),
-            ImageProvider = () => IconSets.FourthIconSet,
+            ImagesProvider = () => IconSets.FourthIconSet,
             ShortcutKeyDisplayString = ResourceStrings.GetString(107610)
         };
         sixthMenuItem.ClickHandler = delegate
@@ -116,7 +116,7 @@ internal static class ImagePreview
         AppMenuItem pathInfoItem = new AppMenuItem
         {
             Text = ResourceStrings.GetString(107608),
-            ImageProvider = () => ImageArrayCatalog.ImageArray01
+            ImagesProvider = () => ImageArrayCatalog.ImageArray01
         };
         pathInfoItem.ClickHandler = delegate
         {
@@ -125,7 +125,7 @@ internal static class ImagePreview
         AppMenuItem sizeInfoItem = new AppMenuItem
         {
             Text = ResourceStrings.GetString(107593),
-            ImageProvider = () => ImageArrayCatalog.ImageArray01
+            ImagesProvider = () => ImageArrayCatalog.ImageArray01
         };
         sizeInfoItem.ClickHandler = delegate
         {
@@ -135,7 +135,7 @@ internal static class ImagePreview
         AppMenuItem detailedInfoItem = new AppMenuItem
         {
             Text = ResourceStrings.GetString(107619),
-            ImageProvider = () => ImageArrayCatalog.ImageArray01
+            ImagesProvider = () => ImageArrayCatalog.ImageArray01
         };
         detailedInfoItem.ClickHandler = delegate
         {

@@ -25,6 +25,12 @@ internal abstract partial class ItemListForm : MainForm6
     protected abstract bool TryCreateEntry(out StorageEntry anEntry);
     protected abstract bool TryEditEntry(ref StorageEntry anEntry);
     protected abstract ColumnHeader[] GetColumnHeaders();
+    protected abstract int EntryKind { get; }
+    protected abstract Image DefaultImage { get; }
+    protected abstract string DialogTitle { get; }
+    protected abstract string HeaderText { get; }
+    protected abstract string DescriptionText { get; }
+    protected abstract string HelpTopic { get; }
 
     protected virtual Image[] DefaultImages
     {
@@ -80,7 +86,7 @@ internal abstract partial class ItemListForm : MainForm6
 
     private void AddNewEntry()
     {
-        if (!AppState.IsRegistered && mListView.Items.Count >= 5)
+        if (!AppState.IsLicensed && mListView.Items.Count >= 5)
         {
             MessageHelper.Show(ResourceStrings.GetString(27819), ResourceStrings.GetString(27890));
             return;
@@ -119,7 +125,7 @@ internal abstract partial class ItemListForm : MainForm6
 
     private void InitializeView()
     {
-        mPictureBoxIcon.Image = HeaderImage;
+        mPictureBoxIcon.Image = DefaultImage;
         Text = DialogTitle;
         mLabelHeader.Text = HeaderText;
         mLabelDescription.Text = DescriptionText;

@@ -50,7 +50,7 @@ internal sealed class ItemSaver : BaseRequest
         {
             WorkerPool.TryExecute(new FeatureRemoveJob(Identifier));
         }
-        if (this.options.Data.IsEnabled && this.options.Data.AutoApply)
+        if (this.options.Data.IsEnabled && this.options.Data.IsLimited)
         {
             WorkerPool.TryExecute(new ApplyThrottleTask(Identifier, this.options.Data));
         }

@@ -131,7 +131,7 @@ internal sealed class OptionsForm3 : MainForm6
         // btnOk
         // 
         this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        this.btnOk.ImageKind = 1;
+        this.btnOk.IconIndex = 1;
         this.btnOk.Location = new System.Drawing.Point(408, 491);
         this.btnOk.Margin = new System.Windows.Forms.Padding(4);
         this.btnOk.Name = "btnOk";
@@ -144,7 +144,7 @@ internal sealed class OptionsForm3 : MainForm6
         // btnCancel
         // 
         this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        this.btnCancel.ImageKind = 2;
+        this.btnCancel.IconIndex = 2;
         this.btnCancel.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
         this.btnCancel.Location = new System.Drawing.Point(516, 491);
         this.btnCancel.Margin = new System.Windows.Forms.Padding(4);

@@ -178,7 +178,7 @@ internal sealed class MainForm: MainForm6 {
         this.SuspendLayout();
         // defaultDirectoryButton
         this.defaultDirectoryButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-        this.defaultDirectoryButton.f = 5;
+        this.defaultDirectoryButton.IconIndex = 5;
         this.defaultDirectoryButton.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
         this.defaultDirectoryButton.Location = new System.Drawing.Point(13, 200);
         this.defaultDirectoryButton.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
@@ -190,7 +190,7 @@ internal sealed class MainForm: MainForm6 {
         this.defaultDirectoryButton.UseVisualStyleBackColor = true;
         // fileBinButton
         this.fileBinButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-        this.fileBinButton.f = 8;
+        this.fileBinButton.IconIndex = 8;
         this.fileBinButton.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
         this.fileBinButton.Location = new System.Drawing.Point(13, 244);
         this.fileBinButton.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
@@ -202,7 +202,7 @@ internal sealed class MainForm: MainForm6 {
         this.fileBinButton.UseVisualStyleBackColor = true;
         // altBinButton
         this.altBinButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-        this.altBinButton.f = 2;
+        this.altBinButton.IconIndex = 2;
         this.altBinButton.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
         this.altBinButton.Location = new System.Drawing.Point(13, 288);
         this.altBinButton.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
@@ -299,7 +299,7 @@ internal sealed class MainForm: MainForm6 {
         this.prefixTextBox.Visible = false;
         // okButton
         this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        this.okButton.f = 1;
+        this.okButton.IconIndex = 1;
         this.okButton.Location = new System.Drawing.Point(456, 200);
         this.okButton.Name = "li";
         this.okButton.Size = new System.Drawing.Size(90, 36);
@@ -310,7 +310,7 @@ internal sealed class MainForm: MainForm6 {
         this.okButton.Visible = false;
         // cancelButton
         this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        this.cancelButton.f = 2;
+        this.cancelButton.IconIndex = 2;
         this.cancelButton.Location = new System.Drawing.Point(552, 200);
         this.cancelButton.Name = "lj";
         this.cancelButton.Size = new System.Drawing.Size(90, 36);

@@ -34,7 +34,7 @@ internal sealed class ManifestTransferJob : TransferJob {
 
   public string Release() => $"{ResourceStrings.GetString(131445)}" + string.Join(null, headers.Select(header => header.a())) + ResourceStrings.GetString(131216);
 
-  public static RequestHeader[] ParseManifest(string text) => XmlLoader.c(text).sz_.Select(node => RequestHeader.FromXml(node)).ToArray();
+  public static RequestHeader[] ParseManifest(string text) => XmlLoader.CreateXmlDocument(text).Nodes.Select(node => RequestHeader.FromXml(node)).ToArray();
 
   private void AddHeader(RequestHeader header) => AddFormEntry(header);
 }

@@ -79,7 +79,7 @@ internal sealed partial class ReportForm
             // 
             // btnCopy
             // 
-            this.btnCopy.f = 4;
+            this.btnCopy.IconIndex = 4;
             this.btnCopy.Location = new System.Drawing.Point(0, 270);
             this.btnCopy.Margin = new System.Windows.Forms.Padding(4);
             this.btnCopy.Name = ResourceStrings.GetString(85364);

@@ -208,12 +208,12 @@ internal sealed class ServerBrowserForm : StatusDialog
     {
         return new ContextMenu
         {
-            d = new ToolStripItem[]
+            MenuItems = new ToolStripItem[]
             {
                 new AppMenuItem {
                     Text = ResourceStrings.GetString(92000), 
-                    f = () => ImageArrayCatalog.ImageArray40, 
-                    c = (sender, e) =>
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray40, 
+                    ClickHandler = (sender, e) =>
                     {
                         var dialog = new SaveFileDialog
                         {
@@ -271,7 +271,7 @@ internal sealed class ServerBrowserForm : StatusDialog
         SuspendLayout();
 
         btCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        btCancel.f = 1;
+        btCancel.IconIndex = 1;
         btCancel.Location = new Point(580, 459);
         btCancel.Margin = new Padding(4);
         btCancel.Name = ResourceStrings.GetString(91868);
@@ -282,7 +282,7 @@ internal sealed class ServerBrowserForm : StatusDialog
         btCancel.UseVisualStyleBackColor = true;
 
         btRefresh.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-        btRefresh.f = 9;
+        btRefresh.IconIndex = 9;
         btRefresh.Location = new Point(13, 459);
         btRefresh.g = 24;
         btRefresh.Margin = new Padding(4);
@@ -296,7 +296,7 @@ internal sealed class ServerBrowserForm : StatusDialog
 
         btOpenAndCheckAll.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         btOpenAndCheckAll.Enabled = false;
-        btOpenAndCheckAll.f = 1;
+        btOpenAndCheckAll.IconIndex = 1;
         btOpenAndCheckAll.Location = new Point(241, 459);
         btOpenAndCheckAll.g = 24;
         btOpenAndCheckAll.Margin = new Padding(4);

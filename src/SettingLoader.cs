@@ -10,7 +10,7 @@ internal sealed class SettingLoader : BaseRequest
 
     public string Resolved
     {
-        get { return this.session.Resolve(this.Value); }
+        get { return this.session.Encode(this.Value); }
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ internal sealed class SettingLoader : BaseRequest
         this.LogDisplay();
         this.Value = StringStore.Instance.Contains(this.session, Identifier)
             ? StringStore.Instance.GetOrAdd(this.session, Identifier)
-            : XmlLoader.Parse(this.FetchWithKey(null, null)).InnerText;
+            : XmlLoader.CreateXmlDocument(this.FetchWithKey(null, null)).InnerText;
         if (string.IsNullOrEmpty(this.Value))
         {
             this.Value = this.session.Settings.DefaultValue;

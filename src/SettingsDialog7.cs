@@ -35,10 +35,10 @@ this.descriptionLabel.Size = new System.Drawing.Size(162, 16);this.descriptionLa
 this.titleLabel.Font = new System.Drawing.Font(ResourceStrings.GetString(95299), 10.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
 this.titleLabel.Location = new System.Drawing.Point(79, 15);this.titleLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);this.titleLabel.Name = ResourceStrings.GetString(42980);
 this.titleLabel.Size = new System.Drawing.Size(186, 16);this.titleLabel.TabIndex = 14;this.titleLabel.Text = ResourceStrings.GetString(42756);this.cancelButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
-this.cancelButton.IconKind = ButtonIcon.Cancel;this.cancelButton.Location = new System.Drawing.Point(548, 623);this.cancelButton.Margin = new System.Windows.Forms.Padding(4);this.cancelButton.Name = ResourceStrings.GetString(42861);
+this.cancelButton.IconIndex = 2;this.cancelButton.Location = new System.Drawing.Point(548, 623);this.cancelButton.Margin = new System.Windows.Forms.Padding(4);this.cancelButton.Name = ResourceStrings.GetString(42861);
 this.cancelButton.Size = new System.Drawing.Size(100, 36);this.cancelButton.TabIndex = 5;this.cancelButton.Text = ResourceStrings.GetString(98211);this.cancelButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
 this.cancelButton.UseVisualStyleBackColor = true;this.okButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
-this.okButton.IconKind = ButtonIcon.Ok;this.okButton.Location = new System.Drawing.Point(392, 623);this.okButton.Margin = new System.Windows.Forms.Padding(4);this.okButton.Name = ResourceStrings.GetString(98260);
+this.okButton.IconIndex = 1;this.okButton.Location = new System.Drawing.Point(392, 623);this.okButton.Margin = new System.Windows.Forms.Padding(4);this.okButton.Name = ResourceStrings.GetString(98260);
 this.okButton.Size = new System.Drawing.Size(148, 36);this.okButton.TabIndex = 4;this.okButton.Text = ResourceStrings.GetString(98253);this.okButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
 this.okButton.UseVisualStyleBackColor = true;
  this.separatorLine.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
@@ -108,5 +108,5 @@ this.PerformLayout();}private void OnNewHelpClick(object sender,System.EventArgs
  private void OnLevelCheckedChanged(object sender,System.EventArgs e){this.UpdateLevelControls();}private void OnPasswordCheckedChanged(object sender,System.EventArgs e){this.UpdatePasswordControls();if(this.passwordCheckBox.Checked) {this.passwordTextBox.Focus(); } }
  private void OnLevelValueChanged(object sender,System.EventArgs e){this.UpdateLevelValueLabel();}private void OnMethodChanged(object sender,System.EventArgs e){this.UpdateLevelControls();}
  private void OnOkClick(object sender,System.EventArgs e){this.CloseWithResult(System.Windows.Forms.DialogResult.OK);}private void OnCancelClick(object sender,System.EventArgs e){this.CloseWithResult(System.Windows.Forms.DialogResult.Cancel);}
- private void OnLevelValueLimited(object sender,System.EventArgs e){if(!AppState.IsProEdition){if(this.levelTrackBar.Value != 6) { MessageHelper.ShowInfo(ResourceStrings.GetString(91806),ResourceStrings.GetString(91859)); this.levelTrackBar.Value = 6; } }}
+ private void OnLevelValueLimited(object sender,System.EventArgs e){if(!AppState.IsLicensed){if(this.levelTrackBar.Value != 6) { MessageHelper.ShowInfo(ResourceStrings.GetString(91806),ResourceStrings.GetString(91859)); this.levelTrackBar.Value = 6; } }}
 }

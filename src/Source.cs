@@ -1,6 +1,6 @@
 using System.Linq;
 
-internal abstract class BaseRequest {
+internal abstract partial class BaseRequest {
     public          System.EventHandler Completed;
     public          RequestSettings     Cookies;
     private         bool                connectionReleased;
@@ -79,7 +79,7 @@ internal abstract class BaseRequest {
     protected BaseRequest() {
         this.instanceId = System.Threading.Interlocked.Increment(ref BaseRequest.instanceCounter);
         try {
-            this.maxAttempts = (uint)AppSettings.Instance.RetryLimit.i;
+            this.maxAttempts = (uint)AppSettings.Instance.RetryLimit.IntValue;
         } catch {
         }
         BaseRequest.ConfigureNetwork();
@@ -269,15 +269,15 @@ internal abstract class BaseRequest {
         if (values == null) {
             return false;
         }
-        return DictionaryHelper.l(values, name);
+        return DictionaryHelper.HasKey(values, name);
     }
     private bool UsesFixedHost {
         get {
             return
                 this.session.IsExclusive &&
                 this.session.Visible &&
-                (this is TransferBase || this is ResumableDownload) &&
-                InputValidator.d(this.Identifier) &&
+                (this is RemoteDocumentBase || this is ResumableDownload) &&
+                InputValidator.IsDnsCompatible(this.Identifier) &&
                 0 == IntStore.Instance.GetOrAdd(this.session, this.Identifier);
         }
     }
@@ -352,7 +352,7 @@ internal abstract class BaseRequest {
     private string ResolvePrefix() {
         if(2 == this.session.MaxCount)return null;
         if(4 == this.session.MaxCount) {
-            if(!this.UsesStoredPrefix)return this.session.PrimaryEntry.gqt;
+            if(!this.UsesStoredPrefix)return this.session.PrimaryEntry.Key;
             return StringStore.Instance.GetOrAdd(this.session, this.Identifier);
         }
         throw new System.Exception(ResourceStrings.GetString(257186));
@@ -395,7 +395,7 @@ internal abstract class BaseRequest {
                 this.RemoveFormValue(ResourceStrings.GetString(250780));
         }
         
-        bool flagged = TiStore.Instance.GetOrAdd(this.session, this.Identifier).c;
+        bool flagged = TiStore.Instance.GetOrAdd(this.session, this.Identifier).IsOn;
         if (flagged) {
             this.AddFormValue(ResourceStrings.GetString(250754), ResourceStrings.GetString(250814));
         }
@@ -424,8 +424,8 @@ internal abstract class BaseRequest {
         this.AddFormValue(ResourceStrings.GetString(250660), ServerClock.ToUtcTimestamp(now));
         this.PutFormValue(ResourceStrings.GetString(250681), CommonExtensions.GetHostAndPort(uri));
         this.AddFormValue(ResourceStrings.GetString(250638), bodyHash);
-        if (!string.IsNullOrEmpty(this.session.Category)) {
-            this.AddFormValue(ResourceStrings.GetString(250665), this.session.Category);
+        if (!string.IsNullOrEmpty(this.session.SecurityToken)) {
+            this.AddFormValue(ResourceStrings.GetString(250665), this.session.SecurityToken);
         }
         this.AddFormValue(ResourceStrings.GetString(250692), Signer.CreateAuthorization(this.session, prefix, ResourceStrings.GetString(250742), method, uri, this.Headers, now, this.FormData, bodyHash));
         this.RemoveFormValue(ResourceStrings.GetString(250681));
@@ -608,13 +608,13 @@ internal abstract class BaseRequest {
         
         if (ResourceStrings.GetString(250142) == this.statusText && this.session is SourceBase source)
         {
-            source.l();
+            source.ResetToken();
         }
     }
     private void ParseXmlError(string text) {
         ClientSession client = null;
         try {
-            System.Xml.XmlElement root = XmlLoader.c(text).sy_;
+            System.Xml.XmlElement root = XmlLoader.CreateXmlDocument(text).Root;
             if (root[ResourceStrings.GetString(250203)] != null) {
                 this.statusText = root[ResourceStrings.GetString(250203)].InnerText;
             }
@@ -647,7 +647,7 @@ internal abstract class BaseRequest {
                     StringStore.Instance.Store(this.session, this.Identifier, root[ResourceStrings.GetString(249883)].InnerText);
                     client = this.session as ClientSession;
                     if ((null != client))
-                        client.aq.h = root[ResourceStrings.GetString(249883)].InnerText;
+                        client.Settings.DefaultValue = root[ResourceStrings.GetString(249883)].InnerText;
                     
                     this.maxAttempts++;
                 }
@@ -671,9 +671,9 @@ internal abstract class BaseRequest {
     private void ParseJsonError(string text) {
         System.Collections.Generic.Dictionary<string, object> dic = null;
         try {
-            aln resolver = new aln();
-            dic      = JsonDeserializer.a(new System.Web.Script.Serialization.JavaScriptSerializer(resolver), text);
-            this.statusText       = string.IsNullOrEmpty(resolver.a) ? DictionaryHelper.a(dic, ResourceStrings.GetString(251698), this.statusText) : resolver.a;
+            JsonTypeRecorder resolver = new JsonTypeRecorder();
+            dic      = new System.Web.Script.Serialization.JavaScriptSerializer(resolver).Deserialize<System.Collections.Generic.Dictionary<string, object>>(text);
+            this.statusText       = string.IsNullOrEmpty(resolver.TypeName) ? DictionaryHelper.a(dic, ResourceStrings.GetString(251698), this.statusText) : resolver.TypeName;
             
             this.errorDetail = DictionaryHelper.a(dic, ResourceStrings.GetString(251688), DictionaryHelper.a(dic, ResourceStrings.GetString(251728), this.statusText));
         }
@@ -740,13 +740,13 @@ internal abstract class BaseRequest {
     protected virtual bool IsOffline {
         get {
             if (this.rulesEnabled) {
-                return AppSettings.Instance.ShowHidden.k || AppSettings.Instance.ShowSystem.k;
+                return AppSettings.Instance.ShowHidden.Enabled || AppSettings.Instance.ShowSystem.Enabled;
             }
             return false;
         }
     }
     protected virtual void LoadCookies() {
-        if (!AppSettings.Instance.ShowHidden.k) {
+        if (!AppSettings.Instance.ShowHidden.Enabled) {
             return;
         }
         if (this.resumeState != null) {
@@ -758,7 +758,7 @@ internal abstract class BaseRequest {
         }
     }
     protected void LoadCookiesAlt() {
-        if (!AppSettings.Instance.ShowSystem.k) {
+        if (!AppSettings.Instance.ShowSystem.Enabled) {
             return;
         }
         DetailsLoader loader = new DetailsLoader(this.Identifier, new Cookie(this.Host)) { session = this.session };

@@ -19,7 +19,7 @@ internal sealed class StatusChecker : BaseRequest, IVersionedItem
     {
         get
         {
-            return this.status.IsReady && !StateRegistry.Instance.GetOrAdd(this.session, Identifier).IsDisabled;
+            return this.status.IsReady && !StateRegistry.Instance.GetOrAdd(this.session, Identifier).IsDefault;
         }
     }
 
@@ -67,7 +67,7 @@ internal sealed class StatusChecker : BaseRequest, IVersionedItem
         {
             return new StatusResult
             {
-                IsReady = bool.Parse(XmlLoader.Parse(text).Root[ResourceStrings.GetString(153792)].InnerText)
+                IsReady = bool.Parse(XmlLoader.CreateXmlDocument(text).Root[ResourceStrings.GetString(153792)].InnerText)
             };
         }
     }

@@ -18,13 +18,13 @@ internal abstract class TransferJob : RemoteDocumentBase {
 
   private bool UseMultipart {
     get {
-      if (totalBytes <= AppSettings.Instance.MaxCacheBytes.j) return false;
+      if (totalBytes <= AppSettings.Instance.MaxCacheBytes.LongValue) return false;
 
       if (!session.isReadOnly) return false;
 
       if (totalBytes > 5368709120L) return true;
 
-      if (session is StandardRateSchedule) return AppSettings.Instance.UseCompression.k;
+      if (session is StandardRateSchedule) return AppSettings.Instance.UseCompression.Enabled;
 
       return session.isReadOnly;
     }

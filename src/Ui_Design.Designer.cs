@@ -94,7 +94,7 @@ internal sealed class ProfileDialog : StatusDialog
 
     private void LoadThrottle()
     {
-        BackgroundRunner.s(new FetchThrottleTask(base.Caption), new EventHandler(this.OnThrottleLoaded));
+        BackgroundRunner.RunAsync(new FetchThrottleTask(base.Caption), new EventHandler(this.OnThrottleLoaded));
     }
 
     private void OnThrottleLoaded(object sender, EventArgs e)
@@ -121,7 +121,7 @@ internal sealed class ProfileDialog : StatusDialog
 
     private void CheckStatus()
     {
-        BackgroundRunner.s(new StatusTask(base.Caption), new EventHandler(this.OnStatusLoaded));
+        BackgroundRunner.RunAsync(new StatusTask(base.Caption), new EventHandler(this.OnStatusLoaded));
     }
 
     private void OnStatusLoaded(object sender, EventArgs e)
@@ -147,7 +147,7 @@ internal sealed class ProfileDialog : StatusDialog
 
     private void SaveSettings(bool enabled)
     {
-        BackgroundRunner.s(new SettingsTask(base.Caption, new ProcessState(0, enabled)), new EventHandler(this.OnSettingsSaved));
+        BackgroundRunner.RunAsync(new SettingsTask(base.Caption, new ProcessState(0, enabled)), new EventHandler(this.OnSettingsSaved));
     }
 
     private void OnSettingsSaved(object sender, EventArgs e)
@@ -264,7 +264,7 @@ internal sealed class ProfileDialog : StatusDialog
         // btnOk
         // 
         this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        this.btnOk.f = 1;
+        this.btnOk.IconIndex = 1;
         this.btnOk.Location = new System.Drawing.Point(435, 449);
         this.btnOk.Margin = new System.Windows.Forms.Padding(4);
         this.btnOk.Name = ResourceStrings.GetString(23630);
@@ -278,7 +278,7 @@ internal sealed class ProfileDialog : StatusDialog
         // 
         this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
         this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-        this.btnCancel.f = 2;
+        this.btnCancel.IconIndex = 2;
         this.btnCancel.Location = new System.Drawing.Point(543, 449);
         this.btnCancel.Margin = new System.Windows.Forms.Padding(4);
         this.btnCancel.Name = ResourceStrings.GetString(13716);

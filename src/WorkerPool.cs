@@ -206,7 +206,7 @@ internal sealed partial class WorkerPool {
     }
 
     public static bool TryExecute(BaseRequest request) {
-        if (!request.callbackQueue.a(request.Release)) return false;
+        if (!request.runGate.TryBegin(request.Release)) return false;
 
         return Execute(request);
     }
@@ -220,7 +220,7 @@ internal sealed partial class WorkerPool {
             try {
                 request.Complete();
             } finally {
-                request.callbackQueue.c();
+                request.runGate.Drain();
             }
         }
     }
@@ -483,7 +483,7 @@ internal sealed partial class WorkerPool {
         bool queueTaken = false;
         try {
             Monitor.Enter(queue, ref queueTaken);
-            if (!request.callbackQueue.a(() => {
+            if (!request.runGate.TryBegin(() => {
                     request.Release();
                     request.state = 0;
                     request.dispatcher = this;

@@ -78,7 +78,7 @@ internal sealed class SelectionForm : MainForm6
 		detailTextBox = new TextBox();
 		base.SuspendLayout();
 		firstOptionButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-		firstOptionButton.f = 1;
+		firstOptionButton.IconIndex = 1;
 		firstOptionButton.ImageAlign = ContentAlignment.MiddleRight;
 		firstOptionButton.Location = new Point(13, 113);
 		firstOptionButton.Margin = new Padding(4);
@@ -89,7 +89,7 @@ internal sealed class SelectionForm : MainForm6
 		firstOptionButton.TextImageRelation = TextImageRelation.ImageBeforeText;
 		firstOptionButton.UseVisualStyleBackColor = true;
 		secondOptionButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-		secondOptionButton.f = 2;
+		secondOptionButton.IconIndex = 2;
 		secondOptionButton.ImageAlign = ContentAlignment.MiddleRight;
 		secondOptionButton.Location = new Point(11, 157);
 		secondOptionButton.Margin = new Padding(4);
@@ -112,7 +112,7 @@ internal sealed class SelectionForm : MainForm6
 		promptLabel.TabIndex = 7;
 		promptLabel.Text = ResourceStrings.GetString(95645);
 		thirdOptionButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-		thirdOptionButton.f = 1;
+		thirdOptionButton.IconIndex = 1;
 		thirdOptionButton.ImageAlign = ContentAlignment.MiddleRight;
 		thirdOptionButton.Location = new Point(11, 201);
 		thirdOptionButton.Margin = new Padding(4);

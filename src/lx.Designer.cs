@@ -89,7 +89,7 @@ internal sealed class DetailsDialog : MainForm6 {
         this.okButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.okButton.AutoSize = true;
         this.okButton.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-        this.okButton.f = 1;
+        this.okButton.IconIndex = 1;
         this.okButton.Location = new System.Drawing.Point(491, 232);
         this.okButton.Margin = new System.Windows.Forms.Padding(4);
         this.okButton.MinimumSize = new System.Drawing.Size(100, 36);
@@ -121,7 +121,7 @@ internal sealed class DetailsDialog : MainForm6 {
         this.actionButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
         this.actionButton.AutoSize = true;
         this.actionButton.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-        this.actionButton.f = 4;
+        this.actionButton.IconIndex = 4;
         this.actionButton.Location = new System.Drawing.Point(13, 232);
         this.actionButton.Margin = new System.Windows.Forms.Padding(4);
         this.actionButton.MinimumSize = new System.Drawing.Size(200, 36);

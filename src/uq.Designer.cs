@@ -19,7 +19,7 @@ internal sealed class CredentialsDialog : MainForm6 {
             this.titleLabel.Text = this.Text;
             Config = header;
         }
-        this.helpLink.g = (null == header) ? Endpoints.FileLinks.Download : Endpoints.FileLinks.Preview;
+        this.helpLink.HelpTopic = (null == header) ? Endpoints.FileLinks.Download : Endpoints.FileLinks.Preview;
         this.OnInputChanged();
     }
     private void WireEvents() {
@@ -113,7 +113,7 @@ internal sealed class CredentialsDialog : MainForm6 {
         this.okButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.okButton.AutoSize = true;
         this.okButton.Enabled = false;
-        this.okButton.f = 1;
+        this.okButton.IconIndex = 1;
         this.okButton.Location = new System.Drawing.Point(258, 277);
         this.okButton.Margin = new System.Windows.Forms.Padding(4);
         this.okButton.Name = ResourceStrings.GetString(54148);
@@ -123,7 +123,7 @@ internal sealed class CredentialsDialog : MainForm6 {
         this.okButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
         this.okButton.UseVisualStyleBackColor = true;
         this.cancelButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-        this.cancelButton.f = 2;
+        this.cancelButton.IconIndex = 2;
         this.cancelButton.Location = new System.Drawing.Point(451, 277);
         this.cancelButton.Margin = new System.Windows.Forms.Padding(4);
         this.cancelButton.Name = ResourceStrings.GetString(53689);

@@ -95,11 +95,11 @@ internal sealed class EntryEditor : UserControl
             expiryPicker.Width = valueTextBox.Width;
             if (DateTime.TryParse(valueTextBox.Text, out DateTime parsed))
             {
-                expiryPicker.SelectedValue = parsed;
+                expiryPicker.SelectedDate = parsed;
             }
             else
             {
-                expiryPicker.SelectedValue = DateTime.Now.AddDays(7);
+                expiryPicker.SelectedDate = DateTime.Now.AddDays(7);
             }
             valueTextBox.Visible = false;
         }
@@ -157,15 +157,15 @@ internal sealed class EntryEditor : UserControl
         // expiryPicker
         // 
         expiryPicker.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        expiryPicker.MaximumValue = new DateTime(9999, 12, 31, 23, 59, 59, 999);
+        expiryPicker.MaximumDate = new DateTime(9999, 12, 31, 23, 59, 59, 999);
         expiryPicker.Location = new Point(20, 116);
         expiryPicker.Name = ResourceStrings.GetString(5860);
         expiryPicker.Size = new Size(520, 23);
         expiryPicker.TabIndex = 1;
         expiryPicker.TabStop = true;
-        expiryPicker.MinimumValue = new DateTime(0);
+        expiryPicker.MinimumDate = new DateTime(0);
         expiryPicker.Text = ResourceStrings.GetString(5511);
-        expiryPicker.SelectedValue = new DateTime(2024, 11, 19, 13, 0, 8, 462);
+        expiryPicker.SelectedDate = new DateTime(2024, 11, 19, 13, 0, 8, 462);
         expiryPicker.Visible = false;
         // 
         // valueHintLabel
@@ -220,6 +220,6 @@ internal sealed class EntryEditor : UserControl
     }
     private void OnExpiryChanged(object a, EventArgs b)
     {
-        valueTextBox.Text = ServerClock.ToUtcKey(expiryPicker.SelectedValue);
+        valueTextBox.Text = ServerClock.ToUtcKey(expiryPicker.SelectedDate);
     }
 }

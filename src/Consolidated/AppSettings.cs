@@ -139,9 +139,9 @@ internal sealed class AppSettings : SettingsFile
         {
             int value = this.ThreadCountSetting.IntValue;
 
-            int defaultValue = AppState.pg_ ? 16 : 2;
+            int defaultValue = AppState.IsLicensed ? 16 : 2;
 
-            int maximum = AppState.pg_ ? 128 : 2;
+            int maximum = AppState.IsLicensed ? 128 : 2;
 
             if (-1 == value)
             { return defaultValue; }
@@ -160,9 +160,9 @@ internal sealed class AppSettings : SettingsFile
         {
             int value = this.ConnectionCountSetting.IntValue;
 
-            int defaultValue = AppState.pg_ ? 16 : 2;
+            int defaultValue = AppState.IsLicensed ? 16 : 2;
 
-            int maximum = AppState.pg_ ? 128 : 2;
+            int maximum = AppState.IsLicensed ? 128 : 2;
 
             if (-1 == value)
             { return defaultValue; }
@@ -181,9 +181,9 @@ internal sealed class AppSettings : SettingsFile
         {
             int value = this.TransferCountSetting.IntValue;
 
-            int defaultValue = AppState.pg_ ? 32 : 2;
+            int defaultValue = AppState.IsLicensed ? 32 : 2;
 
-            int maximum = AppState.pg_ ? 128 : 2;
+            int maximum = AppState.IsLicensed ? 128 : 2;
 
             if (-1 == value)
             { return defaultValue; }
@@ -226,7 +226,7 @@ internal sealed class AppSettings : SettingsFile
         set { this.StoragePathSetting.Text = this.ResolveStoragePath(value); }
     }
 
-    private string DefaultStoragePath => Path.Combine(Environment.GetEnvironmentVariable(ResourceStrings.GetString(170116), EnvironmentVariableTarget.User), ResourceStrings.GetString(170145));
+    private string DefaultStoragePath => Path.Combine(Environment.GetEnvironmentVariable(ResourceStrings.GetString(170116), EnvironmentVariableTarget.User) ?? Path.GetTempPath(), ResourceStrings.GetString(170145));
 
     private static bool EndsWithStorageFolder(string path)
     {

@@ -90,7 +90,7 @@ static class EventDispatcher
         pw.PageFetched = delegate (object o, PairEventArgs e)
         {
             BaseRequest owner = (BaseRequest)o;
-            CommonExtensions.ForEach(e.Second.k, new Action<Cookie>(delegate (Cookie af)
+            CommonExtensions.ForEach(e.Second.Items, new Action<Cookie>(delegate (Cookie af)
             {
                 ProcessItem(af, (PathMapping)owner.Tag, owner.session, (RuleChecker)owner.Connection);
             }));

@@ -265,9 +265,9 @@ internal static class DpiScaling
 		ScaleToolStripIconSize(toolStrip, size, dpi);
 		foreach (ToolStripItem item in toolStrip.Items)
 		{
-			if (item is AppMenuItem menuItem && (menuItem.e != null) && (menuItem.e.Length != 0))
+			if (item is AppMenuItem menuItem && (menuItem.Images != null) && (menuItem.Images.Length != 0))
 			{
-				ScaleToolStripItemImage(item, size, dpi, menuItem.e);
+				ScaleToolStripItemImage(item, size, dpi, menuItem.Images);
 			}
 			else if (item.Image != null)
 			{

@@ -68,7 +68,7 @@ internal sealed class InputDialog4 : MainForm6 {
 
     this.okButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
     this.okButton.Enabled = false;
-    this.okButton.f = 1;
+    this.okButton.IconIndex = 1;
     this.okButton.Location = new Point(238, 97);
     this.okButton.Margin = new Padding(4);
     this.okButton.Name = "okButton";
@@ -79,7 +79,7 @@ internal sealed class InputDialog4 : MainForm6 {
     this.okButton.UseVisualStyleBackColor = true;
 
     this.cancelButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
-    this.cancelButton.f = 2;
+    this.cancelButton.IconIndex = 2;
     this.cancelButton.Location = new Point(346, 97);
     this.cancelButton.Margin = new Padding(4);
     this.cancelButton.Name = "cancelButton";
@@ -100,7 +100,7 @@ internal sealed class InputDialog4 : MainForm6 {
     this.errorLabel.AutoSize = true;
     this.errorLabel.Text = "hgjkhgk";
     this.errorLabel.Visible = false;
-    this.errorLabel.ad_ = true;
+    this.errorLabel.Highlighted = true;
     this.errorLabel.ForeColor = Color.Red;
     this.errorLabel.Location = new Point(23, 75);
     this.errorLabel.Name = "errorLabel";

@@ -23,7 +23,7 @@ internal sealed partial class MainForm5 : StatusDialog {
 
   protected override void ApplyDpiScaling(int perc) {
     base.ApplyDpiScaling(perc);
-    if (!AppState.pg_)
+    if (!AppState.IsLicensed)
       LayoutLinks(perc);
   }
 
@@ -122,7 +122,7 @@ internal sealed partial class MainForm5 : StatusDialog {
 
     this.saveButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
     this.saveButton.Enabled = false;
-    this.saveButton.f = 1;
+    this.saveButton.IconIndex = 1;
     this.saveButton.Location = new Point(385, 189);
     this.saveButton.Margin = new Padding(4);
     this.saveButton.Name = "saveButton";
@@ -133,7 +133,7 @@ internal sealed partial class MainForm5 : StatusDialog {
     this.saveButton.UseVisualStyleBackColor = true;
 
     this.cancelButton.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
-    this.cancelButton.f = 2;
+    this.cancelButton.IconIndex = 2;
     this.cancelButton.Location = new Point(493, 189);
     this.cancelButton.Margin = new Padding(4);
     this.cancelButton.Name = "cancelButton";
@@ -213,7 +213,7 @@ internal sealed partial class MainForm5 : StatusDialog {
     this.hintLabel.Size = new Size(254, 16);
     this.hintLabel.TabIndex = 44;
     this.hintLabel.Text = "This page will be available immediately after you save.";
-    this.hintLabel.ad_ = true;
+    this.hintLabel.Highlighted = true;
     this.hintLabel.Visible = false;
 
     this.accountLinkLabel.AutoSize = true;

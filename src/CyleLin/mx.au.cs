@@ -100,7 +100,7 @@ internal sealed partial class MainForm2 : MainForm6
 	{
 		bool noSelection = items == null || items.Length < 1;
 		bool multipleSelected = items != null && items.Length > 1;
-		if (!AppState.IsProEdition && (noSelection | multipleSelected))
+		if (!AppState.IsLicensed && (noSelection | multipleSelected))
 		{
 			Notifications.ShowWarning(noSelection ? ResourceStrings.GetString(118820) : ResourceStrings.GetString(119015), ResourceStrings.GetString(120732));
 			return;
@@ -439,7 +439,7 @@ internal sealed partial class MainForm2 : MainForm6
 
 	private void OnDropDownOpening(object sender, EventArgs e)
 	{
-		this.saveItem.DropDownEntries = Recents.CreateMenuItems(SessionState.Info.Path);
+		this.saveItem.SubItems = Recents.CreateMenuItems(SessionState.Info.Path);
 		DpiScaling.ScaleToolStripItems(this.saveItem.DropDown, 16, base.DeviceDpi);
 	}
 	private void OnOpenFirstItemToolClick(object sender, EventArgs e)
@@ -480,7 +480,7 @@ internal sealed partial class MainForm2 : MainForm6
 	{
 		if (new MainForm5().ShowDialog() == DialogResult.OK)
 		{
-			this.settingsMenuItem.Visible = !AppState.IsProEdition;
+			this.settingsMenuItem.Visible = !AppState.IsLicensed;
 			this.UpdateTitle();
 		}
 	}

@@ -29,19 +29,19 @@ sealed class DurationSettingsPage : PageBase
     {
         InitializeComponent();
         LoadSettings();
-        BindEvents();
+        SubscribeEvents();
     }
 
     protected override void LoadSettings()
     {
-        fq = true;
-        fr = true;
-        fn = ResourceStrings.GetString(51875);
-        fo = ResourceStrings.GetString(51882);
+        BackEnabled = true;
+        FinishEnabled = true;
+        PageTitle = ResourceStrings.GetString(51875);
+        PageDescription = ResourceStrings.GetString(51882);
         cmbDurationUnit.SelectedIndex = 0;
     }
 
-    protected override void BindEvents()
+    protected override void SubscribeEvents()
     {
     }
 
@@ -49,7 +49,7 @@ sealed class DurationSettingsPage : PageBase
     {
         base.OnVisibleChanged(e);
 
-        PackageItem item = fp as PackageItem;
+        PackageItem item = Data as PackageItem;
         if(Visible==false)
         {
             item.IsHidden = true;

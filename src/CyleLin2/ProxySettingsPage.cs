@@ -13,18 +13,18 @@ sealed class ProxySettingsPage : PageBase {
     {
         InitializeComponent();
         LoadSettings();
-        BindEvents();
+        SubscribeEvents();
     }
 
     protected override void LoadSettings()
     {
-        fq = true;
-        fr = true;
-        fn = ResourceStrings.GetString(48561);
-        fo = ResourceStrings.GetString(47103);
+        BackEnabled = true;
+        FinishEnabled = true;
+        PageTitle = ResourceStrings.GetString(48561);
+        PageDescription = ResourceStrings.GetString(47103);
     }
 
-    protected override void BindEvents()
+    protected override void SubscribeEvents()
     {
         chkOutputCsv.CheckedChanged += chkOutputCsv_CheckedChanged;
         txtOutputCsvFilePath.TextChanged += txtOutputCsvFilePath_TextChanged;
@@ -33,14 +33,14 @@ sealed class ProxySettingsPage : PageBase {
     void UpdateState()
     {
         bool canProceed = (!chkOutputCsv.Checked || !string.IsNullOrEmpty(txtOutputCsvFilePath.Text));
-        a(canProceed);
+        SetNextEnabled(canProceed);
     }
 
     protected override void OnVisibleChanged( EventArgs e )
     {
         base.OnVisibleChanged( e );
 
-        PackageItem item = fp as PackageItem;
+        PackageItem item = Data as PackageItem;
         if(Visible)
         {
             TextResource resource = item.Resource as TextResource;

@@ -53,11 +53,11 @@ public class DateFilter : FilterBase, DpiAwareFilterEditor
     /// </summary>
     public string Pattern {
         get {
-            return mControl.date.ToBinary().ToString();
+            return mControl.SelectedDate.ToBinary().ToString();
         }
         set
         {
-            mControl.date = DateTime.FromBinary(long.Parse(value));
+            mControl.SelectedDate = DateTime.FromBinary(long.Parse(value));
         }
     }
 

@@ -125,7 +125,7 @@ internal sealed class OptionsDialog : MainForm6 {
         // cancelButton
         // 
         this.cancelButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-        this.cancelButton.f = 2;
+        this.cancelButton.IconIndex = 2;
         this.cancelButton.Location = new System.Drawing.Point(371, 232);
         this.cancelButton.Margin = new System.Windows.Forms.Padding(4);
         this.cancelButton.Name = ResourceStrings.GetString(10445);
@@ -141,7 +141,7 @@ internal sealed class OptionsDialog : MainForm6 {
         this.okButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.okButton.AutoSize = true;
         this.okButton.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-        this.okButton.f = 1;
+        this.okButton.IconIndex = 1;
         this.okButton.Location = new System.Drawing.Point(247, 232);
         this.okButton.Margin = new System.Windows.Forms.Padding(4);
         this.okButton.MinimumSize = new System.Drawing.Size(100, 36);

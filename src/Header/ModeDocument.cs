@@ -21,7 +21,7 @@ internal sealed class ModeDocument
 
 	public static ModeDocument FromXml(string xml)
 	{
-		XmlElement element = XmlLoader.c(xml).sy_;
+		XmlElement element = XmlLoader.CreateXmlDocument(xml).Root;
 		XmlElement modeElement = element[ResourceStrings.GetString(161667)];
 		return new ModeDocument(ModeNames.Instance[modeElement == null ? null : modeElement.InnerText]);
 	}

@@ -11,7 +11,7 @@ internal sealed class SubItemEditor : HelpLinkLabel
 
     public SubItemEditor(ScaledListView listView, string key)
     {
-        defaultForeColor = base.f;
+        defaultForeColor = base.HoverColor;
 
         this.listView = listView;
         ItemKey = key;
@@ -157,19 +157,19 @@ internal sealed class SubItemEditor : HelpLinkLabel
 
     private void ApplySelectedColors()
     {
-        var back = listView.Focused ? AppSettings.Instance.UsesCompactLayout ? ThemeColors.f : SystemColors.Highlight : AppSettings.Instance.UsesCompactLayout ? ThemeColors.f : SystemColors.Control;
+        var back = listView.Focused ? AppSettings.Instance.UsesCompactLayout ? ThemeColors.SelectionBackColor : SystemColors.Highlight : AppSettings.Instance.UsesCompactLayout ? ThemeColors.SelectionBackColor : SystemColors.Control;
         BackColor = back;
-        base.f = listView.Focused ? AppSettings.Instance.UsesCompactLayout ? HelpLinkLabel.dzb : SystemColors.HighlightText : AppSettings.Instance.UsesCompactLayout ? HelpLinkLabel.dzb : SystemColors.ControlText;
+        base.HoverColor = listView.Focused ? AppSettings.Instance.UsesCompactLayout ? HelpLinkLabel.dzb : SystemColors.HighlightText : AppSettings.Instance.UsesCompactLayout ? HelpLinkLabel.dzb : SystemColors.ControlText;
 
         textLabel.BackColor = back;
-        textLabel.ForeColor = listView.Focused ? AppSettings.Instance.UsesCompactLayout ? ThemeColors.c : SystemColors.HighlightText : AppSettings.Instance.UsesCompactLayout ? ThemeColors.c : SystemColors.ControlText;
+        textLabel.ForeColor = listView.Focused ? AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.HighlightText : AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.ControlText;
     }
 
     private void ApplyNormalColors()
     {
-        this.BackColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.b : SystemColors.Window;
-        base.f = defaultForeColor;
+        this.BackColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.DarkBackground : SystemColors.Window;
+        base.HoverColor = defaultForeColor;
         textLabel.BackColor = this.BackColor;
-        textLabel.ForeColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.c : SystemColors.ControlText;
+        textLabel.ForeColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.ControlText;
     }
 }

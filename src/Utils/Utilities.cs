@@ -179,7 +179,7 @@ public static class XmlFormatter
 
             using (var writer = XmlWriter.Create(build, settings))
             {
-                var document = XmlLoader.LoadDocument(text);
+                var document = XmlLoader.CreateXmlDocument(text);
 
                 document.WriteContentTo(writer);
             }

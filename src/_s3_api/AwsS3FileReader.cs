@@ -108,7 +108,7 @@ sealed class StringCatalog : ApplyTask
     /// <returns>true when no item failed</returns>
     bool ProceedStep3(string response)
     {
-        var root = XmlLoader.c(response).sy_;
+        var root = XmlLoader.CreateXmlDocument(response).Root;
         if (root == null || ResourceStrings.GetString(159000) != root.LocalName)
             throw new Exception(ResourceStrings.GetString(158987));
         var success = true;
@@ -174,7 +174,7 @@ sealed class StringCatalog : ApplyTask
     /// <returns></returns>
     public static IEnumerable<Cookie> ReadEntries(string body)
     {
-        var root = XmlLoader.c(body).sy_;
+        var root = XmlLoader.CreateXmlDocument(body).Root;
         if (root == null || !root.HasChildNodes)
             yield break;
         foreach (XmlNode item in root.ChildNodes) {

@@ -173,7 +173,7 @@ internal sealed class ProgressDialog : StatusDialog
         this.titleLabel.Text = ResourceStrings.GetString(15562);
         this.okButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.okButton.Enabled = false;
-        this.okButton.f = 1;
+        this.okButton.IconIndex = 1;
         this.okButton.Location = new System.Drawing.Point(394, 333);
         this.okButton.Margin = new System.Windows.Forms.Padding(4);
         this.okButton.Name = ResourceStrings.GetString(13484);
@@ -184,7 +184,7 @@ internal sealed class ProgressDialog : StatusDialog
         this.okButton.UseVisualStyleBackColor = true;
         this.cancelButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-        this.cancelButton.f = 2;
+        this.cancelButton.IconIndex = 2;
         this.cancelButton.Location = new System.Drawing.Point(502, 333);
         this.cancelButton.Margin = new System.Windows.Forms.Padding(4);
         this.cancelButton.Name = ResourceStrings.GetString(13734);

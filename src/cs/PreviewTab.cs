@@ -92,7 +92,7 @@ internal sealed class PreviewTab : ToolStripTabPage
                 return;
             }
         }
-        bool flag = AppSettings.Instance.VerifyChecksums.k && (item.Size > AppSettings.Instance.MaxFileBytes.j);
+        bool flag = AppSettings.Instance.VerifyChecksums.Enabled && (item.Size > AppSettings.Instance.MaxFileBytes.LongValue);
         string tempFile = LongPathFile.GetTempFilePath();
         if (IsPaged(item.Size))
         {
@@ -280,11 +280,11 @@ internal sealed class PreviewTab : ToolStripTabPage
     {
         get
         {
-            if (!AppSettings.Instance.SendStatistics.k)
+            if (!AppSettings.Instance.SendStatistics.Enabled)
             {
                 return long.MaxValue;
             }
-            return Math.Max(1L, (long)AppSettings.Instance.HistorySize.i) * 1048576L;
+            return Math.Max(1L, (long)AppSettings.Instance.HistorySize.IntValue) * 1048576L;
         }
     }
     private bool HasPagedExtension(Cookie item)

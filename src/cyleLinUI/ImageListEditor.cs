@@ -3,13 +3,13 @@ using System.Windows.Forms;
 
 internal sealed class ImageListEditor : ItemListForm
 {
-    protected override int                     MaxItems      { get { return 5;                                } }
-    protected override Image                   Image         { get { return ResourceImages.ToolbarIcons[0];   } }
+    protected override int                     EntryKind      { get { return 5;                                } }
+    protected override Image                   DefaultImage         { get { return ResourceImages.ToolbarIcons[0];   } }
     protected override Image[]                 DefaultImages { get { return ResourceImages.ToolbarIcons;      } }
-    protected override string                  Title         { get { return ResourceStrings.GetString(19414); } }
-    protected override string                  Description   { get { return ResourceStrings.GetString(19291); } }
-    protected override string                  HelpText      { get { return ResourceStrings.GetString(19122); } }
-    protected override string                  TypeName      { get { return Endpoints.UserLinks.Billing.Refunds.Request; } }
+    protected override string                  DialogTitle         { get { return ResourceStrings.GetString(19414); } }
+    protected override string                  HeaderText   { get { return ResourceStrings.GetString(19291); } }
+    protected override string                  DescriptionText      { get { return ResourceStrings.GetString(19122); } }
+    protected override string                  HelpTopic      { get { return Endpoints.UserLinks.Billing.Refunds.Request; } }
 
     protected override void FillRow(ListViewItem item)
     {

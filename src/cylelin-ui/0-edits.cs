@@ -113,7 +113,7 @@ internal sealed class ServerEntry
         return DictionaryHelper.p<object>(this.ToDictionary(), indent, pretty, ResourceStrings.GetString(163997), null, false);
     }
 
-    public string MachineId = IdGenerator.a.ikc().ToLower();
+    public string MachineId = IdGenerator.Instance.NextId().ToLower();
     public string Title = ResourceStrings.GetString(164031);
     public string Alias = string.Empty;
     public string Notes = string.Empty;
@@ -135,7 +135,7 @@ internal static class ServerListStore
     }
     private static ServerEntry[] Parse(string xml)
     {
-        IEnumerable<XmlNode> nodes = XmlLoader.c(xml).sz_;
+        IEnumerable<XmlNode> nodes = XmlLoader.CreateXmlDocument(xml).Nodes;
         return nodes.Select(node => ServerEntry.FromXml(node)).ToArray();
     }
     public static ServerEntry[] Load()

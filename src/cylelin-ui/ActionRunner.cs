@@ -55,7 +55,7 @@ internal static class ActionRunner
 		PageWalker walker = new PageWalker(path, name);
 		walker.PageFetched = delegate(object sender, PairEventArgs e)
 		{
-			ActionRunner.EnqueueLoads(path, e.Second.k, set, e.First.session, counter);
+			ActionRunner.EnqueueLoads(path, e.Second.Items, set, e.First.session, counter);
 		};
 		PageWalker walker2 = walker;
 		walker2.Completed = delegate(object sender, EventArgs e)

@@ -137,7 +137,7 @@ internal sealed class EntryEditorForm : MainForm6
                 CurrentEntry = new StandardRateSchedule
                 {
                     Label = ResourceStrings.GetString(74722),
-                    Title = IdGenerator.Instance.NewId(),
+                    Title = IdGenerator.Instance.NextId(),
                 };
             }
             else
@@ -294,7 +294,7 @@ internal sealed class EntryEditorForm : MainForm6
             okButton.Anchor = global::System.Windows.Forms.AnchorStyles.Bottom | global::System.Windows.Forms.AnchorStyles.Right;
             okButton.AutoSize = true;
             okButton.Enabled = false;
-            okButton.ImageKind = 1;
+            okButton.IconIndex = 1;
             okButton.Location = new System.Drawing.Point(438, 524);
             okButton.Margin = new System.Windows.Forms.Padding(4);
             okButton.Name = ResourceStrings.GetString(75979);
@@ -306,7 +306,7 @@ internal sealed class EntryEditorForm : MainForm6
 
             // cancelButton
             cancelButton.Anchor = global::System.Windows.Forms.AnchorStyles.Bottom | global::System.Windows.Forms.AnchorStyles.Right;
-            cancelButton.ImageKind = 2;
+            cancelButton.IconIndex = 2;
             cancelButton.Location = new System.Drawing.Point(596, 524);
             cancelButton.Margin = new System.Windows.Forms.Padding(4);
             cancelButton.Name = ResourceStrings.GetString(75975);

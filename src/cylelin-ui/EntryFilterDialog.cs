@@ -89,28 +89,28 @@ sealed partial class EntryFilterDialog : MainForm6 {
 			this.Name = ResourceStrings.GetString(94936);
 			this.Text = ResourceStrings.GetString(94634);
 			this.lblSubtitle.Text = ResourceStrings.GetString(94961);
-			this.lnkHelp.Url = Endpoints.UserLinks.Me;
+			this.lnkHelp.HelpTopic = Endpoints.UserLinks.Me;
 			this.chkInvert.ToolTipText = ResourceStrings.GetString(94790);
 			this.btnOk.Text = ResourceStrings.GetString(94604);
 		} else if ( this.IsDefaultLevel ) {
 			this.Name = ResourceStrings.GetString(94684);
 			this.Text = ResourceStrings.GetString(94358);
 			this.lblSubtitle.Text = ResourceStrings.GetString(94553);
-			this.lnkHelp.Url = Endpoints.ReportLinks.Export;
+			this.lnkHelp.HelpTopic = Endpoints.ReportLinks.Export;
 			this.chkInvert.ToolTipText = ResourceStrings.GetString(94710);
 			this.btnOk.Text = ResourceStrings.GetString(94604);
 		} else if (2 == this.mode) {
 			this.Name = ResourceStrings.GetString(94343);
 			this.Text = ResourceStrings.GetString(94386);
 			this.lblSubtitle.Text = ResourceStrings.GetString(94382);
-			this.lnkHelp.Url = Endpoints.ReportLinks.Yearly;
+			this.lnkHelp.HelpTopic = Endpoints.ReportLinks.Yearly;
 			this.chkInvert.ToolTipText = ResourceStrings.GetString(94228);
 			this.btnOk.Text = ResourceStrings.GetString(95792);
 		} else {
 			this.Name = ResourceStrings.GetString(87803);
 			this.Text = ResourceStrings.GetString(87566);
 			this.lblSubtitle.Text = ResourceStrings.GetString(87608);
-			this.lnkHelp.Url = Endpoints.ReportLinks.Monthly;
+			this.lnkHelp.HelpTopic = Endpoints.ReportLinks.Monthly;
 			this.chkInvert.ToolTipText = ResourceStrings.GetString(87673);
 			this.btnOk.Text = ResourceStrings.GetString(87436);
 		}
@@ -272,14 +272,14 @@ sealed partial class EntryFilterDialog : MainForm6 {
 				new ToolStripSeparator (),
 				new AppMenuItem {
 					Text = ResourceStrings.GetString (87405),
-					Glyph = MenuGlyph.Manage,
-					Handler = this.HandleManageFiltersClick
+					Images = ImageArrayCatalog.ImageArray09,
+					ClickHandler = this.HandleManageFiltersClick
 				},
 				new AppMenuItem {
 					Text = ResourceStrings.GetString (87400),
-					Glyph = MenuGlyph.Clear,
+					Images = ImageArrayCatalog.ImageArray17,
 					Enabled = this.history.HasEntries (),
-					Handler = this.HandleClearHistoryClick
+					ClickHandler = this.HandleClearHistoryClick
 				}
 			}
 		);

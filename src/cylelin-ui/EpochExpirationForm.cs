@@ -203,7 +203,7 @@ internal sealed class SettingsDialog8 : MainForm6
         titleLabel.Text = ResourceStrings.GetString(53327);
 
         cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        cancelButton.f = 2;
+        cancelButton.IconIndex = 2;
         cancelButton.Location = new Point(361, 240);
         cancelButton.Margin = new Padding(4);
         cancelButton.Name = ResourceStrings.GetString(49907);
@@ -214,7 +214,7 @@ internal sealed class SettingsDialog8 : MainForm6
         cancelButton.UseVisualStyleBackColor = true;
 
         okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        okButton.f = 1;
+        okButton.IconIndex = 1;
         okButton.Location = new Point(205, 240);
         okButton.Margin = new Padding(4);
         okButton.Name = ResourceStrings.GetString(55057);

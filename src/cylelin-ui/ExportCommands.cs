@@ -74,7 +74,7 @@ internal sealed class ExportCommands
 
 	public static DialogResult ShowProfileDialog()
 	{
-		if (!AppState.pg_ && EntryStore.Entries.Length > 1)
+		if (!AppState.IsLicensed && EntryStore.Entries.Length > 1)
 		{
 			ha.a(ResourceStrings.GetString(129693), ResourceStrings.GetString(129697));
 			return DialogResult.Cancel;
@@ -89,11 +89,11 @@ internal sealed class ExportCommands
 
 	public static void SubscribeDayChange()
 	{
-		if (!AppSettings.Instance.ShowNotifications.k)
+		if (!AppSettings.Instance.ShowNotifications.Enabled)
 		{
 			return;
 		}
-		if (AppSettings.Instance.RetryCount.i == DateTime.Now.Day)
+		if (AppSettings.Instance.RetryCount.IntValue == DateTime.Now.Day)
 		{
 			return;
 		}
@@ -109,9 +109,9 @@ internal sealed class ExportCommands
 		}
 		DateTime now = DateTime.Now;
 		int num = now.Year * 10000 + now.Month * 100 + now.Day;
-		if (AppSettings.Instance.TimeoutSeconds.i != num)
+		if (AppSettings.Instance.TimeoutSeconds.IntValue != num)
 		{
-			AppSettings.Instance.TimeoutSeconds.i = num;
+			AppSettings.Instance.TimeoutSeconds.IntValue = num;
 			HookRegistry.HookFour.Dispatch(new agh());
 		}
 	}
@@ -130,7 +130,7 @@ internal sealed class ExportCommands
 				}
 			}
 		}
-		AppSettings.Instance.RetryCount.i = DateTime.Now.Day;
+		AppSettings.Instance.RetryCount.IntValue = DateTime.Now.Day;
 	}
 
 	public static bool HasCurrentTarget
@@ -190,7 +190,7 @@ internal sealed class ExportCommands
 			{
 				return;
 			}
-			if (!AppState.pg_)
+			if (!AppState.IsLicensed)
 			{
 				ha.a(ResourceStrings.GetString(129753), ResourceStrings.GetString(129552));
 			}
@@ -240,11 +240,11 @@ internal sealed class ExportCommands
 		}
 		FileDialogWrapper fileDialog = new FileDialogWrapper
 		{
-			InitialDirectory = AppSettings.Instance.ProxyUser.om_
+			InitialDirectory = AppSettings.Instance.ProxyUser.Text
 		};
 		if (fileDialog.ShowDialog(owner))
 		{
-			AppSettings.Instance.ProxyUser.om_ = fileDialog.FileNames[0];
+			AppSettings.Instance.ProxyUser.Text = fileDialog.FileNames[0];
 			JobDispatcher.ProcessItems(info, array, fileDialog.FileNames[0], rules, current);
 		}
 	}
@@ -253,18 +253,18 @@ internal sealed class ExportCommands
 	{
 		FileDialogWrapper fileDialog = new FileDialogWrapper
 		{
-			InitialDirectory = AppSettings.Instance.ProxyUser.om_
+			InitialDirectory = AppSettings.Instance.ProxyUser.Text
 		};
 		if (fileDialog.ShowDialog(owner))
 		{
-			AppSettings.Instance.ProxyUser.om_ = fileDialog.FileNames[0];
+			AppSettings.Instance.ProxyUser.Text = fileDialog.FileNames[0];
 			RunCommand(SessionState.Info, fileDialog.FileNames[0]);
 		}
 	}
 
 	public static void RunCommand(NameValueEntry entry, string directory)
 	{
-		if (!AppState.pg_)
+		if (!AppState.IsLicensed)
 		{
 			ha.a(ResourceStrings.GetString(124850), ResourceStrings.GetString(124724));
 			return;

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 internal sealed class ListItemPicker : ItemListForm {
-    protected override int SubItemCount {
+    protected override int EntryKind {
         get {
             return 2;
         }
@@ -17,22 +17,22 @@ internal sealed class ListItemPicker : ItemListForm {
             return ResourceImageSets.ImageSetTwo;
         }
     }
-    protected override string Caption {
+    protected override string DialogTitle {
         get {
             return ResourceStrings.GetString(3490);
         }
     }
-    protected override string Description {
+    protected override string HeaderText {
         get {
             return ResourceStrings.GetString(3284);
         }
     }
-    protected override string HintText {
+    protected override string DescriptionText {
         get {
             return ResourceStrings.GetString(3310);
         }
     }
-    protected override string StoragePath {
+    protected override string HelpTopic {
         get {
             return Endpoints.PushLinks.PushActions.Subscribe;
         }

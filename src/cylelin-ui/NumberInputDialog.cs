@@ -123,7 +123,7 @@ internal sealed class NumberInputDialog : MainForm6
 		this.promptLabel.TabIndex = 0;
 		this.promptLabel.Text = ResourceStrings.GetString(12901);
 		this.okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-		this.okButton.f = 1;
+		this.okButton.IconIndex = 1;
 		this.okButton.Location = new Point(238, 97);
 		this.okButton.Margin = new Padding(4);
 		this.okButton.Name = ResourceStrings.GetString(12878);
@@ -134,7 +134,7 @@ internal sealed class NumberInputDialog : MainForm6
 		this.okButton.UseVisualStyleBackColor = true;
 		this.okButton.Enabled = false;
 		this.cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-		this.cancelButton.f = 2;
+		this.cancelButton.IconIndex = 2;
 		this.cancelButton.Location = new Point(346, 97);
 		this.cancelButton.Margin = new Padding(4);
 		this.cancelButton.Name = ResourceStrings.GetString(13001);
@@ -149,7 +149,7 @@ internal sealed class NumberInputDialog : MainForm6
 		this.errorLabel.Name = ResourceStrings.GetString(12823);
 		this.errorLabel.Size = new Size(219, 16);
 		this.errorLabel.TabIndex = 21;
-		this.errorLabel.ad_ = true;
+		this.errorLabel.Highlighted = true;
 		this.errorLabel.Text = ResourceStrings.GetString(12828);
 		this.errorLabel.Visible = false;
 		this.valueInput.Anchor = (((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));

@@ -179,7 +179,7 @@ internal sealed class PasswordPromptForm : MainForm6 {
         this.infoLinkLabel.Text=ResourceStrings.GetString(62437);
         this.okButton.Anchor=AnchorStyles.Bottom|AnchorStyles.Right;
         this.okButton.Enabled=false;
-        this.okButton.f=1;
+        this.okButton.IconIndex=1;
         this.okButton.Location=new Point(293,172);
         this.okButton.Margin=new Padding(4);
         this.okButton.Name=ResourceStrings.GetString(61886);
@@ -204,7 +204,7 @@ internal sealed class PasswordPromptForm : MainForm6 {
         this.errorLabel.Name=ResourceStrings.GetString(61974);
         this.errorLabel.Size=new Size(340,16);
         this.errorLabel.TabIndex=46;
-        this.errorLabel.ad_=true;
+        this.errorLabel.Highlighted=true;
         this.errorLabel.Text=ResourceStrings.GetString(3161);
         this.errorLabel.Visible=false;
         this.valueLabel.AutoSize=true;
@@ -216,7 +216,7 @@ internal sealed class PasswordPromptForm : MainForm6 {
         this.valueLabel.Text=ResourceStrings.GetString(62017);
         this.cancelButton.Anchor=AnchorStyles.Bottom|AnchorStyles.Right;
         this.cancelButton.DialogResult=DialogResult.Cancel;
-        this.cancelButton.f=2;
+        this.cancelButton.IconIndex=2;
         this.cancelButton.Location=new Point(401,172);
         this.cancelButton.Margin=new Padding(4);
         this.cancelButton.Name=ResourceStrings.GetString(62279);

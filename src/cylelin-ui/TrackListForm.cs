@@ -273,7 +273,7 @@ internal sealed class TrackListForm : MainForm6
                 (ToolStripItem) (this.editMenuItem = new AppMenuItem() { Text = "Edit", Enabled = false, Images = ImageArrayCatalog.ImageArray09, ShortcutKeys = Keys.F2, ClickHandler = new EventHandler(this.OnEditMenuClick) }),
                 (ToolStripItem) (this.deleteMenuItem = new AppMenuItem() { Text = "Delete", Enabled = false, Images = ImageArrayCatalog.ImageArray17, ShortcutKeys = Keys.Delete, ClickHandler = new EventHandler(this.OnDeleteMenuClick) }),
                 (ToolStripItem) new ToolStripSeparator(),
-                (ToolStripItem) (this.duplicateMenuItem = new AppMenuItem() { Text = "Filter by", Enabled = false, ImagesGetter = (Func<Image[]>) (() => ImageArrayCatalog.ImageArray01), ShortcutKeys = (Keys.D | Keys.Control), ClickHandler = new EventHandler(this.OnDuplicateMenuClick) }),
+                (ToolStripItem) (this.duplicateMenuItem = new AppMenuItem() { Text = "Filter by", Enabled = false, ImagesProvider = (Func<Image[]>) (() => ImageArrayCatalog.ImageArray01), ShortcutKeys = (Keys.D | Keys.Control), ClickHandler = new EventHandler(this.OnDuplicateMenuClick) }),
                 (ToolStripItem) new ToolStripSeparator(),
                 (ToolStripItem) (this.moveUpMenuItem = new AppMenuItem() { Text = "Copy", Enabled = false, Images = ImageArrayCatalog.ImageArray29, ShortcutKeys = (Keys.Up | Keys.Control), ClickHandler = new EventHandler(this.OnMoveUpMenuClick) }),
                 (ToolStripItem) (this.moveDownMenuItem = new AppMenuItem() { Text = "Paste", Enabled = false, Images = ImageArrayCatalog.ImageArray30, ShortcutKeys = (Keys.Down | Keys.Control), ClickHandler = new EventHandler(this.OnMoveDownMenuClick) }),

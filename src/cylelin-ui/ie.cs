@@ -19,7 +19,7 @@ internal sealed class RequestSettings
 			{
 				return true;
 			}
-			return AppSettings.Instance.Encrypted.k;
+			return AppSettings.Instance.Encrypted.Enabled;
 		}
 	}
 
@@ -32,7 +32,7 @@ internal sealed class RequestSettings
 		}
 		else
 		{
-			ignore_ssl = AppSettings.Instance.Encrypted.k;
+			ignore_ssl = AppSettings.Instance.Encrypted.Enabled;
 		}
         System.Net.Security.RemoteCertificateValidationCallback service_point2;
         if (!ignore_ssl)
@@ -116,7 +116,7 @@ internal abstract class DeferredItem : SourceBase
 					cachedTarget = EntryStore.FindEntry(TargetName);
 					if (null != cachedTarget)
 					{
-						cachedTarget.Id = base.ak;
+						cachedTarget.Id = base.Id;
 					}
 				}
 				return cachedTarget;
@@ -124,85 +124,85 @@ internal abstract class DeferredItem : SourceBase
 		}
 	}
 
-	public override string Title
+	public override string ElementName
 	{
 		get
 		{
 			if (null == Target)
 			{
-				return base.Title;
+				return base.ElementName;
 			}
 			return Target.ElementName;
 		}
 	}
 
-	public override string Description
+	public override string Suffix
 	{
 		get
 		{
 			if (null == Target)
 			{
-				return base.Description;
+				return base.Suffix;
 			}
 			return Target.Suffix;
 		}
 	}
 
-	public override string Category
+	public override string ExternalKey
 	{
 		get
 		{
 			if (null == Target)
 			{
-				return base.Category;
+				return base.ExternalKey;
 			}
 			return Target.ExternalKey;
 		}
 	}
 
-	public override string Identifier
+	public override string SchemaName
 	{
 		get
 		{
 			if (null == Target)
 			{
-				return base.Identifier;
+				return base.SchemaName;
 			}
 			return Target.SchemaName;
 		}
 	}
 
-	public override bool IsEnabled
+	public override bool IsComposite
 	{
 		get
 		{
 			if (null == Target)
 			{
-				return base.IsEnabled;
+				return base.IsComposite;
 			}
 			return Target.IsComposite;
 		}
 	}
 
-	public override bool IsVisible
+	public override bool IsExclusive
 	{
 		get
 		{
 			if (null == Target)
 			{
-				return base.IsVisible;
+				return base.IsExclusive;
 			}
 			return Target.IsExclusive;
 		}
 	}
 
-	public override CompositeKey[] Children
+	public override CompositeKey[] Entries
 	{
 		get
 		{
 			if (null == Target)
 			{
-				return base.Children;
+				return base.Entries;
 			}
 			return Target.Entries;
 		}
@@ -210,11 +210,11 @@ internal abstract class DeferredItem : SourceBase
 
 	public string TargetName;
 
-	public override bool Contains(string propertyName)
+	public override bool DiffersFrom(string propertyName)
 	{
 		if (null == this.Target)
 		{
-			return base.Contains(propertyName);
+			return base.DiffersFrom(propertyName);
 		}
 		return this.Target.DiffersFrom(propertyName);
 	}
@@ -228,11 +228,11 @@ internal abstract class DeferredItem : SourceBase
 		return Target.Lookup(propertyName);
 	}
 
-	public override string Resolve(string propertyName)
+	public override string Encode(string propertyName)
 	{
 		if (null == Target)
 		{
-			return base.Resolve(propertyName);
+			return base.Encode(propertyName);
 		}
 		return Target.Encode(propertyName);
 	}
@@ -269,95 +269,95 @@ internal abstract class UrlItem : SourceBase {
 		}
 	}
 
-	public override string Title
+	public override string ElementName
 	{
 		get
 		{
 			if (null == Delegate)
 			{
-				return base.Title;
+				return base.ElementName;
 			}
 			return Delegate.ElementName;
 		}
 	}
 
-	public override string Description
+	public override string Suffix
 	{
 		get
 		{
 			if (null == Delegate)
 			{
-				return base.Description;
+				return base.Suffix;
 			}
 			return Delegate.Suffix;
 		}
 	}
 
-	public override string Category
+	public override string ExternalKey
 	{
 		get
 		{
 			if (null == Delegate)
 			{
-				return base.Category;
+				return base.ExternalKey;
 			}
 			return Delegate.ExternalKey;
 		}
 	}
 
-	public override string Identifier
+	public override string SchemaName
 	{
 		get
 		{
 			if (null == Delegate)
 			{
-				return base.Identifier;
+				return base.SchemaName;
 			}
 			return Delegate.SchemaName;
 		}
 	}
 
-	public override bool IsEnabled
+	public override bool IsComposite
 	{
 		get
 		{
 			if (null == Delegate)
 			{
-				return base.IsEnabled;
+				return base.IsComposite;
 			}
 			return Delegate.IsComposite;
 		}
 	}
 
-	public override bool IsVisible
+	public override bool IsExclusive
 	{
 		get
 		{
 			if (null == Delegate)
 			{
-				return base.IsVisible;
+				return base.IsExclusive;
 			}
 			return Delegate.IsExclusive;
 		}
 	}
 
-	public override CompositeKey[] Children
+	public override CompositeKey[] Entries
 	{
 		get
 		{
 			if (null == Delegate)
 			{
-				return base.Children;
+				return base.Entries;
 			}
 			return Delegate.Entries;
 		}
 	}
 
-	public override bool Contains(string propertyName)
+	public override bool DiffersFrom(string propertyName)
 	{
 		if (null == Delegate)
 		{
-			return base.Contains(propertyName);
+			return base.DiffersFrom(propertyName);
 		}
 		return Delegate.DiffersFrom(propertyName);
 	}
@@ -369,15 +369,15 @@ internal abstract class UrlItem : SourceBase {
 		{
 			return base.Lookup(propertyName);
 		}
-		item.isOptional = goz;
+		item.isOptional = isOptional;
 		return item.Lookup(propertyName);
 	}
 
-	public override string Resolve(string propertyName)
+	public override string Encode(string propertyName)
 	{
 		if (null == Delegate)
 		{
-			return base.Resolve(propertyName);
+			return base.Encode(propertyName);
 		}
 		return Delegate.Encode(propertyName);
 	}

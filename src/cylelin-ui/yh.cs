@@ -18,16 +18,16 @@ internal sealed class DetailsForm : PageBase
   public DetailsForm(object owner) : base(owner)
   {
     this.InitializeComponent();
-    this.Initialize();
+    this.LoadSettings();
     this.SubscribeEvents();
   }
 
-  protected override void Initialize()
+  protected override void LoadSettings()
   {
-    this.fq = true;
-    this.fr = true;
-    this.fn = ResourceStrings.GetString(52595);
-    this.fo = ResourceStrings.GetString(52590);
+    this.BackEnabled = true;
+    this.FinishEnabled = true;
+    this.PageTitle = ResourceStrings.GetString(52595);
+    this.PageDescription = ResourceStrings.GetString(52590);
     this.CreateContextMenu();
   }
 
@@ -48,7 +48,7 @@ internal sealed class DetailsForm : PageBase
   protected override void OnVisibleChanged(EventArgs e)
   {
     base.OnVisibleChanged(e);
-    PackageItem item = this.fp as PackageItem;
+    PackageItem item = this.Data as PackageItem;
     if (!this.Visible)
       return;
     this.propertiesListView.Items.Clear();
@@ -72,7 +72,7 @@ internal sealed class DetailsForm : PageBase
   public override void ReloadSource()
   {
     base.ReloadSource();
-    this.StartRequest(this.fp as PackageItem);
+    this.StartRequest(this.Data as PackageItem);
   }
 
   private void StartRequest(PackageItem item)
@@ -106,7 +106,7 @@ internal sealed class DetailsForm : PageBase
     this.busyIcon.Visible = busy;
     this.descriptionLabel.Enabled = !busy;
     this.propertiesListView.Enabled = !busy;
-    this.a(!busy);
+    this.SetNextEnabled(!busy);
     this.b(!busy);
   }
 
@@ -118,13 +118,13 @@ internal sealed class DetailsForm : PageBase
     {
       Text = ResourceStrings.GetString(48788),
       ShortcutKeyDisplayString = ResourceStrings.GetString(48703),
-      f = () => ImageArrayCatalog.ImageArray01,
+      ImagesProvider = () => ImageArrayCatalog.ImageArray01,
       Enabled = true
     };
-    copyItem.c += new EventHandler(this.OnCopyClicked);
+    copyItem.ClickHandler += new EventHandler(this.OnCopyClicked);
     this.propertiesListView.ContextMenuStrip = new ContextMenu()
     {
-      d = new AppMenuItem[] { copyItem }
+      MenuItems = new AppMenuItem[] { copyItem }
     };
   }
 

@@ -13,6 +13,13 @@ internal static class ImageSets2
     public static Image[] NamedPlate { get { return imgList.Value; } }
     public static Image[] ValueList { get { return imgValue.Value; } }
     public static Image[] ClearSheet { get { return imgClear.Value; } }
+    // No art exists for these: blank sets (a menu icon; the logos of the header dialog, new and edit).
+    private static readonly Lazy<Image[]> imgFirst = new Lazy<Image[]>(() => Resources.BlankSet(16));
+    private static readonly Lazy<Image[]> imgNew = new Lazy<Image[]>(() => Resources.BlankSet(48));
+    private static readonly Lazy<Image[]> imgEdit = new Lazy<Image[]>(() => Resources.BlankSet(48));
+    public static Image[] FirstImages { get { return imgFirst.Value; } }
+    public static Image[] g { get { return imgNew.Value; } }
+    public static Image[] h { get { return imgEdit.Value; } }
 
     static ImageSets2()
     {

@@ -3,19 +3,19 @@ using System.Windows.Forms;
 
 internal sealed class KeyValuePairForm : ItemListForm
 {
-    protected override int SubItemCount { get { return 0; } }
+    protected override int EntryKind { get { return 0; } }
 
     protected override Image DefaultImage { get { return ImageSets2.ValueList[0]; } }
 
     protected override Image[] DefaultImages { get { return ImageSets2.ValueList; } }
 
-    protected override string Caption { get { return ResourceStrings.GetString(76271); } }
+    protected override string DialogTitle { get { return ResourceStrings.GetString(76271); } }
 
-    protected override string RuleSetCaption { get { return ResourceStrings.GetString(76083); } }
+    protected override string HeaderText { get { return ResourceStrings.GetString(76083); } }
 
-    protected override string EditRuleSetMenuText { get { return ResourceStrings.GetString(76101); } }
+    protected override string DescriptionText { get { return ResourceStrings.GetString(76101); } }
 
-    protected override string StoragePath { get { return Endpoints.ImageLinks.Thumbnail; } }
+    protected override string HelpTopic { get { return Endpoints.ImageLinks.Thumbnail; } }
 
     protected override void FillRow(ListViewItem item)
     {

@@ -358,7 +358,7 @@ internal sealed class SettingsDialog9 : MainForm6
         titleLabel.TabIndex = 14;
         titleLabel.Text = ResourceStrings.GetString(113538);
         cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        cancelButton.f = 2;
+        cancelButton.IconIndex = 2;
         cancelButton.Location = new System.Drawing.Point(612, 693);
         cancelButton.Margin = new System.Windows.Forms.Padding(4);
         cancelButton.Name = ResourceStrings.GetString(113593);
@@ -368,7 +368,7 @@ internal sealed class SettingsDialog9 : MainForm6
         cancelButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
         cancelButton.UseVisualStyleBackColor = true;
         okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        okButton.f = 1;
+        okButton.IconIndex = 1;
         okButton.Location = new System.Drawing.Point(456, 693);
         okButton.Margin = new System.Windows.Forms.Padding(4);
         okButton.Name = ResourceStrings.GetString(113528);
@@ -579,7 +579,7 @@ internal sealed class SettingsDialog9 : MainForm6
         conflictWarningLabel.Name = ResourceStrings.GetString(111158);
         conflictWarningLabel.Size = new System.Drawing.Size(664, 44);
         conflictWarningLabel.TabIndex = 76;
-        conflictWarningLabel.ad_ = true;
+        conflictWarningLabel.Highlighted = true;
         conflictWarningLabel.Text = ResourceStrings.GetString(111213);
         conflictWarningLabel.Visible = false;
         flagGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));

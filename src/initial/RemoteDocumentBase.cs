@@ -216,7 +216,7 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 		}
 		base.Reset();
 		this.transferredBytes = 1L;
-		bool resume = AppSettings.Instance.ResumeTransfers.k;
+		bool resume = AppSettings.Instance.ResumeTransfers.Enabled;
 		if (resume)
 		{
 			this.ProcessByCode(this.LoadInfo.Code);
@@ -275,7 +275,7 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 			{
 				writer.rl_ = this.LoadInfo.Level;
 				writer.rm_ = CompressionSize.Small;
-				bool flag = AppState.pg_;
+				bool flag = AppState.IsLicensed;
 				if (!flag)
 				{
 					writer.rn_ = Messages.DefaultText;
@@ -366,7 +366,7 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 				state.Ticks = fileStream.Length;
 				using (StreamWrapper wrapper = new StreamWrapper(LongPathFile.OpenReadWrite(this.Secret, FileMode.OpenOrCreate), aiw.a))
 				{
-					bool flag = AppState.pg_;
+					bool flag = AppState.IsLicensed;
 					if (!flag)
 					{
 						wrapper.k = Messages.DefaultText;

@@ -129,7 +129,7 @@ internal sealed class UrlHelper
             return null;
         }
         string text = (secure ? Uri.UriSchemeHttps : Uri.UriSchemeHttp);
-        string text2 = entry.Lookup(StringStore.Instance.e(entry, bucket));
+        string text2 = entry.Lookup(StringStore.Instance.GetOrAdd(entry, bucket));
         if (!IsAllowedRoute(entry, bucket, text2, (cookie != null) ? cookie.Name : null) && (!secure || !bucket.Contains(ResourceStrings.GetString(169181))))
         {
             return text + ResourceStrings.GetString(169179) + bucket + ResourceStrings.GetString(169181) + text2 + ResourceStrings.GetString(169200) + FormatCookiePart(cookie);
@@ -145,7 +145,7 @@ internal sealed class UrlHelper
             return null;
         }
         string arg = (val.Active ? Uri.UriSchemeHttps : Uri.UriSchemeHttp);
-        string arg2 = val.Lookup(StringStore.Instance.e(val, bucket));
+        string arg2 = val.Lookup(StringStore.Instance.GetOrAdd(val, bucket));
         return arg + ResourceStrings.GetString(168987) + arg2 + ResourceStrings.GetString(169002) + bucket + ResourceStrings.GetString(169002) + FormatCookiePart(cookie);
     }
 

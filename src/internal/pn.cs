@@ -32,7 +32,7 @@ internal static class SettingExtensions
 
     public static Digest FromXmlString(string xml)
     {
-        XmlElement root = XmlLoader.Parse(xml)
+        XmlElement root = XmlLoader.CreateXmlDocument(xml)
             .Root;
         int algorithm = -1;
         if (root[ResourceStrings.GetString(105974)] != null)

@@ -18,7 +18,7 @@ internal sealed class ProfileConfig
 
     public static ProfileConfig FromXml(string xml)
     {
-        XmlElement root = XmlLoader.Parse(xml)
+        XmlElement root = XmlLoader.CreateXmlDocument(xml)
             .Root;
         ProfileConfig config = new ProfileConfig();
         config.Name = root[ResourceStrings.GetString(160671)]

@@ -60,7 +60,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 			try
 			{
 				Monitor.Enter(obj, ref flag);
-				gates = this.segments.Select((ChildTask s) => s.callbackQueue).ToArray();
+				gates = this.segments.Select((ChildTask s) => s.runGate).ToArray();
 			}
 			finally
 			{
@@ -160,7 +160,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 
 	public SegmentedDownload(string identifier, Cookie host, string secret, long chunkSize = 0L, string fileName = null) : base(identifier, host, secret, fileName)
 	{
-		this.pendingBytes2 = ((chunkSize > 0L) ? chunkSize : AppSettings.Instance.MaxFileBytes.j);
+		this.pendingBytes2 = ((chunkSize > 0L) ? chunkSize : AppSettings.Instance.MaxFileBytes.LongValue);
 		this.LoadState();
 	}
 
@@ -331,7 +331,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 				return;
 			}
 			this.assembling = true;
-			object hgc = this.callbackQueue.SyncGate;
+			object hgc = this.runGate.SyncGate;
 			bool flag2 = false;
 			try
 			{
@@ -406,7 +406,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 				return;
 			}
 			this.assembled = true;
-			object hgc2 = this.callbackQueue.SyncGate;
+			object hgc2 = this.runGate.SyncGate;
 			bool flag4 = false;
 			try
 			{
@@ -441,7 +441,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 		this.statusText = ResourceStrings.GetString(156962);
 		this.errorDetail = message;
 		this.LogError(message);
-		object hgc = this.callbackQueue.SyncGate;
+		object hgc = this.runGate.SyncGate;
 		bool flag = false;
 		try
 		{
@@ -747,7 +747,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 				FileStream fileStream = LongPathFile.OpenRead(this.StateFilePath, FileShare.ReadWrite);
 				try
 				{
-					this.segments = XmlLoader.b(fileStream).sz_.Select(new Func<XmlNode, ChildTask>(this.ParseSegment)).ToList<ChildTask>();
+					this.segments = XmlLoader.b(fileStream).Nodes.Select(new Func<XmlNode, ChildTask>(this.ParseSegment)).ToList<ChildTask>();
 				}
 				finally
 				{

@@ -12,7 +12,7 @@ sealed class ReadOnlyTextBox : AutoScrollTextBox
 	public ReadOnlyTextBox()
 	{
 		InitializeComponent();
-		_menu.b+=_menu_Opening;
+		_menu.OpeningHandler+=_menu_Opening;
 		_menuCopy.Click+=_menuCopy_Click;
 		_menuAll.Click+=_menuAll_Click;
 	}

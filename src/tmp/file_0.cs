@@ -38,7 +38,7 @@ internal static class JobDispatcher
 		{
 			session = context,
 			Connection = resolver,
-			PageFetched = (sender, args) => SyncEach(owner, args.Second.k, destination, resolver, ((BaseRequest)sender).session, filter)
+			PageFetched = (sender, args) => SyncEach(owner, args.Second.Items, destination, resolver, ((BaseRequest)sender).session, filter)
 		};
 		walker.Completed = (sender, args) => ItemListController.Refresh();
 
@@ -80,7 +80,7 @@ internal static class JobDispatcher
 
 	public static BaseRequest CreateJob(string name, Cookie item, string path, RefCounter counter = null, ConfigItem3 context = null, DateTime? lastModified = null, EventHandler onCompleted = null)
 	{
-		bool segmented = AppSettings.Instance.VerifyChecksums.k && item.Size > AppSettings.Instance.MaxFileBytes.j;
+		bool segmented = AppSettings.Instance.VerifyChecksums.Enabled && item.Size > AppSettings.Instance.MaxFileBytes.LongValue;
 
 		if (counter != null)
 		{

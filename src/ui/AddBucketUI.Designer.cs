@@ -183,7 +183,7 @@ namespace cylelin.ui
 
             // okButton
             this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.okButton.ImageKind = 1;
+            this.okButton.IconIndex = 1;
             this.okButton.ImageAlign = ContentAlignment.MiddleRight;
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Location = new System.Drawing.Point(339, 489);
@@ -198,7 +198,7 @@ namespace cylelin.ui
             // cancelButton
             this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.cancelButton.DialogResult = DialogResult.Cancel;
-            this.cancelButton.ImageKind = 2;
+            this.cancelButton.IconIndex = 2;
             this.cancelButton.Location = new System.Drawing.Point(523, 489);
             this.cancelButton.Margin = new Padding(4);
             this.cancelButton.Name = ResourceStrings.GetString(97657);
@@ -259,7 +259,7 @@ namespace cylelin.ui
             this.errorLabel.Name = ResourceStrings.GetString(97449);
             this.errorLabel.Size = new System.Drawing.Size(125, 16);
             this.errorLabel.TabIndex = 44;
-            this.errorLabel.AllowWrap = true;
+            this.errorLabel.Highlighted = true;
             this.errorLabel.Text = ResourceStrings.GetString(97502);
             this.errorLabel.Visible = false;
 

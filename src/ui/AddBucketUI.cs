@@ -80,7 +80,7 @@ namespace cylelin.ui
 
         protected override void OnStart()
         {
-			this.nameTextBox.Text = ResourceStrings.GetString(96271) + IdGenerator.Default.NewId();
+			this.nameTextBox.Text = ResourceStrings.GetString(96271) + IdGenerator.Instance.NextId();
 
             this.regionComboBox.Items.AddRange(EntryStore.Current.DisplayNames);
 

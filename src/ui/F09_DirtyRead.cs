@@ -38,7 +38,7 @@ internal sealed class OptionsForm
 
     private void FetchStatus()
     {
-        BackgroundRunner.Start(new StatusFetchJob(base.Caption), new System.EventHandler(this.OnStatusFetched));
+        BackgroundRunner.RunAsync(new StatusFetchJob(base.Caption), new System.EventHandler(this.OnStatusFetched));
     }
 
     private void OnStatusFetched(object sender, EventArgs e)
@@ -258,7 +258,7 @@ internal sealed class OptionsForm
         // 
         this.cb_Download.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
         this.cb_Download.Enabled = false;
-        this.cb_Download.IconKind = ((byte)(1));
+        this.cb_Download.IconIndex = ((byte)(1));
         this.cb_Download.Location = new System.Drawing.Point(505, 399);
         this.cb_Download.Margin = new System.Windows.Forms.Padding(4);
         this.cb_Download.Name = "cb_Download";
@@ -272,7 +272,7 @@ internal sealed class OptionsForm
         // 
         this.cb_Close.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
         this.cb_Close.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-        this.cb_Close.IconKind = ((byte)(2));
+        this.cb_Close.IconIndex = ((byte)(2));
         this.cb_Close.Location = new System.Drawing.Point(613, 399);
         this.cb_Close.Margin = new System.Windows.Forms.Padding(4);
         this.cb_Close.Name = "cb_Close";

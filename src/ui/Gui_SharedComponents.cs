@@ -162,7 +162,7 @@ internal sealed class InputBox : DpiScalingUserControl, IRunnable
         this.errorLabel.Name = ResourceStrings.GetString(31716);
         this.errorLabel.Size = new Size(443, 16);
         this.errorLabel.TabIndex = 136;
-        this.errorLabel.UseLongTimeMessage = true;
+        this.errorLabel.Highlighted = true;
         this.errorLabel.Text = ResourceStrings.GetString(31372);
         this.errorLabel.Visible = false;
         // 
@@ -336,9 +336,9 @@ internal static class Recents
         
         if (Recents.Contains(key))
         {
-            menuItems.Add(new AppMenuItem { Text = ResourceStrings.GetString(32631), IconImage = ImageArrayCatalog.ImageArray17, ClickHandler = (s, e) => Recents.Forget(key) });
+            menuItems.Add(new AppMenuItem { Text = ResourceStrings.GetString(32631), Images = ImageArrayCatalog.ImageArray17, ClickHandler = (s, e) => Recents.Forget(key) });
         } else {
-            menuItems.Add(new AppMenuItem { Text = ResourceStrings.GetString(32413), IconImage = ImageArrayCatalog.ImageArray06, ClickHandler = (s, e) => Recents.Remember(key) });
+            menuItems.Add(new AppMenuItem { Text = ResourceStrings.GetString(32413), Images = ImageArrayCatalog.ImageArray06, ClickHandler = (s, e) => Recents.Remember(key) });
         }
         
         if (Recents.items.HasItems())
@@ -347,7 +347,7 @@ internal static class Recents
             menuItems.AddRange(Recents.items.GetItems().Select(url => new AppMenuItem
             {
                 Text = url,
-                IconImage = ImageArrayCatalog.ImageArray33,
+                Images = ImageArrayCatalog.ImageArray33,
                 ClickHandler = (s, e) =>
                 {
                     var handler = Recents.ItemRequested;
@@ -359,7 +359,7 @@ internal static class Recents
             menuItems.Add(new AppMenuItem
             {
                 Text = ResourceStrings.GetString(24997),
-                IconImage = ImageArrayCatalog.ImageArray09,
+                Images = ImageArrayCatalog.ImageArray09,
                 ClickHandler = (s, e) => System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(Recents.items.FilePath) { UseShellExecute = true })
             });
         }

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 internal sealed class ItemListView : ItemListForm
 {
-    protected override int Count
+    protected override int EntryKind
     {
         get
         {
@@ -27,7 +27,7 @@ internal sealed class ItemListView : ItemListForm
         }
     }
 
-    protected override string TitleText
+    protected override string DialogTitle
     {
         get
         {
@@ -43,7 +43,7 @@ internal sealed class ItemListView : ItemListForm
         }
     }
 
-    protected override string PromptText
+    protected override string DescriptionText
     {
         get
         {
@@ -51,7 +51,7 @@ internal sealed class ItemListView : ItemListForm
         }
     }
 
-    protected override string Key
+    protected override string HelpTopic
     {
         get
         {

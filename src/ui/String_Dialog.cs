@@ -123,7 +123,7 @@ public class SeparatorLine : UserControl
         Color clrEnhancedLight = AppSettings.Instance.UsesCompactLayout
             ? ThemeColors.o : SystemColors.ControlLightLight;
         Color clrEnhancedDark = AppSettings.Instance.UsesCompactLayout
-            ? ThemeColors.n : SystemColors.ControlDark;
+            ? ThemeColors.BorderColor : SystemColors.ControlDark;
         using (Pen penLightLight = new Pen(clrEnhancedLight))
         using (Pen penDark = new Pen(clrEnhancedDark))
         {

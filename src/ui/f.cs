@@ -50,7 +50,7 @@ internal sealed partial class MainForm2 : MainForm6
 
     private void OnResizeMinimize(object a, EventArgs b)
     {
-        if (AppSettings.Instance.StartMinimized.k && FormWindowState.Minimized == this.WindowState)
+        if (AppSettings.Instance.StartMinimized.Enabled && FormWindowState.Minimized == this.WindowState)
         {
             TrayIcon.Visible = true;
             this.Hide();
@@ -180,7 +180,7 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnShowMainForm3(object a, EventArgs b) => new MainForm3(SessionState.Path).ShowDialog();
         internal void OnShowSettingsForm(object a, EventArgs b) => new SettingsForm3(SessionState.Path).ShowDialog();
         internal void OnShowItemListForm(object a, EventArgs b) => new ItemListForm2(SessionState.Path).ShowDialog();
-        internal void OnShowUrlBatchForAll(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, null)).ShowOrCloseExisting();
+        internal void OnShowUrlBatchForAll(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, null)).ShowExistingForm();
         internal void OnRunOptionDisabled(object a, EventArgs b) => ExportCommands.t(false);
         internal void OnStartRecording(object a, EventArgs b) => ExportCommands.StartRecording();
         internal void OnStopRecording(object a, EventArgs b) => ExportCommands.StopRecording();
@@ -198,7 +198,7 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnShowProfileSettings(object a, EventArgs b) => ExportCommands.ShowProfileSettings();
         internal void OnRefresh(object a, EventArgs b) => Refresher.c();
         internal void OnEditBatch(object a, EventArgs b) => ExportCommands.EditBatch(SessionState.Items);
-        internal void OnShowUrlBatchForItems(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, SessionState.Items)).ShowOrCloseExisting();
+        internal void OnShowUrlBatchForItems(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, SessionState.Items)).ShowExistingForm();
         internal void OnShowItemEditor(object a, EventArgs b) => ((MainForm6)new km()).ShowExistingForm();
         internal void OnShowItemPicker(object a, EventArgs b) => ((MainForm6)new ItemPicker()).ShowExistingForm();
         internal void OnShowColumnListEditor(object a, EventArgs b) => ((MainForm6)new ColumnListEditor()).ShowExistingForm();
@@ -215,14 +215,14 @@ internal sealed partial class MainForm2 : MainForm6
         internal bool IsValidItem(Cookie a) => a.IsValid;
         internal void StartPlugin(string a, Cookie[] b, Category c)
         {
-            if (!AppState.pg_)
+            if (!AppState.IsLicensed)
                 ha.a(ResourceStrings.GetString(60309), ResourceStrings.GetString(60166));
             else
                 PluginHost.Start(a, c);
         }
         internal void LoadPages(string a, Cookie[] b, ConditionBase c)
         {
-            if (!AppState.pg_)
+            if (!AppState.IsLicensed)
                 ha.a(ResourceStrings.GetString(60174), ResourceStrings.GetString(60238));
             else
                 PageLoader.Enqueue(a, c);
@@ -260,7 +260,7 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnShowMainForm3Alt(object a, EventArgs b) => new MainForm3(SessionState.Path).ShowDialog();
         internal void OnShowSettingsFormAlt(object a, EventArgs b) => new SettingsForm3(SessionState.Path).ShowDialog();
         internal void OnShowItemListFormAlt(object a, EventArgs b) => new ItemListForm2(SessionState.Path).ShowDialog();
-        internal void OnShowUrlBatchForAllAlt(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, null)).ShowOrCloseExisting();
+        internal void OnShowUrlBatchForAllAlt(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, null)).ShowExistingForm();
         internal void OnRunOptionDisabledAlt(object a, EventArgs b) => ExportCommands.t(false);
         internal void OnStartRecordingAlt(object a, EventArgs b) => ExportCommands.StartRecording();
         internal void OnStopRecordingAlt(object a, EventArgs b) => ExportCommands.StopRecording();
@@ -278,7 +278,7 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnShowProfileSettingsAlt(object a, EventArgs b) => ExportCommands.ShowProfileSettings();
         internal void OnRefreshAlt(object a, EventArgs b) => Refresher.c();
         internal void OnEditBatchAlt(object a, EventArgs b) => ExportCommands.EditBatch(SessionState.Items);
-        internal void OnShowUrlBatchForItemsAlt(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, SessionState.Items)).ShowOrCloseExisting();
+        internal void OnShowUrlBatchForItemsAlt(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, SessionState.Items)).ShowExistingForm();
         internal void OnRunOptionEnabled(object a, EventArgs b) => ExportCommands.t(true);
         internal bool HasHlh(CatalogEntry a) => a != null && !string.IsNullOrEmpty(a.Note);
         internal NameValueEntry ToInfoRecord(CatalogEntry a) => new NameValueEntry(a.Note);
@@ -296,7 +296,7 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnDropDownOpening(object a, EventArgs b)
         {
             var e = (AppMenuItem)a;
-            e.g = ChannelKindCatalog.Current.AllowedKinds.Select(projectToMenu ??= new Func<Category, AppMenuItem>(BuildMenuItem)).ToArray();
+            e.SubItems = ChannelKindCatalog.Current.AllowedKinds.Select(projectToMenu ??= new Func<Category, AppMenuItem>(BuildMenuItem)).ToArray();
             DpiScaling.ScaleToolStripItems(e.DropDown, 16, e.DropDown.DeviceDpi);
         }
     }

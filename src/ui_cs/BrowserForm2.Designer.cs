@@ -78,7 +78,7 @@ internal partial class BrowserForm2 {
         // 
         this.okButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.okButton.Enabled = false;
-        this.okButton.f = 1;
+        this.okButton.IconIndex = 1;
         this.okButton.Location = new System.Drawing.Point(296, 500);
         this.okButton.Margin = new System.Windows.Forms.Padding(4);
         this.okButton.Name = ResourceStrings.GetString(96000);
@@ -93,7 +93,7 @@ internal partial class BrowserForm2 {
         // 
         this.cancelButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-        this.cancelButton.f = 2;
+        this.cancelButton.IconIndex = 2;
         this.cancelButton.Location = new System.Drawing.Point(404, 500);
         this.cancelButton.Margin = new System.Windows.Forms.Padding(4);
         this.cancelButton.Name = ResourceStrings.GetString(95969);
@@ -128,7 +128,7 @@ internal partial class BrowserForm2 {
         // 
         this.newFolderButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
         this.newFolderButton.Enabled = false;
-        this.newFolderButton.f = 3;
+        this.newFolderButton.IconIndex = 3;
         this.newFolderButton.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
         this.newFolderButton.Location = new System.Drawing.Point(13, 500);
         this.newFolderButton.Margin = new System.Windows.Forms.Padding(4);

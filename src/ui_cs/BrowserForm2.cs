@@ -87,7 +87,7 @@ internal partial class BrowserForm2 : StatusDialog {
     protected virtual void RunBackgroundTask(BaseRequest request) {
         BaseRequest.sessionBlocked = false;
         SetBusy(true);
-        BackgroundRunner.q(request);
+        BackgroundRunner.RunAsync(request);
     }
 
     private void OnContainerLoaded(object sender, EventArgs e) {
@@ -152,11 +152,11 @@ internal partial class BrowserForm2 : StatusDialog {
         }
 
         StatusLabel.Text = e.First.DisplayName;
-        if (!isFolderPicker && !e.Second.k.Any(x => x.IsValid)) return;
+        if (!isFolderPicker && !e.Second.Items.Any(x => x.IsValid)) return;
 
         TreeNode node = (TreeNode)e.First.Tag;
         folderTree.BeginUpdate();
-        Cookie[] items = e.Second.k;
+        Cookie[] items = e.Second.Items;
         for (int i = 0; i < items.Length; i++) {
             Cookie item = items[i];
             string name = item.WithoutPrefix(e.First.Query);

@@ -344,7 +344,7 @@ internal sealed partial class UrlBatchForm : StatusDialog {
         base.FormClosed += this.OnFormClosed;
         this.protocolCheckBox.CheckedChanged += this.OnProtocolChanged;
         this.lifetimeComboBox.SelectedIndexChanged += this.OnLifetimeKindChanged;
-        this.expiryPicker.SelectedDateChanged += this.OnExpiryChanged;
+        this.expiryPicker.ValueChanged += this.OnExpiryChanged;
         this.minutesUpDown.ValueChanged += this.OnMinutesChanged;
         this.hostKindComboBox.SelectedIndexChanged += this.OnHostKindChanged;
         this.hostTextBox.TextChanged += this.OnHostTextChanged;

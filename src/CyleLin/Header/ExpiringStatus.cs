@@ -33,7 +33,7 @@ internal sealed class ExpiringStatus
 
 	public static ExpiringStatus FromXml(string xml)
 	{
-		XmlElement element = XmlLoader.c(xml).sy_;
+		XmlElement element = XmlLoader.CreateXmlDocument(xml).Root;
 		ExpiringStatus status = new ExpiringStatus();
 		XmlElement statusElement = element[ResourceStrings.GetString(161417)];
 		status.Status = UnitLookup.Instance[statusElement == null ? null : statusElement.InnerText];

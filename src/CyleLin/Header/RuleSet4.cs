@@ -121,7 +121,7 @@ internal sealed class RuleSet4
 
     public static RuleSet4 Load(string xml)
     {
-        XmlElement element = XmlLoader.c(xml).sy_;
+        XmlElement element = XmlLoader.CreateXmlDocument(xml).Root;
         return new RuleSet4
         {
             Scope = RuleSet4.ReadScope(element),

@@ -135,7 +135,7 @@ internal sealed partial class PageListForm : StatusDialog
 
 	private void GetBuckets()
 	{
-		BackgroundRunner.s(new ResourceListFetchOperation(_profile), OnBucketsLoaded);
+		BackgroundRunner.RunAsync(new ResourceListFetchOperation(_profile), OnBucketsLoaded);
 	}
 
 	private void OnBucketsLoaded(object sender, EventArgs e)
@@ -158,7 +158,7 @@ internal sealed partial class PageListForm : StatusDialog
 
 	private void ToggleItem(ResourceItem item)
 	{
-		BackgroundRunner.s(
+		BackgroundRunner.RunAsync(
 			new ResourceItemCheckOperation(new ResourceItem { Name = _profile, Url = item.Url, IsEnabled = !item.IsEnabled }),
 			OnItemToggled);
 	}
@@ -183,7 +183,7 @@ internal sealed partial class PageListForm : StatusDialog
 
 	private void FetchItem()
 	{
-		BackgroundRunner.s(new ResourceItemFetchOperation(_profile), OnItemFetched);
+		BackgroundRunner.RunAsync(new ResourceItemFetchOperation(_profile), OnItemFetched);
 	}
 
 	private void OnItemFetched(object sender, EventArgs e)
@@ -224,7 +224,7 @@ internal sealed partial class PageListForm : StatusDialog
 
 	private void DeleteItem(ResourceItem item)
 	{
-		BackgroundRunner.s(new ResourceItemRemoveOperation(new ResourceItem { Name = _profile, Url = item.Url }), OnItemDeleted);
+		BackgroundRunner.RunAsync(new ResourceItemRemoveOperation(new ResourceItem { Name = _profile, Url = item.Url }), OnItemDeleted);
 	}
 
 	private void OnItemDeleted(object sender, EventArgs e)

@@ -184,12 +184,12 @@ sealed class TransferTab : TabPage
                 Logger.LogWarning(ResourceStrings.GetString(39479));
                 break;
         }
-        if (n > 100000 && AppSettings.Instance.UseProxy.k)
+        if (n > 100000 && AppSettings.Instance.UseProxy.Enabled)
         {
             var dialog = new ConfirmDialog();
             if (System.Windows.Forms.DialogResult.No == dialog.ShowDialog())
             {
-                AppSettings.Instance.UseProxy.k = !dialog.gy_;
+                AppSettings.Instance.UseProxy.Enabled = !dialog.gy_;
                 SetFilter(0);
                 OnBatchFinished();
                 return;

@@ -222,7 +222,7 @@ static class OperationScheduler
     {
         return new PageWalker(key, versionName)
         {
-            PageFetched = (sender, args) => ScheduleModes(key, args.Second.k, mode, args.First.session)
+            PageFetched = (sender, args) => ScheduleModes(key, args.Second.Items, mode, args.First.session)
         };
     }
 
@@ -261,7 +261,7 @@ static class BatchScheduler
     {
         return new PageWalker(key, versionName)
         {
-            PageFetched = (sender, args) => ScheduleRates(key, args.Second.k, status, args.First.session)
+            PageFetched = (sender, args) => ScheduleRates(key, args.Second.Items, status, args.First.session)
         };
     }
 

@@ -504,7 +504,7 @@ internal sealed class MainForm3 : StatusDialog
         helpLink.AutoSize = true;
         helpLink.BackColor = System.Drawing.SystemColors.Control;
         ( (TextLabel)helpLink ).AutoUnderline = true;
-        helpLink.ActiveColor = System.Drawing.Color.FromArgb(38, 135, 200);
+        helpLink.HoverColor = System.Drawing.Color.FromArgb(38, 135, 200);
         helpLink.ForeColor = System.Drawing.Color.FromArgb(38, 135, 200);
         helpLink.Location = new System.Drawing.Point(939, 9);
         helpLink.Margin = new System.Windows.Forms.Padding(0);

@@ -45,7 +45,7 @@ internal sealed class Throttle
     }
     public static Throttle Parse(string text)
     {
-        XmlElement doc = XmlLoader.c(text).sy_;
+        XmlElement doc = XmlLoader.CreateXmlDocument(text).Root;
         
         Throttle x = new Throttle();
         x.IsEnabled = TextBooleanMapping.Instance[doc[ResourceStrings.GetString(160997)]?.InnerText];

@@ -12,7 +12,7 @@ public class ProjectFile : ElementBase
   public PackageItem Package { get; set; }
   public ProjectFile(Stream stream)
   {
-    foreach (var node in XmlLoader.b(stream).sz_)
+    foreach (var node in XmlLoader.b(stream).Nodes)
       if (ResourceStrings.GetString(133693) == node.Name)
         this.Name = node.InnerText;
       else if (ResourceStrings.GetString(133690) == node.Name)

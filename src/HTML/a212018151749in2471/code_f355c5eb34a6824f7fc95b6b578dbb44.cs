@@ -653,7 +653,7 @@ internal sealed partial class MainForm2 : MainForm6
         this.HelpTopMenu = helpTopMenu;
         this.settingsMenuItem = new AppMenuItem();
         this.settingsMenuItem.Text = ResourceStrings.GetString(86577);
-        this.settingsMenuItem.Visible = !AppState.HideSupportLink;
+        this.settingsMenuItem.Visible = !AppState.IsLicensed;
         this.settingsMenuItem.ClickHandler = new System.EventHandler(this.OnHelpSupportClick);
         MainMenuStrip2 menuStrip = new MainMenuStrip2();
         System.Windows.Forms.ToolStripItem[] topItems = new System.Windows.Forms.ToolStripItem[7]

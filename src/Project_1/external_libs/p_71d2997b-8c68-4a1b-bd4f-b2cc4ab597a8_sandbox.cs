@@ -32,7 +32,7 @@ internal sealed class LabelTable : CaseInsensitiveMap<int>
 
 internal sealed class ConfigItem
 {
-    public string Name = IdGenerator.a.ikc();
+    public string Name = IdGenerator.Instance.NextId();
 
     public bool Enabled
     {
@@ -104,7 +104,7 @@ internal sealed class ConfigItem
 
         try
         {
-            result = ConfigItem.FromXml(XmlLoader.c(text).sy_);
+            result = ConfigItem.FromXml(XmlLoader.CreateXmlDocument(text).Root);
         }
         catch
         {
@@ -195,7 +195,7 @@ internal sealed class Profile
         Profile result = new Profile();
 
         List<ConfigItem> entries = new List<ConfigItem>();
-        foreach (XmlNode node in XmlLoader.c(text).sy_.ChildNodes)
+        foreach (XmlNode node in XmlLoader.CreateXmlDocument(text).Root.ChildNodes)
         {
             if (ResourceStrings.GetString(191477) == node.Name)
             {
@@ -550,7 +550,7 @@ internal sealed class RuleSet
     public static RuleSet Load(string text)
     {
         return new RuleSet(
-            XmlLoader.c(text).sy_.ChildNodes.Cast<XmlNode>().Where(node => ResourceStrings.GetString(181200) == node.Name).Select(node => Section.Parse(node)).ToArray()
+            XmlLoader.CreateXmlDocument(text).Root.ChildNodes.Cast<XmlNode>().Where(node => ResourceStrings.GetString(181200) == node.Name).Select(node => Section.Parse(node)).ToArray()
         );
     }
 

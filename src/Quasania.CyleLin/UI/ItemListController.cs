@@ -329,7 +329,7 @@ internal static partial class ItemListController
 			ShortcutKeys = Keys.Control | Keys.I,
 			ClickHandler = (sender, e) => listView.InvertSelection()
 		};
-		menu.ItemArray = new ToolStripItem[]
+		menu.MenuItems = new ToolStripItem[]
 		{
 			primaryMenuItem,
 			pauseSelectedMenuItem,
@@ -343,7 +343,7 @@ internal static partial class ItemListController
 			selectAllMenuItem,
 			invertMenuItem
 		};
-		menu.BeforeOpening = (sender, e) => UpdateMenuState();
+		menu.OpeningHandler = (sender, e) => UpdateMenuState();
 		return menu;
 	}
 

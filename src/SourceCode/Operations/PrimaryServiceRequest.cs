@@ -15,12 +15,12 @@ internal sealed class PrimaryServiceRequest : ServiceRequestBase
         if (IsReady)
             return;
         LogDisplay();
-        string token = AppSettings.Instance.PreferredTheme.PrimaryKey;
+        string token = AppSettings.Instance.PreferredTheme.Secret;
         if (string.IsNullOrEmpty(token))
             throw new Exception(ResourceStrings.GetString(134250));
 
         var body = SerializeToJson(new Dictionary<string, object>() { { ResourceStrings.GetString(193505), Host } });
-        SendAndHandle(CreateRequest(ResourceStrings.GetString(193469), token, body), HandleSuccess, HandleError);
+        SendAndHandle(CreateRequest(Endpoints.ShortenerPrimaryUrl, token, body), HandleSuccess, HandleError);
     }
 
     private void HandleSuccess(string body)
@@ -35,9 +35,9 @@ internal sealed class PrimaryServiceRequest : ServiceRequestBase
                 if (values != null)
                 {
                     object value;
-                    if (values.TryGetValue(ResourceStrings.GetString(193313), out value) && IdGenerator.TextNormalizer.IsValid(value.ToString()))
+                    if (values.TryGetValue(ResourceStrings.GetString(193313), out value) && TextNormalizer.IsValid(value.ToString()))
                     {
-                        Result = UseEncoding ? IdGenerator.TextNormalizer.Normalize(value.ToString()) : value.ToString();
+                        Result = UseEncoding ? TextNormalizer.Normalize(value.ToString()) : value.ToString();
                         LogAndSetInfo(ResourceStrings.GetString(193371));
                         return;
                     }

@@ -14,12 +14,12 @@ internal sealed class SecondaryServiceRequest : ServiceRequestBase
         if (IsReady)
             return;
         LogDisplay();
-        string token = AppSettings.Instance.PreferredTheme.SecondaryKey;
+        string token = AppSettings.Instance.PreferredTheme.Credential;
         if (string.IsNullOrEmpty(token))
             throw new Exception(ResourceStrings.GetString(131552));
 
         var body = SerializeToJson(new Dictionary<string, object>() { { ResourceStrings.GetString(133567), Host } });
-        SendAndHandle(CreateRequest(ResourceStrings.GetString(133714), token, body), HandleSuccess, HandleError);
+        SendAndHandle(CreateRequest(Endpoints.ShortenerSecondaryUrl, token, body), HandleSuccess, HandleError);
     }
 
     private void HandleSuccess(string body)

@@ -157,7 +157,7 @@ internal sealed class PathInputDialog : StatusDialog
 		}
 		if (ConnectionSpec.TryParse(_textbox1.Text, out var spec))
 		{
-			BackgroundRunner.Run(new ConnectionTask(spec) { Completed = OnConnectionCompleted });
+			BackgroundRunner.RunAsync(new ConnectionTask(spec) { Completed = OnConnectionCompleted });
 		}
 		else
 		{
@@ -327,7 +327,7 @@ internal sealed class PathInputDialog : StatusDialog
 		_validationLabel.Size = new Size(124, 16);
 		_validationLabel.TabIndex = 44;
 		_validationLabel.Text = ResourceStrings.GetString(97259);
-		_validationLabel.IsWarning = true;
+		_validationLabel.Highlighted = true;
 		_validationLabel.Visible = false;
 		_hintLabel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 		_hintLabel.BackColor = SystemColors.Control;

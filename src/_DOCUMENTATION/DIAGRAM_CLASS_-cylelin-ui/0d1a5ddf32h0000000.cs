@@ -103,7 +103,7 @@ internal sealed class Playlist
 
     public static Playlist Parse(string xml)
     {
-        XmlElement root = XmlLoader.c(xml).sy_;
+        XmlElement root = XmlLoader.CreateXmlDocument(xml).Root;
         Playlist result = new Playlist();
         if (root[ResourceStrings.GetString(143725)] != null)
         {

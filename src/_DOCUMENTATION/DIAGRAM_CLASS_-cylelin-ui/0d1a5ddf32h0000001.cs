@@ -111,7 +111,7 @@ internal sealed class PlaylistRemove : BaseRequest
 
         this.LogDisplay();
 
-        this.Connection(null);
+        this.SendDelete(null);
         this.LogAndSetInfo(ResourceStrings.GetString(148011) + this.Identifier);
     }
 }
@@ -160,7 +160,7 @@ internal sealed class StatusResult
 
     public static StatusResult Parse(string xml)
     {
-        XmlElement root = XmlLoader.c(xml).sy_;
+        XmlElement root = XmlLoader.CreateXmlDocument(xml).Root;
         StatusResult result = new StatusResult();
         XmlElement node = root[ResourceStrings.GetString(147915)];
         result.StatusCode = StatusLabels2.Instance[node == null ? null : node.InnerText];
@@ -356,7 +356,7 @@ internal sealed class PlaylistShuffle : BaseRequest
 
         this.LogDisplay();
 
-        this.Connection(null);
+        this.SendDelete(null);
 
         this.LogAndSetInfo(ResourceStrings.GetString(148569) + this.Identifier + ResourceStrings.GetString(150415));
     }

@@ -22,7 +22,7 @@ public class FeatureFlags
 
     public static FeatureFlags FromText(string text)
     {
-        return FromXml(XmlLoader.Load(text).Root);
+        return FromXml(XmlLoader.CreateXmlDocument(text).Root);
     }
 
     public static FeatureFlags FromXml(XmlNode node)

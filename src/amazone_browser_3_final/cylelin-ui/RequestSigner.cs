@@ -36,8 +36,8 @@ public class RequestSigner
             { ResourceStrings.GetString(131806), expiresSeconds.ToString() },
             { ResourceStrings.GetString(131785), ResourceStrings.GetString(131956) }
         };
-        if (!string.IsNullOrEmpty(item.Category))
-            query.Add(ResourceStrings.GetString(131813), Uri.EscapeDataString(item.Category));
+        if (!string.IsNullOrEmpty(item.SecurityToken))
+            query.Add(ResourceStrings.GetString(131813), Uri.EscapeDataString(item.SecurityToken));
         string path = pathStyle ? string.Concat(bucketName, ResourceStrings.GetString(131609), objectKey) : objectKey;
         Uri uri = new Uri(string.Concat(Uri.UriSchemeHttps, Uri.SchemeDelimiter, host, ResourceStrings.GetString(131609), path));
         string signature = Signer.BuildCanonicalRequest(item, region, ResourceStrings.GetString(131682), ResourceStrings.GetString(131695), uri, query, now, headers, payload);

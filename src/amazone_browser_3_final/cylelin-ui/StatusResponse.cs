@@ -24,7 +24,7 @@ internal sealed class StatusResponse
 
     public static StatusResponse ParseResponse(string text)
     {
-        XmlElement root = XmlLoader.Load(text).Root[ResourceStrings.GetString(157358)];
+        XmlElement root = XmlLoader.CreateXmlDocument(text).Root[ResourceStrings.GetString(157358)];
         XmlElement codeNode = root == null ? null : root[ResourceStrings.GetString(157353)];
         return new StatusResponse(codeNode == null ? 3 : StatusLookup3.Instance[codeNode.InnerText]);
     }

@@ -202,7 +202,7 @@ internal class Cookie
     }
     public static Cookie FromString(string xml)
     {
-        XmlElement root = XmlLoader.c(xml).sy_;
+        XmlElement root = XmlLoader.CreateXmlDocument(xml).Root;
         Cookie cookie = new Cookie(root["Path"]?.InnerText);
         cookie.Size = long.Parse(root["Size"]?.InnerText ?? "0");
         cookie.SameSite = ChannelKindCatalog.Current[root["StorageClass"]?.InnerText];

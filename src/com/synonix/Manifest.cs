@@ -43,7 +43,7 @@ internal sealed class Manifest
     }
     public static Manifest Load(string xml)
     {
-        XmlElement root = XmlLoader.c(xml).sy_;
+        XmlElement root = XmlLoader.CreateXmlDocument(xml).Root;
         Manifest manifest = new Manifest();
         if (root["IsTruncated"] != null)
         {

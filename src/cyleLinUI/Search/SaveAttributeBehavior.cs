@@ -142,7 +142,7 @@ internal sealed class CatalogWriter : LogPathsBase
     {
         StringBuilder stringBuilder = new StringBuilder(ResourceStrings.GetString(188810));
         int num;
-        if (!(request is TransferBase) && !(request is DownloadJob))
+        if (!(request is RemoteDocumentBase) && !(request is DownloadJob))
         {
             num = 1;
         }

@@ -143,12 +143,12 @@ internal sealed partial class DateModeEditor : UserControl
     {
         get => ((comboType.SelectedIndex != 1)
             ? DateTime.MinValue
-            : dateTimePicker13.Value);
+            : dateTimePicker13.SelectedDate);
         set
         {
             if (DateTime.MinValue != value)
             {
-                dateTimePicker13.Value = value;
+                dateTimePicker13.SelectedDate = value;
                 comboType.SelectedIndex = 1;
             }
         }

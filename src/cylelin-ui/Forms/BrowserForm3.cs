@@ -191,7 +191,7 @@ internal sealed class BrowserForm3 : StatusDialog
     lblInstructions.Text = ResourceStrings.GetString(87282);
     bt_Save.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
     bt_Save.Enabled = false;
-    bt_Save.ButtonKind = 1;
+    bt_Save.IconIndex = 1;
     bt_Save.Location = new Point(371, 404);
     bt_Save.Margin = new Padding(4);
     bt_Save.Name = ResourceStrings.GetString(77830);
@@ -201,7 +201,7 @@ internal sealed class BrowserForm3 : StatusDialog
     bt_Save.TextImageRelation = TextImageRelation.ImageBeforeText;
     bt_Save.UseVisualStyleBackColor = true;
     bt_Cancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-    bt_Cancel.ButtonKind = 2;
+    bt_Cancel.IconIndex = 2;
     bt_Cancel.Location = new Point(479, 404);
     bt_Cancel.Margin = new Padding(4);
     bt_Cancel.Name = ResourceStrings.GetString(78057);

@@ -457,7 +457,7 @@ internal sealed class StorageReportForm : StatusDialog
         lblPrice.Text = ResourceStrings.GetString(46083);
 
         RdsBtn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        RdsBtn.IconKind = 1;
+        RdsBtn.IconIndex = 1;
         RdsBtn.ImageAlign = ContentAlignment.MiddleRight;
         RdsBtn.Location = new Point(608, 619);
         RdsBtn.Margin = new Padding(4);
@@ -471,7 +471,7 @@ internal sealed class StorageReportForm : StatusDialog
 
         ClsBtn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         ClsBtn.DialogResult = DialogResult.Cancel;
-        ClsBtn.IconKind = 2;
+        ClsBtn.IconIndex = 2;
         ClsBtn.Location = new Point(716, 619);
         ClsBtn.Margin = new Padding(4);
         ClsBtn.Name = ResourceStrings.GetString(48021);

@@ -61,7 +61,7 @@ internal sealed class RecordSet
 
     public static RecordSet FromXml(string xml)
     {
-        var root = XmlLoader.Load(xml).Root;
+        var root = XmlLoader.CreateXmlDocument(xml).Root;
         var recordSet = new RecordSet(int.Parse(root[ResourceStrings.GetString(104965)].InnerText), root[ResourceStrings.GetString(102043)].InnerText);
         return recordSet;
     }

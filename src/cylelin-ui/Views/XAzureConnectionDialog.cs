@@ -50,7 +50,7 @@ internal sealed partial class CredentialsDialog2 : StatusDialog
 
     private void StartLogin()
     {
-        BackgroundRunner.Start(new SearchRequest(this.accountNameTextBox.Text, this.accountKeyTextBox.Text), new EventHandler(this.OnSearchCompleted));
+        BackgroundRunner.RunAsync(new SearchRequest(this.accountNameTextBox.Text, this.accountKeyTextBox.Text), new EventHandler(this.OnSearchCompleted));
     }
 
     private void OnSearchCompleted(object sender, EventArgs e)
@@ -71,7 +71,7 @@ internal sealed partial class CredentialsDialog2 : StatusDialog
 
     private void FetchItem(string query)
     {
-        BackgroundRunner.Start(new ResourceItemFetchOperation(query), new EventHandler(this.OnItemFetched));
+        BackgroundRunner.RunAsync(new ResourceItemFetchOperation(query), new EventHandler(this.OnItemFetched));
     }
 
     private void OnItemFetched(object sender, EventArgs e)
@@ -181,7 +181,7 @@ internal sealed partial class CredentialsDialog2 : StatusDialog
         // Generate a name only if user have not set it
         if (string.IsNullOrEmpty(this.accountNameTextBox.Text))
         {
-            this.accountNameTextBox.Text = ResourceStrings.GetString(91683) + IdGenerator.Instance.NewId();
+            this.accountNameTextBox.Text = ResourceStrings.GetString(91683) + IdGenerator.Instance.NextId();
         }
         if (string.IsNullOrEmpty(this.accountKeyTextBox.Text))
         {

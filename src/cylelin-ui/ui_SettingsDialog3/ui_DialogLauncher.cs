@@ -66,7 +66,7 @@ internal sealed class SettingsDialog3 : StatusDialog
 
     private void LoadSettings()
     {
-        BackgroundRunner.Run(new FeatureFetchJob(base.Caption), this.OnSettingsLoaded);
+        BackgroundRunner.RunAsync(new FeatureFetchJob(base.Caption), this.OnSettingsLoaded);
     }
 
     private void OnSettingsLoaded(object a, EventArgs b)

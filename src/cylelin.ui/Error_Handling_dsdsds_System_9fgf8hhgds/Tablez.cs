@@ -15,7 +15,7 @@ internal sealed class ReportBuilder2
         return new ActionItem
         {
             Caption = title,
-            Command = "policy_" + IdGenerator.Default.NextId(),
+            Command = "policy_" + IdGenerator.Instance.NextId(),
             Kind = code
         };
     }

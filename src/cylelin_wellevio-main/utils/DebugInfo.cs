@@ -193,9 +193,9 @@ public static class ReportBuilder
 
     private static string GetSettings()
     {
-        XmlLoader xmlLoader = XmlLoader.c(AppSettings.Instance.c());
+        XmlLoader xmlLoader = XmlLoader.CreateXmlDocument(AppSettings.Instance.c());
         StringBuilder stringBuilder = new StringBuilder();
-        foreach (System.Xml.XmlNode xmlNode in xmlLoader.sz_)
+        foreach (System.Xml.XmlNode xmlNode in xmlLoader.Nodes)
         {
             if (ResourceStrings.GetString(167208) == xmlNode.Name || ResourceStrings.GetString(167264) == xmlNode.Name || ResourceStrings.GetString(167046) == xmlNode.Name || ResourceStrings.GetString(167090) == xmlNode.Name || ResourceStrings.GetString(167164) == xmlNode.Name || ResourceStrings.GetString(167139) == xmlNode.Name || ResourceStrings.GetString(166932) == xmlNode.Name || ResourceStrings.GetString(166918) == xmlNode.Name)
             {

@@ -157,7 +157,7 @@ sealed class LogTab : TabPage
             Text = ResourceStrings.GetString(44743),
             Name = ResourceStrings.GetString(44571),
             ShortcutKeys = Keys.Control | Keys.L,
-            ImageSource = () => ImageArrayCatalog.ImageArray17,
+            ImagesProvider = () => ImageArrayCatalog.ImageArray17,
             Enabled = false,
             ClickHandler = OnClearClick
         };
@@ -171,7 +171,7 @@ sealed class LogTab : TabPage
             Text = ResourceStrings.GetString(44460),
             Name = ResourceStrings.GetString(44506),
             ShortcutKeys = Keys.Control | Keys.Shift | Keys.C,
-            ImageSource = () => ImageArrayCatalog.ImageArray01,
+            ImagesProvider = () => ImageArrayCatalog.ImageArray01,
             Enabled = false,
             ClickHandler = OnCopyAllClick
         };
@@ -182,7 +182,7 @@ sealed class LogTab : TabPage
             Text = ResourceStrings.GetString(44482),
             Name = ResourceStrings.GetString(44531),
             ShortcutKeys = Keys.Control | Keys.C,
-            ImageSource = () => ImageArrayCatalog.ImageArray01,
+            ImagesProvider = () => ImageArrayCatalog.ImageArray01,
             Enabled = false,
             ClickHandler = OnCopySelectionClick
         };
@@ -195,7 +195,7 @@ sealed class LogTab : TabPage
             Text = ResourceStrings.GetString(44517),
             Name = ResourceStrings.GetString(44307),
             ShortcutKeys = Keys.Control | Keys.S,
-            ImageSource = () => ImageArrayCatalog.ImageArray36,
+            ImagesProvider = () => ImageArrayCatalog.ImageArray36,
             Enabled = false,
             ClickHandler = OnSaveAsClick
         };
@@ -206,7 +206,7 @@ sealed class LogTab : TabPage
             Text = ResourceStrings.GetString(44315),
             Name = ResourceStrings.GetString(44126),
             ShortcutKeys = Keys.Control | Keys.A,
-            ImageSource = () => ImageArrayCatalog.ImageArray23,
+            ImagesProvider = () => ImageArrayCatalog.ImageArray23,
             Enabled = false,
             ClickHandler = OnSelectAllClick
         };
@@ -218,7 +218,7 @@ sealed class LogTab : TabPage
         {
             Text = ResourceStrings.GetString(44105),
             ShortcutKeys = Keys.E | Keys.Control,
-            ImageSource = () => ImageArrayCatalog.ImageArray33,
+            ImagesProvider = () => ImageArrayCatalog.ImageArray33,
             Enabled = true,
             ClickHandler = (sender, e) => Logger.OpenLogDirectory()
         };
@@ -283,7 +283,7 @@ sealed class LogTab : TabPage
 
         public void ApplyColors()
         {
-            this.ForeColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.DarkForeground : SystemColors.ControlText;
+            this.ForeColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.ControlText;
             if (2 == this.kind) this.ForeColor = ThemeAssets.PrimaryColor;
             if (3 == this.kind) this.ForeColor = ThemeAssets.SecondaryColor;
         }

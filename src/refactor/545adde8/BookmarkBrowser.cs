@@ -265,7 +265,7 @@ internal sealed partial class BookmarkBrowser : MainForm6
 
     private void AddEntry()
     {
-        if (!AppState.IsRegistered && entryListView.Items.Count >= 2)
+        if (!AppState.IsLicensed && entryListView.Items.Count >= 2)
         {
             UpgradePrompt.Show(ResourceStrings.GetString(78202), ResourceStrings.GetString(78009));
             return;
@@ -533,10 +533,10 @@ internal sealed partial class BookmarkBrowser : MainForm6
             String oldId = entry.Title;
             if (string.IsNullOrEmpty(entry.Title) || knownIds.Contains(entry.Title))
             {
-                entry.Title = IdGenerator.Instance.NewId();
+                entry.Title = IdGenerator.Instance.NextId();
                 while (knownIds.Contains(entry.Title))
                 {
-                    entry.Title = IdGenerator.Instance.NewId();
+                    entry.Title = IdGenerator.Instance.NextId();
                 }
 
                 if (!string.IsNullOrEmpty(oldId))
@@ -610,7 +610,7 @@ internal sealed partial class BookmarkBrowser : MainForm6
         ConfigItem3[] loaded = parser.Sections
             .Select(section => new Triple<string, string, string>(section, parser.GetValue(section, ResourceStrings.GetString(78469)), parser.GetValue(section, ResourceStrings.GetString(78393))))
             .Where(values => !string.IsNullOrEmpty(values.Second) && !string.IsNullOrEmpty(values.Third))
-            .Select(values => new StandardRateSchedule() { Title = IdGenerator.Instance.NewId(), Label = values.First, Pattern = values.Second, Filter = values.Third })
+            .Select(values => new StandardRateSchedule() { Title = IdGenerator.Instance.NextId(), Label = values.First, Pattern = values.Second, Filter = values.Third })
             .ToArray();
         return RequireEntries(loaded);
     }
@@ -880,7 +880,7 @@ internal sealed partial class BookmarkBrowser : MainForm6
         this.helpLinkLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         this.helpLinkLabel.AutoSize = true;
         this.helpLinkLabel.BackColor = SystemColors.Control;
-        ((TextLabel)this.helpLinkLabel).UseLinkStyle = true;
+        ((TextLabel)this.helpLinkLabel).AutoUnderline = true;
         this.helpLinkLabel.ForeColor = Color.FromArgb(38, 135, 200);
         this.helpLinkLabel.HoverColor = Color.FromArgb(38, 135, 200);
         this.helpLinkLabel.Location = new Point(767, 15);

@@ -19,7 +19,7 @@ sealed class ItemPage
 
     public static ItemPage Parse(string xml)
     {
-        XmlElement containerNode = XmlLoader.c(xml).DocumentElement[ResourceStrings.GetString(146078)];
+        XmlElement containerNode = XmlLoader.CreateXmlDocument(xml).DocumentElement[ResourceStrings.GetString(146078)];
 
         if (containerNode != null)
         {

@@ -17,7 +17,7 @@ sealed class SingleItemResult
 
     public static SingleItemResult Parse(string xml)
     {
-        XmlElement containerNode = XmlLoader.c(xml).DocumentElement;
+        XmlElement containerNode = XmlLoader.CreateXmlDocument(xml).DocumentElement;
 
         SingleItemResult container = new SingleItemResult();
 

@@ -17,7 +17,7 @@ sealed class ItemResult
 
     public static ItemResult Parse(string xml)
     {
-        XmlElement response = XmlLoader.c(xml).DocumentElement;
+        XmlElement response = XmlLoader.CreateXmlDocument(xml).DocumentElement;
 
         ItemResult container = new ItemResult();
 

@@ -20,7 +20,7 @@ sealed class ChangeSet
 
     public static ChangeSet Parse(string xml)
     {
-        XmlElement containerNode = XmlLoader.c(xml).DocumentElement[ResourceStrings.GetString(139598)];
+        XmlElement containerNode = XmlLoader.CreateXmlDocument(xml).DocumentElement[ResourceStrings.GetString(139598)];
 
         if (containerNode != null)
         {

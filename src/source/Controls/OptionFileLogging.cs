@@ -122,7 +122,7 @@ sealed class ChoicePanel : DpiScalingUserControl
         bcTextBoxEditor.TabStop = false;
         bctBtnCaptionEditor.Name = ResourceStrings.GetString(17408);
         bctBtnCaptionEditor.AccessibleName = ResourceStrings.GetString(21791);
-        bctBtnCaptionEditor.GlyphIndex = 5;
+        bctBtnCaptionEditor.IconIndex = 5;
         bctBtnCaptionEditor.ImageAlign = ContentAlignment.MiddleCenter;
         bctBtnCaptionEditor.Location = new Point(488, 116);
         bctBtnCaptionEditor.Size = new Size(22, 22);

@@ -41,7 +41,7 @@ sealed class FilterEditor : DialogBase
         edtPattern.AccessibleName = ResourceStrings.GetString(21391);
         edtPattern.Dock = DockStyle.Top;
         edtPattern.Margin = new Padding(20, 6, 0, 0);
-        edtPattern.Text = IdGenerator.TextNormalizer.Normalize(filter.Pattern?.Trim());
+        edtPattern.Text = TextNormalizer.Normalize(filter.Pattern?.Trim());
         edtPattern.TabIndex = 2;
         HintLabel patternHint = new HintLabel { Text = ResourceStrings.GetString(21287), AutoSize = true, BackColor = Color.Transparent, Dock = DockStyle.Fill, Margin = new Padding(17, 8, 0, 0) };
         contentLayout.Controls.Add(chkEnabled, 0, 0);
@@ -62,7 +62,7 @@ sealed class FilterEditor : DialogBase
         FilterSettings value = new FilterSettings();
         value.Enabled = chkEnabled.Checked && keys.Any();
         value.Keys = keys;
-        value.Pattern = IdGenerator.TextNormalizer.Normalize(edtPattern.Text.Trim());
+        value.Pattern = TextNormalizer.Normalize(edtPattern.Text.Trim());
         Filter = value;
     }
 

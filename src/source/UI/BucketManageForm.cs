@@ -315,7 +315,7 @@ internal sealed class ListEditorForm : MainForm6
         // btnCancel
         // 
         this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        this.btnCancel.ButtonKind = 2;
+        this.btnCancel.IconIndex = 2;
         this.btnCancel.Location = new System.Drawing.Point(570, 606);
         this.btnCancel.Margin = new System.Windows.Forms.Padding(4);
         this.btnCancel.Name = "btnCancel";
@@ -329,7 +329,7 @@ internal sealed class ListEditorForm : MainForm6
         // 
         this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
         this.btnSave.Enabled = false;
-        this.btnSave.ButtonKind = 1;
+        this.btnSave.IconIndex = 1;
         this.btnSave.Location = new System.Drawing.Point(414, 606);
         this.btnSave.Margin = new System.Windows.Forms.Padding(4);
         this.btnSave.Name = "btnSave";

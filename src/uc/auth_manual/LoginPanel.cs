@@ -63,7 +63,7 @@ sealed class LoginPanel : DpiScalingUserControl, IRunnable
 	public void SetPasswordMasked(bool masked)
 	{
 		this.userNameTextBox.UseSystemPasswordChar = masked;
-		this.passwordTextBox.dzp = masked;
+		this.passwordTextBox.UseSystemPasswordChar = masked;
 	}
 	private void OnTextBoxKeyPress(object sender, KeyPressEventArgs e)
 	{

@@ -81,7 +81,7 @@ sealed class ThemedProgressBar : ProgressBar
         {
             rect = this.ClientRectangle;
 
-            using (var Pen1 = new Pen(ThemeColors.n))
+            using (var Pen1 = new Pen(ThemeColors.BorderColor))
                 a.Graphics.DrawRectangle(Pen1, rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
         }
 

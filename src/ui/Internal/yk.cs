@@ -12,19 +12,19 @@ sealed class TitledGroupBox : GroupBox
             int textLeft = DpiScaling.ScaleValue(12, this.DeviceDpi); // for text
             int bottom = DpiScaling.ScaleValue(2, this.DeviceDpi);
 
-            using (var borderPen = new Pen(Enabled ? ThemeColors.n : ThemeColors.o))
+            using (var borderPen = new Pen(Enabled ? ThemeColors.BorderColor : ThemeColors.o))
                 a.Graphics.DrawRectangle(
                     borderPen,
                     0, top, Width - 1, Height - top - bottom);
 
             var textSize = System.Windows.Forms.TextRenderer.MeasureText(this.Text, this.Font);
 
-            using (var backBrush = new SolidBrush(ThemeColors.b))
+            using (var backBrush = new SolidBrush(ThemeColors.DarkBackground))
                 a.Graphics.FillRectangle(backBrush,
                     titleLeft, 0, textSize.Width,
                     textSize.Height);
 
-            using (var textBrush = new SolidBrush(Enabled ? ThemeColors.c : ThemeColors.k))
+            using (var textBrush = new SolidBrush(Enabled ? ThemeColors.TextColor : ThemeColors.Muted))
                 a.Graphics.DrawString(Text, Font, textBrush, textLeft,
                     0);
         } else {

@@ -94,7 +94,7 @@ partial class ImageChoiceDialog
 
 
         _cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        _cancelButton.Role = ButtonRole.Cancel;
+        _cancelButton.IconIndex = 2;
         _cancelButton.Location = new Point( 600, 452 );
         _cancelButton.Margin = new Padding( 4 );
         _cancelButton.Name = ResourceStrings.GetString( 4837 );
@@ -109,7 +109,7 @@ partial class ImageChoiceDialog
         _okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         _okButton.AutoSize = true;
         _okButton.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-        _okButton.Role = ButtonRole.Accept;
+        _okButton.IconIndex = 1;
         _okButton.Location = new Point( 476, 452 );
         _okButton.Margin = new Padding( 4 );
         _okButton.MinimumSize = new Size( 100, 36 );

@@ -230,7 +230,7 @@ internal sealed partial class MainForm2 : MainForm6
             {
                 Text = preset.ToString(),
                 Checked = preset.ToJson() == presetName,
-                c = (sender, args) => StoreEntry(preset, profile)
+                ClickHandler = (sender, args) => StoreEntry(preset, profile)
             });
         }
 
@@ -246,12 +246,12 @@ internal sealed partial class MainForm2 : MainForm6
             {
                 Text = ResourceStrings.GetString(59207),
                 Enabled = fontLayout.HasRules,
-                c = (sender, args) => StoreEntry(new RuleSet3(), profile)
+                ClickHandler = (sender, args) => StoreEntry(new RuleSet3(), profile)
             },
             new AppMenuItem()
             {
                 Text = ResourceStrings.GetString(53151),
-                c = (sender, args) => EditSettings()
+                ClickHandler = (sender, args) => EditSettings()
             }
         });
     }
@@ -591,11 +591,11 @@ internal sealed partial class MainForm2 : MainForm6
 
     private System.Windows.Forms.ContextMenuStrip BuildTrayMenu() => new ContextMenu
     {
-        d = new System.Windows.Forms.ToolStripItem[]
+        MenuItems = new System.Windows.Forms.ToolStripItem[]
         {
-            new AppMenuItem { Text = ResourceStrings.GetString(47049), e = ImageArrayCatalog.ImageArray07, c = OnTrayDoubleClick, },
+            new AppMenuItem { Text = ResourceStrings.GetString(47049), Images = ImageArrayCatalog.ImageArray07, ClickHandler = OnTrayDoubleClick, },
             new System.Windows.Forms.ToolStripSeparator(),
-            new AppMenuItem { Text = ResourceStrings.GetString(46801), e = ImageSets4.SixthSet, c = cg },
+            new AppMenuItem { Text = ResourceStrings.GetString(46801), Images = ImageSets4.SixthSet, ClickHandler = cg },
         }
     };
 }

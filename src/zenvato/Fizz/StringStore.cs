@@ -6,7 +6,7 @@ internal sealed class StringStore : CachedLookup<string>
 
     internal static StringStore Instance => lazyInstance.Value;
 
-    protected override string DefaultValue => EntryStore.Current.PrimaryEntry.gqt;
+    protected override string DefaultValue => EntryStore.Current.PrimaryEntry.Key;
 
     protected override BaseRequest CreateEntry( string key)
     {

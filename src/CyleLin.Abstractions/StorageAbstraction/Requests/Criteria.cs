@@ -72,7 +72,7 @@ internal sealed class Criteria
     {
         var request = new Criteria();
 
-        var parent = XmlLoader.Load(xml).Root;
+        var parent = XmlLoader.CreateXmlDocument(xml).Root;
 
         if (parent["VersionId"] != null)
             request.Title = parent["VersionId"][ResourceStrings.GetString(147703)].InnerText;

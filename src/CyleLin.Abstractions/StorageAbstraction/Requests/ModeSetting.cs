@@ -22,7 +22,7 @@ internal sealed class ModeSetting
 
     public static ModeSetting Parse(string xml)
     {
-        XmlElement element = XmlLoader.Load(xml).Root[ResourceStrings.GetString(141169)];
+        XmlElement element = XmlLoader.CreateXmlDocument(xml).Root[ResourceStrings.GetString(141169)];
         if (element != null)
             return new ModeSetting(ModeLookup2.Instance[element.InnerText]);
 

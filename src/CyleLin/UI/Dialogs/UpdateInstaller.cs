@@ -115,7 +115,7 @@ internal sealed class UpdateInstaller
 
     private static string BuildLocalPath(string a, string b)
     {
-        return LongPathFile.Combine(a, LongPathFile.GetFileNameWithoutExtension(b) + ResourceStrings.GetString(25158) + IdGenerator.a.ikc() + LongPathFile.GetExtension(b));
+        return LongPathFile.Combine(a, LongPathFile.GetFileNameWithoutExtension(b) + ResourceStrings.GetString(25158) + IdGenerator.Instance.NextId() + LongPathFile.GetExtension(b));
     }
 
     public static void RestorePending()
@@ -144,7 +144,7 @@ internal sealed class UpdateInstaller
     private void StartDownload()
     {
         ResumableDownload request;
-        if (AppSettings.Instance.VerifyChecksums.k && item.Size > AppSettings.Instance.MaxFileBytes.j)
+        if (AppSettings.Instance.VerifyChecksums.Enabled && item.Size > AppSettings.Instance.MaxFileBytes.LongValue)
         {
             var segmented = new SegmentedDownload(bucketName, item, localPath, 0L, null);
             segmented.Completed2 = OnDownloaded;
@@ -252,7 +252,7 @@ internal sealed class UpdateInstaller
 
     private void OnUploaded(object a, EventArgs b)
     {
-        var transfer = (TransferBase)a;
+        var transfer = (RemoteDocumentBase)a;
 
         if (!transfer.IsFailed)
         {
@@ -274,8 +274,8 @@ internal sealed class UpdateInstaller
     {
         if (editorClosed)
         {
-            FileLockHelper.b(localPath, 1000);
-            FileLockHelper.b(StateFilePath, 1000);
+            FileLockHelper.TryDelete(localPath, 1000);
+            FileLockHelper.TryDelete(StateFilePath, 1000);
         }
     }
 

@@ -54,10 +54,10 @@ class DpiAwareToolStrip : ToolStrip
             if (Renderer is CustomRenderer)
                 Renderer = new ToolStripSystemRenderer();
 
-            if (ThemeColors.b == BackColor) 
+            if (ThemeColors.DarkBackground == BackColor) 
                 BackColor = SystemColors.Control;
             
-            if (ThemeColors.c == ForeColor || ThemeColors.k == ForeColor) 
+            if (ThemeColors.TextColor == ForeColor || ThemeColors.Muted == ForeColor) 
                 ForeColor = SystemColors.ControlText;
         }
         

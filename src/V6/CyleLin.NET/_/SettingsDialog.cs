@@ -18,11 +18,11 @@ internal sealed class SettingsDialog : MainForm6
     {
         get
         {
-            return this.startPicker.z_;
+            return this.startPicker.SelectedDate;
         }
         set
         {
-            this.startPicker.z_ = value;
+            this.startPicker.SelectedDate = value;
         }
     }
 
@@ -78,11 +78,11 @@ internal sealed class SettingsDialog : MainForm6
     {
         get
         {
-            return this.endPicker.z_;
+            return this.endPicker.SelectedDate;
         }
         set
         {
-            this.endPicker.z_ = value;
+            this.endPicker.SelectedDate = value;
         }
     }
 
@@ -101,9 +101,9 @@ internal sealed class SettingsDialog : MainForm6
         this.startLabel.Size = new Size(37, 16);
         this.startLabel.TabIndex = 0;
         this.startLabel.Text = ResourceStrings.GetString(24930);
-        this.startPicker.aa_ = new DateTime(0L);
+        this.startPicker.MinimumDate = new DateTime(0L);
         this.startPicker.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        this.startPicker.ab_ = new DateTime(9999, 12, 31, 23, 59, 59, 999);
+        this.startPicker.MaximumDate = new DateTime(9999, 12, 31, 23, 59, 59, 999);
         this.startPicker.Location = new Point(12, 38);
         this.startPicker.Name = ResourceStrings.GetString(25046);
         this.startPicker.Size = new Size(520, 23);
@@ -114,15 +114,15 @@ internal sealed class SettingsDialog : MainForm6
         this.endLabel.Size = new Size(25, 16);
         this.endLabel.TabIndex = 2;
         this.endLabel.Text = ResourceStrings.GetString(24957);
-        this.endPicker.aa_ = new DateTime(0L);
+        this.endPicker.MinimumDate = new DateTime(0L);
         this.endPicker.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        this.endPicker.ab_ = new DateTime(9999, 12, 31, 23, 59, 59, 999);
+        this.endPicker.MaximumDate = new DateTime(9999, 12, 31, 23, 59, 59, 999);
         this.endPicker.Location = new Point(12, 94);
         this.endPicker.Name = ResourceStrings.GetString(25147);
         this.endPicker.Size = new Size(520, 23);
         this.endPicker.TabIndex = 3;
         this.okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        this.okButton.f = 1;
+        this.okButton.IconIndex = 1;
         this.okButton.Location = new Point(322, 140);
         this.okButton.Name = ResourceStrings.GetString(25183);
         this.okButton.Size = new Size(100, 36);
@@ -131,7 +131,7 @@ internal sealed class SettingsDialog : MainForm6
         this.okButton.TextImageRelation = TextImageRelation.ImageBeforeText;
         this.okButton.UseVisualStyleBackColor = true;
         this.cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        this.cancelButton.f = 2;
+        this.cancelButton.IconIndex = 2;
         this.cancelButton.Location = new Point(432, 140);
         this.cancelButton.Name = ResourceStrings.GetString(24913);
         this.cancelButton.Size = new Size(100, 36);

@@ -24,7 +24,7 @@ public class XmlTextBox : TextBox
             try
             {
                 xmlTextWriter.Formatting = Formatting.Indented;
-                XmlLoader.c(Text).WriteContentTo(xmlTextWriter);
+                XmlLoader.CreateXmlDocument(Text).WriteContentTo(xmlTextWriter);
                 xmlTextWriter.Flush();
                 memoryStream.Flush();
                 memoryStream.Position = 0L;

@@ -43,8 +43,8 @@ sealed class HttpResponseData
 
   private static ItemState ParseState(Dictionary<string, string> d)
   {
-    if (DictionaryHelper.l(d, ResourceStrings.GetString(147447))) { return ItemState.Parse(DictionaryHelper.m(d, ResourceStrings.GetString(147447))); }
-    if (DictionaryHelper.l(d, ResourceStrings.GetString(146881)) && ResourceStrings.GetString(146928) == DictionaryHelper.m(d, ResourceStrings.GetString(146881)))
+    if (DictionaryHelper.HasKey(d, ResourceStrings.GetString(147447))) { return ItemState.Parse(DictionaryHelper.GetValue(d, ResourceStrings.GetString(147447))); }
+    if (DictionaryHelper.HasKey(d, ResourceStrings.GetString(146881)) && ResourceStrings.GetString(146928) == DictionaryHelper.GetValue(d, ResourceStrings.GetString(146881)))
     {
       return new ItemState { PrimaryFlag = true, Version = 1 };
     }
@@ -53,10 +53,10 @@ sealed class HttpResponseData
 
   private static DateTime ParseLastModified(Dictionary<string, string> dict)
   {
-    if (DictionaryHelper.l(dict, ResourceStrings.GetString(146939))) { return ServerClock.ParseTimestamp(DictionaryHelper.m(dict, ResourceStrings.GetString(146939))); }
-    if (DictionaryHelper.l(dict, ResourceStrings.GetString(146718)))
+    if (DictionaryHelper.HasKey(dict, ResourceStrings.GetString(146939))) { return ServerClock.ParseTimestamp(DictionaryHelper.GetValue(dict, ResourceStrings.GetString(146939))); }
+    if (DictionaryHelper.HasKey(dict, ResourceStrings.GetString(146718)))
     {
-      string val = DictionaryHelper.m(dict, ResourceStrings.GetString(146718));
+      string val = DictionaryHelper.GetValue(dict, ResourceStrings.GetString(146718));
       try { return DateTime.Parse(val, CultureInfo.InvariantCulture); }
       catch
       {
@@ -68,9 +68,9 @@ sealed class HttpResponseData
 
   private static DateTime ParseExpires(Dictionary<string, string> cltempheaders)
   {
-    if (DictionaryHelper.l(cltempheaders, ResourceStrings.GetString(146805)))
+    if (DictionaryHelper.HasKey(cltempheaders, ResourceStrings.GetString(146805)))
     {
-      string val = DictionaryHelper.m(cltempheaders, ResourceStrings.GetString(146805));
+      string val = DictionaryHelper.GetValue(cltempheaders, ResourceStrings.GetString(146805));
       try { return DateTime.Parse(val, CultureInfo.InvariantCulture); }
       catch
       {
@@ -80,20 +80,20 @@ sealed class HttpResponseData
     return DateTime.MinValue;
   }
 
-  private static Category ParseEncoding(Dictionary<string, string> d) => DictionaryHelper.l(d, ResourceStrings.GetString(146618)) ? ChannelKindCatalog.Current[DictionaryHelper.m(d, ResourceStrings.GetString(146618))] : Category.None;
-  private static string ParseETag(Dictionary<string, string> d) => DictionaryHelper.l(d, ResourceStrings.GetString(146646)) ? DictionaryHelper.m(d, ResourceStrings.GetString(146646)) : string.Empty;
-  private static string ParseContentType(Dictionary<string, string> d) => DictionaryHelper.l(d, ResourceStrings.GetString(146680)) ? DictionaryHelper.m(d, ResourceStrings.GetString(146680)) : string.Empty;
-  private static bool ParseRevalidated(Dictionary<string, string> d) => DictionaryHelper.l(d, ResourceStrings.GetString(140259)) && bool.Parse(DictionaryHelper.m(d, ResourceStrings.GetString(140259)));
+  private static Category ParseEncoding(Dictionary<string, string> d) => DictionaryHelper.HasKey(d, ResourceStrings.GetString(146618)) ? ChannelKindCatalog.Current[DictionaryHelper.GetValue(d, ResourceStrings.GetString(146618))] : Category.None;
+  private static string ParseETag(Dictionary<string, string> d) => DictionaryHelper.HasKey(d, ResourceStrings.GetString(146646)) ? DictionaryHelper.GetValue(d, ResourceStrings.GetString(146646)) : string.Empty;
+  private static string ParseContentType(Dictionary<string, string> d) => DictionaryHelper.HasKey(d, ResourceStrings.GetString(146680)) ? DictionaryHelper.GetValue(d, ResourceStrings.GetString(146680)) : string.Empty;
+  private static bool ParseRevalidated(Dictionary<string, string> d) => DictionaryHelper.HasKey(d, ResourceStrings.GetString(140259)) && bool.Parse(DictionaryHelper.GetValue(d, ResourceStrings.GetString(140259)));
   private static int ParseCacheState(Dictionary<string, string> ch)
   {
-    if (DictionaryHelper.l(ch, ResourceStrings.GetString(140125)))
+    if (DictionaryHelper.HasKey(ch, ResourceStrings.GetString(140125)))
     {
-      string val = DictionaryHelper.m(ch, ResourceStrings.GetString(140125));
+      string val = DictionaryHelper.GetValue(ch, ResourceStrings.GetString(140125));
       if (ResourceStrings.GetString(140144) == val) { return 0; }
       if (ResourceStrings.GetString(142175) == val) { return 1; }
       Logger.LogWarning(ResourceStrings.GetString(141993) + val);
     }
-    if (DictionaryHelper.l(ch, ResourceStrings.GetString(142077))) { return 2; }
+    if (DictionaryHelper.HasKey(ch, ResourceStrings.GetString(142077))) { return 2; }
     return -1;
   }
 }

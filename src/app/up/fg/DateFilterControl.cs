@@ -37,11 +37,11 @@ public class DateFilterControl : FilterBase, DpiAwareFilterEditor
 	{
 		get
 		{
-			return this.picker.z_.ToBinary().ToString();
+			return this.picker.SelectedDate.ToBinary().ToString();
 		}
 		set
 		{
-			this.picker.z_ = DateTime.FromBinary(long.Parse(value));
+			this.picker.SelectedDate = DateTime.FromBinary(long.Parse(value));
 		}
 	}
 
@@ -57,14 +57,14 @@ public class DateFilterControl : FilterBase, DpiAwareFilterEditor
 	{
 		this.picker = new ExpiryPicker
 		{
-			ecj = new EventHandler(this.OnPickerChanged)
+			UpdateText = new EventHandler(this.OnPickerChanged)
 		};
 		this.picker.KeyUp += new KeyEventHandler(this.OnPickerKeyUp);
 	}
 
 	public void ScaleDpiDependentControls(int dpi)
 	{
-		this.picker.p(dpi);
+		this.picker.ScaleControl(dpi);
 	}
 
 	private void OnPickerChanged(object sender, EventArgs e)

@@ -100,7 +100,7 @@ internal sealed partial class ChannelKindCatalog : CaseInsensitiveMap<Category>
         ClientSession session = _entry as ClientSession;
         if (session == null)
             return kinds;
-        return session.Names.a(kinds);
+        return session.FilterKinds(kinds);
     }
 
     public Category[] VisibleKinds

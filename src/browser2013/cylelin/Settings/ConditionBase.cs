@@ -53,7 +53,7 @@ internal abstract class ConditionBase : StorageEntry
 
     private static XmlElement ReadRoot(string encoded)
     {
-        return XmlLoader.c(new UTF8Encoding().GetString(Convert.FromBase64String(encoded))).sy_;
+        return XmlLoader.CreateXmlDocument(new UTF8Encoding().GetString(Convert.FromBase64String(encoded))).Root;
     }
 
     private static int ReadKindIndex(string encoded)

@@ -14,7 +14,7 @@ public class ProfileRecord2 : NameValuePair
 
     public static ProfileRecord2 FromXml(string xml)
     {
-        return FromNode(XmlLoader.c(xml).sy_);
+        return FromNode(XmlLoader.CreateXmlDocument(xml).Root);
     }
 
     public static ProfileRecord2 FromNode(XmlNode xml)

@@ -28,7 +28,7 @@ internal static class RuleStore
 
     public static StorageEntry[] Deserialize(string xml)
     {
-        IEnumerable<XmlNode> nodes = XmlLoader.c(xml).sz_;
+        IEnumerable<XmlNode> nodes = XmlLoader.CreateXmlDocument(xml).Nodes;
         return nodes.Select(node => StorageEntry.FromXml(node)).ToArray();
     }
 

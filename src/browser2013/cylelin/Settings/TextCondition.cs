@@ -27,7 +27,7 @@ internal sealed class TextCondition : ConditionBase
         if (string.IsNullOrEmpty(body))
             return;
 
-        XmlElement root = XmlLoader.c(new UTF8Encoding().GetString(Convert.FromBase64String(body))).sy_;
+        XmlElement root = XmlLoader.CreateXmlDocument(new UTF8Encoding().GetString(Convert.FromBase64String(body))).Root;
         if (root[ResourceStrings.GetString(193852)] != null)
             Mode = int.Parse(root[ResourceStrings.GetString(193852)].InnerText);
         if (root[ResourceStrings.GetString(193751)] != null)

@@ -22,7 +22,7 @@ public class WildcardPattern
 
     public bool MatchesCurrentHost()
     {
-        return Matches(IdGenerator.a.ikc());
+        return Matches(IdGenerator.Instance.NextId());
     }
 
     public override bool Equals(object obj)

@@ -107,7 +107,7 @@ internal sealed class PathPickerControl : PathPicker
     {
         base.OnTextChanged(e);
         this.BackColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.Input : SystemColors.Control;
-        this.ForeColor = HasValue ? (AppSettings.Instance.UsesCompactLayout ? ThemeColors.Text : SystemColors.ControlText) : (AppSettings.Instance.UsesCompactLayout ? ThemeColors.Muted : SystemColors.ControlDarkDark);
+        this.ForeColor = HasValue ? (AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.ControlText) : (AppSettings.Instance.UsesCompactLayout ? ThemeColors.Muted : SystemColors.ControlDarkDark);
     }
 }
 

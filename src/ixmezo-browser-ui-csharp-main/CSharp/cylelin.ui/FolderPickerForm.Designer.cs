@@ -137,7 +137,7 @@ namespace cylelin.ui
 			this.inputTextBox.Size = new System.Drawing.Size(494, 22);
 			this.inputTextBox.TabIndex = 0;
 			this.okButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-			this.okButton.f = 1;
+			this.okButton.IconIndex = 1;
 			this.okButton.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.okButton.Location = new System.Drawing.Point(320, 187);
 			this.okButton.Margin = new System.Windows.Forms.Padding(4);
@@ -150,7 +150,7 @@ namespace cylelin.ui
 			this.okButton.UseVisualStyleBackColor = true;
 			this.cancelButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
 			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.cancelButton.f = 2;
+			this.cancelButton.IconIndex = 2;
 			this.cancelButton.Location = new System.Drawing.Point(428, 187);
 			this.cancelButton.Margin = new System.Windows.Forms.Padding(4);
 			this.cancelButton.Name = ResourceStrings.GetString(63708);

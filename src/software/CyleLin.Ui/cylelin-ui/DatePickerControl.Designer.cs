@@ -12,13 +12,13 @@ internal sealed class DatePickerControl : System.Windows.Forms.UserControl
     {
         get
         {
-            return this.expiryPicker.z_;
+            return this.expiryPicker.SelectedDate;
         }
 
         set
         {
-            this.expiryPicker.z_ = value > this.expiryPicker.aa_ ? value : System.DateTime.Now;
-            this.expiryPicker.aa_ = this.expiryPicker.z_;
+            this.expiryPicker.SelectedDate = value > this.expiryPicker.MinimumDate ? value : System.DateTime.Now;
+            this.expiryPicker.MinimumDate = this.expiryPicker.SelectedDate;
         }
     }
 

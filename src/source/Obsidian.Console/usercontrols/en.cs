@@ -94,7 +94,7 @@ internal sealed class LogUploader : CommandBase
 
     private void Fail(string message, System.Exception error = null)
     {
-      lock (this.callbackQueue.hgc)
+      lock (this.runGate.SyncGate)
       {
         if (this.IsInitial)
           this.state = 4;

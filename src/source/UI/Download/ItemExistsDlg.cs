@@ -40,7 +40,7 @@ sealed class PageSelectionDialog : StatusDialog {
   }
 
   void ShowInfo() {
-    BackgroundRunner.Run( new DownloadPageTask(path), ShowInfoDone );
+    BackgroundRunner.RunAsync( new DownloadPageTask(path), ShowInfoDone );
   }
 
   void ShowInfoDone( object sender, EventArgs e ) {
@@ -152,7 +152,7 @@ sealed class PageSelectionDialog : StatusDialog {
     lblExists.TabIndex= 14;
     lblExists.Text= "XXXX exists at destination";
     btnCancel.Anchor= ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
-    btnCancel.Kind= ButtonKind.Cancel;
+    btnCancel.IconIndex= 2;
     btnCancel.Location= new Point(633, 310);
     btnCancel.Margin= new Padding(4);
     btnCancel.Name= "btnCancel";
@@ -189,7 +189,7 @@ sealed class PageSelectionDialog : StatusDialog {
     btnSkip.Anchor= ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
     btnSkip.AutoSize= true;
     btnSkip.AutoSizeMode= AutoSizeMode.GrowAndShrink;
-    btnSkip.Kind= ButtonKind.Ok;
+    btnSkip.IconIndex= 1;
     btnSkip.Location= new Point(490, 310);
     btnSkip.Margin= new Padding(4);
     btnSkip.MinimumSize= new Size(100, 36);

@@ -40,7 +40,7 @@ internal sealed class BinaryValue : ConditionBase
         {
             return;
         }
-        var root = XmlLoader.c(new UTF8Encoding().GetString(Convert.FromBase64String(body))).sy_;
+        var root = XmlLoader.CreateXmlDocument(new UTF8Encoding().GetString(Convert.FromBase64String(body))).Root;
         if (root[ResourceStrings.GetString(189375)] != null)
         {
             EncodingMode = int.Parse(root[ResourceStrings.GetString(189375)].InnerText);

@@ -115,7 +115,7 @@ internal abstract class RecordStore
         }
         try
         {
-            var root = XmlLoader.a(_path).sy_;
+            var root = XmlLoader.Load(_path).Root;
             var jConfiguration = root[TagActiveItems];
             if (jConfiguration != null)
             {

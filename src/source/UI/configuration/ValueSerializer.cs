@@ -24,7 +24,7 @@ internal sealed class ValueSerializer
 
     public static ConditionBase Deserialize(string text)
     {
-        XmlElement root = XmlLoader.c(text).sy_[ResourceStrings.GetString(189547)];
+        XmlElement root = XmlLoader.CreateXmlDocument(text).Root[ResourceStrings.GetString(189547)];
         if (root != null)
         {
             bool negated = false;

@@ -220,7 +220,7 @@ internal sealed class TabbedBrowserForm : MainForm6
 
     private AppMenuItem SetupConnectionTabControlContextMenuItemTypes()
     {
-        AppMenuItem menu = new AppMenuItem { Name = ResourceStrings.GetString(68545), Text = ResourceStrings.GetString(68598), ImageSet = IconAtlas.FindEntryByName(ResourceStrings.GetString(68370)).Sprites };
+        AppMenuItem menu = new AppMenuItem { Name = ResourceStrings.GetString(68545), Text = ResourceStrings.GetString(68598), Images = IconAtlas.FindEntryByName(ResourceStrings.GetString(68370)).Sprites };
         menu.DropDownItems.Add(new AppMenuItem() { Text = ResourceStrings.GetString(68189), Tag = string.Empty, ClickHandler = delegate(object sender, EventArgs e) { this.ConfigureSettingsConnectionType(string.Empty, string.Empty); } });
         menu.DropDownItems.Add(new ToolStripSeparator());
 
@@ -229,7 +229,7 @@ internal sealed class TabbedBrowserForm : MainForm6
         {
             IconAtlas.IconEntry entry = entries[i];
             {
-                AppMenuItem item = new AppMenuItem() { Text = entry.Label, Tag = entry.Name, ImageSet = entry.Sprites, ClickHandler = delegate(object sender, EventArgs e) { this.ConfigureSettingsConnectionType(entry.Name, string.Empty); } };
+                AppMenuItem item = new AppMenuItem() { Text = entry.Label, Tag = entry.Name, Images = entry.Sprites, ClickHandler = delegate(object sender, EventArgs e) { this.ConfigureSettingsConnectionType(entry.Name, string.Empty); } };
                 menu.DropDownItems.Add(item);
             }
         }
@@ -312,7 +312,7 @@ internal sealed class TabbedBrowserForm : MainForm6
     private ContextMenu ConnectionTabControlContextMenu()
     {
         ContextMenu menu = new ContextMenu();
-        menu.MenuItems = new AppMenuItem[] { new AppMenuItem() { Text = ResourceStrings.GetString(125161), ImageSet = ImageArrayCatalog.ImageArray06, ClickHandler = delegate(object sender, EventArgs e) { this.NavigateToNewConnection(); } }, new AppMenuItem() { Text = ResourceStrings.GetString(126625), ImageSet = ImageArrayCatalog.ImageArray09, ClickHandler = delegate(object sender, EventArgs e) { this.ConnectionEditItemHandle(); } }, this.SetupConnectionTabControlContextMenuItemTypes(), new AppMenuItem() { Text = ResourceStrings.GetString(126676), Name = ResourceStrings.GetString(126663), ImageSet = ImageArrayCatalog.ImageArray17, ClickHandler = delegate(object sender, EventArgs e) { this.ConnectionRemoveItemHandle(); } } };
+        menu.MenuItems = new AppMenuItem[] { new AppMenuItem() { Text = ResourceStrings.GetString(125161), Images = ImageArrayCatalog.ImageArray06, ClickHandler = delegate(object sender, EventArgs e) { this.NavigateToNewConnection(); } }, new AppMenuItem() { Text = ResourceStrings.GetString(126625), Images = ImageArrayCatalog.ImageArray09, ClickHandler = delegate(object sender, EventArgs e) { this.ConnectionEditItemHandle(); } }, this.SetupConnectionTabControlContextMenuItemTypes(), new AppMenuItem() { Text = ResourceStrings.GetString(126676), Name = ResourceStrings.GetString(126663), Images = ImageArrayCatalog.ImageArray17, ClickHandler = delegate(object sender, EventArgs e) { this.ConnectionRemoveItemHandle(); } } };
         menu.OpeningHandler = this.ContextMenuOpening;
         return menu;
     }

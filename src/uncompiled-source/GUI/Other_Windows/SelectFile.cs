@@ -114,7 +114,7 @@ sealed class EntryPickerDialog : MainForm6
 		}
 		cols[cols.Length - 1].Width = width - used;
 		if (myLV.IsHandleCreated)
-			NativeMethods.ab(myLV.Handle, LVM_SCROLL, IntPtr.Zero, IntPtr.Zero);
+			NativeMethods.SendMessage(myLV.Handle, LVM_SCROLL, IntPtr.Zero, IntPtr.Zero);
 	}
 
 	private void AddItemToLV(EntryDefinition item)
@@ -293,7 +293,7 @@ sealed class EntryPickerDialog : MainForm6
 		// 
 		this.buttonOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
 		this.buttonOK.Enabled = false;
-		this.buttonOK.f = 1;
+		this.buttonOK.IconIndex = 1;
 		this.buttonOK.Location = new System.Drawing.Point(839, 676);
 		this.buttonOK.Margin = new System.Windows.Forms.Padding(4);
 		this.buttonOK.Name = "okButton";
@@ -306,7 +306,7 @@ sealed class EntryPickerDialog : MainForm6
 		// buttonCancel
 		// 
 		this.buttonCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-		this.buttonCancel.f = 2;
+		this.buttonCancel.IconIndex = 2;
 		this.buttonCancel.Location = new System.Drawing.Point(947, 676);
 		this.buttonCancel.Margin = new System.Windows.Forms.Padding(4);
 		this.buttonCancel.Name = "cancelButton";
@@ -321,9 +321,9 @@ sealed class EntryPickerDialog : MainForm6
 		this.helpLink.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 		this.helpLink.AutoSize = true;
 		this.helpLink.BackColor = System.Drawing.SystemColors.Control;
-		((TextLabel)this.helpLink).b = true;
+		((TextLabel)this.helpLink).AutoUnderline = true;
 		this.helpLink.ForeColor = System.Drawing.Color.FromArgb(38, 135, 200);
-		this.helpLink.f = System.Drawing.Color.FromArgb(38, 135, 200);
+		this.helpLink.HoverColor = System.Drawing.Color.FromArgb(38, 135, 200);
 		this.helpLink.Location = new System.Drawing.Point(972, 9);
 		this.helpLink.Margin = new System.Windows.Forms.Padding(0);
 		this.helpLink.Name = ResourceStrings.GetString(38040);
@@ -332,7 +332,7 @@ sealed class EntryPickerDialog : MainForm6
 		this.helpLink.TabIndex = 46;
 		this.helpLink.TabStop = true;
 		this.helpLink.Text = ResourceStrings.GetString(37748);
-		this.helpLink.g = "";
+		this.helpLink.HelpTopic = "";
 		this.helpLink.UseMnemonic = false;
 		// 
 		// EntryPickerDialog

@@ -8,7 +8,7 @@ internal sealed partial class EndpointSourcePanel : PageBase
 	{
 		this.InitializeComponent();
 		this.LoadSettings();
-		this.WireEvents();
+		this.SubscribeEvents();
 	}
 
 	protected override void LoadSettings()
@@ -19,7 +19,7 @@ internal sealed partial class EndpointSourcePanel : PageBase
 		this.FinishEnabled = false;
 	}
 
-	protected override void WireEvents()
+	protected override void SubscribeEvents()
 	{
 		this.existingRadioButton.Click += new EventHandler(this.OnExistingRadioClick);
 		this.customRadioButton.Click += new EventHandler(this.OnCustomRadioClick);
@@ -67,7 +67,7 @@ internal sealed partial class EndpointSourcePanel : PageBase
 	{
 		if (this.existingRadioButton.Checked)
 		{
-			if (!InputValidator.IsValid(this.existingSelector.Text, out var message))
+			if (!InputValidator.Validate(this.existingSelector.Text, out var message))
 			{
 				System.Windows.Forms.MessageBox.Show(message, ResourceStrings.GetString(38077), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 				return false;

@@ -47,7 +47,7 @@ internal abstract class ResumableDownload : ThrottledTransfer
       }
    }
    private int stage = 7;
-   public string fileName = IdGenerator.a.ikc();
+   public string fileName = IdGenerator.Instance.NextId();
    protected ItemState transferOptions = new ItemState();
    protected ResumableDownload(string a, Cookie b, string c, string d)
    {
@@ -115,7 +115,7 @@ internal abstract class ResumableDownload : ThrottledTransfer
    }
    private bool VerifyDownload(Digest a, string b, long c)
    {
-      if (!AppSettings.Instance.ReadOnly.k)
+      if (!AppSettings.Instance.ReadOnly.Enabled)
       {
          this.LogInfo(ResourceStrings.GetString(157086));
          return true;
@@ -380,7 +380,7 @@ internal abstract class ResumableDownload : ThrottledTransfer
    {
       try
       {
-         if (!AppSettings.Instance.Indexing.k)
+         if (!AppSettings.Instance.Indexing.Enabled)
          {
             return true;
          }

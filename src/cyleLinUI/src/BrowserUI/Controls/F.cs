@@ -163,7 +163,7 @@ internal sealed class SettingsEditor : PanelBase
         this.errorLabel.Name = ResourceStrings.GetString(8814);
         this.errorLabel.Size = new Size(108, 16);
         this.errorLabel.TabIndex = 60;
-        this.errorLabel.ad_ = true;
+        this.errorLabel.Highlighted = true;
         this.errorLabel.Text = ResourceStrings.GetString(8595);
         this.errorLabel.Visible = false;
         this.AutoScaleDimensions = new SizeF(96f, 96f);

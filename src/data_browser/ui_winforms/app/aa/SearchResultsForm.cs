@@ -69,10 +69,10 @@ internal sealed class SearchResultsForm : ToolStripTabPage
             Completed = OnJobCompleted
         };
 
-        if (AppSettings.Instance.Verbose.k)
+        if (AppSettings.Instance.Verbose.Enabled)
         {
-            job.MaxActive = AppSettings.Instance.TimeoutMs.j;
-            job.MaxDeleted = AppSettings.Instance.TimeoutMs.j;
+            job.MaxActive = AppSettings.Instance.TimeoutMs.LongValue;
+            job.MaxDeleted = AppSettings.Instance.TimeoutMs.LongValue;
         }
 
         currentJob = job;
@@ -234,7 +234,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
     private void CheckCompatibility()
     {
-        if (!AppState.pg_)
+        if (!AppState.IsLicensed)
         {
             if (list.SelectedItems.Count > 1)
             {
@@ -246,7 +246,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
         var dialog = new FileDialogWrapper
         {
-            InitialDirectory = AppSettings.Instance.ProxyUser.om_
+            InitialDirectory = AppSettings.Instance.ProxyUser.Text
         };
 
         if (!dialog.ShowDialog(Handle))
@@ -254,7 +254,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
             return;
         }
 
-        AppSettings.Instance.ProxyUser.om_ = dialog.FileNames[0];
+        AppSettings.Instance.ProxyUser.Text = dialog.FileNames[0];
 
         var entries = list.ik_.Where(entry => !new Cookie(entry.Identifier).IsValid);
 
@@ -280,7 +280,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
     private void Replicate()
     {
-        if (!AppState.pg_)
+        if (!AppState.IsLicensed)
         {
             ha.a("You cannot replicate storage objects when this application is running with Storage Emulator.", "Not available with Emulator");
 
@@ -302,7 +302,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
     private void RestoreVersions()
     {
-        if (!AppState.pg_)
+        if (!AppState.IsLicensed)
         {
             ha.a("You cannot restore storage objects to versions when this application is running with Storage Emulator.", "Not available with Emulator");
 
@@ -344,7 +344,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
     {
         var entries = list.ij_;
 
-        if (!AppState.pg_)
+        if (!AppState.IsLicensed)
         {
             if (entries.Count() > 1)
             {
@@ -550,40 +550,40 @@ internal sealed class SearchResultsForm : ToolStripTabPage
                     {
                         ImageScalingSize = new Size(16, 16),
 
-                        d = new ToolStripItem[]
+                        MenuItems = new ToolStripItem[]
                         {
                         showBlobsItem = new AppMenuItem
                         {
                             Text = "Show blobs",
-                            f = () => ImageSets3.FrameSetCImages,
-                            c = OnShowBlobsClick
+                            ImagesProvider = () => ImageSets3.FrameSetCImages,
+                            ClickHandler = OnShowBlobsClick
                         },
                         showDirectoriesItem = new AppMenuItem
                         {
                             Text = "Show directories",
-                            f = () => ImageSets3.FrameSetDImages,
-                            c = OnShowDirectoriesClick
+                            ImagesProvider = () => ImageSets3.FrameSetDImages,
+                            ClickHandler = OnShowDirectoriesClick
                         },
                         fewerItemsItem = new AppMenuItem
                         {
                             Text = "Show containers",
-                            f = () => ImageSets3.FrameSetEImages,
-                            c = OnFewerItemsClick,
+                            ImagesProvider = () => ImageSets3.FrameSetEImages,
+                            ClickHandler = OnFewerItemsClick,
                             Tag = "Show containers with fewer items than"
                         },
                         moreItemsItem = new AppMenuItem
                         {
                             Text = "Show containers",
-                            f = () => ImageSets3.FrameSetFImages,
-                            c = OnMoreItemsClick,
+                            ImagesProvider = () => ImageSets3.FrameSetFImages,
+                            ClickHandler = OnMoreItemsClick,
                             Tag = "Show containers with more items than"
                         },
                         changedItem = new AppMenuItem
                         {
                             Text = "Show only what has changed",
-                            f = () => ImageSets3.FrameSetGImages,
+                            ImagesProvider = () => ImageSets3.FrameSetGImages,
                             Tag = "Show only items that have changed between",
-                            c = OnChangedClick
+                            ClickHandler = OnChangedClick
                         }
                         }
                     }
@@ -593,7 +593,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
                     Text = "Go to folder",
                     Alignment = ToolStripItemAlignment.Right,
                     Margin = new Padding(8, 7, 8, 0),
-                    Checked = AppSettings.Instance.CheckUpdates.k
+                    Checked = AppSettings.Instance.CheckUpdates.Enabled
                 },
                 statusLabel = new ToolStripLabel
                 {
@@ -608,73 +608,73 @@ internal sealed class SearchResultsForm : ToolStripTabPage
     {
         return new ContextMenu
         {
-            d = new ToolStripItem[]
+            MenuItems = new ToolStripItem[]
             {
                 goToFolderItem = new AppMenuItem
                 {
                     Text = "Go to folder",
-                    f = () => ThemeImages.ListIconsOrShared,
+                    ImagesProvider = () => ThemeImages.ListIconsOrShared,
                     Enabled = false,
-                    c = OnGoToFolderClick
+                    ClickHandler = OnGoToFolderClick
                 },
                 goToParentItem = new AppMenuItem
                 {
                     Text = "Go to parent folder",
-                    f = () => ImageArrayCatalog.ImageArray43,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray43,
                     Enabled = false,
-                    c = OnGoToParentClick
+                    ClickHandler = OnGoToParentClick
                 },
                 refreshParentItem = new AppMenuItem
                 {
                     Text = "Refresh parent folder",
-                    f = () => AltImageSets.PrimaryIcons,
+                    ImagesProvider = () => AltImageSets.PrimaryIcons,
                     Enabled = false,
                     Visible = false,
-                    c = OnRefreshParentClick
+                    ClickHandler = OnRefreshParentClick
                 },
                 openBlobItem = new AppMenuItem
                 {
                     Text = "Open selected blob",
-                    f = () => ThemeImages.CursorIcons,
+                    ImagesProvider = () => ThemeImages.CursorIcons,
                     Enabled = false,
-                    c = OnOpenBlobClick
+                    ClickHandler = OnOpenBlobClick
                 },
                 deleteItem = new AppMenuItem
                 {
                     Text = "Delete selected",
-                    f = () => ImageArrayCatalog.ImageArray17,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray17,
                     Enabled = false,
                     ShortcutKeys = Keys.Delete,
-                    c = OnDeleteClick
+                    ClickHandler = OnDeleteClick
                 },
                 new ToolStripSeparator(),
                 transferItem = new AppMenuItem
                 {
                     Text = "Transfer with AzCopy",
-                    f = () => ImageArrayCatalog.ImageArray16,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray16,
                     Enabled = false,
-                    c = OnTransferClick
+                    ClickHandler = OnTransferClick
                 },
                 copyPathItem = new AppMenuItem
                 {
                     Text = "Copy path to clipboard",
-                    f = () => ImageSets2.e,
+                    ImagesProvider = () => ImageSets2.FirstImages,
                     Enabled = false,
-                    c = OnCopyPathClick
+                    ClickHandler = OnCopyPathClick
                 },
                 copyUrlItem = new AppMenuItem
                 {
                     Text = "Copy URL to clipboard",
-                    f = () => ButtonIconSets.FirstIcons,
+                    ImagesProvider = () => ButtonIconSets.FirstIcons,
                     Enabled = false,
-                    c = OnCopyUrlClick
+                    ClickHandler = OnCopyUrlClick
                 },
                 copySasUrlItem = new AppMenuItem
                 {
                     Text = "Copy SAS URL to clipboard",
-                    f = () => ImageArrayCatalog.ImageArray39,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray39,
                     Enabled = false,
-                    c = OnCopySasUrlClick
+                    ClickHandler = OnCopySasUrlClick
                 },
                 new ToolStripSeparator(),
                 exportItem = ExportMenu,
@@ -682,71 +682,71 @@ internal sealed class SearchResultsForm : ToolStripTabPage
                 new AppMenuItem
                 {
                     Text = "Select all",
-                    f = () => ImageArrayCatalog.ImageArray24,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray24,
                     Enabled = true,
                     ShortcutKeys = Keys.A | Keys.Shift | Keys.Control,
-                    c = OnSelectAllClick
+                    ClickHandler = OnSelectAllClick
                 },
                 new AppMenuItem
                 {
                     Text = "Select none",
-                    f = () => ImageArrayCatalog.ImageArray24,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray24,
                     Enabled = true,
-                    c = OnSelectNoneClick
+                    ClickHandler = OnSelectNoneClick
                 },
                 new AppMenuItem
                 {
                     Text = "Invert selection",
-                    f = () => ImageArrayCatalog.ImageArray24,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray24,
                     Enabled = true,
                     ShortcutKeys = Keys.N | Keys.Shift | Keys.Control,
-                    c = OnInvertSelectionClick
+                    ClickHandler = OnInvertSelectionClick
                 },
                 new AppMenuItem
                 {
                     Text = "Select all downloaded",
-                    f = () => ImageArrayCatalog.ImageArray24,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray24,
                     Enabled = true,
                     ShortcutKeys = Keys.D | Keys.Shift | Keys.Control,
-                    c = OnSelectDownloadedClick
+                    ClickHandler = OnSelectDownloadedClick
                 },
                 new AppMenuItem
                 {
                     Text = "Select all changed",
-                    f = () => ImageArrayCatalog.ImageArray23,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray23,
                     Enabled = true,
                     ShortcutKeys = Keys.A | Keys.Control,
-                    c = OnSelectChangedClick
+                    ClickHandler = OnSelectChangedClick
                 },
                 new ToolStripSeparator(),
                 new AppMenuItem
                 {
                     Text = "Copy all items to clipboard",
-                    f = () => ImageArrayCatalog.ImageArray01,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray01,
                     Enabled = true,
                     ShortcutKeys = Keys.C | Keys.Control,
-                    c = OnCopyAllClick
+                    ClickHandler = OnCopyAllClick
                 },
                 new ToolStripSeparator(),
                 new AppMenuItem
                 {
                     Text = "Refresh selected parents",
-                    f = () => ImageArrayCatalog.ImageArray25,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray25,
                     Enabled = true,
                     ShortcutKeys = Keys.F5,
-                    c = OnRefreshParentsClick
+                    ClickHandler = OnRefreshParentsClick
                 },
                 new ToolStripSeparator(),
                 goToExactFolderItem = new AppMenuItem
                 {
                     Text = "Go to exact folder",
-                    f = () => ImageArrayCatalog.ImageArray38,
+                    ImagesProvider = () => ImageArrayCatalog.ImageArray38,
                     Enabled = false,
                     ShortcutKeys = Keys.P | Keys.Control,
-                    c = OnGoToExactFolderClick
+                    ClickHandler = OnGoToExactFolderClick
                 }
             },
-            b = OnContextMenuOpening
+            OpeningHandler = OnContextMenuOpening
         };
     }
 
@@ -757,35 +757,35 @@ internal sealed class SearchResultsForm : ToolStripTabPage
             return new AppMenuItem
             {
                 Enabled = false,
-                f = () => ResourceImages.NavigationIcons,
+                ImagesProvider = () => ResourceImages.NavigationIcons,
                 Text = "Export copies to storage account",
 
-                g = new ToolStripItem[]
+                SubItems = new ToolStripItem[]
                 {
                     new AppMenuItem
                     {
                         Text = "Export storage location paths",
-                        f = () => ResourceImages.StatusIcons,
-                        c = OnExportPathsClick
+                        ImagesProvider = () => ResourceImages.StatusIcons,
+                        ClickHandler = OnExportPathsClick
                     },
                     new AppMenuItem
                     {
                         Text = "Export shareable URLs",
-                        f = () => ResourceImages.FolderIcons,
+                        ImagesProvider = () => ResourceImages.FolderIcons,
 
-                        g = new ToolStripItem[]
+                        SubItems = new ToolStripItem[]
                         {
                             new AppMenuItem
                             {
                                 Text = "Create SAS links with limited access",
-                                f = () => ResourceImages.FileIcons,
-                                c = OnLimitedSasClick
+                                ImagesProvider = () => ResourceImages.FileIcons,
+                                ClickHandler = OnLimitedSasClick
                             },
                             new AppMenuItem
                             {
                                 Text = "Create SAS links with full access",
-                                f = () => ResourceImages.ActionIcons,
-                                c = OnFullSasClick
+                                ImagesProvider = () => ResourceImages.ActionIcons,
+                                ClickHandler = OnFullSasClick
                             }
                         }
                     },
@@ -1282,7 +1282,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
         UpdateStatus();
         ResizeColumns();
 
-        AppSettings.Instance.CheckUpdates.k = goToFolderCheckBox.Checked;
+        AppSettings.Instance.CheckUpdates.Enabled = goToFolderCheckBox.Checked;
     }
 
     private int ColumnWidth(double ratio)

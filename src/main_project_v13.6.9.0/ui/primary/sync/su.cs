@@ -82,7 +82,7 @@ internal sealed class SettingsForm3 : StatusDialog {
     #region Functions
     /// <summary>Loads the template in the background.</summary>
     private void LoadTemplate() {
-        BackgroundRunner.s(new TextLoader(Caption), new EventHandler(OnComplete));
+        BackgroundRunner.RunAsync(new TextLoader(Caption), new EventHandler(OnComplete));
     }
     /// <summary>Shows the loaded template or the load error.</summary>
     /// <param name="sender">Sender/Caller control.</param>
@@ -260,7 +260,7 @@ internal sealed class SettingsForm3 : StatusDialog {
         // 
         this.createButton.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
         this.createButton.Enabled = false;
-        this.createButton.f = 1;
+        this.createButton.IconIndex = 1;
         this.createButton.Location = new System.Drawing.Point(373, 440);
         this.createButton.Margin = new System.Windows.Forms.Padding(4);
         this.createButton.Name = ResourceStrings.GetString(40985);
@@ -276,7 +276,7 @@ internal sealed class SettingsForm3 : StatusDialog {
         this.cancelButton.Location = new System.Drawing.Point(481, 440);
         this.cancelButton.Margin = new System.Windows.Forms.Padding(4);
         this.cancelButton.Name = ResourceStrings.GetString(51747);
-        this.cancelButton.f = 2;
+        this.cancelButton.IconIndex = 2;
         this.cancelButton.Size = new System.Drawing.Size(100, 36);
         this.cancelButton.TabIndex = 33;
         this.cancelButton.Text = ResourceStrings.GetString(51753);

@@ -229,7 +229,7 @@ internal sealed class SettingsDialog6 : MainForm6
         titleLabel.TabIndex = 14;
         titleLabel.Text = ResourceStrings.GetString(55420);
         cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        cancelButton.f = 2;
+        cancelButton.IconIndex = 2;
         cancelButton.Location = new Point(566, 528);
         cancelButton.Margin = new Padding(4);
         cancelButton.Name = ResourceStrings.GetString(49425);
@@ -239,7 +239,7 @@ internal sealed class SettingsDialog6 : MainForm6
         cancelButton.TextImageRelation = TextImageRelation.ImageBeforeText;
         cancelButton.UseVisualStyleBackColor = true;
         okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        okButton.f = 1;
+        okButton.IconIndex = 1;
         okButton.Location = new Point(410, 528);
         okButton.Margin = new Padding(4);
         okButton.Name = ResourceStrings.GetString(34265);

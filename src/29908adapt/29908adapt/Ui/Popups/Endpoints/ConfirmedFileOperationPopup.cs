@@ -71,7 +71,7 @@ internal sealed class ItemPicker : ItemListForm
         };
     }
 
-    protected override int SelectedImageIndex
+    protected override int EntryKind
     {
         get
         {
@@ -95,7 +95,7 @@ internal sealed class ItemPicker : ItemListForm
         }
     }
 
-    protected override string Title
+    protected override string DialogTitle
     {
         get
         {
@@ -103,7 +103,7 @@ internal sealed class ItemPicker : ItemListForm
         }
     }
 
-    protected override string Description
+    protected override string HeaderText
     {
         get
         {
@@ -111,7 +111,7 @@ internal sealed class ItemPicker : ItemListForm
         }
     }
 
-    protected override string Caption
+    protected override string DescriptionText
     {
         get
         {
@@ -119,7 +119,7 @@ internal sealed class ItemPicker : ItemListForm
         }
     }
 
-    protected override string Category
+    protected override string HelpTopic
     {
         get
         {

@@ -153,7 +153,7 @@ internal sealed class ListDragDropHandler
 		{
 			return 0;
 		}
-		return headerInfo.Bottom;
+		return headerInfo.bottom;
 	}
 
 	private void OnDragDrop(object sender, DragEventArgs args)

@@ -93,7 +93,7 @@ public class ReleaseInfo
 	/// </returns>
 	public static ReleaseInfo FromRssFeed(string feed)
 	{
-		return ReleaseInfo.FromNode(XmlLoader.c(feed).sy_[ResourceStrings.GetString(183417)]);
+		return ReleaseInfo.FromNode(XmlLoader.CreateXmlDocument(feed).Root[ResourceStrings.GetString(183417)]);
 	}
 
 	/// <summary>
@@ -107,7 +107,7 @@ public class ReleaseInfo
 	/// </returns>
 	public static ReleaseInfo FromAtomFeed(string feed)
 	{
-		return ReleaseInfo.FromNode(XmlLoader.c(feed).sy_[ResourceStrings.GetString(183400)]);
+		return ReleaseInfo.FromNode(XmlLoader.CreateXmlDocument(feed).Root[ResourceStrings.GetString(183400)]);
 	}
 
 	/// <summary>
