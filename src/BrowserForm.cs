@@ -77,7 +77,7 @@ internal sealed class BrowserForm : StatusDialog {
             if (operation.IsFailed) {
                 listingListView.Items.Clear();
                 List<ListViewItem> list = new List<ListViewItem>();
-                string[] array = operation.gy.d.hck;
+                string[] array = operation.Keys;
                 foreach (string item in array) {
                     list.Add(new ListViewItem(item, IconCache.GetIconIndex(item)));
                 }
@@ -113,7 +113,7 @@ internal sealed class BrowserForm : StatusDialog {
 
     protected override void OnStart() {
         descriptionLabel.Text = string.Format(descriptionLabel.Text, BucketName);
-        listingListView.SmallImageList = IconCache.GetImageList(this.DeviceDpi);
+        listingListView.SmallImageList = IconCache.GetImageList(ControlDpi.Of(this));
         CreateListingMenu();
         ArrangContentConfig();
     }
@@ -127,7 +127,7 @@ internal sealed class BrowserForm : StatusDialog {
     }
 
     private void ArrangContentConfig() {
-        int padding = DpiScaling.ScaleValue(10, this.DeviceDpi);
+        int padding = DpiScaling.ScaleValue(10, ControlDpi.Of(this));
         int columnWidth = Math.Max(0, (filesListView.Width - SystemInformation.VerticalScrollBarWidth - padding) / 2);
         User_SignUpEmail.Width = User_IsEmailVerified.Width = columnWidth;
         Host_Ipv6.Width = Math.Max(0, listingListView.Width - SystemInformation.VerticalScrollBarWidth - padding);

@@ -11,13 +11,13 @@ sealed class ColumnListEditor : ItemListForm {
 
     protected override Image DefaultImage {
         get {
-            return Icons.j[0];
+            return Icons.MainIcons[0];
         }
     }
 
     protected override Image[] DefaultImages {
         get {
-            return Icons.j;
+            return Icons.MainIcons;
         }
     }
 

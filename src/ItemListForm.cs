@@ -70,8 +70,8 @@ internal abstract partial class ItemListForm : MainForm6
         var entry = (StorageEntry)anItem.Tag;
 
         anItem.SubItems.Clear();
-        anItem.SubItems.Add(entry.Primary.IsEmpty() ? ResourceStrings.GetString(27997) : entry.Primary.Text);
-        anItem.SubItems.Add(entry.Secondary.IsEmpty() ? ResourceStrings.GetString(27815) : entry.Secondary.Text);
+        anItem.SubItems.Add(entry.Primary.IsEmpty() ? ResourceStrings.GetString(27997) : entry.Primary.Pattern);
+        anItem.SubItems.Add(entry.Secondary.IsEmpty() ? ResourceStrings.GetString(27815) : entry.Secondary.Pattern);
 
         FillRow(anItem);
 
@@ -88,7 +88,7 @@ internal abstract partial class ItemListForm : MainForm6
     {
         if (!AppState.IsLicensed && mListView.Items.Count >= 5)
         {
-            MessageHelper.Show(ResourceStrings.GetString(27819), ResourceStrings.GetString(27890));
+            MessageDialog.Show(ResourceStrings.GetString(27819), ResourceStrings.GetString(27890));
             return;
         }
         StorageEntry entry;

@@ -32,16 +32,16 @@ internal sealed class OptionsForm3 : MainForm6
             FormOptions data = new FormOptions();
 
             if (this.rbNoSecretKey.Checked)
-                data.secretAccessKey = 0;
+                data.SourceMode = 0;
             else if (this.rbClearSecretKey.Checked)
-                data.secretAccessKey = 1;
+                data.SourceMode = 1;
             else if (this.rbEncryptSecretKey.Checked)
-                data.secretAccessKey = 2;
+                data.SourceMode = 2;
             else
                 Logger.LogWarning("Unkown option");
 
             data.rememberCredentials = this.chkRememberCredentials.Checked;
-            data.enableOpenedAccounts = this.chkEnableOpenedAccounts.Checked;
+            data.TargetEnabled = this.chkEnableOpenedAccounts.Checked;
             data.enableContextHelp = this.chkEnableContextHelp.Checked;
             data.disablePasswordEncryption = !this.chkEncryptPasswords.Checked;
             data.rememberPasswordEncrypted = this.chkEncryptPasswords.Checked && this.chkRememberPasswordsEncrypted.Checked;
@@ -49,17 +49,17 @@ internal sealed class OptionsForm3 : MainForm6
         }
         set
         {
-            if (0 == value.secretAccessKey)
+            if (0 == value.SourceMode)
                 this.rbNoSecretKey.Checked = true;
-            else if (1 == value.secretAccessKey)
+            else if (1 == value.SourceMode)
                 this.rbClearSecretKey.Checked = true;
-            else if (2 == value.secretAccessKey)
+            else if (2 == value.SourceMode)
                 this.rbEncryptSecretKey.Checked = true;
             else
                 Logger.LogWarning("Unkown option");
 
             this.chkRememberCredentials.Checked = value.rememberCredentials;
-            this.chkEnableOpenedAccounts.Checked = value.enableOpenedAccounts;
+            this.chkEnableOpenedAccounts.Checked = value.TargetEnabled;
             this.chkEnableContextHelp.Checked = value.enableContextHelp;
             this.chkEncryptPasswords.Checked = !value.disablePasswordEncryption;
 

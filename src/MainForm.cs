@@ -44,7 +44,7 @@ internal sealed class MainForm: MainForm6 {
         if (show) {
             this.prefixTextBox.Focus();
         }
-        ArrangePrefixRow(DeviceDpi);
+        ArrangePrefixRow(ControlDpi.Of(this));
         UpdateOkButton();
     }
     //------------------------------------------------------------

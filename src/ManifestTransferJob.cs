@@ -32,7 +32,7 @@ internal sealed class ManifestTransferJob : TransferJob {
 
   protected override void ExecuteCore() => CommonExtensions.ForEach(headers, AddHeader);
 
-  public string Release() => $"{ResourceStrings.GetString(131445)}" + string.Join(null, headers.Select(header => header.a())) + ResourceStrings.GetString(131216);
+  public string Release() => $"{ResourceStrings.GetString(131445)}" + string.Join(null, headers.Select(header => header.ToXml())) + ResourceStrings.GetString(131216);
 
   public static RequestHeader[] ParseManifest(string text) => XmlLoader.CreateXmlDocument(text).Nodes.Select(node => RequestHeader.FromXml(node)).ToArray();
 

@@ -12,7 +12,7 @@ internal sealed class PlainTransferJob : TransferJob {
   }
 
   protected override void ExecuteCore() {
-    if (!LazyResult.Cookies.j) return;
+    if (!LazyResult.Cookies.IsRestored) return;
 
     AddFormValue(ResourceStrings.GetString(131491), ChannelKindCatalog.Current[Category.Default]);
   }

@@ -10,7 +10,7 @@ namespace cylelin.lib.fs
 
         public string Path
         {
-            get => AwsPath.Unsanitize(Key);
+            get => UrlHelper.EnsureTrailingSlash(Key);
             set => Key = value;
         }
 
@@ -26,8 +26,8 @@ namespace cylelin.lib.fs
 
         public S3Path(string s)
         {
-            string entry = s.TrimStart(AwsPath.SEPARATOR[0]);
-            int idx = entry.IndexOf(AwsPath.SEPARATOR);
+            string entry = s.TrimStart(Constant.S3_FOLDER_SEPARATOR[0]);
+            int idx = entry.IndexOf(Constant.S3_FOLDER_SEPARATOR);
             if (-1 == idx)
             {
                 Bucket = entry;
@@ -47,7 +47,7 @@ namespace cylelin.lib.fs
             string ret = Bucket;
             if (!string.IsNullOrEmpty(Path))
             {
-                ret += AwsPath.SEPARATOR + Path;
+                ret += Constant.S3_FOLDER_SEPARATOR + Path;
             }
 
             return ret;

@@ -60,10 +60,10 @@ internal sealed class ServerBrowserForm : StatusDialog
             return;
         }
 
-        var counter = new RefCounter {RefCount = result.Data.hle.Length * 2};
+        var counter = new RefCounter {RefCount = result.Data.Entries.Length * 2};
 
-        EventBindings.DispatchRangeWithCallback(result.Data.hle.Select(entry => new DetailsLoader(entry.Note) {Connection = counter}).ToArray(), OnItemChecked);
-        EventBindings.DispatchRangeWithCallback(result.Data.hle.Select(entry => new StatusChecker(entry.Note) {Connection = counter}).ToArray(), OnItemChecked);
+        EventBindings.DispatchRangeWithCallback(result.Data.Entries.Select(entry => new DetailsLoader(entry.Note) {Connection = counter}).ToArray(), OnItemChecked);
+        EventBindings.DispatchRangeWithCallback(result.Data.Entries.Select(entry => new StatusChecker(entry.Note) {Connection = counter}).ToArray(), OnItemChecked);
     }
 
     private void OnItemChecked(object sender, EventArgs e)

@@ -108,5 +108,5 @@ this.PerformLayout();}private void OnNewHelpClick(object sender,System.EventArgs
  private void OnLevelCheckedChanged(object sender,System.EventArgs e){this.UpdateLevelControls();}private void OnPasswordCheckedChanged(object sender,System.EventArgs e){this.UpdatePasswordControls();if(this.passwordCheckBox.Checked) {this.passwordTextBox.Focus(); } }
  private void OnLevelValueChanged(object sender,System.EventArgs e){this.UpdateLevelValueLabel();}private void OnMethodChanged(object sender,System.EventArgs e){this.UpdateLevelControls();}
  private void OnOkClick(object sender,System.EventArgs e){this.CloseWithResult(System.Windows.Forms.DialogResult.OK);}private void OnCancelClick(object sender,System.EventArgs e){this.CloseWithResult(System.Windows.Forms.DialogResult.Cancel);}
- private void OnLevelValueLimited(object sender,System.EventArgs e){if(!AppState.IsLicensed){if(this.levelTrackBar.Value != 6) { MessageHelper.ShowInfo(ResourceStrings.GetString(91806),ResourceStrings.GetString(91859)); this.levelTrackBar.Value = 6; } }}
+ private void OnLevelValueLimited(object sender,System.EventArgs e){if(!AppState.IsLicensed){if(this.levelTrackBar.Value != 6) { MessageDialog.Show(ResourceStrings.GetString(91806),ResourceStrings.GetString(91859)); this.levelTrackBar.Value = 6; } }}
 }

@@ -122,7 +122,7 @@ internal abstract partial class BaseRequest {
         return true;
     }
     
-    protected bool IsReady {
+    protected internal bool IsReady {
         get {
             return !this.PrepareSession() || this.IsTerminal;
         }
@@ -552,7 +552,7 @@ internal abstract partial class BaseRequest {
     protected string FetchWithKey(System.Nullable<int> timeout = null, string prefix = null) {
         return this.FetchText(ResourceStrings.GetString(250256), null, timeout, prefix);
     }
-    protected string FetchDefault(System.Nullable<int> timeout = null) {
+    protected string SendDelete(System.Nullable<int> timeout = null) {
         return this.FetchText(ResourceStrings.GetString(250303), null, timeout, null);
     }
     protected string FetchGet(string body = null, System.Nullable<int> timeout = null) {
@@ -917,7 +917,7 @@ internal abstract partial class BaseRequest {
     
     private string ProcessInfo {
         get {
-            if (!AppSettings.Instance.SecondaryRootLocation.e) {
+            if (!AppSettings.Instance.SecondaryRootLocation.ShowHeader) {
                 return string.Format(ResourceStrings.GetString(251445), this.InstanceId);
             } else {
                 return string.Format(ResourceStrings.GetString(252779), this.InstanceId, BaseRequest.CurrentProcessId);

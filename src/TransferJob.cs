@@ -126,7 +126,7 @@ internal abstract class TransferJob : RemoteDocumentBase {
       var offset = (index - 1) * chunkSize;
       var length = index == count ? totalBytes - offset : chunkSize;
 
-      Connection.a();
+      Connection?.Retain();
 
       var segment = new SyncJob(SourcePath2, Location, offset, offset + length - 1L, index, count, Identifier, Host, FormData, parts) {
         resumeState = resumeState,
@@ -134,7 +134,7 @@ internal abstract class TransferJob : RemoteDocumentBase {
         Connection = Connection
       };
 
-      segment.Updated = (sender, args) => Session.hls = (sender as SyncJob).Session.hls;
+      segment.Updated = (sender, args) => Session.Marker = (sender as SyncJob).Session.Marker;
 
       segment.Completed3 = (sender, args) => {
         done.Set();
@@ -149,12 +149,12 @@ internal abstract class TransferJob : RemoteDocumentBase {
     }
 
     var plan = new SegmentPlan(segments.ToArray(), totalBytes) {
-      hls = Session.hls
+      Marker = Session.Marker
     };
 
     segments.ForEach(segment => segment.Session = plan);
 
-    segments.ForEach(segment => HookRegistry.HookOne.q(segment));
+    segments.ForEach(segment => HookRegistry.HookOne.Dispatch(segment));
 
     done.WaitOne();
 

@@ -305,7 +305,7 @@ internal sealed class ListingFilter
 		}
 		else
 		{
-			string format = ((!IsTimeKind) ? "HH:mm:ssK" : "yyyy-MM-dd");
+			string format = (IsTimeKind ? "yyyy-MM-dd HH:mm:ssK" : "yyyy-MM-dd");
 			jObject["minValue"] = Start.ToString(format, CultureInfo.InvariantCulture);
 			jObject["maxValue"] = End.ToString(format, CultureInfo.InvariantCulture);
 		}
@@ -367,11 +367,11 @@ internal sealed class ListingFilter
 		System.DateTime start;
 		if (kind != 1 && kind != 5)
 		{
-			if (token["minValue"]?.Type != JTokenType.String)
+			if (token["pattern"]?.Type != JTokenType.String)
 			{
 				throw new FormatException("Parsing filter: invalid pattern");
 			}
-			string text = (string)token["minValue"];
+			string text = (string)token["pattern"];
 			if (2 != GetOperandKind(listingFilterOperation) && string.IsNullOrWhiteSpace(text))
 			{
 				throw new FormatException("Parsing filter: empty pattern");
@@ -382,7 +382,7 @@ internal sealed class ListingFilter
 		{
 			throw new FormatException("Parsing filter: invalid minValue or maxValue");
 		}
-		string format = ((kind == 5) ? "yyyy-MM-dd" : "HH:mm:ssK");
+		string format = ((kind == 5) ? "yyyy-MM-dd HH:mm:ssK" : "yyyy-MM-dd");
 		start = System.DateTime.ParseExact((string)token["minValue"], format, CultureInfo.InvariantCulture);
 		end = System.DateTime.ParseExact((string)token["maxValue"], format, CultureInfo.InvariantCulture);
 		if (listingFilterOperation == cylelin.lib.ListingFilterOperation.Between || listingFilterOperation == cylelin.lib.ListingFilterOperation.TimeBetween)
@@ -426,21 +426,21 @@ internal sealed class ListingFilter
 					text = "Object name";
 					break;
 			}
-			return text + " " + GetDisplayName(Operation) + " " + Text + (IgnoreCase ? " (Case-Insensitive)" : string.Empty);
+			return text + " " + GetDisplayName(Operation) + " " + Text + (IgnoreCase ? " (Case-Sensitive)" : string.Empty);
 		}
 		if (IsTimeKind)
 		{
 			string text = "Time " + GetDisplayName(Operation) + " " + string.Format("{0:HH:mm:ss}", Start);
 			if (Operation == cylelin.lib.ListingFilterOperation.TimeBetween)
 			{
-				text += $" and {End}";
+				text += $" and {End:HH:mm:ss}";
 			}
-			return text + (UseLocalTime ? " (UTC)" : " (Local)");
+			return text + (UseLocalTime ? " (Local)" : " (UTC)");
 		}
 		string text2 = ((mode == 0) ? "Date " : "Last change date ") + GetDisplayName(Operation) + " " + $"{Start:yyyy-MM-dd}";
 		if (cylelin.lib.ListingFilterOperation.Between == Operation)
 		{
-			text2 = $"{text2} and {End}";
+			text2 = $"{text2} and {End:yyyy-MM-dd}";
 		}
 		return text2;
 	}

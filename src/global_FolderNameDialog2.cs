@@ -50,7 +50,7 @@ internal sealed class FolderNameDialog2 : MainForm6
 
 	private void ArrangeControls()
 	{
-		int spacing = DpiScaling.ScaleValue(6, this.DeviceDpi);
+		int spacing = DpiScaling.ScaleValue(6, ControlDpi.Of(this));
 		this.titleLabel.Left = (base.ClientSize.Width - this.titleLabel.Width - spacing - this.iconBox.Width) / 2;
 		this.iconBox.Left = this.titleLabel.Right + spacing;
 		this.captionLabel.Left = (base.ClientSize.Width - this.captionLabel.Width) / 2;

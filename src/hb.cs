@@ -54,7 +54,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		{
 			return;
 		}
-		SizeRules.d(b.a);
+		SizeRules.AddChild(b.a);
 	}
 
 	private void HandleRightNodeClicked(object a, NodeEventArgs b)
@@ -63,7 +63,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		{
 			return;
 		}
-		PathRules.d(b.a);
+		PathRules.AddChild(b.a);
 	}
 
 	private void ExpandNodes(object a, NodeEventArgs b)
@@ -72,23 +72,23 @@ internal sealed partial class BrowserTabPage : TabPage
 		{
 			return;
 		}
-		if (b.a.ak && b.a.aj)
+		if (b.a.IsFolder && b.a.aj)
 		{
-			TreeNode2[] children = b.a.ai;
+			TreeNode2[] children = b.a.Children;
 			for (int i = 0; i < children.Length; i++)
 			{
 				TreeNode2 child = children[i];
 				if (!child.ag)
 				{
-					child.i = NodeKind.c;
+					child.Kind = NodeKind.c;
 					this.ExpandNodes(a, new NodeEventArgs(child));
 				}
 			}
 		}
 		else
 		{
-			b.a.u = new TreeNode2(b.a);
-			TypeRules.d(b.a);
+			b.a.Counterpart = new TreeNode2(b.a);
+			TypeRules.AddChild(b.a);
 		}
 	}
 
@@ -102,7 +102,7 @@ internal sealed partial class BrowserTabPage : TabPage
 			}));
 			return;
 		}
-		Logger.LogInfo(ResourceStrings.GetString(59246) + leftRoot.al);
+		Logger.LogInfo(ResourceStrings.GetString(59246) + leftRoot.Key);
 		this.SetControlsEnabled(false);
 		this.RefreshView();
 		new CallbackTimer
@@ -122,14 +122,14 @@ internal sealed partial class BrowserTabPage : TabPage
 		{
 			return;
 		}
-		pendingJob = new PendingOperation(leftRoot, rightRoot, Request, Request.hup)
+		pendingJob = new PendingOperation(leftRoot, rightRoot, Request, Request.StatusIndex)
 		{
 			session = activeProfile,
 			IsOffline = OnSourceDone,
 			jx = OnSourceProgress,
 			Completed = ShowPendingResult
 		};
-		HookRegistry.HookFour.q(pendingJob);
+		HookRegistry.HookFour.Dispatch(pendingJob);
 		this.SetStatus(pendingJob.DisplayName);
 		this.SetControlsEnabled(true);
 	}
@@ -193,10 +193,10 @@ internal sealed partial class BrowserTabPage : TabPage
 
 	private void EditPrimarySettings()
 	{
-		OptionsForm3 dialog = new OptionsForm3(Request.h);
+		OptionsForm3 dialog = new OptionsForm3(Request.Options);
 		if (DialogResult.OK == dialog.ShowDialog())
 		{
-			Request.h = dialog.Options;
+			Request.Options = dialog.Options;
 			EntryChangedHandler action = EntryChanged;
 			if (action == null)
 			{
@@ -208,11 +208,11 @@ internal sealed partial class BrowserTabPage : TabPage
 
 	private void EditSecondarySettings()
 	{
-		using (TrackListForm dialog = new TrackListForm(Request.i))
+		using (TrackListForm dialog = new TrackListForm(Request.Items))
 		{
 			if (DialogResult.OK == dialog.ShowDialog())
 			{
-				Request.i = dialog.Tracks;
+				Request.Items = dialog.Tracks;
 				this.RebuildDiffer();
 				EntryChangedHandler action = EntryChanged;
 				if (action != null)
@@ -225,7 +225,7 @@ internal sealed partial class BrowserTabPage : TabPage
 
 	private void RebuildDiffer()
 	{
-		differ = new NodeDiffer(Request.i, FlagRules, rightRoot);
+		differ = new NodeDiffer(Request.Items, FlagRules, rightRoot);
 	}
 
 	private bool AreEquivalent(TreeNode2 a, TreeNode2 b)
@@ -277,7 +277,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		Counters counters = new Counters();
 		if (!FilterActive)
 		{
-			IEnumerator enumerator = this.fileList.au.GetEnumerator();
+			IEnumerator enumerator = this.fileList.Nodes.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
@@ -286,25 +286,25 @@ internal sealed partial class BrowserTabPage : TabPage
 					var node = row?.Item;
 					if (node != null)
 					{
-						if (!node.ak)
+						if (!node.IsFolder)
 						{
-							counters.a++;
-							var source = node.ae ? null : node;
-							var target = (node.ae ? node : node.u);
-							if (node.ag && this.IsMatch(node.l, rightRoot) && !this.IsMatch(node.l, leftRoot))
+							counters.FirstCount++;
+							var source = node.IsMarked ? null : node;
+							var target = (node.IsMarked ? node : node.Counterpart);
+							if (node.ag && this.IsMatch(node.FullPath, rightRoot) && !this.IsMatch(node.FullPath, leftRoot))
 							{
 								source = null;
 								target = node;
 							}
 							if (source != null)
 							{
-								counters.b++;
-								counters.d += source.ab;
+								counters.SecondCount++;
+								counters.FirstTotal += source.Size;
 							}
 							if (target != null)
 							{
-								counters.c++;
-								counters.e += target.ab;
+								counters.ThirdCount++;
+								counters.SecondTotal += target.Size;
 							}
 						}
 					}
@@ -420,10 +420,10 @@ internal sealed partial class BrowserTabPage : TabPage
 		var config = activeProfile;
 		if (config == null)
 		{
-			config = Request.a();
+			config = Request.GetLocation();
 		}
 		var profile = config;
-		titleLabel.Text = ((profile == null) ? ResourceStrings.GetString(58635) : (ResourceStrings.GetString(58856) + profile.Label + ((activeProfile == null && string.IsNullOrEmpty(Request.hut)) ? ResourceStrings.GetString(58654) : "")));
+		titleLabel.Text = ((profile == null) ? ResourceStrings.GetString(58635) : (ResourceStrings.GetString(58856) + profile.Label + ((activeProfile == null && string.IsNullOrEmpty(Request.Endpoint)) ? ResourceStrings.GetString(58654) : "")));
 	}
 
 	private void OnPathChanged(object a, EventArgs b)
@@ -432,15 +432,15 @@ internal sealed partial class BrowserTabPage : TabPage
 		var title = selected?.Title;
 		if (title == null)
 		{
-			title = Request.hut;
+			title = Request.Endpoint;
 		}
 		var left = (leftBox.HasValue ? leftBox.Text : string.Empty);
 		var right = (rightBox.HasValue ? rightBox.Text : string.Empty);
-		if (!(Request.hut == title && Request.f == left && Request.g == right))
+		if (!(Request.Endpoint == title && Request.Primary == left && Request.Secondary == right))
 		{
-			Request.hut = title;
-			Request.f = left;
-			Request.g = right;
+			Request.Endpoint = title;
+			Request.Primary = left;
+			Request.Secondary = right;
 			activeProfile = null;
 			this.UpdateStatusText();
 			if (leftRoot != null)
@@ -491,8 +491,8 @@ internal sealed partial class BrowserTabPage : TabPage
 					BackColor = SystemColors.Window,
 					BorderStyle = BorderStyle.Fixed3D,
 					ReadOnly = true,
-					Text = Request.f,
-					DialogFactory = Request.a,
+					Text = Request.Primary,
+					DialogFactory = Request.GetLocation,
 					PathSelected = OnPathChanged
 				},
 				iconBox = new PictureBox
@@ -508,8 +508,8 @@ internal sealed partial class BrowserTabPage : TabPage
 					BackColor = SystemColors.Window,
 					BorderStyle = BorderStyle.Fixed3D,
 					ReadOnly = true,
-					Text = Request.g,
-					DialogFactory = Request.a,
+					Text = Request.Secondary,
+					DialogFactory = Request.GetLocation,
 					PathSelected = OnPathChanged
 				}
 			}

@@ -163,6 +163,15 @@ internal sealed class DetailsDialog : MainForm6 {
         this.ResumeLayout(false);
         this.PerformLayout();
     }
+    public DetailsDialog(string first, string second) : base(minimumSize) {
+        this.InitializeComponent();
+        this.firstTextBox.Text = first;
+        this.secondTextBox.Text = second;
+        ActionHandlers handlers = new ActionHandlers { owner = this, firstValue = first, secondValue = second };
+        this.okButton.Click += new System.EventHandler(handlers.OnOkClicked);
+        this.actionButton.Click += new System.EventHandler(handlers.OnCopyClicked);
+        this.helpLink.Click += new System.EventHandler(handlers.OnActionClicked);
+    }
     private sealed class ActionHandlers {
         public DetailsDialog owner;
         public string firstValue;

@@ -11,7 +11,7 @@ static class EventDispatcher
 
         var eh = new EventHandler<EntryEventArgs>(delegate (object o, EntryEventArgs e)
         {
-            ItemListController.Refresh(); Refresher.c();
+            ItemListController.Refresh(); Refresher.Refresh();
 
             EventHandler handler = ChangedHandler;
             if (handler != null)

@@ -15,7 +15,7 @@ internal static class SyncService
             settings.Released = delegate (object s, EntryEventArgs r)
             {
                 ItemListController.Refresh();
-                Refresher.c();
+                Refresher.Refresh();
             };
         }
 
@@ -107,7 +107,7 @@ internal static class SyncService
             refCounter = new PersistentRefCounter();
             refCounter.Released = delegate (object s, EntryEventArgs r)
             {
-                Refresher.a(true);
+                Refresher.RequestRefresh(true);
                 ItemListController.Refresh();
             };
         }

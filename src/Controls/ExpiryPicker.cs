@@ -23,6 +23,22 @@ internal class ExpiryPicker : DateTimePicker
         set { Value = Clamp(value, MinDate, MaxDate); }
     }
 
+    /// <summary>The date as text; parsed as a date in the current or invariant culture (Mono's picker only takes its own display format).</summary>
+    public override string Text
+    {
+        get { return base.Text; }
+        set
+        {
+            DateTime parsed;
+            if (DateTime.TryParse(value, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.AllowWhiteSpaces, out parsed) || DateTime.TryParse(value, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AllowWhiteSpaces, out parsed))
+            {
+                SelectedDate = parsed;
+                return;
+            }
+            base.Text = value;
+        }
+    }
+
     /// <summary>The earliest date that can be chosen (limited to what the picker can show).</summary>
     public DateTime MinimumDate
     {

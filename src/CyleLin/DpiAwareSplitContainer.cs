@@ -55,8 +55,8 @@ internal sealed class DpiAwareSplitContainer : SplitContainer
 		{
 			return;
 		}
-		SplitterWidth = Math.Max(1, (int)Math.Round(this.baseSplitterWidth * DeviceDpi / 96d));
+		SplitterWidth = Math.Max(1, (int)Math.Round(this.baseSplitterWidth * ControlDpi.Of(this) / 96d));
 		var maxDistance = (Orientation == Orientation.Vertical ? Width : Height) - SplitterWidth - Panel2MinSize;
-		SplitterDistance = Math.Max(Panel1MinSize, Math.Min(maxDistance, (int)Math.Round(this.baseSplitterDistance * DeviceDpi / 96d)));
+		SplitterDistance = Math.Max(Panel1MinSize, Math.Min(maxDistance, (int)Math.Round(this.baseSplitterDistance * ControlDpi.Of(this) / 96d)));
 	}
 }

@@ -198,7 +198,7 @@ internal static class DpiScaling
 		{
 			return;
 		}
-		method.Invoke(null, new object[] { owner.DeviceDpi });
+		method.Invoke(null, new object[] { ControlDpi.Of(owner) });
 	}
 
 	/// <summary>
@@ -290,14 +290,14 @@ internal static class DpiScaling
 	private static void OnDropDownOpening(object sender, CancelEventArgs e)
 	{
 		var dropDown = (ToolStripDropDown)sender;
-		if (!(dropDown.OwnerItem is ToolStripDropDownItem ownerItem) || ownerItem.Owner is not ToolStrip owner || dropDown.DeviceDpi == owner.DeviceDpi)
+		if (!(dropDown.OwnerItem is ToolStripDropDownItem ownerItem) || ownerItem.Owner is not ToolStrip owner || ControlDpi.Of(dropDown) == ControlDpi.Of(owner))
 		{
 			return;
 		}
 		var method = typeof(ToolStripDropDownItem).GetMethod("OnDpiChangedAfterParent", BindingFlags.Instance | BindingFlags.NonPublic);
 		if (method != null)
 		{
-			method.Invoke(ownerItem, new object[] { dropDown.DeviceDpi, owner.DeviceDpi });
+			method.Invoke(ownerItem, new object[] { ControlDpi.Of(dropDown), ControlDpi.Of(owner) });
 		}
 		dropDown.PerformLayout();
 	}

@@ -41,7 +41,7 @@ internal sealed partial class MainForm2 : MainForm6
 
 	private void RunWithProgress()
 	{
-		HookRegistry.HookFive.Enqueue(new PageListOperation(), new EventHandler(this.OnWorkCompleted));
+		HookRegistry.HookFive.DispatchWithCallback(new PageListOperation(), new EventHandler(this.OnWorkCompleted));
 	}
 
 	private void OnWorkCompleted(object sender, EventArgs e)
@@ -56,7 +56,7 @@ internal sealed partial class MainForm2 : MainForm6
 			return;
 		}
 		PageListOperation operation = state.Target as PageListOperation;
-		if (!operation.IsFailed)
+		if (operation.IsFailed)
 		{
 			this.fileSettings.UpdateImageIndexes(operation.session);
 		}
@@ -96,13 +96,13 @@ internal sealed partial class MainForm2 : MainForm6
 		this.fourthSeparator.Visible = flag;
 	}
 
-	private void DeleteItems(string path, ace[] items)
+	private void DeleteItems(string path, Cookie[] items)
 	{
 		bool noSelection = items == null || items.Length < 1;
 		bool multipleSelected = items != null && items.Length > 1;
 		if (!AppState.IsLicensed && (noSelection | multipleSelected))
 		{
-			Notifications.ShowWarning(noSelection ? ResourceStrings.GetString(118820) : ResourceStrings.GetString(119015), ResourceStrings.GetString(120732));
+			UpgradePrompt.Show(ResourceStrings.GetString(120732), noSelection ? ResourceStrings.GetString(118820) : ResourceStrings.GetString(119015));
 			return;
 		}
 		string key = this.SelectItemValue(path);
@@ -439,8 +439,8 @@ internal sealed partial class MainForm2 : MainForm6
 
 	private void OnDropDownOpening(object sender, EventArgs e)
 	{
-		this.saveItem.SubItems = Recents.CreateMenuItems(SessionState.Info.Path);
-		DpiScaling.ScaleToolStripItems(this.saveItem.DropDown, 16, base.DeviceDpi);
+		this.saveItem.SubItems = Recents.CreateMenuItems(SessionState.Info.FullText);
+		DpiScaling.ScaleToolStripItems(this.saveItem.DropDown, 16, ControlDpi.Of(this));
 	}
 	private void OnOpenFirstItemToolClick(object sender, EventArgs e)
 	{
@@ -486,7 +486,7 @@ internal sealed partial class MainForm2 : MainForm6
 	}
 	private void OnAboutClick(object sender, EventArgs e)
 	{
-		new AboutForm(this.Text).ShowExistingForm();
+		new AboutDialog().ShowExistingForm();
 	}
 	private void OnHelpSupportClick(object sender, EventArgs e)
 	{

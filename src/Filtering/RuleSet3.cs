@@ -108,7 +108,7 @@ internal sealed class RuleSet3
         return Evaluate(
             UrlHelper.GetLastSegment(Entry.Name),
             Entry.Expires,
-            Entry.SameSite.Value,
+            Entry.SameSite.Text,
             Entry.Size,
             Entry.Name,
             KeyPrefix

@@ -9,6 +9,7 @@ internal sealed class OptionsDialog : MainForm6 {
     private ActionButton okButton;
     private SeparatorLine separatorLine;
     private HelpLinkLabel helpLinkLabel;
+    private SettingsSelector hd;
     private static readonly System.Drawing.Size InitialMinimumSize = new System.Drawing.Size(480, 280);
     public ConditionBase ViewModel {
         get {
@@ -28,10 +29,10 @@ internal sealed class OptionsDialog : MainForm6 {
         this.descriptionLabel.Text = ResourceStrings.GetString(13738);
         this.titleLabel.Text = this.Text = ResourceStrings.GetString(15442);
         this.okButton.Text = ResourceStrings.GetString(15400);
-        this.LayoutSelector(true, DeviceDpi);
+        this.LayoutSelector(true, ControlDpi.Of(this));
     }
     private void WireEvents() {
-        hd.Applied += (_0_, _1_) => this.LayoutSelector(true, DeviceDpi);
+        hd.Applied += (_0_, _1_) => this.LayoutSelector(true, ControlDpi.Of(this));
         HookKeyDown(hd);
         hd.Committed += (_0_, _1_) => DefaultButton.PerformClick();
         hd.Changed += (_0_, _1_) => OnInputChanged();

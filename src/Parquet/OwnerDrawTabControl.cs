@@ -53,7 +53,7 @@ internal sealed class OwnerDrawTabControl : System.Windows.Forms.TabControl {
   protected override void OnDpiChangedAfterParent(System.EventArgs e) {
     base.OnDpiChangedAfterParent(e);
     this.Invalidate();
-    this.ScalePadding(this.DeviceDpi);
+    this.ScalePadding(ControlDpi.Of(this));
   }
 
   public void ScalePadding(int dpi) {
@@ -87,7 +87,7 @@ internal sealed class OwnerDrawTabControl : System.Windows.Forms.TabControl {
               e.Graphics.DrawLine(pen, tabRect2.X + 1, tabRect2.Y + tabRect2.Height, tabRect2.X + tabRect2.Width, tabRect2.Y + tabRect2.Height);
           var image = this.ImageList == null || this.ImageList.Images.Count <= 0 || (this.TabPages[tabIndex].ImageIndex < 0 || this.TabPages[tabIndex].ImageIndex >= this.ImageList.Images.Count) ? (System.Drawing.Image) null : this.ImageList.Images[this.TabPages[tabIndex].ImageIndex];
           var textSize = System.Windows.Forms.TextRenderer.MeasureText((System.Drawing.IDeviceContext) e.Graphics, this.TabPages[tabIndex].Text, this.Font, new System.Drawing.Size(), OwnerDrawTabControl.TextFlags);
-          var num1 = image == null ? 0 : DpiScaling.ScaleValue(4, this.DeviceDpi);
+          var num1 = image == null ? 0 : DpiScaling.ScaleValue(4, ControlDpi.Of(this));
           var num2 = textSize.Width + num1 + (image == null ? 0 : image.Width);
           var num3 = tabRect2.X + (tabRect2.Width - num2) / 2;
           var num5 = image == null ? 0 : num3;

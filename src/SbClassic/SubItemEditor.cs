@@ -147,8 +147,8 @@ internal sealed class SubItemEditor : HelpLinkLabel
     {
         var textSize = TextRenderer.MeasureText(subItem.Text, subItem.Font);
         var imageWidth = listView.SmallImageList != null ? listView.SmallImageList.ImageSize.Width : 0;
-        var labelOffset = DpiScaling.ScaleValue(1, listView.DeviceDpi);
-        var spacing = DpiScaling.ScaleValue(2, listView.DeviceDpi);
+        var labelOffset = DpiScaling.ScaleValue(1, ControlDpi.Of(listView));
+        var spacing = DpiScaling.ScaleValue(2, ControlDpi.Of(listView));
         this.Top = subItem.Bounds.Top + (subItem.Bounds.Height - this.Height) / 2 + spacing;
         this.Left = subItem.Bounds.Left + textSize.Width + imageWidth + spacing;
         textLabel.Left = this.Left + this.Width;

@@ -40,7 +40,7 @@ abstract class DpiScalingUserControl : UserControl
 				if (assumedDpi != 96)
 					bounds = new Rectangle(DpiScaling.UnscaleValue(bounds.X, assumedDpi), DpiScaling.UnscaleValue(bounds.Y, assumedDpi), DpiScaling.UnscaleValue(bounds.Width, assumedDpi), DpiScaling.UnscaleValue(bounds.Height, assumedDpi));
 				else if (c.AutoSize && (c is Label || c is ButtonBase))
-					bounds.Size = new Size(DpiScaling.UnscaleValue(bounds.Width, DeviceDpi), DpiScaling.UnscaleValue(bounds.Height, DeviceDpi));
+					bounds.Size = new Size(DpiScaling.UnscaleValue(bounds.Width, ControlDpi.Of(this)), DpiScaling.UnscaleValue(bounds.Height, ControlDpi.Of(this)));
 
 				return bounds;
 			});
@@ -101,7 +101,7 @@ abstract class DpiScalingUserControl : UserControl
 		try
 		{
 			foreach (KeyValuePair<Control, Size> kvp in minimumSizes)
-				kvp.Key.MinimumSize = new Size(DpiScaling.ScaleValue(kvp.Value.Width, DeviceDpi), DpiScaling.ScaleValue(kvp.Value.Height, DeviceDpi));
+				kvp.Key.MinimumSize = new Size(DpiScaling.ScaleValue(kvp.Value.Width, ControlDpi.Of(this)), DpiScaling.ScaleValue(kvp.Value.Height, ControlDpi.Of(this)));
 
 			foreach (KeyValuePair<Control, Rectangle> kvp in bounds)
 			{
@@ -110,14 +110,14 @@ abstract class DpiScalingUserControl : UserControl
 					continue;
 
 				Rectangle bound = kvp.Value;
-				var r = new Rectangle(DpiScaling.ScaleValue(bound.X, DeviceDpi), DpiScaling.ScaleValue(bound.Y, DeviceDpi), DpiScaling.ScaleValue(bound.Width, DeviceDpi), DpiScaling.ScaleValue(bound.Height, DeviceDpi));
+				var r = new Rectangle(DpiScaling.ScaleValue(bound.X, ControlDpi.Of(this)), DpiScaling.ScaleValue(bound.Y, ControlDpi.Of(this)), DpiScaling.ScaleValue(bound.Width, ControlDpi.Of(this)), DpiScaling.ScaleValue(bound.Height, ControlDpi.Of(this)));
 				AnchorStyles anchorStyle = c.Anchor;
 
 				if (c.AutoSize && (c is Label || c is ButtonBase))
 					r.Size = c.PreferredSize;
 
-				int right = DpiScaling.ScaleValue(initialSize.Width - bound.Right, DeviceDpi);
-				int bottom = DpiScaling.ScaleValue(initialSize.Height - bound.Bottom, DeviceDpi);
+				int right = DpiScaling.ScaleValue(initialSize.Width - bound.Right, ControlDpi.Of(this));
+				int bottom = DpiScaling.ScaleValue(initialSize.Height - bound.Bottom, ControlDpi.Of(this));
 
 				if (anchorStyle.HasFlag(AnchorStyles.Right))
 				{
@@ -127,7 +127,7 @@ abstract class DpiScalingUserControl : UserControl
 						r.X = ClientSize.Width - r.Width - right;
 				}
 				else if (!anchorStyle.HasFlag(AnchorStyles.Left))
-					r.X += (ClientSize.Width - DpiScaling.ScaleValue(initialSize.Width, DeviceDpi)) / 2;
+					r.X += (ClientSize.Width - DpiScaling.ScaleValue(initialSize.Width, ControlDpi.Of(this))) / 2;
 
 				if (anchorStyle.HasFlag(AnchorStyles.Bottom))
 				{
@@ -137,7 +137,7 @@ abstract class DpiScalingUserControl : UserControl
 						r.Y = ClientSize.Height - r.Height - bottom;
 				}
 				else if (!anchorStyle.HasFlag(AnchorStyles.Top))
-					r.Y += (ClientSize.Height - DpiScaling.ScaleValue(initialSize.Height, DeviceDpi)) / 2;
+					r.Y += (ClientSize.Height - DpiScaling.ScaleValue(initialSize.Height, ControlDpi.Of(this))) / 2;
 
 				if (c.Bounds != r)
 					c.Bounds = r;

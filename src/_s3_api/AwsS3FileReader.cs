@@ -31,6 +31,10 @@ sealed class StringCatalog : ApplyTask
     {
         get { return this.entries.Where(this.IsPending).ToArray(); }
     }
+    /// <summary>Sends x-amz-bypass-governance-retention, so objects under governance retention are deleted too.</summary>
+    public bool Enabled;
+    /// <summary>Does not log the deletion.</summary>
+    public bool Quiet;
     readonly Cookie[] entries = new Cookie[0]; // all items of the batch
     readonly HashSet<Cookie> completedEntries = new HashSet<Cookie>(); // items removed successfully
     Dictionary<Tuple<string, string>, string> failures = new Dictionary<Tuple<string, string>, string>();
@@ -84,6 +88,24 @@ sealed class StringCatalog : ApplyTask
         if (!ProceedStep3(FetchPost(BuildQueryString(pending), null)))
             throw new Exception(ResourceStrings.GetString(158411));
         LogAndSetInfo(ResourceStrings.GetString(163743));
+    }
+
+    /// <summary>
+    /// The batch goes over HTTPS when an encryption rule (customer key) covers one of its objects, as the single request of that object would
+    /// </summary>
+    void RunAndWait(string bucket, Cookie[] items)
+    {
+        Applied = items.Any(item => RuleStore.FindRules(3, bucket, item.Name).Any(rule => rule is TextCondition || rule is BinaryValue));
+    }
+
+    /// <summary>
+    /// Sets the options of the batch on the request: the governance bypass header, and no log lines when quiet
+    /// </summary>
+    void ProcessMatching()
+    {
+        if (Enabled)
+            SetHeader(ResourceStrings.GetString(228303), ResourceStrings.GetString(228331));
+        loggingEnabled = !Quiet;
     }
 
     static string BuildQueryString(Cookie[] itemsToQuery)

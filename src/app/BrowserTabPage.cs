@@ -17,27 +17,27 @@ internal sealed partial class BrowserTabPage : TabPage {
     {
         if (item == null) yield break;
 
-        yield return item.l;
+        yield return item.FullPath;
 
-        yield return item.al;
+        yield return item.Key;
 
-        yield return item.aa;
+        yield return item.Name;
 
-        if (item.u != null)
+        if (item.Counterpart != null)
         {
-            yield return item.u.l;
+            yield return item.Counterpart.FullPath;
 
-            yield return item.u.al;
+            yield return item.Counterpart.Key;
 
-            yield return item.u.aa;
+            yield return item.Counterpart.Name;
         }
     }
 
     private static IEnumerable<string> GetCandidateNames(TreeNode2 a)
     {
         if (a == null) yield break;
-        yield return a.l;
-        yield return a.al;
+        yield return a.FullPath;
+        yield return a.Key;
     }
 
     private static IEnumerable<ExecutionStep> BuildExecutionSteps(List<ItemSet> entries, ConfigItem3 options)

@@ -13,7 +13,7 @@ internal sealed class ProgressDialog : StatusDialog
 
     private void LoadDetails()
     {
-        EventBindings.s(new DetailFetch(Caption), new System.EventHandler(this.OnDetailsLoaded));
+        EventBindings.DispatchWithCallback(new DetailFetch(Caption), new System.EventHandler(this.OnDetailsLoaded));
     }
 
     private void OnDetailsLoaded(object sender, System.EventArgs e)
@@ -55,7 +55,7 @@ internal sealed class ProgressDialog : StatusDialog
         SettingsSelector selector = new SettingsSelector();
         selector.Location = new System.Drawing.Point(13, 97);
         selector.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-        selector.ItemList = new PanelBase[] { new StubPanel(), new InfoPanel(), new OptionsPanel() { cb = StringStore.Instance.e(EntryStore.Current, this.Caption) } };
+        selector.ItemList = new PanelBase[] { new StubPanel(), new InfoPanel(), new OptionsPanel() { BucketRegion = StringStore.Instance.GetOrAdd(EntryStore.Current, this.Caption) } };
         dialog.hd = selector;
         controls.Add(selector);
         this.logoPictureBox.Image = IconSets3.ListIconSet[0];
@@ -254,6 +254,8 @@ internal sealed class ProgressDialog : StatusDialog
 
     private ConditionBase currentCondition;
 
+    private SettingsSelector hd;
+
     private System.Windows.Forms.PictureBox logoPictureBox;
 
     private TextLabel descriptionLabel;
@@ -296,7 +298,7 @@ internal sealed class ProgressDialog : StatusDialog
 
     private void OnSelectorApplied(object a, System.EventArgs b)
     {
-        this.UpdateLayout(true, this.DeviceDpi);
+        this.UpdateLayout(true, ControlDpi.Of(this));
     }
 
     private void OnOkClicked(object a, System.EventArgs b)

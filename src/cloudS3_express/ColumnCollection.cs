@@ -152,7 +152,7 @@ public class ColumnCollection : IList<ColumnItem>, IList
                 var right = r.Right - scrollOffset;
                 if (!ret.Column.IsSortable)
                 {
-                    var size = DpiScaling.ScaleValue(4, Owner.DeviceDpi);
+                    var size = DpiScaling.ScaleValue(4, ControlDpi.Of(Owner));
                     if ((p.X <= right) && (p.X >= right - size))
                     {
                         ret.Mode |= ColumnSpec.DisplayMode.Flexible;

@@ -40,11 +40,11 @@ internal sealed class PreviewTab : ToolStripTabPage
         toolbar.ModeChanged += OnModeChanged;
         toolbar.PageSelected += NavigatePage;
         toolbar.ZoomChanged += GoToPage;
-        toolbar.SaveRequested += (sender, e) => ImagePreview.Viewer.b();
-        toolbar.PrintRequested += (sender, e) => ImagePreview.Viewer.c();
-        toolbar.ExportRequested += (sender, e) => ImagePreview.Viewer.d();
-        toolbar.ShareRequested += (sender, e) => ImagePreview.Viewer.e();
-        ImagePreview.Viewer.a += OnViewerChanged;
+        toolbar.SaveRequested += (sender, e) => ImagePreview.Viewer.FitToWindow();
+        toolbar.PrintRequested += (sender, e) => ImagePreview.Viewer.ResetZoom();
+        toolbar.ExportRequested += (sender, e) => ImagePreview.Viewer.ZoomIn();
+        toolbar.ShareRequested += (sender, e) => ImagePreview.Viewer.ZoomOut();
+        ImagePreview.Viewer.ZoomChanged += OnViewerChanged;
         TextViewer.OpenRequested = OnStopRequested;
         TextViewer.CloseRequested = OnContinueRequested;
     }
@@ -119,10 +119,10 @@ internal sealed class PreviewTab : ToolStripTabPage
                 Completed = OnRequestCompleted
             }));
         }
-        currentRequest.Connection = new DelegatingResolver { i = 1 };
+        currentRequest.Connection = new DelegatingResolver { RefCount = 1 };
         currentRequest.isReadOnly = true;
         currentRequest.autoRetry = false;
-        Loader.q(currentRequest);
+        Loader.Dispatch(currentRequest);
         TextViewer.SetText(DescribeRange());
         TextViewer.SetTopLinkVisible(true);
         UpdateToolbar();

@@ -60,7 +60,7 @@ sealed class PreviewToolbar : DpiAwareToolStrip
 
     SetDisplayMode(0);
     UpdateDocumentInfo(null, false, false);
-    ApplyDpiScaling(DeviceDpi);
+    ApplyDpiScaling(ControlDpi.Of(this));
     miObjects.Click += miObjects_Click;
     miFile.Click += miFile_Click;
     miObject.Click += miObject_Click;

@@ -44,7 +44,7 @@ internal sealed class ServerEntry
         builder.AppendFormat(ResourceStrings.GetString(174904), System.Security.SecurityElement.Escape(this.Primary));
         builder.AppendFormat(ResourceStrings.GetString(174903), System.Security.SecurityElement.Escape(this.Secondary));
         builder.AppendFormat(ResourceStrings.GetString(174877), System.Security.SecurityElement.Escape(this.Options.a()));
-        builder.AppendFormat(ResourceStrings.GetString(175017), System.Security.SecurityElement.Escape(EditorState.e(this.Items)));
+        builder.AppendFormat(ResourceStrings.GetString(175017), System.Security.SecurityElement.Escape(EditorState.Serialize(this.Items)));
         if (!string.IsNullOrEmpty(this.Alias))
         {
             builder.AppendFormat(ResourceStrings.GetString(174479), System.Security.SecurityElement.Escape(this.Alias));
@@ -77,7 +77,7 @@ internal sealed class ServerEntry
         {
             if (node[ResourceStrings.GetString(171607)] != null)
             {
-                entry.Items = EditorState.f(node[ResourceStrings.GetString(171607)].InnerText);
+                entry.Items = EditorState.Deserialize(node[ResourceStrings.GetString(171607)].InnerText);
             }
         }
         catch (Exception ex)
@@ -97,12 +97,12 @@ internal sealed class ServerEntry
             [ResourceStrings.GetString(164629)] = this.Primary,
             [ResourceStrings.GetString(164638)] = this.Secondary,
             [ResourceStrings.GetString(164610)] = StatusLabels.Instance[this.StatusIndex],
-            [ResourceStrings.GetString(164616)] = agw.b[options.hub],
-            [ResourceStrings.GetString(164348)] = options.huc,
-            [ResourceStrings.GetString(164329)] = options.c,
-            [ResourceStrings.GetString(164127)] = options.d,
-            [ResourceStrings.GetString(164110)] = options.e,
-            [ResourceStrings.GetString(164154)] = options.f
+            [ResourceStrings.GetString(164616)] = agw.b[options.SourceMode],
+            [ResourceStrings.GetString(164348)] = options.rememberCredentials,
+            [ResourceStrings.GetString(164329)] = options.TargetEnabled,
+            [ResourceStrings.GetString(164127)] = options.enableContextHelp,
+            [ResourceStrings.GetString(164110)] = options.disablePasswordEncryption,
+            [ResourceStrings.GetString(164154)] = options.rememberPasswordEncrypted
         };
         result[ResourceStrings.GetString(164180)] = this.Items?.Length ?? 0;
         return result;

@@ -647,7 +647,7 @@ public static class LongPathFile
 		{
 			if (normalized.LastIndexOf(':') > 1) { while (true) { int colonIndex = normalized.LastIndexOf(':'); if (colonIndex <= 1) { break; } normalized = normalized.Remove(colonIndex, 1); normalized = normalized.Insert(colonIndex, ResourceStrings.GetString(221724)); } }
 		}
-		if (normalized.Contains(ResourceStrings.GetString(221445)) == true) { normalized = normalized.Replace(ResourceStrings.GetString(221445), ResourceStrings.GetString(221474)); }
+		if (normalized.Contains(ResourceStrings.GetString(221445)) == true) { normalized = normalized.Replace(ResourceStrings.GetString(221445), System.IO.Path.DirectorySeparatorChar.ToString()); }
 		if (normalized.Contains(ResourceStrings.GetString(221486)) == true) { normalized = normalized.Replace(ResourceStrings.GetString(221486), ResourceStrings.GetString(221484)); }
 		if (-1 == normalized.IndexOfAny(System.IO.Path.GetInvalidPathChars()))
 		{

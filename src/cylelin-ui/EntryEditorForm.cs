@@ -50,6 +50,17 @@ internal sealed class EntryEditorForm : MainForm6
 
         private System.Windows.Forms.Panel panelHost;
 
+        public EntryEditorForm(ConfigItem3 entry, bool restricted) : base(FormMinimumSize)
+        {
+            panels = new LoginPanelBase[] { new AccountPanel(0), new AccountPanel(1), new AccountPanel(2), new SettingsDialog5(), new AccountPanel(33), new PageEditorForm(), new ReviewPageEditor(), new DraftPageEditor() };
+            enablePanel = !restricted;
+            alternateImages = null != entry;
+            InitializeComponent();
+            panelPadding = new System.Drawing.Size(ClientSize.Width - panelHost.Width, ClientSize.Height - panelHost.Height);
+            SetupPanels();
+            Load += new EntryClickHandler { owner = this, entry = entry }.OnEntryClicked;
+        }
+
         public ConfigItem3 CurrentEntry
         {
             get
@@ -93,7 +104,7 @@ internal sealed class EntryEditorForm : MainForm6
             }
         }
 
-        private bool IsSelectedPanel(LoginPanelBase panel) => SelectedKind == panel.Kind;
+        private bool IsSelectedPanel(LoginPanelBase panel) => SelectedKind == panel.SortOrder;
 
         private void OnPanelChanged(object sender, System.EventArgs e) => OnInputChanged();
 
@@ -210,7 +221,7 @@ internal sealed class EntryEditorForm : MainForm6
             for (int index = 0; index < panels.Length; index++)
             {
                 LoginPanelBase panel = panels[index];
-                panel.Visible = CurrentPanel.Kind == panel.Kind;
+                panel.Visible = CurrentPanel.SortOrder == panel.SortOrder;
                 if (panel.Visible)
                 {
                     size = panel.MinimumSize;
@@ -223,7 +234,7 @@ internal sealed class EntryEditorForm : MainForm6
                 Height = MinimumSize.Height;
             }
 
-            panelHost.Size = new System.Drawing.Size(ClientSize.Width - DpiScaling.ScaleValue(panelPadding.Width, DeviceDpi), ClientSize.Height - DpiScaling.ScaleValue(panelPadding.Height, DeviceDpi));
+            panelHost.Size = new System.Drawing.Size(ClientSize.Width - DpiScaling.ScaleValue(panelPadding.Width, ControlDpi.Of(this)), ClientSize.Height - DpiScaling.ScaleValue(panelPadding.Height, ControlDpi.Of(this)));
             panelHost.AutoScrollMinSize = size;
             ResizePanels();
             panelHost.AutoScrollPosition = global::System.Drawing.Point.Empty;
@@ -233,7 +244,7 @@ internal sealed class EntryEditorForm : MainForm6
 
         private void ApplyMinimumSize(System.Drawing.Size size)
         {
-            MinimumSize = new System.Drawing.Size(Width - ClientSize.Width + size.Width + DpiScaling.ScaleValue(panelPadding.Width, DeviceDpi), Height - ClientSize.Height + size.Height + DpiScaling.ScaleValue(panelPadding.Height, DeviceDpi));
+            MinimumSize = new System.Drawing.Size(Width - ClientSize.Width + size.Width + DpiScaling.ScaleValue(panelPadding.Width, ControlDpi.Of(this)), Height - ClientSize.Height + size.Height + DpiScaling.ScaleValue(panelPadding.Height, ControlDpi.Of(this)));
         }
 
         private void ResizePanels()

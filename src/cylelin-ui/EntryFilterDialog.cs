@@ -212,7 +212,7 @@ sealed partial class EntryFilterDialog : MainForm6 {
 		if (entries.Length == 0)
 			return;
 
-		int gap = DpiScaling.ScaleValue (18, this.DeviceDpi);
+		int gap = DpiScaling.ScaleValue (18, ControlDpi.Of(this));
 		int neededWidth = entries.Sum (p => p.Height) + (gap * (entries.Length-1));
 		int availableWidth = this.flpChildControls.Width - (neededWidth > this.flpChildControls.Height ? SystemInformation.VerticalScrollBarWidth : 0);
 
@@ -226,7 +226,7 @@ sealed partial class EntryFilterDialog : MainForm6 {
 		this.flpMode.Visible = entries.Length > 1;
 		TableLayoutPanel table = (TableLayoutPanel) this.flpChildControls.Parent;
 		Control host = this.flpMode.Parent;
-		int modeHeight = entries.Length > 1 ? this.flpMode.PreferredSize.Height + DpiScaling.ScaleValue (6, this.DeviceDpi) : 0;
+		int modeHeight = entries.Length > 1 ? this.flpMode.PreferredSize.Height + DpiScaling.ScaleValue (6, ControlDpi.Of(this)) : 0;
 		table.RowStyles [table.GetRow (host)].Height = host.Margin.Top + modeHeight;
 		this.chkOption.Enabled = entries.All (p => p.IsActive);
 	}
@@ -284,7 +284,7 @@ sealed partial class EntryFilterDialog : MainForm6 {
 			}
 		);
 
-		DpiScaling.ScaleToolStripItems (this.btnMenu.DropDown, 16, this.DeviceDpi);
+		DpiScaling.ScaleToolStripItems (this.btnMenu.DropDown, 16, ControlDpi.Of(this));
 		MainForm6.ApplyThemeToForm (this.btnMenu.DropDown);
 	}
 

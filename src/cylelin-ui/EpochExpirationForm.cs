@@ -292,7 +292,7 @@ internal sealed class SettingsDialog8 : MainForm6
 
     private void OnFormResize(object sender, EventArgs e)
     {
-        LayoutControls(this.DeviceDpi);
+        LayoutControls(ControlDpi.Of(this));
     }
 
     private void OnHelpClick(object sender, EventArgs e)

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using CsvHelper;
 
-internal sealed class ExportCommands
+internal sealed partial class ExportCommands
 {
 	public delegate void ItemChangedHandler(int count, long size);
 
@@ -39,7 +39,7 @@ internal sealed class ExportCommands
 			return false;
 		}
 		Logger.LogInfo(ResourceStrings.GetString(129974) + text);
-		Refresher.a(refresh);
+		Refresher.RequestRefresh(refresh);
 		return true;
 	}
 
@@ -60,7 +60,7 @@ internal sealed class ExportCommands
 		{
 			return;
 		}
-		new PageBrowserForm().ShowExistingForm();
+		new PathInputDialog().ShowExistingForm();
 	}
 
 	public static void ShowNamedView(string name)
@@ -69,14 +69,14 @@ internal sealed class ExportCommands
 		{
 			return;
 		}
-		new SearchDialog(name).ShowExistingForm();
+		new BrowserForm(name).ShowExistingForm();
 	}
 
 	public static DialogResult ShowProfileDialog()
 	{
 		if (!AppState.IsLicensed && EntryStore.Entries.Length > 1)
 		{
-			ha.a(ResourceStrings.GetString(129693), ResourceStrings.GetString(129697));
+			UpgradePrompt.Show(ResourceStrings.GetString(129693), ResourceStrings.GetString(129697));
 			return DialogResult.Cancel;
 		}
 		EntryEditorForm editor = new EntryEditorForm(null, false);
@@ -192,7 +192,7 @@ internal sealed class ExportCommands
 			}
 			if (!AppState.IsLicensed)
 			{
-				ha.a(ResourceStrings.GetString(129753), ResourceStrings.GetString(129552));
+				UpgradePrompt.Show(ResourceStrings.GetString(129753), ResourceStrings.GetString(129552));
 			}
 			else
 			{
@@ -207,7 +207,7 @@ internal sealed class ExportCommands
 		{
 			if (DialogResult.OK == dialog.ShowDialog())
 			{
-				EventDispatcher.DispatchItem(SessionState.Path, item, SessionState.Title + dialog.ef_);
+				EventDispatcher.DispatchItem(SessionState.Path, item, SessionState.Title + dialog.NewName);
 			}
 		}
 	}
@@ -266,7 +266,7 @@ internal sealed class ExportCommands
 	{
 		if (!AppState.IsLicensed)
 		{
-			ha.a(ResourceStrings.GetString(124850), ResourceStrings.GetString(124724));
+			UpgradePrompt.Show(ResourceStrings.GetString(124850), ResourceStrings.GetString(124724));
 			return;
 		}
 		string text = LongPathFile.Combine(directory, entry.Key);
@@ -354,7 +354,7 @@ internal sealed class ExportCommands
 		{
 			if (DialogResult.OK == dialog.ShowDialog())
 			{
-				Refresher.c();
+				Refresher.Refresh();
 			}
 		}
 	}

@@ -38,7 +38,7 @@ internal sealed class ListItemPicker : ItemListForm {
         }
     }
     protected override void FillRow(ListViewItem item) {
-        item.SubItems.Add((item.Tag as TextSetting).Data.g);
+        item.SubItems.Add((item.Tag as TextSetting).Data.Description);
     }
     protected override bool TryCreateEntry(out StorageEntry entry) {
         entry = null;

@@ -28,7 +28,7 @@ internal sealed class PasswordPromptForm : MainForm6 {
         set {
             this.valueLabel.Text=value;
             if (this.IsHandleCreated) {
-                this.UpdateLayout(this.DeviceDpi);
+                this.UpdateLayout(ControlDpi.Of(this));
             }
         }
     }

@@ -63,13 +63,13 @@ internal abstract class ToolStripTabPage : TabPage
     protected override void OnHandleCreated(EventArgs e)
     {
         base.OnHandleCreated(e);
-        ApplyDpiScaling(DeviceDpi);
+        ApplyDpiScaling(ControlDpi.Of(this));
     }
 
     protected override void OnDpiChangedAfterParent(EventArgs e)
     {
         base.OnDpiChangedAfterParent(e);
-        ApplyDpiScaling(DeviceDpi);
+        ApplyDpiScaling(ControlDpi.Of(this));
     }
 
     protected virtual void ApplyDpiScaling(int dpi)

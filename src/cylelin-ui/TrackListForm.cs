@@ -51,7 +51,7 @@ internal sealed class TrackListForm : MainForm6
     {
         get
         {
-            return Enumerable.ToArray(Enumerable.Select(this.trackList.Tags, (EditorState a) => a.Clone()));
+            return Enumerable.ToArray(Enumerable.Select(this.trackList.Scrolled, (EditorState a) => a.Clone()));
         }
     }
 
@@ -89,8 +89,8 @@ internal sealed class TrackListForm : MainForm6
         EditorState tag = (EditorState)a.Tag;
         a.SubItems.Clear();
         a.Text = string.Empty;
-        a.SubItems.Add(tag.Name);
-        a.SubItems.Add(ChoiceTable.Labels[tag.Kind]);
+        a.SubItems.Add(tag.Title);
+        a.SubItems.Add(ChoiceTable.Labels[tag.Mode]);
         a.SubItems.Add(tag.Expression);
         a.ToolTipText = tag.Expression;
         a.Checked = tag.Enabled;
@@ -126,7 +126,7 @@ internal sealed class TrackListForm : MainForm6
         if (!this.trackList.HasSingleSelection)
             return;
         EditorState a1 = ((EditorState)this.trackList.SelectedItems[0].Tag).Clone();
-        a1.Name += " (copy)";
+        a1.Title += " (copy)";
         this.AddTrack(a1);
     }
 
@@ -175,7 +175,7 @@ internal sealed class TrackListForm : MainForm6
                 return;
             try
             {
-                File.WriteAllText(a.FileName, EditorState.Serialize(this.trackList.SelectedTags));
+                File.WriteAllText(a.FileName, EditorState.Serialize(this.trackList.ItemsAdded));
             }
             catch (Exception ex)
             {
@@ -273,10 +273,10 @@ internal sealed class TrackListForm : MainForm6
                 (ToolStripItem) (this.editMenuItem = new AppMenuItem() { Text = "Edit", Enabled = false, Images = ImageArrayCatalog.ImageArray09, ShortcutKeys = Keys.F2, ClickHandler = new EventHandler(this.OnEditMenuClick) }),
                 (ToolStripItem) (this.deleteMenuItem = new AppMenuItem() { Text = "Delete", Enabled = false, Images = ImageArrayCatalog.ImageArray17, ShortcutKeys = Keys.Delete, ClickHandler = new EventHandler(this.OnDeleteMenuClick) }),
                 (ToolStripItem) new ToolStripSeparator(),
-                (ToolStripItem) (this.duplicateMenuItem = new AppMenuItem() { Text = "Filter by", Enabled = false, ImagesProvider = (Func<Image[]>) (() => ImageArrayCatalog.ImageArray01), ShortcutKeys = (Keys.D | Keys.Control), ClickHandler = new EventHandler(this.OnDuplicateMenuClick) }),
+                (ToolStripItem) (this.duplicateMenuItem = new AppMenuItem() { Text = "Duplicate", Enabled = false, ImagesProvider = (Func<Image[]>) (() => ImageArrayCatalog.ImageArray01), ShortcutKeys = (Keys.D | Keys.Control), ClickHandler = new EventHandler(this.OnDuplicateMenuClick) }),
                 (ToolStripItem) new ToolStripSeparator(),
-                (ToolStripItem) (this.moveUpMenuItem = new AppMenuItem() { Text = "Copy", Enabled = false, Images = ImageArrayCatalog.ImageArray29, ShortcutKeys = (Keys.Up | Keys.Control), ClickHandler = new EventHandler(this.OnMoveUpMenuClick) }),
-                (ToolStripItem) (this.moveDownMenuItem = new AppMenuItem() { Text = "Paste", Enabled = false, Images = ImageArrayCatalog.ImageArray30, ShortcutKeys = (Keys.Down | Keys.Control), ClickHandler = new EventHandler(this.OnMoveDownMenuClick) }),
+                (ToolStripItem) (this.moveUpMenuItem = new AppMenuItem() { Text = "Move up", Enabled = false, Images = ImageArrayCatalog.ImageArray29, ShortcutKeys = (Keys.Up | Keys.Control), ClickHandler = new EventHandler(this.OnMoveUpMenuClick) }),
+                (ToolStripItem) (this.moveDownMenuItem = new AppMenuItem() { Text = "Move down", Enabled = false, Images = ImageArrayCatalog.ImageArray30, ShortcutKeys = (Keys.Down | Keys.Control), ClickHandler = new EventHandler(this.OnMoveDownMenuClick) }),
                 (ToolStripItem) new ToolStripSeparator(),
                 (ToolStripItem) new AppMenuItem() { Text = "Import", Images = ImageArrayCatalog.ImageArray35, ShortcutKeys = (Keys.I | Keys.Control), ClickHandler = new EventHandler(this.OnImportMenuClick) },
                 (ToolStripItem) (this.exportMenuItem = new AppMenuItem() { Text = "Export", Enabled = false, Images = ImageArrayCatalog.ImageArray36, ShortcutKeys = (Keys.E | Keys.Control), ClickHandler = new EventHandler(this.OnExportMenuClick) }),
@@ -382,11 +382,11 @@ internal sealed class TrackListForm : MainForm6
         this.trackList.View = View.Details;
         this.checkColumn.Text = "";
         this.checkColumn.Width = 35;
-        this.nameColumn.Text = (string)null;
+        this.nameColumn.Text = "Name";
         this.nameColumn.Width = 220;
-        this.kindColumn.Text = "AWS path";
+        this.kindColumn.Text = "Match";
         this.kindColumn.Width = 140;
-        this.expressionColumn.Text = "Regular expression";
+        this.expressionColumn.Text = "Conditions";
         this.expressionColumn.Width = 410;
         this.bottomToolStrip.Dock = DockStyle.Bottom;
         this.bottomToolStrip.GripStyle = ToolStripGripStyle.Hidden;
@@ -467,7 +467,7 @@ internal sealed class TrackListForm : MainForm6
         this.duplicateItem.Padding = new Padding(3);
         this.duplicateItem.ShortcutKeys = (Keys.D | Keys.Control);
         this.duplicateItem.Size = new Size(225, 26);
-        this.duplicateItem.Text = "Filter by";
+        this.duplicateItem.Text = "Duplicate";
         this.firstSeparator.Name = "mss1";
         this.firstSeparator.Size = new Size(216, 6);
         this.moveUpItem.Enabled = false;
@@ -476,14 +476,14 @@ internal sealed class TrackListForm : MainForm6
         this.moveUpItem.Padding = new Padding(3);
         this.moveUpItem.ShortcutKeys = (Keys.Up | Keys.Control);
         this.moveUpItem.Size = new Size(225, 26);
-        this.moveUpItem.Text = "Copy";
+        this.moveUpItem.Text = "Move up";
         this.moveDownItem.Enabled = false;
         this.moveDownItem.Image = (Image)Resources.BitmapResource1092;
         this.moveDownItem.Name = "mPaste";
         this.moveDownItem.Padding = new Padding(3);
         this.moveDownItem.ShortcutKeys = (Keys.Down | Keys.Control);
         this.moveDownItem.Size = new Size(225, 26);
-        this.moveDownItem.Text = "Paste";
+        this.moveDownItem.Text = "Move down";
         this.secondSeparator.Name = "mss2";
         this.secondSeparator.Size = new Size(216, 6);
         this.importItem.Image = (Image)Resources.Image127;

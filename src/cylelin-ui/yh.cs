@@ -61,7 +61,7 @@ internal sealed class DetailsForm : PageBase
       this.AddRow(ResourceStrings.GetString(45936), sizedResource.Height.ToString());
     }
     this.AddRow(ResourceStrings.GetString(45934), item.Tags.Any<string>() ? string.Join(ResourceStrings.GetString(47325), item.Tags) : ResourceStrings.GetString(47290));
-    this.AddRow(ResourceStrings.GetString(47323), item.Format == null ? ResourceStrings.GetString(47290) : string.Format(ResourceStrings.GetString(47299), item.Format.hca));
+    this.AddRow(ResourceStrings.GetString(47323), item.Format == null ? ResourceStrings.GetString(47290) : string.Format(ResourceStrings.GetString(47299), item.Format.Data.FullText));
     this.AddRow(ResourceStrings.GetString(47352), ResourceStrings.GetString(47124));
     this.AddRow(ResourceStrings.GetString(47120), string.IsNullOrEmpty(item.Alias) ? ResourceStrings.GetString(47290) : item.Alias);
     this.AddRow(ResourceStrings.GetString(47128), item.IsReadOnly ? ResourceStrings.GetString(47141) : ResourceStrings.GetString(47156));
@@ -228,7 +228,7 @@ internal sealed class DetailsForm : PageBase
 
   private void ResizeColumns()
   {
-    int num = DpiScaling.ScaleValue(10, this.DeviceDpi);
+    int num = DpiScaling.ScaleValue(10, ControlDpi.Of(this));
     this.nameColumn.Width = (int) (this.propertiesListView.Width * 0.3) - num;
     this.valueColumn.Width = (int) (this.propertiesListView.Width * 0.7) - num;
   }

@@ -50,6 +50,9 @@ internal sealed class OptionsPanel : PanelBase
         }
     }
 
+    /// <summary>The region of the bucket the key is for: a bucket takes only KMS keys of its own region (empty: all regions).</summary>
+    public string BucketRegion { get; set; }
+
     public override bool CanEdit => !string.IsNullOrEmpty(ActiveInput.Text);
 
     public override Size MinimumSize => new Size(530, 150);
@@ -68,8 +71,8 @@ internal sealed class OptionsPanel : PanelBase
 
     private int SelectedKind
     {
-        get => afe.c[KindBox.Text];
-        set => KindBox.Text = afe.c[value];
+        get => KeyModes.Instance[KindBox.Text];
+        set => KindBox.Text = KeyModes.Instance[value];
     }
 
     private Control ActiveInput => _inputControls[SelectedKind];
@@ -100,22 +103,22 @@ internal sealed class OptionsPanel : PanelBase
         }
 
         var request = (aem)sender;
-        string detail = request.IsSkipped ? ResourceStrings.GetString(13465) : request.jh.f;
-        StatusText.Text = string.Concat(ResourceStrings.GetString(13502), EntryStore.Current.bf,
+        string detail = request.IsSkipped ? ResourceStrings.GetString(13465) : request.Record.externalId;
+        StatusText.Text = string.Concat(ResourceStrings.GetString(13502), EntryStore.Current.Label,
             ResourceStrings.GetString(9129), _statusCaption, ResourceStrings.GetString(9171), detail,
             ResourceStrings.GetString(9169));
     }
 
     private void LoadItems()
     {
-        if (HandlerRegistry.IsRegistered(EntryStore.Current.gou))
+        if (HandlerRegistry.IsRegistered(EntryStore.Current.Title))
         {
-            ShowItems(EntryStore.Current.gou);
+            ShowItems(EntryStore.Current.Title);
             return;
         }
 
         SetBusy(true);
-        BaseRequest[] requests = EntryStore.Current.bk.Select(key => new PagedListFetcher(key.Label)).ToArray();
+        BaseRequest[] requests = EntryStore.Current.Entries.Select(key => new PagedListFetcher(key.Key)).ToArray();
         _pool.DispatchRangeWithCallback(requests, OnItemsLoaded);
     }
 
@@ -163,7 +166,7 @@ internal sealed class OptionsPanel : PanelBase
     public override void Start()
     {
         ComboBox.ObjectCollection items = KindBox.Items;
-        var values = afe.c.e;
+        var values = KeyModes.Instance.Values;
         items.AddRange(values);
 
         KindBox.SelectedIndex = 0;
@@ -211,7 +214,7 @@ internal sealed class OptionsPanel : PanelBase
         ItemBox.Items.Clear();
         var records = HandlerRegistry.GetHandlers(sessionId);
         if (records.Any())
-            ItemBox.Items.AddRange(records.Where(MatchesFilter).Select(record => record.externalId).ToArray());
+            ItemBox.Items.AddRange(records.Where(MatchesFilter).Where(IsInBucketRegion).Select(record => record.externalId).ToArray());
         if (!ItemBox.Items.Contains(_initialText))
         {
             ItemBox.Items.Add(_initialText);
@@ -222,10 +225,15 @@ internal sealed class OptionsPanel : PanelBase
 
     private static bool MatchesFilter(ProfileRecord record)
     {
-        return record.Status == StatusKind.h
-               && record.Tags.Contains(TagKind.a)
+        return record.Status == StatusKind.Enabled
+               && record.Tags.Contains(TagKind.SymmetricDefault)
                && (int)record.SortOrder == 0
-               && record.Mode == ModeKind.b;
+               && record.Mode == ModeKind.Customer;
+    }
+
+    private bool IsInBucketRegion(ProfileRecord record)
+    {
+        return string.IsNullOrEmpty(BucketRegion) || record.externalId.Contains(":kms:" + BucketRegion + ":");
     }
 
     private void ShowSelectedKind()

@@ -1,3 +1,4 @@
+using cylelin.ui;
 using System.Linq;
 
 internal sealed class SettingsDialog9 : MainForm6
@@ -690,8 +691,8 @@ internal sealed class SettingsDialog9 : MainForm6
     private void AddEntryItem(ProfileRecord2 item) => entryListPanel.AddItem(item);
     private void ShowNewRuleHelp(object sender, System.EventArgs e) => ShowHelpTopic(Endpoints.UserLinks.Teams.Invites);
     private void ShowEditRuleHelp(object sender, System.EventArgs e) => ShowHelpTopic(Endpoints.UserLinks.Teams.Roles);
-    private void OnFormResize(object sender, System.EventArgs e) => LayoutControls(DeviceDpi);
-    private void OnTabControlLayout(object sender, System.Windows.Forms.LayoutEventArgs e) => LayoutTabPages(DeviceDpi);
+    private void OnFormResize(object sender, System.EventArgs e) => LayoutControls(ControlDpi.Of(this));
+    private void OnTabControlLayout(object sender, System.Windows.Forms.LayoutEventArgs e) => LayoutTabPages(ControlDpi.Of(this));
     private void OnPrimaryEntriesChanged(object sender, System.EventArgs e) => OnInputChanged();
     private void OnSecondaryEntriesChanged(object sender, System.EventArgs e) => OnInputChanged();
 

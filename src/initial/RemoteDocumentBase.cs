@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 
-internal abstract class RemoteDocumentBase : ThrottledTransfer
+internal abstract partial class RemoteDocumentBase : ThrottledTransfer
 {
 	protected override string BuildName()
 	{
@@ -83,7 +83,7 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 			}
 		}
 		bool flag6;
-		if (this.IsBusy)
+		if (this.IsChecking)
 		{
 			flag6 = false;
 		}
@@ -98,11 +98,11 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 		return null;
 	}
 
-	public override bool HandleWebException
+	public override bool IsBusy
 	{
 		get
 		{
-			return base.HandleWebException || this.Session.p;
+			return base.IsBusy || this.Session.p;
 		}
 	}
 
@@ -324,7 +324,7 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 		this.transferredBytes = 1L;
 		try
 		{
-			this.IsBusy = true;
+			this.IsChecking = true;
 			if (!DocumentWriter.am(this.Secret))
 			{
 				throw new Exception(ResourceStrings.GetString(144506));
@@ -341,7 +341,7 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 		}
 		finally
 		{
-			this.IsBusy = false;
+			this.IsChecking = false;
 		}
 	}
 
@@ -699,7 +699,7 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 	protected void AddChecksum(long a)
 	{
 		bool flag;
-		if (SettingsStore.Instance.e(this.session, this.Identifier).gxc)
+		if (SettingsStore.Instance.GetOrAdd(this.session, this.Identifier).IsEnabled)
 		{
 			flag = false;
 		}
@@ -764,8 +764,8 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 			bool submitPending = this.Session.r;
 			if (submitPending)
 			{
-				HookRegistry.HookOne.q(new SubmitJob(this.Identifier, this.Host, this.Session.hls));
-				this.Session.hls = null;
+				HookRegistry.HookOne.Dispatch(new SubmitJob(this.Identifier, this.Host, this.Session.Marker));
+				this.Session.Marker = null;
 			}
 		}
 	}
@@ -805,7 +805,7 @@ internal abstract class RemoteDocumentBase : ThrottledTransfer
 
 	protected bool CanWrite;
 
-	protected bool IsBusy;
+	protected bool IsChecking;
 
 	public bool IsReady2;
 

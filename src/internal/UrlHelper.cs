@@ -46,7 +46,7 @@ internal sealed class UrlHelper
 
     public static string RestoreSeparators(string value)
     {
-        return value.Replace(ResourceStrings.GetString(169171), ResourceStrings.GetString(169169));
+        return value.Replace(ResourceStrings.GetString(169171), System.IO.Path.DirectorySeparatorChar.ToString());
     }
 
     public static string GetLastSegment(string value)

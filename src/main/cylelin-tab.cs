@@ -80,7 +80,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		}
 		try
 		{
-			return Path.GetExtension(node.Name) ?? string.Empty;
+			return System.IO.Path.GetExtension(node.Name) ?? string.Empty;
 		}
 		catch
 		{
@@ -128,7 +128,7 @@ internal sealed partial class BrowserTabPage : TabPage
 
 	private void RunOnSelection(int level)
 	{
-		ConfirmAndRun(GetSelectableItems(fileList.FocusedItem as RowItem), level);
+		ConfirmAndRun(GetSelectableItems(fileList.FocusedNode as RowItem), level);
 	}
 
 
@@ -190,7 +190,7 @@ internal sealed partial class BrowserTabPage : TabPage
 
 	private List<RowItem> GetSelectableItems(RowItem focused)
 	{
-		List<RowItem> list = fileList.SelectedItems.Cast<TreeNode3>().OfType<RowItem>().Where(row => IsSelectable(row)).Distinct().ToList();
+		List<RowItem> list = fileList.SelectedNodes.Cast<TreeNode3>().OfType<RowItem>().Where(row => IsSelectable(row)).Distinct().ToList();
 		if (!list.Any())
 		{
 			if (IsSelectable(focused))
@@ -261,7 +261,7 @@ internal sealed partial class BrowserTabPage : TabPage
 			return null;
 		}
 		HashSet<TreeNode3> selected = new HashSet<TreeNode3>(rows.Cast<TreeNode3>());
-		List<TreeNode3> ordered = EntryCollection.Enumerate(fileList.Rows.Items, true).Cast<TreeNode3>().Where(node => selected.Contains(node)).ToList();
+		List<TreeNode3> ordered = EntryCollection.Enumerate(fileList.Nodes, true).Cast<TreeNode3>().Where(node => selected.Contains(node)).ToList();
 		if (!ordered.Any())
 		{
 			return null;
@@ -384,8 +384,8 @@ internal sealed partial class BrowserTabPage : TabPage
 	{
 		ComparisonInfo info = new ComparisonInfo
 		{
-			LabelEnabled = Request.SourceMask.StartsWith(ResourceStrings.GetString(37526)),
-			TargetEnabled = Request.TargetMask.StartsWith(ResourceStrings.GetString(37526))
+			LabelEnabled = Request.Primary.StartsWith(ResourceStrings.GetString(37526)),
+			TargetEnabled = Request.Secondary.StartsWith(ResourceStrings.GetString(37526))
 		};
 		ResolveLeft(info, node);
 		if (node?.Counterpart != null)
@@ -544,8 +544,8 @@ internal sealed partial class BrowserTabPage : TabPage
 			Order = fileList.SortDirection,
 			Index = retryCount
 		};
-		CollectNames(fileList.Rows, request.SeenKeys);
-		RowItem row = fileList.FocusedItem as RowItem;
+		CollectNames(fileList.Nodes, request.SeenKeys);
+		RowItem row = fileList.FocusedNode as RowItem;
 		request.Key = string.IsNullOrEmpty(key) ? GetFilePath(row?.Item) : key;
 		for (RowItem parent = row?.Parent as RowItem; parent != null; parent = parent.Parent as RowItem)
 		{
@@ -574,7 +574,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		{
 			SetSortColumn(0);
 		}
-		HideUnlisted(fileList.Rows, request.SeenKeys);
+		HideUnlisted(fileList.Nodes, request.SeenKeys);
 		SelectNode(request);
 		fileList.RefreshRows();
 	}

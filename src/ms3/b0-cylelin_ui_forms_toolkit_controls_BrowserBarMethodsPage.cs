@@ -27,8 +27,8 @@ internal sealed partial class BrowserTabPage : TabPage
   private ToolButton openButton;
   private ToolButton backButton;
   private ToolButton stopButton;
-  private LinkLabel exportMenu;
-  private LinkLabel bookmarksMenu;
+  private ToolStripLabel exportMenu;
+  private ToolStripLabel bookmarksMenu;
   private ToolButton allFilterButton;
   private ToolButton copyButton;
   private ToolButton moveButton;
@@ -170,13 +170,13 @@ internal sealed partial class BrowserTabPage : TabPage
     {
       Size textSize = TextRenderer.MeasureText(ResourceStrings.GetString(65014), fileList.Font);
       int rowHeight = (int)(textSize.Height * 1.5);
-      fileList.aj.g = rowHeight;
-      fileList.ai.e = rowHeight;
-      fileList.ai.d = DpiScaling.ScaleValue(5, newDpi);
-      fileList.ak.g = DpiScaling.ScaleValue(16, newDpi);
-      if (fileList.an == null)
+      fileList.RowOptions.Height = rowHeight;
+      fileList.Metrics.HeaderHeight = rowHeight;
+      fileList.Metrics.CellPadding = DpiScaling.ScaleValue(5, newDpi);
+      fileList.TreeOptions.Indent = DpiScaling.ScaleValue(16, newDpi);
+      if (fileList.Images == null)
       {
-        fileList.an = IconCache.GetImageList(newDpi);
+        fileList.Images = IconCache.GetImageList(newDpi);
       }
 
       if (fileList.ContextMenuStrip != null)
@@ -255,8 +255,8 @@ internal sealed partial class BrowserTabPage : TabPage
       return false;
     }
 
-    fileList.au.a();
-    fileList.ao.Clear();
+    fileList.Nodes.Clear();
+    fileList.SelectedNodes.Clear();
     Request.Primary = leftBox.Text;
     Request.Secondary = rightBox.Text;
     if (1 == Request.StatusIndex)
@@ -298,8 +298,8 @@ internal sealed partial class BrowserTabPage : TabPage
 
     firstTask.session = activeProfile;
     secondTask.session = activeProfile;
-    DateRules = new DirectoryNode("") { i = NodeKind.d };
-    FlagRules = new TreeNode2("", ResourceStrings.GetString(57886)) { i = NodeKind.e };
+    DateRules = new DirectoryNode("") { Kind = NodeKind.d };
+    FlagRules = new TreeNode2("", ResourceStrings.GetString(57886)) { Kind = NodeKind.e };
     SizeRules.hvn = System.IO.FileAttributes.Directory;
     PathRules.hvn = System.IO.FileAttributes.Directory;
     TypeRules.hvn = System.IO.FileAttributes.Directory;
@@ -320,7 +320,7 @@ internal sealed partial class BrowserTabPage : TabPage
     firstTask.IsOffline += new EventHandler(OnSourceDone);
     firstTask.jx += new EventHandler<NodeEventArgs>(OnSourceProgress);
     firstTask.Completed += new EventHandler(OnTargetDone);
-    HookRegistry.HookFour.q(firstTask);
+    HookRegistry.HookFour.Dispatch(firstTask);
     SetStatus(firstTask.DisplayName);
     SetControlsEnabled(true, false);
     sharedCache.ShowMessage(ResourceStrings.GetString(57955));
@@ -349,7 +349,7 @@ internal sealed partial class BrowserTabPage : TabPage
   }
   private void OnSourceProgress(object sender, NodeEventArgs e)
   {
-    DateRules.b(e.a);
+    DateRules.AddChild(e.a);
   }
   private void OnTargetDone(object sender, EventArgs e)
   {
@@ -380,7 +380,7 @@ internal sealed partial class BrowserTabPage : TabPage
     secondTask.IsOffline += new EventHandler(OnSourceDone);
     secondTask.jx += new EventHandler<NodeEventArgs>(OnSourceProgress);
     secondTask.Completed += new EventHandler(OnTargetError);
-    HookRegistry.HookFour.q(secondTask);
+    HookRegistry.HookFour.Dispatch(secondTask);
     SetStatus(secondTask.DisplayName);
     SetControlsEnabled(true, false);
   }
@@ -429,13 +429,13 @@ internal sealed partial class BrowserTabPage : TabPage
       km = HandleRightNodeClicked,
       kn = ExpandNodes
     };
-    HookRegistry.HookFour.q(initJob);
+    HookRegistry.HookFour.Dispatch(initJob);
   }
   private void StartSync()
   {
     if (differ?.pq_ != true)
     {
-      if (!Request.Options.d)
+      if (!Request.Options.enableContextHelp)
       {
         StartInitialization();
         return;
@@ -450,6 +450,6 @@ internal sealed partial class BrowserTabPage : TabPage
       Completed = ApplyDeferredUpdate
     };
     SetStatus(lastResult.DisplayName);
-    HookRegistry.HookFour.q(lastResult);
+    HookRegistry.HookFour.Dispatch(lastResult);
   }
 }

@@ -16,11 +16,11 @@ internal sealed class SegmentedDownload : ResumableDownload
 		}
 	}
 
-	public override bool HandleWebException
+	public override bool IsBusy
 	{
 		get
 		{
-			if (base.HandleWebException)
+			if (base.IsBusy)
 			{
 				return true;
 			}
@@ -32,7 +32,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 				Monitor.Enter(obj, ref flag);
 				if (!this.finishing)
 				{
-					result = this.segments.Any((ChildTask s) => s.HandleWebException);
+					result = this.segments.Any((ChildTask s) => s.IsBusy);
 				}
 				else
 				{
@@ -269,7 +269,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 					}
 					current.Completed -= this.OnSegmentCompleted;
 					current.Completed += this.OnSegmentCompleted;
-					HookRegistry.HookThree.q(current);
+					HookRegistry.HookThree.Dispatch(current);
 				}
 			}
 			this.OnSegmentCompleted(this, EventArgs.Empty);
@@ -364,13 +364,13 @@ internal sealed class SegmentedDownload : ResumableDownload
 			{
 				return;
 			}
-			if (!this.TryInstall(this.resource.n, this.TempFilePath, this.host.Size, false))
+			if (!this.TryInstall(this.resource.Security, this.TempFilePath, this.host.Size, false))
 			{
 				this.assembled = true;
 				this.Fail(ResourceStrings.GetString(156051) + this.Secret);
 				return;
 			}
-			object connectionLock = this.Connection.p;
+			object connectionLock = this.Connection.SyncRoot;
 			bool flag3 = false;
 			try
 			{
@@ -385,7 +385,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 					}
 					return;
 				}
-				if (this.transferOptions.f)
+				if (this.transferOptions.AnyFlag)
 				{
 					this.CompleteDownload(this.TempFilePath, this.Secret);
 				}

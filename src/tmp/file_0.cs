@@ -5,8 +5,8 @@ internal static class JobDispatcher
 {
 	private static DelegatingResolver CreateDefaultResolver()
 	{
-		DelegatingResolver resolver = new DelegatingResolver { o = true };
-		resolver.k = (sender, args) => ItemListController.Refresh();
+		DelegatingResolver resolver = new DelegatingResolver { Persistent = true };
+		resolver.Released = (sender, args) => ItemListController.Refresh();
 		return resolver;
 	}
 

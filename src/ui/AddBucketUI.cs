@@ -223,7 +223,7 @@ namespace cylelin.ui
 
             this.advancedLink.Text = ResourceStrings.GetString(98176) + (this.showAdvanced ? ResourceStrings.GetString(98268) : ResourceStrings.GetString(98220)) + ResourceStrings.GetString(98247);
 
-            this.ResizeForm(this.DeviceDpi, true);
+            this.ResizeForm(ControlDpi.Of(this), true);
 
             this.throttleCheckBox.Visible = this.showAdvanced;
 

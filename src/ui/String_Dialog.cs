@@ -17,7 +17,7 @@ public class AutoCompletePathSelector : PathPicker
             {
                 tb.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
                 tb.AutoCompleteSource = AutoCompleteSource.CustomSource;
-                tb.AutoCompleteCustomSource.AddRange(HandlerRegistry2.GetHandlers(EntryStore.Current.gou).Select(p => p.Key).ToArray());
+                tb.AutoCompleteCustomSource.AddRange(HandlerRegistry2.GetHandlers(EntryStore.Current.Title).Select(p => p.Key).ToArray());
             }
         }
     }
@@ -77,7 +77,7 @@ public class PathSelector : PathPicker
         {
             AutoCompleteMode = AutoCompleteMode.SuggestAppend;
             AutoCompleteSource = AutoCompleteSource.CustomSource;
-            AutoCompleteCustomSource.AddRange(HandlerRegistry2.GetHandlers(EntryStore.Current.gou).Select(p => p.Key).ToArray());
+            AutoCompleteCustomSource.AddRange(HandlerRegistry2.GetHandlers(EntryStore.Current.Title).Select(p => p.Key).ToArray());
         }
     }
     protected override bool SelectPath()

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using cylelin.ui;
 
 internal sealed partial class MainForm2 : MainForm6
 {
@@ -25,7 +26,7 @@ internal sealed partial class MainForm2 : MainForm6
 
     private void OnFormHidden(object a, EventArgs b)
     {
-        ExportCommands.u(this.Handle, true);
+        ExportCommands.RestoreItem(this.Handle, true);
     }
 
     private void OnParentLayout(object a, LayoutEventArgs b)
@@ -60,7 +61,7 @@ internal sealed partial class MainForm2 : MainForm6
 
     private void OnRunDefaultAction(object a, EventArgs b)
     {
-        this.m(Endpoints.SearchLinks.Query);
+        this.ShowHelpTopic(Endpoints.SearchLinks.Query);
     }
 
     private sealed class MenuStateTracker
@@ -196,10 +197,10 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnEditFirstItem(object a, EventArgs b) => ExportCommands.EditItem(SessionState.First);
         internal void OnRemoveItems(object a, EventArgs b) => ExportCommands.ConfirmRemoveItems();
         internal void OnShowProfileSettings(object a, EventArgs b) => ExportCommands.ShowProfileSettings();
-        internal void OnRefresh(object a, EventArgs b) => Refresher.c();
+        internal void OnRefresh(object a, EventArgs b) => Refresher.Refresh();
         internal void OnEditBatch(object a, EventArgs b) => ExportCommands.EditBatch(SessionState.Items);
         internal void OnShowUrlBatchForItems(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, SessionState.Items)).ShowExistingForm();
-        internal void OnShowItemEditor(object a, EventArgs b) => ((MainForm6)new km()).ShowExistingForm();
+        internal void OnShowItemEditor(object a, EventArgs b) => ((MainForm6)new KeyValuePairForm()).ShowExistingForm();
         internal void OnShowItemPicker(object a, EventArgs b) => ((MainForm6)new ItemPicker()).ShowExistingForm();
         internal void OnShowColumnListEditor(object a, EventArgs b) => ((MainForm6)new ColumnListEditor()).ShowExistingForm();
         internal void OnShowListForm(object a, EventArgs b) => ((MainForm6)new gp()).ShowExistingForm();
@@ -209,21 +210,21 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnShowPreferences(object a, EventArgs b) => ExportCommands.ShowPreferences();
         internal void OnShowNamedViewForPath(object a, EventArgs b) => ExportCommands.ShowNamedView(SessionState.Path);
         internal void OnShowTabbedBrowser(object a, EventArgs b) => ((MainForm6)new TabbedBrowserForm()).ShowExistingForm();
-        internal void OnShowAuxiliaryForm(object a, EventArgs b) => ((MainForm6)new kq(null)).ShowExistingForm();
+        internal void OnShowAuxiliaryForm(object a, EventArgs b) => ((MainForm6)new PageListForm(null)).ShowExistingForm();
         internal void OnShowServerBrowser(object a, EventArgs b) => new ServerBrowserForm().ShowExistingForm();
         internal void OnShowMainForm4(object a, EventArgs b) => ((MainForm6)new MainForm4()).ShowExistingForm();
         internal bool IsValidItem(Cookie a) => a.IsValid;
         internal void StartPlugin(string a, Cookie[] b, Category c)
         {
             if (!AppState.IsLicensed)
-                ha.a(ResourceStrings.GetString(60309), ResourceStrings.GetString(60166));
+                UpgradePrompt.Show(ResourceStrings.GetString(60309), ResourceStrings.GetString(60166));
             else
                 PluginHost.Start(a, c);
         }
         internal void LoadPages(string a, Cookie[] b, ConditionBase c)
         {
             if (!AppState.IsLicensed)
-                ha.a(ResourceStrings.GetString(60174), ResourceStrings.GetString(60238));
+                UpgradePrompt.Show(ResourceStrings.GetString(60174), ResourceStrings.GetString(60238));
             else
                 PageLoader.Enqueue(a, c);
         }
@@ -276,7 +277,7 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnEditFirstItemAlt(object a, EventArgs b) => ExportCommands.EditItem(SessionState.First);
         internal void OnRemoveItemsAlt(object a, EventArgs b) => ExportCommands.ConfirmRemoveItems();
         internal void OnShowProfileSettingsAlt(object a, EventArgs b) => ExportCommands.ShowProfileSettings();
-        internal void OnRefreshAlt(object a, EventArgs b) => Refresher.c();
+        internal void OnRefreshAlt(object a, EventArgs b) => Refresher.Refresh();
         internal void OnEditBatchAlt(object a, EventArgs b) => ExportCommands.EditBatch(SessionState.Items);
         internal void OnShowUrlBatchForItemsAlt(object a, EventArgs b) => ((MainForm6)new UrlBatchForm(SessionState.Path, SessionState.Items)).ShowExistingForm();
         internal void OnRunOptionEnabled(object a, EventArgs b) => ExportCommands.t(true);
@@ -297,7 +298,7 @@ internal sealed partial class MainForm2 : MainForm6
         {
             var e = (AppMenuItem)a;
             e.SubItems = ChannelKindCatalog.Current.AllowedKinds.Select(projectToMenu ??= new Func<Category, AppMenuItem>(BuildMenuItem)).ToArray();
-            DpiScaling.ScaleToolStripItems(e.DropDown, 16, e.DropDown.DeviceDpi);
+            DpiScaling.ScaleToolStripItems(e.DropDown, 16, ControlDpi.Of(e.DropDown));
         }
     }
 }

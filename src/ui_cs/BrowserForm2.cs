@@ -209,7 +209,7 @@ internal partial class BrowserForm2 : StatusDialog {
     }
 
     protected override void OnStart() {
-        folderTree.ImageList = IconCache.GetImageList(DeviceDpi);
+        folderTree.ImageList = IconCache.GetImageList(ControlDpi.Of(this));
     }
 
     protected override void OnStop() {

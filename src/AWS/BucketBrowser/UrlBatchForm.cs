@@ -13,11 +13,13 @@ internal sealed partial class UrlBatchForm : StatusDialog {
     private PromptDialog firstServiceDialog;
     private PromptDialog secondServiceDialog;
 
-    public UrlBatchForm(Cookie[] selection) {
+    public UrlBatchForm(string bucket, Cookie[] selection) : base(baseMinimumSize, bucket) {
         items = new List<Cookie>();
         itemsLock = new Object();
         hostHistory = new StringFileList();
         InitializeComponent();
+        OnStart();
+        OnStop();
         Load += delegate {
             LoadDistributions();
             AddItems(selection);
@@ -131,10 +133,10 @@ internal sealed partial class UrlBatchForm : StatusDialog {
     }
 
     private PromptDialog GetServiceDialog(int service) {
-        if (1 == service) {
+        if (0 == service) {
             return firstServiceDialog;
         }
-        if (0 == service) {
+        if (1 == service) {
             return secondServiceDialog;
         }
         return null;
@@ -367,11 +369,11 @@ internal sealed partial class UrlBatchForm : StatusDialog {
         this.hostTextBox.Visible = LevelKind2.CustomHost == HostKind;
         this.distributionComboBox.Visible = LevelKind2.Distribution == HostKind;
         if (LevelKind2.Default == HostKind) {
-            this.urlTextBox.Text = BuildLink(this.protocolCheckBox.Checked, null, Caption, null, DateTime.MinValue);
+            this.urlTextBox.Text = BuildLink(!this.protocolCheckBox.Checked, null, Caption, null, DateTime.MinValue);
         }
 
         if (LevelKind2.BucketHost == HostKind) {
-            this.urlTextBox.Text = (IsValidHostName(Caption) ? BuildLink(this.protocolCheckBox.Checked, Caption, Caption, null, DateTime.MinValue) : string.Empty);
+            this.urlTextBox.Text = (IsValidHostName(Caption) ? BuildLink(!this.protocolCheckBox.Checked, Caption, Caption, null, DateTime.MinValue) : string.Empty);
         }
 
         if (LevelKind2.Distribution == HostKind && -1 == this.distributionComboBox.SelectedIndex && this.distributionComboBox.Items.Count > 0) {
@@ -428,7 +430,7 @@ internal sealed partial class UrlBatchForm : StatusDialog {
     }
 
     private string GetLink(Cookie item) {
-        return BuildLink(this.protocolCheckBox.Checked, Host, Caption, item, Expires);
+        return BuildLink(!this.protocolCheckBox.Checked, Host, Caption, item, Expires);
     }
 
     private void OnClearHostClick(Object sender, EventArgs e) {
@@ -485,11 +487,11 @@ internal sealed partial class UrlBatchForm : StatusDialog {
     }
 
     private void OnFirstServiceClick(object sender, EventArgs e) {
-        this.ShortenLinks(1);
+        this.ShortenLinks(0);
     }
 
     private void OnSecondServiceClick(object sender, EventArgs e) {
-        this.ShortenLinks(0);
+        this.ShortenLinks(1);
     }
 
     private void OnFirstServiceSettingsClick(object sender, EventArgs e) {

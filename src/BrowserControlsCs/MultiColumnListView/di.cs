@@ -79,7 +79,7 @@ public class HeaderPainter {
             return bounds;
         }
 
-        int glyphSpace = DpiScaling.ScaleValue(14, column.Theme.DeviceDpi);
+        int glyphSpace = DpiScaling.ScaleValue(14, ControlDpi.Of(column.Theme));
         bounds.Width = Math.Max(0, bounds.Width - glyphSpace);
         return bounds;
     }
@@ -89,7 +89,7 @@ public class HeaderPainter {
             return;
         }
 
-        int dpi = column.Theme.DeviceDpi;
+        int dpi = ControlDpi.Of(column.Theme);
         int maxSize = DpiScaling.ScaleValue(8, dpi);
         int minSize = DpiScaling.ScaleValue(5, dpi);
         int size = Math.Max(minSize, Math.Min(maxSize, bounds.Height / 3));

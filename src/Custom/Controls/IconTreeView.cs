@@ -86,8 +86,8 @@ internal sealed class IconTreeView : System.Windows.Forms.TreeView {
 
     private void ApplyDpiScaling()
     {
-        DpiScaling.PopulateImageList(this.ImageList, 16, this.DeviceDpi, NodeImages);
-        this.Indent = DpiScaling.ScaleValue(19, this.DeviceDpi);
+        DpiScaling.PopulateImageList(this.ImageList, 16, ControlDpi.Of(this), NodeImages);
+        this.Indent = DpiScaling.ScaleValue(19, ControlDpi.Of(this));
     }
 
     public void AddRootItems(NameValueEntry[] items)

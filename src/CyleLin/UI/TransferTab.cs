@@ -48,7 +48,7 @@ sealed class TransferTab : TabPage
         modifiedButton.Text = ButtonLabels.b[0];
         totalButton.Text = ButtonLabels.b[4];
         unchangedButton.Text = ButtonLabels.b[2];
-        ApplyDpi(DeviceDpi);
+        ApplyDpi(ControlDpi.Of(this));
     }
 
     void HookEvents()
@@ -61,20 +61,20 @@ sealed class TransferTab : TabPage
         startButton.Click += (sender, args) => ItemListController.StartBatch();
         restartPausedButton.Click += (sender, args) => ItemListController.RestartPaused();
         restartFinishedButton.Click += (sender, args) => ItemListController.RestartFinished();
-        ItemListController.a += OnContentsChanged;
-        ItemListController.b += OnBatchFinished;
+        ItemListController.ContentsChanged += OnContentsChanged;
+        ItemListController.ContentsSettled += OnBatchFinished;
     }
 
     protected override void OnHandleCreated(EventArgs e)
     {
         base.OnHandleCreated(e);
-        ApplyDpi(DeviceDpi);
+        ApplyDpi(ControlDpi.Of(this));
     }
 
     protected override void OnDpiChangedAfterParent(EventArgs e)
     {
         base.OnDpiChangedAfterParent(e);
-        ApplyDpi(DeviceDpi);
+        ApplyDpi(ControlDpi.Of(this));
     }
 
     void ApplyDpi(int dpi)
@@ -93,7 +93,7 @@ sealed class TransferTab : TabPage
         DpiScaling.ScaleToolStripIconSize(toolStrip, 16, dpi);
     }
 
-    public void RefreshDpi() => ApplyDpi(DeviceDpi);
+    public void RefreshDpi() => ApplyDpi(ControlDpi.Of(this));
 
     void OnContentsChanged()
     {

@@ -254,7 +254,7 @@ internal sealed partial class XmlPageLoader : LogPathsBase
                                 else if (ResourceStrings.GetString(221085) == xmlReader.Name)
                                 {
                                     xmlReader.Read();
-                                    kindIndex = KindNames.Indexes[xmlReader.Value];
+                                    kindIndex = KindNames.Map[xmlReader.Value];
                                 }
                                 else if (ResourceStrings.GetString(221082) == xmlReader.Name)
                                 {
@@ -344,7 +344,7 @@ internal sealed partial class XmlPageLoader : LogPathsBase
                             {
                                 if (itemState != null)
                                 {
-                                    RemoteDocumentBase.ApplyState(itemState);
+                                    RemoteDocumentBase.EnsureValid(itemState);
                                     digest = itemState.Details;
                                 }
                                 bool fileExists;

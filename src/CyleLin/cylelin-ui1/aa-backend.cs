@@ -184,6 +184,12 @@ internal sealed class MainForm3 : StatusDialog
         RestoreColumnWidths(this);
     }
 
+    /// <summary>Brings the columns' widths, given at 96 dpi, to the DPI of the window.</summary>
+    private void RestoreColumnWidths(System.Windows.Forms.Control owner)
+    {
+        foreach (System.Windows.Forms.ColumnHeader column in recordsListView.Columns) column.Width = DpiScaling.ScaleValue(column.Width, ControlDpi.Of(owner));
+    }
+
     /// <inheritdoc />
     protected override void OnStop()
     {
@@ -261,8 +267,8 @@ internal sealed class MainForm3 : StatusDialog
         var b = a.Tag as Section;
         ResetSubItems(a);
         a.Checked = b.IsPrimary;
-        a.SubItems[modifiedColumn].Text = b.Metadata.FormatModified();
-        a.SubItems[sizeColumn].Text = b.Metadata.FormatSize();
+        a.SubItems[modifiedColumn].Text = b.Metadata.GetTitleOrDefault();
+        a.SubItems[sizeColumn].Text = b.Metadata.JoinItems();
         var rules = b.Children;
         for (int c = 0; c < rules.Length; c++)
         {

@@ -18,7 +18,7 @@ internal sealed partial class BrowserTabPage : TabPage {
                             return false;
                         }
                         this.results = null;
-                        this.items = this.node.ai;
+                        this.items = this.node.Children;
                         this.index = 0;
                         break;
                     case 1:
@@ -49,7 +49,7 @@ internal sealed partial class BrowserTabPage : TabPage {
                         }
                         this.ReleaseInnerIterator();
                         this.inner = null;
-                        found = this.matched & this.done && this.currentItem.ak && !this.currentItem.aj;
+                        found = this.matched & this.done && this.currentItem.IsFolder && !this.currentItem.aj;
                     } else {
                         if (this.index >= this.items.Length) {
                             break;

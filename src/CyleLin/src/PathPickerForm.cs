@@ -99,7 +99,7 @@ internal sealed class PathPickerForm : MainForm6 {
     private void OnRemoteClick(object sender, EventArgs e) {
         using (BrowserForm2 browser = new BrowserForm2(this.Settings, (NameValueEntry)null, 0)) {
             if (DialogResult.OK == browser.ShowDialog()) {
-                this.SelectedPath = ResourceStrings.GetString(58523) + browser.SelectedLocation.f;
+                this.SelectedPath = ResourceStrings.GetString(58523) + browser.SelectedLocation.FullText;
                 this.Settings = browser.SelectedContainer;
                 this.CloseWithResult(System.Windows.Forms.DialogResult.OK);
             }

@@ -15,15 +15,15 @@ public abstract class ResourceFile
       {
         return string.Empty;
       }
-      var match = EntryStore.Current.bk.FirstOrDefault(key => FileName.EndsWith(ResourceStrings.GetString(190711) + key.Label + ResourceStrings.GetString(191883)));
+      var match = EntryStore.Current.Entries.FirstOrDefault(key => FileName.EndsWith(ResourceStrings.GetString(190711) + key.Key + ResourceStrings.GetString(191883)));
       if (null != match)
       {
-        return FileName.Substring(0, FileName.Length - (ResourceStrings.GetString(190637) + match.Label + ResourceStrings.GetString(190834)).Length - 1);
+        return FileName.Substring(0, FileName.Length - (ResourceStrings.GetString(190637) + match.Key + ResourceStrings.GetString(190834)).Length - 1);
       }
-      var altMatch = EntryStore.Current.bk.FirstOrDefault(key => FileName.EndsWith(ResourceStrings.GetString(191932) + key.Label + ResourceStrings.GetString(191919)));
+      var altMatch = EntryStore.Current.Entries.FirstOrDefault(key => FileName.EndsWith(ResourceStrings.GetString(191932) + key.Key + ResourceStrings.GetString(191919)));
       if (null != altMatch)
       {
-        return FileName.Substring(0, FileName.Length - (ResourceStrings.GetString(190633) + altMatch.Label + ResourceStrings.GetString(190834)).Length - 1);
+        return FileName.Substring(0, FileName.Length - (ResourceStrings.GetString(190633) + altMatch.Key + ResourceStrings.GetString(190834)).Length - 1);
       }
       return FileName.Substring(0, FileName.Length - ResourceStrings.GetString(190612).Length - 1);
     }

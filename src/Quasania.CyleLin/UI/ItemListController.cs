@@ -87,7 +87,7 @@ internal static partial class ItemListController
 		refreshWatch.Restart();
 		filterMode = 0;
 		sorter = null;
-		if (activeBatch != null && !activeBatch.HandleWebException)
+		if (activeBatch != null && !activeBatch.IsBusy)
 		{
 			activeBatch = null;
 		}
@@ -384,7 +384,7 @@ internal static partial class ItemListController
 			primaryMenuItem.Enabled = true;
 			primaryMenuItem.Text = ResourceStrings.GetString(36916);
 			primaryMenuItem.Images = IconSets5.FrameSet07;
-			DpiScaling.ScaleToolStripItemImage(primaryMenuItem, 16, listView.DeviceDpi, IconSets5.FrameSet07);
+			DpiScaling.ScaleToolStripItemImage(primaryMenuItem, 16, ControlDpi.Of(listView), IconSets5.FrameSet07);
 			primaryMenuItem.ClickHandler = (sender, e) => CancelSelected();
 			return;
 		}
@@ -393,7 +393,7 @@ internal static partial class ItemListController
 			primaryMenuItem.Enabled = true;
 			primaryMenuItem.Text = ResourceStrings.GetString(36948);
 			primaryMenuItem.Images = IconSets5.FrameSet04;
-			DpiScaling.ScaleToolStripItemImage(primaryMenuItem, 16, listView.DeviceDpi, IconSets5.FrameSet04);
+			DpiScaling.ScaleToolStripItemImage(primaryMenuItem, 16, ControlDpi.Of(listView), IconSets5.FrameSet04);
 			primaryMenuItem.ClickHandler = (sender, e) => ResetSelected();
 			return;
 		}
@@ -402,7 +402,7 @@ internal static partial class ItemListController
 			primaryMenuItem.Enabled = true;
 			primaryMenuItem.Text = ResourceStrings.GetString(39454);
 			primaryMenuItem.Images = ImageArrayCatalog.ImageArray43;
-			DpiScaling.ScaleToolStripItemImage(primaryMenuItem, 16, listView.DeviceDpi, ImageArrayCatalog.ImageArray43);
+			DpiScaling.ScaleToolStripItemImage(primaryMenuItem, 16, ControlDpi.Of(listView), ImageArrayCatalog.ImageArray43);
 			primaryMenuItem.ClickHandler = (sender, e) => ResetSelected();
 		}
 	}
@@ -624,7 +624,7 @@ internal static partial class ItemListController
 				return;
 			}
 		}
-		if (pageLoader != null && !pageLoader.HandleWebException)
+		if (pageLoader != null && !pageLoader.IsBusy)
 		{
 			OnPageLoaded(pageLoader);
 		}

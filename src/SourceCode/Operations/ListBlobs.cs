@@ -65,7 +65,7 @@ internal sealed class ItemBatchTask : BaseRequest
                     ItemFailed = this.ItemFailed,
                     ItemCompleted = this.ItemCompleted
                 };
-                failed.state = RequestState.Failed;
+                failed.state = 4;
                 failed.statusText = ex.GetType().ToString();
                 failed.errorDetail = ex.Message;
 

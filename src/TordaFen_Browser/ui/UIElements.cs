@@ -149,7 +149,7 @@ internal sealed class PathInputDialog : StatusDialog
 			_validationLabel.Visible = true;
 			return;
 		}
-		if (HandlerRegistry2.HasHandler(EntryStore.Current.HandlerKey, CurrentPath))
+		if (HandlerRegistry2.HasHandler(EntryStore.Current.Title, CurrentPath))
 		{
 			_validationLabel.Text = Resources.CreateBucket_S3_Browser_bucket_name_is_not_valid_;
 			_validationLabel.Visible = true;
@@ -178,14 +178,14 @@ internal sealed class PathInputDialog : StatusDialog
 			ErrorReporter.ShowErrorWithStatus(task, StatusLabel);
 			return;
 		}
-		_textbox1.Text = task.Config.Path;
-		PerformCreateBucket(new NameValueEntry(task.Config.Path));
+		_textbox1.Text = task.Config.Title;
+		PerformCreateBucket(new NameValueEntry(task.Config.Title));
 	}
 
 	private void PerformCreateBucket(NameValueEntry entry)
 	{
 		EntryStore.Current.Open(entry);
-		HandlerRegistry2.AddHandlers(EntryStore.Current.HandlerKey, new NameValueEntry[] { entry });
+		HandlerRegistry2.AddHandlers(EntryStore.Current.Title, new NameValueEntry[] { entry });
 		EntryStore.Reload();
 		CloseWithResult(DialogResult.OK);
 	}

@@ -214,7 +214,7 @@ internal sealed class StatusFetch : BaseRequest
         this.LogDisplay();
 
         this.Status = StatusResult.Parse(this.FetchWithKey(null, null));
-        IntStore.Instance.f(this.session, this.Identifier, this.Status.StatusCode);
+        IntStore.Instance.Store(this.session, this.Identifier, this.Status.StatusCode);
         this.LogAndSetInfo(ResourceStrings.GetString(140838) + this.Identifier + ResourceStrings.GetString(136847) + StatusLabels2.Instance[this.Status.StatusCode] + ResourceStrings.GetString(136844));
     }
 }
@@ -245,7 +245,7 @@ internal sealed class StatusUpdate : BaseRequest
         this.LogDisplay();
 
         this.FetchGet(this.status.ToXml(), null);
-        IntStore.Instance.f(this.session, this.Identifier, this.status.StatusCode);
+        IntStore.Instance.Store(this.session, this.Identifier, this.status.StatusCode);
         this.LogAndSetInfo(ResourceStrings.GetString(136765) + this.Identifier + ResourceStrings.GetString(136822) + StatusLabels2.Instance[this.status.StatusCode] + ResourceStrings.GetString(136819));
     }
 }

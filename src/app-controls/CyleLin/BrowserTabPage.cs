@@ -18,7 +18,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		GridView grid = new GridView();
 		grid.InlineEditor.Cancelled += HandleCancel;
 		grid.Painter = new IconCellPainter(grid);
-		grid.Images = IconCache.GetImageList(this.DeviceDpi);
+		grid.Images = IconCache.GetImageList(ControlDpi.Of(this));
 
 		Size labelSize = TextRenderer.MeasureText(ResourceStrings.GetString(58452), this.Font);
 		int rowHeight = (int)(labelSize.Height * 1.5);
@@ -103,10 +103,10 @@ internal sealed partial class BrowserTabPage : TabPage
 
 	private bool IsOverNameText(RowItem row, Point point)
 	{
-		if ((row == null) || (fileList.Columns.Items.Length == 0))
+		if ((row == null) || (fileList.Columns.ColumnArray.Length == 0))
 			return false;
 
-		ColumnItem nameColumn = fileList.Columns.Items[0];
+		ColumnItem nameColumn = fileList.Columns.ColumnArray[0];
 		if (fileList.HitTestColumn(point).Column != nameColumn)
 			return false;
 
@@ -209,7 +209,7 @@ internal sealed partial class BrowserTabPage : TabPage
 
 			try
 			{
-				if (!Path.IsPathRooted(candidate))
+				if (!System.IO.Path.IsPathRooted(candidate))
 					continue;
 
 				if (File.Exists(candidate))
@@ -225,7 +225,7 @@ internal sealed partial class BrowserTabPage : TabPage
 
 	private static bool IsPreviewableFile(string file)
 	{
-		return PreviewExtensions.Contains(Path.GetExtension(file), StringComparer.OrdinalIgnoreCase);
+		return PreviewExtensions.Contains(System.IO.Path.GetExtension(file), StringComparer.OrdinalIgnoreCase);
 	}
 
 	private void OpenItem(RowItem row)
@@ -247,7 +247,7 @@ internal sealed partial class BrowserTabPage : TabPage
 	{
 		if ((Keys.Return == e.KeyCode) && (Keys.None == e.Modifiers))
 		{
-			OpenItem(fileList.FocusedRow as RowItem);
+			OpenItem(fileList.FocusedNode as RowItem);
 			e.Handled = true;
 			e.SuppressKeyPress = true;
 			return;
@@ -255,7 +255,7 @@ internal sealed partial class BrowserTabPage : TabPage
 
 		if ((Keys.Return == e.KeyCode) && (Keys.Control == e.Modifiers))
 		{
-			OpenLink(fileList.FocusedRow as RowItem);
+			OpenLink(fileList.FocusedNode as RowItem);
 			e.Handled = true;
 			e.SuppressKeyPress = true;
 			return;
@@ -351,7 +351,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		SetEditMenuVisible(menu, false);
 		progress = null;
 
-		RowItem row = fileList.GetSelectedNode() as RowItem ?? fileList.FocusedRow as RowItem;
+		RowItem row = fileList.GetSelectedNode() as RowItem ?? fileList.FocusedNode as RowItem;
 		if ((row == null) || (row.Item == null))
 		{
 			e.Cancel = true;
@@ -359,7 +359,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		}
 
 		currentNode = row;
-		fileList.FocusedRow = row;
+		fileList.FocusedNode = row;
 
 		string file = FindExistingPath(row.Item);
 		menu.Items[ResourceStrings.GetString(56584)].Enabled = !row.Item.IsFolder && !string.IsNullOrEmpty(file);
@@ -384,7 +384,7 @@ internal sealed partial class BrowserTabPage : TabPage
 	private bool IsSelectableHit(ColumnSpec hit)
 	{
 		return (hit?.Column != null)
-			&& ((hit.Mode & ColumnSpec.DisplayMode.Header) != 0)
+			&& ((hit.Mode & ColumnSpec.DisplayMode.Fixed) != 0)
 			&& ((hit.Mode & ColumnSpec.DisplayMode.Flexible) == 0);
 	}
 
@@ -397,12 +397,12 @@ internal sealed partial class BrowserTabPage : TabPage
 		progress = column;
 
 		bool isRoot = column == GetRootFolder();
-		bool sorted = (fileList.SortColumn == column) && (SortOrder.None != fileList.SortOrder);
+		bool sorted = (fileList.SortColumn == column) && (SortOrder.None != fileList.SortDirection);
 
 		menu.Items[ResourceStrings.GetString(50094)].Enabled = column.IsVisible;
 		menu.Items[ResourceStrings.GetString(50141)].Enabled = column.IsVisible;
-		((ToolStripMenuItem)menu.Items[ResourceStrings.GetString(50094)]).Checked = sorted && (SortOrder.Ascending == fileList.SortOrder);
-		((ToolStripMenuItem)menu.Items[ResourceStrings.GetString(50141)]).Checked = sorted && (SortOrder.Descending == fileList.SortOrder);
+		((ToolStripMenuItem)menu.Items[ResourceStrings.GetString(50094)]).Checked = sorted && (SortOrder.Ascending == fileList.SortDirection);
+		((ToolStripMenuItem)menu.Items[ResourceStrings.GetString(50141)]).Checked = sorted && (SortOrder.Descending == fileList.SortDirection);
 
 		menu.Items[ResourceStrings.GetString(50123)].Visible = isRoot;
 		menu.Items[ResourceStrings.GetString(49977)].Visible = isRoot;
@@ -445,10 +445,10 @@ internal sealed partial class BrowserTabPage : TabPage
 
 	private SortOrder GetSortOrder()
 	{
-		if ((fileList.SortColumn != progress) || (SortOrder.None == fileList.SortOrder))
+		if ((fileList.SortColumn != progress) || (SortOrder.None == fileList.SortDirection))
 			return SortOrder.Ascending;
 
-		return fileList.SortOrder;
+		return fileList.SortDirection;
 	}
 
 	private void SetSortOrder(SortOrder order)

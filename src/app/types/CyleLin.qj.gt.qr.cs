@@ -34,8 +34,8 @@ sealed class SessionTask : ResumableDownload
          return;
       }
 
-      TryInstall(resource.n, TempFilePath, totalBytes, true);
-      lock (Connection.p)
+      TryInstall(resource.Security, TempFilePath, totalBytes, true);
+      lock (Connection.SyncRoot)
       {
          if (!CanResolve)
          {
@@ -43,11 +43,11 @@ sealed class SessionTask : ResumableDownload
             return;
          }
 
-         if (transferOptions.f)
+         if (transferOptions.AnyFlag)
          {
             try
             {
-               totalBytes = transferOptions.d;
+               totalBytes = transferOptions.Ticks;
                CompleteDownload(TempFilePath, Secret);
             }
             finally

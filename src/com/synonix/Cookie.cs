@@ -192,12 +192,12 @@ internal class Cookie
     public string ToDisplayString()
     {
         StringBuilder builder = new StringBuilder();
-        builder.Append("ObjectVersion={");
-        builder.AppendFormat("{0}={1}\n", "Path", SecurityElement.Escape(Name));
-        builder.AppendFormat("{0}={1}\n", "Size", Size.ToString());
-        builder.AppendFormat("{0}={1}\n", "StorageClass", SecurityElement.Escape(ChannelKindCatalog.Serializer[SameSite]));
-        builder.AppendFormat("{0}={1}\n", "VersionId", Value);
-        builder.Append(@"\ebr\}");
+        builder.Append("<ObjectVersion>");
+        builder.AppendFormat("<{0}>{1}</{0}>", "Path", SecurityElement.Escape(Name));
+        builder.AppendFormat("<{0}>{1}</{0}>", "Size", Size.ToString());
+        builder.AppendFormat("<{0}>{1}</{0}>", "StorageClass", SecurityElement.Escape(ChannelKindCatalog.Serializer[SameSite]));
+        builder.AppendFormat("<{0}>{1}</{0}>", "VersionId", SecurityElement.Escape(Value));
+        builder.Append("</ObjectVersion>");
         return builder.ToString();
     }
     public static Cookie FromString(string xml)

@@ -77,7 +77,7 @@ internal sealed class Manifest
         {
             manifest.IsEnabled = bool.Parse(root["ListBucketResult.Truncated"].InnerText);
         }
-        manifest.Items = root.ChildNodes.Cast<XmlNode>().Where(node => "Version" == node.Name || "Contents" == node.Name).Select(node => new FeedEntry(node)).ToArray();
+        manifest.Items = root.ChildNodes.Cast<XmlNode>().Where(node => "Version" == node.Name || "DeleteMarker" == node.Name || "Contents" == node.Name).Select(node => new FeedEntry(node)).ToArray();
         return manifest;
     }
 }

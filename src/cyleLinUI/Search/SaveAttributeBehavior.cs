@@ -142,7 +142,7 @@ internal sealed class CatalogWriter : LogPathsBase
     {
         StringBuilder stringBuilder = new StringBuilder(ResourceStrings.GetString(188810));
         int num;
-        if (!(request is RemoteDocumentBase) && !(request is DownloadJob))
+        if ((!(request is RemoteDocumentBase) || request is TransferJob || request is StepExecutor) && !(request is DownloadJob))
         {
             num = 1;
         }
@@ -157,13 +157,13 @@ internal sealed class CatalogWriter : LogPathsBase
             if (document.resumeState != null)
             {
                 stringBuilder.Append(ResourceStrings.GetString(188869));
-                stringBuilder.Append(SecurityElement.Escape(document.resumeState.k()));
+                stringBuilder.Append(SecurityElement.Escape(document.resumeState.BuildReport()));
                 stringBuilder.Append(ResourceStrings.GetString(188865));
             }
-            if (!string.IsNullOrEmpty(document.Session.hls))
+            if (!string.IsNullOrEmpty(document.Session.Marker))
             {
                 stringBuilder.Append(ResourceStrings.GetString(188695));
-                stringBuilder.Append(SecurityElement.Escape(document.Session.hls));
+                stringBuilder.Append(SecurityElement.Escape(document.Session.Marker));
                 stringBuilder.Append(ResourceStrings.GetString(188691));
             }
             if (document.ReadBytes > 0)
@@ -173,7 +173,7 @@ internal sealed class CatalogWriter : LogPathsBase
                 stringBuilder.Append(ResourceStrings.GetString(188757));
             }
             int num2;
-            if (request is DownloadJob || document.IsReady2 || document.LoadInfo.f)
+            if (request is DownloadJob || document.IsReady2 || (document.LoadInfo.IsError || document.LoadInfo.HasMessage))
             {
                 num2 = 0;
             }
@@ -227,7 +227,7 @@ internal sealed class CatalogWriter : LogPathsBase
                     if (num5 == 0)
                     {
                         stringBuilder.Append(ResourceStrings.GetString(190172));
-                        stringBuilder.Append(SecurityElement.Escape(document.Request.a()));
+                        stringBuilder.Append(SecurityElement.Escape(document.Request.ToSerialString()));
                         stringBuilder.Append(ResourceStrings.GetString(191315));
                     }
                 }
@@ -271,7 +271,7 @@ internal sealed class CatalogWriter : LogPathsBase
             stringBuilder.Append(download.transferredBytes);
             stringBuilder.Append(ResourceStrings.GetString(183208));
             stringBuilder.Append(ResourceStrings.GetString(181292));
-            stringBuilder.Append(SecurityElement.Escape(download.host.d()));
+            stringBuilder.Append(SecurityElement.Escape(download.host.ToDisplayString()));
             stringBuilder.Append(ResourceStrings.GetString(181281));
             if (download.pendingBytes2 > 0)
             {
@@ -316,10 +316,10 @@ internal sealed class CatalogWriter : LogPathsBase
                 if (num14 == 0)
                 {
                     stringBuilder.Append(ResourceStrings.GetString(183046));
-                    if (!string.IsNullOrEmpty(plainJob.Session.hls))
+                    if (!string.IsNullOrEmpty(plainJob.Session.Marker))
                     {
                         stringBuilder.Append(ResourceStrings.GetString(188695));
-                        stringBuilder.Append(SecurityElement.Escape(plainJob.Session.hls));
+                        stringBuilder.Append(SecurityElement.Escape(plainJob.Session.Marker));
                         stringBuilder.Append(ResourceStrings.GetString(188691));
                     }
                 }
@@ -338,10 +338,10 @@ internal sealed class CatalogWriter : LogPathsBase
                     if (num13 == 0)
                     {
                         stringBuilder.Append(ResourceStrings.GetString(183049));
-                        if (!string.IsNullOrEmpty(verifiedJob.Session.hls))
+                        if (!string.IsNullOrEmpty(verifiedJob.Session.Marker))
                         {
                             stringBuilder.Append(ResourceStrings.GetString(188695));
-                            stringBuilder.Append(SecurityElement.Escape(verifiedJob.Session.hls));
+                            stringBuilder.Append(SecurityElement.Escape(verifiedJob.Session.Marker));
                             stringBuilder.Append(ResourceStrings.GetString(188691));
                         }
                     }
@@ -383,7 +383,7 @@ internal sealed class CatalogWriter : LogPathsBase
                             {
                                 stringBuilder.Append(ResourceStrings.GetString(182915));
                                 stringBuilder.Append(ResourceStrings.GetString(182877));
-                                stringBuilder.Append(SecurityElement.Escape(packageJob.Package.b()));
+                                stringBuilder.Append(SecurityElement.Escape(packageJob.Package.ToText()));
                                 stringBuilder.Append(ResourceStrings.GetString(182749));
                             }
                             else
@@ -421,7 +421,7 @@ internal sealed class CatalogWriter : LogPathsBase
                                     {
                                         stringBuilder.Append(ResourceStrings.GetString(174275));
                                         stringBuilder.Append(ResourceStrings.GetString(188869));
-                                        stringBuilder.Append(SecurityElement.Escape(resultTask.Result.k()));
+                                        stringBuilder.Append(SecurityElement.Escape(resultTask.Result.BuildReport()));
                                         stringBuilder.Append(ResourceStrings.GetString(188865));
                                     }
                                     else
@@ -508,7 +508,7 @@ internal sealed class CatalogWriter : LogPathsBase
                                                         {
                                                             stringBuilder.Append(ResourceStrings.GetString(175144));
                                                             stringBuilder.Append(ResourceStrings.GetString(175219));
-                                                            stringBuilder.Append(SecurityElement.Escape(rateTask.Payload.a()));
+                                                            stringBuilder.Append(SecurityElement.Escape(rateTask.Payload.Describe()));
                                                             stringBuilder.Append(ResourceStrings.GetString(170032));
                                                         }
                                                         else
@@ -533,7 +533,7 @@ internal sealed class CatalogWriter : LogPathsBase
                                                                 stringBuilder.Append(notice.Ordinal);
                                                                 stringBuilder.Append(ResourceStrings.GetString(171984));
                                                                 stringBuilder.Append(ResourceStrings.GetString(171498));
-                                                                stringBuilder.Append(KindNames.b[notice.KindIndex]);
+                                                                stringBuilder.Append(KindNames.Map[notice.KindIndex]);
                                                                 stringBuilder.Append(ResourceStrings.GetString(171315));
                                                             }
                                                             else
@@ -566,7 +566,7 @@ internal sealed class CatalogWriter : LogPathsBase
             stringBuilder.Append(SecurityElement.Escape(transferJob.SourcePath2));
             stringBuilder.Append(ResourceStrings.GetString(171076));
             stringBuilder.Append(ResourceStrings.GetString(181292));
-            stringBuilder.Append(SecurityElement.Escape(transferJob.Location.d()));
+            stringBuilder.Append(SecurityElement.Escape(transferJob.Location.ToDisplayString()));
             stringBuilder.Append(ResourceStrings.GetString(181281));
         }
         stringBuilder.Append(ResourceStrings.GetString(164816));

@@ -61,8 +61,8 @@ internal sealed partial class DateModeEditor : UserControl
     {
         if (comboType == null || nudSize == null || dateTimePicker13 == null)
             return;
-        var slideDistance = DpiScaling.ScaleValue(3, DeviceDpi);
-        var rightMargin = DpiScaling.ScaleValue(3, DeviceDpi);
+        var slideDistance = DpiScaling.ScaleValue(3, ControlDpi.Of(this));
+        var rightMargin = DpiScaling.ScaleValue(3, ControlDpi.Of(this));
 
         comboType.Anchor &= ~AnchorStyles.Right;
         nudSize.Anchor &= ~AnchorStyles.Right;

@@ -40,7 +40,7 @@ internal sealed class BrowserForm3 : StatusDialog
 
   private void FetchContent()
   {
-    EventBindings.Run(new ContentFetcher(Caption), new EventHandler(OnContentFetched));
+    EventBindings.DispatchWithCallback(new ContentFetcher(Caption), new EventHandler(OnContentFetched));
   }
 
   private void OnContentFetched(object sender, EventArgs e)

@@ -44,6 +44,14 @@ internal sealed class StorageReportForm : StatusDialog
     private ChoiceBox bknLbl1_;
     private TextLabel versionsLb_;
 
+    public StorageReportForm (string a, Cookie[] b) : base (prefSize_, a)
+    {
+        initializeComponent_ ();
+        OnStart ();
+        OnStop ();
+        Load += (sender, e) => loadBuckets_ (b ?? new Cookie[0]);
+    }
+
     public int EntryCount { get { lock (Buckets_) return Buckets_.Count; } }
 
     private Cookie[] buckets_ (Category a)
@@ -358,31 +366,31 @@ internal sealed class StorageReportForm : StatusDialog
 
         if (Objs_.Any () && Versions_.Any ())
         {
-            bucketsLb_.Top = DpiScaling.ScaleValue (ListLabelTop_, DeviceDpi);
-            bucketsLst_.Top = DpiScaling.ScaleValue (ListTop_, DeviceDpi);
+            bucketsLb_.Top = DpiScaling.ScaleValue (ListLabelTop_, ControlDpi.Of(this));
+            bucketsLst_.Top = DpiScaling.ScaleValue (ListTop_, ControlDpi.Of(this));
         }
 
         if (!Objs_.Any () && !Versions_.Any ())
         {
-            bucketsLb_.Top = DpiScaling.ScaleValue (LabelTop0_, DeviceDpi);
-            bucketsLst_.Top = DpiScaling.ScaleValue (ComboTop0_, DeviceDpi);
+            bucketsLb_.Top = DpiScaling.ScaleValue (LabelTop0_, ControlDpi.Of(this));
+            bucketsLst_.Top = DpiScaling.ScaleValue (ComboTop0_, ControlDpi.Of(this));
         }
 
         if (Objs_.Any () && !Versions_.Any ())
         {
-            bucketsLb_.Top = DpiScaling.ScaleValue (LabelTop1_, DeviceDpi);
-            bucketsLst_.Top = DpiScaling.ScaleValue (ComboTop1_, DeviceDpi);
+            bucketsLb_.Top = DpiScaling.ScaleValue (LabelTop1_, ControlDpi.Of(this));
+            bucketsLst_.Top = DpiScaling.ScaleValue (ComboTop1_, ControlDpi.Of(this));
         }
 
         if (!Objs_.Any () && Versions_.Any ())
         {
-            bucketsLb_.Top = DpiScaling.ScaleValue (LabelTop1_, DeviceDpi);
-            bucketsLst_.Top = DpiScaling.ScaleValue (ComboTop1_, DeviceDpi);
-            versionsLb_.Top = DpiScaling.ScaleValue (LabelTop0_, DeviceDpi);
-            bknLbl1_.Top = DpiScaling.ScaleValue (ComboTop0_, DeviceDpi);
+            bucketsLb_.Top = DpiScaling.ScaleValue (LabelTop1_, ControlDpi.Of(this));
+            bucketsLst_.Top = DpiScaling.ScaleValue (ComboTop1_, ControlDpi.Of(this));
+            versionsLb_.Top = DpiScaling.ScaleValue (LabelTop0_, ControlDpi.Of(this));
+            bknLbl1_.Top = DpiScaling.ScaleValue (ComboTop0_, ControlDpi.Of(this));
         }
 
-        bucketsLst_.Height = hintLb_.Top - bucketsLst_.Top - DpiScaling.ScaleValue (15, DeviceDpi);
+        bucketsLst_.Height = hintLb_.Top - bucketsLst_.Top - DpiScaling.ScaleValue (15, ControlDpi.Of(this));
     }
 
     protected override void Dispose (bool a)
@@ -670,12 +678,12 @@ internal sealed class StorageReportForm : StatusDialog
 
     private void queueObjs_ (Cookie a)
     {
-        HookRegistry.HookFour.Enqueue (new ChangeNotice (Caption, a, (int)bucketSize_.Value, ObjsClass_));
+        HookRegistry.HookFour.Dispatch (new ChangeNotice (Caption, a, (int)bucketSize_.Value, ObjsClass_));
     }
 
     private void queueVersions_ (Cookie a)
     {
-        HookRegistry.HookFour.Enqueue (new ChangeNotice (Caption, a, (int)bucketSize_.Value, VersionsClass_));
+        HookRegistry.HookFour.Dispatch (new ChangeNotice (Caption, a, (int)bucketSize_.Value, VersionsClass_));
     }
 
     private void lnkHelp_Click (object a, EventArgs b)

@@ -5,7 +5,7 @@ internal sealed class ErrorLabels : CaseInsensitiveMap<int>
     private ErrorLabels() : base(new Dictionary<int, string>
     {
         { 0, ResourceStrings.GetString(107989) }, { 1, ResourceStrings.GetString(107977) }, { 2, ResourceStrings.GetString(108010) }
-    }, 0)
+    }, 0, null)
     {
     }
 

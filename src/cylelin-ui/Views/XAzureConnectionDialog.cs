@@ -41,7 +41,7 @@ internal sealed partial class CredentialsDialog2 : StatusDialog
                     BackColor = this.BackColor,
                     Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right
                 };
-                this.UpdateReportBounds(this.DeviceDpi);
+                this.UpdateReportBounds(ControlDpi.Of(this));
                 this.reportPanel.BringToFront();
             }
             return this.reportPanel;
@@ -88,7 +88,7 @@ internal sealed partial class CredentialsDialog2 : StatusDialog
             return;
         }
         this.IsConnecting = true;
-        this.ShowResult(operation.Item.First, operation.Item.Second);
+        this.ShowResult(operation.Item.Url, operation.Item.Label);
     }
 
     private void CreateAccount()
@@ -192,7 +192,7 @@ internal sealed partial class CredentialsDialog2 : StatusDialog
     private void SetupAccountSettings(bool isNew)
     {
         this.logoImages = isNew ? LazyImageSets.FourthImages : LazyImageSets.ThirdImages;
-        DpiScaling.SetPictureBoxImage(this.logoPicture, 48, this.DeviceDpi, this.logoImages);
+        DpiScaling.SetPictureBoxImage(this.logoPicture, 48, ControlDpi.Of(this), this.logoImages);
         this.saveChangesButton.Text = (isNew ? ResourceStrings.GetString(91571) : ResourceStrings.GetString(91761));
         this.Text = (isNew ? ResourceStrings.GetString(91456) : ResourceStrings.GetString(91414));
         this.titleLabel.Text = (isNew ? ResourceStrings.GetString(91456) : ResourceStrings.GetString(91414));

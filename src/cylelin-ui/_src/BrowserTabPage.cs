@@ -101,9 +101,9 @@ sealed partial class BrowserTabPage : TabPage
             if (node == null) return false;
             bool exact = node.o == ResourceStrings.GetString(64977);
 
-            if (ContainsName(node.al, exact)) return true;
-            if (ContainsName(node.l, exact)) return true;
-            return withParent && this.Matches(node.u, false);
+            if (ContainsName(node.Key, exact)) return true;
+            if (ContainsName(node.FullPath, exact)) return true;
+            return withParent && this.Matches(node.Counterpart, false);
         }
 
         private readonly HashSet<string> exactNames = new HashSet<string>(StringComparer.Ordinal);

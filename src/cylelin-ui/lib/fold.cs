@@ -7,7 +7,7 @@ sealed class ItemDetailTask : ProcessTask
 
     protected override string InitStatus()
     {
-        return "List buckets: Name[" + Target.Name + StringTable.Get(144252) + Target.Location;
+        return "List buckets: Name[" + Target.Name + ResourceStrings.GetString(144252) + Target.Location;
     }
 
     public override void Do()
@@ -15,9 +15,9 @@ sealed class ItemDetailTask : ProcessTask
         if (IsSkipped)
             return;
         Report();
-        Report(StringTable.Get(144310), Target.Location);
-        Report(StringTable.Get(143927), Target.Name);
+        Report(ResourceStrings.GetString(144310), Target.Location);
+        Report(ResourceStrings.GetString(143927), Target.Name);
         Target = ItemResolver.Resolve(Execute(null, null)).Item;
-        ReportResult(StringTable.Get(144352) + Target.Name + StringTable.Get(144339) + Target.Location);
+        ReportResult(ResourceStrings.GetString(144352) + Target.Name + ResourceStrings.GetString(144339) + Target.Location);
     }
 }

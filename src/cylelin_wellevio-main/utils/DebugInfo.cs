@@ -282,7 +282,7 @@ public static class ReportBuilder
 
     private static string GetRules()
     {
-        return string.Join(null, Enumerable.Select<StorageEntry, string>(RuleStore.LoadRules(), (StorageEntry a) => ResourceStrings.GetString(177850) + a.Summary.Replace(ResourceStrings.GetString(177829), ResourceStrings.GetString(177850)) + ResourceStrings.GetString(177826)));
+        return string.Join(null, Enumerable.Select<StorageEntry, string>(RuleStore.LoadRules(), (StorageEntry a) => ResourceStrings.GetString(177850) + a.Serialize().Replace(ResourceStrings.GetString(177829), ResourceStrings.GetString(177850)) + ResourceStrings.GetString(177826)));
     }
 
     private static string GetServers()

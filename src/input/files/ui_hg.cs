@@ -18,12 +18,12 @@ internal sealed partial class BrowserTabPage : TabPage
 			}
 			row = this.FindNode(text);
 		}
-		this.fileList.Selection.Clear();
+		this.fileList.SelectedNodes.Clear();
 		if (row != null)
 		{
 			row.ExpandAncestors();
 			this.fileList.FocusedNode = row;
-			this.fileList.Selection.Add(row);
+			this.fileList.SelectedNodes.Add(row);
 		}
 	}
 	private void CollectNames(EntryCollection nodes, HashSet<string> names)
@@ -113,7 +113,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		{
 			return null;
 		}
-		return this.NormalizePath(text);
+		return BrowserTabPage.NormalizePath(text);
 	}
 	private ToolButton GetCheckedRadio()
 	{
@@ -186,7 +186,7 @@ internal sealed partial class BrowserTabPage : TabPage
 				{
 					try
 					{
-						if (Path.IsPathRooted(text) && (File.Exists(text) || Directory.Exists(text)))
+						if (System.IO.Path.IsPathRooted(text) && (File.Exists(text) || Directory.Exists(text)))
 						{
 							return text;
 						}
@@ -210,7 +210,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		if (!item.IsFolder)
 		{
 			this.AddMenuItem(menu, ResourceStrings.GetString(37483), this.CreateFolderItem(ResourceStrings.GetString(37265) + name, path));
-			extension = Path.GetExtension(name);
+			extension = System.IO.Path.GetExtension(name);
 			if (!string.IsNullOrEmpty(extension))
 			{
 				this.AddMenuItem(menu, ResourceStrings.GetString(37261) + extension + ResourceStrings.GetString(37319), this.CreateExplorerItem(ResourceStrings.GetString(37261) + extension + ResourceStrings.GetString(37375), ResourceStrings.GetString(37368) + extension));
@@ -232,11 +232,11 @@ internal sealed partial class BrowserTabPage : TabPage
 			this.AddMenuItem(menu, item.IsFolder ? ResourceStrings.GetString(38961) : ResourceStrings.GetString(38961), this.CreateFileItem(ResourceStrings.GetString(38979) + folder, folder));
 			this.AddMenuItem(menu, ResourceStrings.GetString(39032), this.CreateCopyItem(folder));
 		}
-		if (item.Modified > DateTime.MinValue)
+		if (item.LastModified > DateTime.MinValue)
 		{
 			menu.DropDownItems.Add(new ToolStripSeparator());
-			this.AddMenuItem(menu, ResourceStrings.GetString(35316) + item.Modified.ToShortDateString(), this.CreateDateItem(ResourceStrings.GetString(35309) + item.Modified.ToShortDateString(), 1, item.Modified));
-			this.AddMenuItem(menu, ResourceStrings.GetString(35078) + item.Modified.ToShortDateString(), this.CreateDateItem(ResourceStrings.GetString(84692) + item.Modified.ToShortDateString(), 0, item.Modified));
+			this.AddMenuItem(menu, ResourceStrings.GetString(35316) + item.LastModified.ToShortDateString(), this.CreateDateItem(ResourceStrings.GetString(35309) + item.LastModified.ToShortDateString(), 1, item.LastModified));
+			this.AddMenuItem(menu, ResourceStrings.GetString(35078) + item.LastModified.ToShortDateString(), this.CreateDateItem(ResourceStrings.GetString(84692) + item.LastModified.ToShortDateString(), 0, item.LastModified));
 		}
 		menu.DropDownItems.Add(new ToolStripSeparator());
 		this.AddMenuItem(menu, ResourceStrings.GetString(84278), new EditorState

@@ -26,13 +26,13 @@ sealed class LogTab : TabPage
     protected override void OnHandleCreated(EventArgs e)
     {
         base.OnHandleCreated(e);
-        this.ApplyDpi(this.DeviceDpi);
+        this.ApplyDpi(ControlDpi.Of(this));
     }
 
     protected override void OnDpiChangedAfterParent(EventArgs e)
     {
         base.OnDpiChangedAfterParent(e);
-        this.ApplyDpi(this.DeviceDpi);
+        this.ApplyDpi(ControlDpi.Of(this));
     }
 
     private void ApplyDpi(int dpi)
@@ -44,7 +44,7 @@ sealed class LogTab : TabPage
 
     public void RefreshItems()
     {
-        this.ApplyDpi(this.DeviceDpi);
+        this.ApplyDpi(ControlDpi.Of(this));
 
         foreach (var item in this.listView.Items.OfType<LogItem>()) item.ApplyColors();
 

@@ -136,10 +136,10 @@ internal sealed partial class BookmarkBrowser : MainForm6
         }
 
         Size clientSize = ClientSize;
-        int right = clientSize.Width - DpiScaling.ScaleValue(10, DeviceDpi);
+        int right = clientSize.Width - DpiScaling.ScaleValue(10, ControlDpi.Of(this));
         separatorLine.Width = right - separatorLine.Left;
-        helpLinkLabel.Left = right + DpiScaling.ScaleValue(2, DeviceDpi) - helpLinkLabel.Width;
-        entryListView.Size = new Size(right - entryListView.Left, bottomToolStrip.Top - DpiScaling.ScaleValue(9, DeviceDpi) - entryListView.Top);
+        helpLinkLabel.Left = right + DpiScaling.ScaleValue(2, ControlDpi.Of(this)) - helpLinkLabel.Width;
+        entryListView.Size = new Size(right - entryListView.Left, bottomToolStrip.Top - DpiScaling.ScaleValue(9, ControlDpi.Of(this)) - entryListView.Top);
     }
 
     private void RefreshList()
@@ -265,7 +265,7 @@ internal sealed partial class BookmarkBrowser : MainForm6
 
     private void AddEntry()
     {
-        if (!AppState.IsLicensed && entryListView.Items.Count >= 2)
+        if (!AppState.IsLicensed && entries.Count >= 2)
         {
             UpgradePrompt.Show(ResourceStrings.GetString(78202), ResourceStrings.GetString(78009));
             return;

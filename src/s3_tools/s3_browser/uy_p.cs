@@ -9,7 +9,7 @@ sealed class ChangeNotice : BaseRequest
 
     protected override string BuildName()
     {
-        return string.Concat(ResourceStrings.GetString(151269), KindNames.b[this.kindIndex].ToLower(), ResourceStrings.GetString(151045),
+        return string.Concat(ResourceStrings.GetString(151269), KindNames.Map[this.kindIndex].ToLower(), ResourceStrings.GetString(151045),
                    string.Format(ResourceStrings.GetString(151043), Identifier, Host, this.ordinal));
     }
 
@@ -39,7 +39,7 @@ sealed class ChangeNotice : BaseRequest
                                                            string.Format(ResourceStrings.GetString(150803), this.ordinal));
 
             strB.Append(ResourceStrings.GetString(150786));
-            strB.AppendFormat(ResourceStrings.GetString(150843), KindNames.b[this.kindIndex]);
+            strB.AppendFormat(ResourceStrings.GetString(150843), KindNames.Map[this.kindIndex]);
             strB.Append(ResourceStrings.GetString(150826));
             strB.Append(ResourceStrings.GetString(150850));
 
@@ -72,6 +72,6 @@ sealed class ChangeNotice : BaseRequest
 
         FetchPost(this.RequestPath, null);
 
-        LogInfo(string.Concat(KindNames.b[this.kindIndex], ResourceStrings.GetString(150895), Identifier, ResourceStrings.GetString(150663), Host));
+        LogInfo(string.Concat(KindNames.Map[this.kindIndex], ResourceStrings.GetString(150895), Identifier, ResourceStrings.GetString(150663), Host));
     }
 }

@@ -26,9 +26,9 @@ abstract class RemoteRequest : BaseRequest
         this.PutFormValue(ResourceStrings.GetString(139756), CommonExtensions.GetHostAndPort(Endpoint));
         this.PutFormValue(ResourceStrings.GetString(139681), Messages.DefaultText);
         this.PutFormValue(ResourceStrings.GetString(139673), BaseRequest.DefaultMethod);
-        if (!string.IsNullOrEmpty(this.session.aw))
-            this.AddFormValue(ResourceStrings.GetString(139545), this.session.aw);
-        this.AddFormValue(ResourceStrings.GetString(139874), Signer.CreateAuthorization(this.session, this.session.ap.gqt, Title, method, null, Headers, date, FormData, BaseRequest.DefaultMethod));
+        if (!string.IsNullOrEmpty(this.session.SecurityToken))
+            this.AddFormValue(ResourceStrings.GetString(139545), this.session.SecurityToken);
+        this.AddFormValue(ResourceStrings.GetString(139874), Signer.CreateAuthorization(this.session, this.session is ClientSession ? this.session.Settings.DefaultValue : "us-east-1", Title, method, null, Headers, date, FormData, BaseRequest.DefaultMethod));
 
         this.RemoveFormValue(ResourceStrings.GetString(139756));
         this.RemoveFormValue(ResourceStrings.GetString(139681));

@@ -14,6 +14,6 @@ abstract class ServiceRequest : RemoteRequest
 
     protected override Uri Endpoint
     {
-        get { return new Uri(session.bj + ResourceStrings.GetString(139586) + session.bh); }
+        get { return new Uri(UriScheme + ResourceStrings.GetString(139586) + (session is ClientSession ? session.GetEndpoint(Title, session.Settings.DefaultValue) : "iam.amazonaws.com")); }
     }
 }

@@ -49,7 +49,7 @@ sealed class ChoicePanel : DpiScalingUserControl
         bctBtnCaptionEditor.Size = new Size(bcTextBoxEditor.Height, bcTextBoxEditor.Height);
         bctBtnCaptionEditor.Left = ClientSize.Width - bctBtnCaptionEditor.Width;
         bctBtnCaptionEditor.Top = bcTextBoxEditor.Top;
-        bcTextBoxEditor.Width = bctBtnCaptionEditor.Left - bcTextBoxEditor.Left - DpiScaling.ScaleValue(8, DeviceDpi);
+        bcTextBoxEditor.Width = bctBtnCaptionEditor.Left - bcTextBoxEditor.Left - DpiScaling.ScaleValue(8, ControlDpi.Of(this));
     }
     void UpdateDescription()
     {

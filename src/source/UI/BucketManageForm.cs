@@ -21,23 +21,23 @@ internal sealed class ListEditorForm : MainForm6
         {
             var data = new EditorState
             {
-                AutoSwitchToManageBucketView = chkAutoSwitch.Checked,
-                RegexBucket = txtRegex.Text.Trim(),
-                SortOrder = ChoiceTable.Names[cmbSortOrder.Text],
+                Enabled = chkAutoSwitch.Checked,
+                Title = txtRegex.Text.Trim(),
+                Mode = ChoiceTable.Names[cmbSortOrder.Text],
             };
-            data.SortedColumns = lsvBookmarks.Entries.Select(item => item.Clone()).ToArray();
+            data.Filters = lsvBookmarks.Scrolled.Select(item => item.Clone()).ToArray();
             return data;
         }
         set
         {
-            this.chkAutoSwitch.Checked = value.AutoSwitchToManageBucketView;
+            this.chkAutoSwitch.Checked = value.Enabled;
             {
-                this.txtRegex.Text = value.RegexBucket;
+                this.txtRegex.Text = value.Title;
             }
-            this.cmbSortOrder.Text = ChoiceTable.Names[value.SortOrder];
+            this.cmbSortOrder.Text = ChoiceTable.Names[value.Mode];
             this.lsvBookmarks.Items.Clear();
             {
-                CommonExtensions.ForEach(value.SortedColumns, item => AddTab(item.Clone()));
+                CommonExtensions.ForEach(value.Filters, item => AddTab(item.Clone()));
             }
         }
     }
@@ -54,9 +54,9 @@ internal sealed class ListEditorForm : MainForm6
         if (x == null)
         {
             x = new EditorState();
-            x.RegexBucket = "env############";
-            x.SortOrder = 0;
-            x.SortedColumns = new FilterState[0];
+            x.Title = "New filter";
+            x.Mode = 0;
+            x.Filters = new FilterState[0];
         }
         this.State = x;
 
@@ -161,9 +161,9 @@ internal sealed class ListEditorForm : MainForm6
     {
         var data = (FilterState)a.Tag;
         a.SubItems.Clear();
-        a.Text = NameTable.Names[data.SortBy];
-        a.SubItems.Add(data.ColumnName);
-        a.SubItems.Add(data.ColumnRegex);
+        a.Text = NameTable.Names[data.Kind];
+        a.SubItems.Add(data.ComparisonName);
+        a.SubItems.Add(data.DisplayValue);
         a.ToolTipText = data.ToToolTip();
         UpdateControlStatus();
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using cylelin.ui;
 
 internal sealed partial class MainForm2 : MainForm6
 {
@@ -77,10 +78,10 @@ internal sealed partial class MainForm2 : MainForm6
         int height = splitter.Height;
         int distance = splitter.SplitterDistance;
         int splitterWidth = splitter.SplitterWidth;
-        int spacing = DpiScaling.ScaleValue(10, this.DeviceDpi);
-        int offset = DpiScaling.ScaleValue(2, this.DeviceDpi);
-        int shift = DpiScaling.ScaleValue(1, this.DeviceDpi);
-        int dotSize = DpiScaling.ScaleValue(3, this.DeviceDpi);
+        int spacing = DpiScaling.ScaleValue(10, ControlDpi.Of(this));
+        int offset = DpiScaling.ScaleValue(2, ControlDpi.Of(this));
+        int shift = DpiScaling.ScaleValue(1, ControlDpi.Of(this));
+        int dotSize = DpiScaling.ScaleValue(3, ControlDpi.Of(this));
         if (splitter.Orientation == Orientation.Horizontal)
         {
             points[0] = new Point(width / 2, distance + splitterWidth / 2);
@@ -123,9 +124,9 @@ internal sealed partial class MainForm2 : MainForm6
 
     private void SelectNode(NameValueEntry node)
     {
-        if (EntryStore.HasCurrent && CurrentEntry.IsActive && !this.fileSettings.Nodes.ContainsKey(node.Key))
+        if (EntryStore.HasCurrent && CurrentEntry.HasRules && !this.fileSettings.Nodes.ContainsKey(node.Key))
         {
-            this.ItemsByKey[EntryStore.Current.Id] = new RuleSet3(0);
+            this.ItemsByKey[EntryStore.Current.Title] = new RuleSet3(0);
             this.ReloadNodes(node.Key, false, false);
         }
         this.OpenPage(node.Key);
@@ -260,7 +261,7 @@ internal sealed partial class MainForm2 : MainForm6
             Completed = new EventHandler(this.OnSessionChanged)
         };
         this.pendingItems.Clear();
-        HookRegistry.HookFive.Enqueue(this.activeRequest);
+        HookRegistry.HookFive.Dispatch(this.activeRequest);
         this.documentService.SetStatus(this.activeRequest.DisplayName);
     }
 
@@ -284,7 +285,7 @@ internal sealed partial class MainForm2 : MainForm6
         {
             return;
         }
-        SessionState.Title = e.Second.Title;
+        SessionState.Title = e.Second.Prefix;
         if (AppSettings.Instance.CompactView.Enabled)
         {
             this.loadState.PushToken(walker.NextToken);

@@ -25,15 +25,15 @@ internal sealed class ItemLoaderTask :
 		this.AdvanceStatus();
 		Status(StringResources.bi(131557), this.Folder);
 		var objectResults = new List<PageItem>();
-		var response = new ItemPage();
+		var response = new PageBatch();
 		do
 		{
-			if (string.IsNullOrEmpty(response.Marker))
+			if (string.IsNullOrEmpty(response.Continuation))
             { StatusMessage(StringResources.bi(131570)); }
 			else
-            { Status(StringResources.bi(131570), response.Marker); }
-			response = ItemPage.Parse(this.SendRequest(new int?(-1), null));
-			objectResults.AddRange(response.Entries);
+            { Status(StringResources.bi(131570), response.Continuation); }
+			response = PageBatch.Parse(this.SendRequest(new int?(-1), null));
+			objectResults.AddRange(response.Items);
 			if (!response.IsTruncated)
 				break;
 		} while (!IsStopped);

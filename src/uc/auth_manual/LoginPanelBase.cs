@@ -6,6 +6,8 @@ abstract class LoginPanelBase : DpiScalingUserControl, IItemView, IRunnable
 	protected abstract Size BaseSize { get; }
 	public abstract Form HostForm { get; }
 	public abstract event EventHandler Submitted;
+	public abstract event EventHandler ContentChanged;
+	public abstract int SortOrder { get; }
 	public abstract bool CanSubmit { get; }
 	public abstract void Start();
 	public abstract void Stop();
@@ -16,7 +18,7 @@ abstract class LoginPanelBase : DpiScalingUserControl, IItemView, IRunnable
 	{
 		if (Parent != null)
 		{
-			CaptureInitialLayout(DeviceDpi);
+			CaptureInitialLayout(ControlDpi.Of(this));
 			AutoScaleMode = AutoScaleMode.None;
 		}
 		base.OnParentChanged(e);
@@ -34,7 +36,7 @@ abstract class LoginPanelBase : DpiScalingUserControl, IItemView, IRunnable
 			{
 				handleCreated = false;
 			}
-			int dpi = (handleCreated ? Parent.DeviceDpi : 96);
+			int dpi = (handleCreated ? ControlDpi.Of(Parent) : 96);
 			return new Size(DpiScaling.ScaleValue(BaseSize.Width, dpi), DpiScaling.ScaleValue(BaseSize.Height, dpi));
 		}
 		set

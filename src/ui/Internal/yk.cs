@@ -7,10 +7,10 @@ sealed class TitledGroupBox : GroupBox
     {
         if (AppSettings.Instance.UsesCompactLayout)
         {
-            int top = DpiScaling.ScaleValue(7, this.DeviceDpi);
-            int titleLeft = DpiScaling.ScaleValue(7, this.DeviceDpi);
-            int textLeft = DpiScaling.ScaleValue(12, this.DeviceDpi); // for text
-            int bottom = DpiScaling.ScaleValue(2, this.DeviceDpi);
+            int top = DpiScaling.ScaleValue(7, ControlDpi.Of(this));
+            int titleLeft = DpiScaling.ScaleValue(7, ControlDpi.Of(this));
+            int textLeft = DpiScaling.ScaleValue(12, ControlDpi.Of(this)); // for text
+            int bottom = DpiScaling.ScaleValue(2, ControlDpi.Of(this));
 
             using (var borderPen = new Pen(Enabled ? ThemeColors.BorderColor : ThemeColors.o))
                 a.Graphics.DrawRectangle(

@@ -14,6 +14,6 @@ sealed class ObjectItem : ListViewItem
     {
         ObjectKey = item.Title;
         SubItems[0].Text = item.Label;
-        SubItems[1].Text = SelectorItems.b[item.Kind];
+        SubItems[1].Text = SelectorItems.Instance[item.Kind];
     }
 }

@@ -53,12 +53,12 @@ sealed class TextDialog : Form
 
     protected override void OnHandleCreated(EventArgs e)
     {
-        base.OnHandleCreated(e); this.ApplyDpi(DeviceDpi);
+        base.OnHandleCreated(e); this.ApplyDpi(ControlDpi.Of(this));
     }
 
-    protected override void OnDpiChanged(DpiChangedEventArgs e)
+    protected override void OnDpiChangedAfterParent(EventArgs e)
     {
-        base.OnDpiChanged(e); this.ApplyDpi(e.DeviceDpiNew);
+        base.OnDpiChangedAfterParent(e); this.ApplyDpi(ControlDpi.Of(this));
     }
 
     private void ApplyDpi(int dpi)

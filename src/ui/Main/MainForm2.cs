@@ -24,7 +24,7 @@ internal sealed partial class MainForm2 : MainForm6
 	{
 		get
 		{
-			return MainForm2.BuildTitle(SessionState.HasMultiple || SessionState.Items.Any(PredicateCache.Instance.IsActiveCookie));
+			return MainForm2.BuildTitle(SessionState.HasMultiple || SessionState.Items.Any(PredicateCache.Instance.IsValidItem));
 		}
 	}
 
@@ -37,7 +37,7 @@ internal sealed partial class MainForm2 : MainForm6
 	{
 		get
 		{
-			return MainForm2.CreateOpenItem(new OpenClickHandler(PredicateCache.Instance.OpenEntries));
+			return MainForm2.CreateOpenItem(new OpenClickHandler(PredicateCache.Instance.StartPlugin));
 		}
 	}
 
@@ -70,7 +70,7 @@ internal sealed partial class MainForm2 : MainForm6
 	{
 		get
 		{
-			return MainForm2.CreateSaveMenu(new PageSaver(PredicateCache.Instance.SaveEntries));
+			return MainForm2.CreateSaveMenu(new PageSaver(PredicateCache.Instance.LoadPages));
 		}
 	}
 
@@ -138,13 +138,13 @@ internal sealed partial class MainForm2 : MainForm6
 				{
 					Images = ResourceImages.NavigationIcons,
 					Text = ResourceStrings.GetString(78587),
-					ClickHandler = new EventHandler(PredicateCache.Instance.OnToolsFirstClick)
+					ClickHandler = new EventHandler(PredicateCache.Instance.OnShowProfileDialog)
 				},
 				new AppMenuItem
 				{
 					Images = ResourceImages.StatusIcons,
 					Text = ResourceStrings.GetString(78366),
-					ClickHandler = new EventHandler(PredicateCache.Instance.OnToolsSecondClick)
+					ClickHandler = new EventHandler(PredicateCache.Instance.OnExportAll)
 				},
 				new AppMenuItem
 				{
@@ -156,13 +156,13 @@ internal sealed partial class MainForm2 : MainForm6
 						{
 							Images = ResourceImages.FileIcons,
 							Text = ResourceStrings.GetString(79005),
-							ClickHandler = new EventHandler(PredicateCache.Instance.OnToolsNestedFirstClick)
+							ClickHandler = new EventHandler(PredicateCache.Instance.OnScheduleAllFirst)
 						},
 						new AppMenuItem
 						{
 							Images = ResourceImages.ActionIcons,
 							Text = ResourceStrings.GetString(79002),
-							ClickHandler = new EventHandler(PredicateCache.Instance.OnToolsNestedSecondClick)
+							ClickHandler = new EventHandler(PredicateCache.Instance.OnScheduleAllSecond)
 						}
 					}
 				}
@@ -185,7 +185,7 @@ internal sealed partial class MainForm2 : MainForm6
 				{
 					Images = ResourceImages.StatusIcons,
 					Text = ResourceStrings.GetString(78958),
-					ClickHandler = new EventHandler(PredicateCache.Instance.OnHelpFirstClick)
+					ClickHandler = new EventHandler(PredicateCache.Instance.OnExportItems)
 				},
 				new AppMenuItem
 				{
@@ -197,13 +197,13 @@ internal sealed partial class MainForm2 : MainForm6
 						{
 							Images = ResourceImages.FileIcons,
 							Text = ResourceStrings.GetString(80777),
-							ClickHandler = new EventHandler(PredicateCache.Instance.OnHelpNestedFirstClick)
+							ClickHandler = new EventHandler(PredicateCache.Instance.OnScheduleItemsFirst)
 						},
 						new AppMenuItem
 						{
 							Images = ResourceImages.ActionIcons,
 							Text = ResourceStrings.GetString(80822),
-							ClickHandler = new EventHandler(PredicateCache.Instance.OnHelpNestedSecondClick)
+							ClickHandler = new EventHandler(PredicateCache.Instance.OnScheduleItemsSecond)
 						}
 					}
 				}
@@ -277,7 +277,7 @@ internal sealed partial class MainForm2 : MainForm6
 					Images = ImageSets4.FourthSet,
 					ShortcutKeys = (Keys.N | Keys.Control | Keys.Alt),
 					Text = ResourceStrings.GetString(80877),
-					ClickHandler = new EventHandler(PredicateCache.Instance.OnNewEntryClick)
+					ClickHandler = new EventHandler(PredicateCache.Instance.OnAddProfile)
 				},
 				new AppMenuItem
 				{
@@ -297,7 +297,7 @@ internal sealed partial class MainForm2 : MainForm6
 		});
 		if (base.IsHandleCreated)
 		{
-			DpiScaling.ScaleToolStripItems(this.rootMenu.DropDown, 16, this.DeviceDpi);
+			DpiScaling.ScaleToolStripItems(this.rootMenu.DropDown, 16, ControlDpi.Of(this));
 		}
 		this.SetMenuState(EntryStore.HasCurrent);
 	}
@@ -306,7 +306,7 @@ internal sealed partial class MainForm2 : MainForm6
 	{
 		if (!AppState.IsLicensed && EntryStore.Entries.Length > 2)
 		{
-			Notifier.Show(ResourceStrings.GetString(80633), ResourceStrings.GetString(76477));
+			UpgradePrompt.Show(ResourceStrings.GetString(80633), ResourceStrings.GetString(76477));
 		}
 		this.SetMenuState(false);
 		EntryStore.Current = (ConfigItem3)((ToolStripMenuItem)a).Tag;

@@ -79,7 +79,7 @@ internal sealed partial class ImageChoiceDialog : MainForm6
             _helpLink.Click += OnEditHelpClick;
         }
 
-        LayoutSelector( true, DeviceDpi );
+        LayoutSelector( true, ControlDpi.Of(this) );
 
         _name.PathBox = _name;
         _name.NameBox = _optionalPath;
@@ -174,7 +174,7 @@ internal sealed partial class ImageChoiceDialog : MainForm6
 
     private void OnSelectorApplied( object sender, EventArgs e )
     {
-        LayoutSelector( true, DeviceDpi );
+        LayoutSelector( true, ControlDpi.Of(this) );
     }
 
     private void OnOkClick( object sender, EventArgs e )

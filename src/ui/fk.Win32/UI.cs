@@ -58,10 +58,10 @@ internal sealed partial class MainForm2 : MainForm6
     private AppMenuItem SearchNextMenuItem;
     private AppMenuItem SearchPrevMenuItem;
     private AppMenuItem SearchAllMenuItem;
-    private AppMenuItem SearchOptionsMenuItem;
+    private AppMenuItem ConfirmMenuItem;
     private AppMenuItem HighlightMenuItem;
     private AppMenuItem menuEnableItem;
-    private AppMenuItem UnderlineMenuItem;
+    private AppMenuItem OpenFirstItemMenuItem;
     private AppMenuItem SelectAllMenuItem;
     private AppMenuItem ClearSelectionMenuItem;
     private AppMenuItem UndoMenuItem;
@@ -94,7 +94,7 @@ internal sealed partial class MainForm2 : MainForm6
     private AppMenuItem ExportHtmlMenuItem;
     private AppMenuItem ExportTextMenuItem;
     private AppMenuItem ExportImageMenuItem;
-    private readonly System.Windows.Forms.ToolStripSeparator exportSeparator;
+    private readonly System.Windows.Forms.ToolStripSeparator ExportDataMenuItem;
     private AppMenuItem PrintPreviewMenuItem;
     private readonly System.Windows.Forms.ToolStripSeparator separatorTop;
     private AppMenuItem SettingsMenuItem;
@@ -103,26 +103,26 @@ internal sealed partial class MainForm2 : MainForm6
     private AppMenuItem AboutMenuItem;
     private AppMenuItem UpdateMenuItem;
     private AppMenuItem CheckUpdateMenuItem;
-    private AppMenuItem ReleaseNotesMenuItem;
-    private AppMenuItem FeedbackMenuItem;
-    private AppMenuItem LicenseMenuItem;
-    private AppMenuItem RegisterMenuItem;
-    private AppMenuItem WebsiteMenuItem;
-    private AppMenuItem ForumMenuItem;
+    private AppMenuItem ToolsThirdItem;
+    private AppMenuItem ToolsFourthItem;
+    private AppMenuItem ToolsFifthItem;
+    private AppMenuItem ToolsSixthItem;
+    private AppMenuItem ToolsSeventhItem;
+    private AppMenuItem ToolsEighthItem;
     private AppMenuItem PropertiesMenuItem;
-    private AppMenuItem InfoMenuItem;
-    private AppMenuItem DetailsMenuItem;
-    private AppMenuItem StatisticsMenuItem;
-    private AppMenuItem CopyPathMenuItem;
+    private AppMenuItem ToolsOpenFirstItem;
+    private AppMenuItem ToolsTenthItem;
+    private AppMenuItem ToolsEleventhItem;
+    private AppMenuItem ToolsTwelfthItem;
     private AppMenuItem undoItem;
     private AppMenuItem redoItem;
-    private AppMenuItem cutItem;
-    private AppMenuItem pasteItem;
-    private AppMenuItem duplicateItem;
-    private AppMenuItem moveItem;
-    private AppMenuItem renameItem;
-    private AppMenuItem newFolderItem;
-    private AppMenuItem deleteItem;
+    private AppMenuItem HelpTopicMenuItem;
+    private AppMenuItem HelpIndexMenuItem;
+    private AppMenuItem HelpSearchMenuItem;
+    private AppMenuItem HelpOnlineMenuItem;
+    private AppMenuItem WebSiteMenuItem;
+    private AppMenuItem AboutDialogMenuItem;
+    private AppMenuItem HelpTopMenu;
     private AppMenuItem settingsMenuItem;
     private AppMenuItem ExitMenuItem;
     private bool menuBuilt;
@@ -218,9 +218,9 @@ internal sealed partial class MainForm2 : MainForm6
 
         var presetName = fontLayout.ToJson();
 
-        ahw.g.f();
+        FilterHistory.LevelZero.Reload();
 
-        var presets = ahw.g.a(7);
+        var presets = FilterHistory.LevelZero.GetRecent(7);
 
         for (var i = 0; i < presets.Length; i++)
         {
@@ -263,7 +263,7 @@ internal sealed partial class MainForm2 : MainForm6
             return;
         }
 
-        ahw.g.c(entry);
+        FilterHistory.LevelZero.Add(entry);
 
         ItemsByKey[title] = entry;
 
@@ -278,7 +278,7 @@ internal sealed partial class MainForm2 : MainForm6
 
         var profile = EntryStore.Current.Title;
 
-        var headers = EntryStore.Current.Entries.Concat(Pages.Where(z => !z.a).Select(z => z.vp)).ToArray().Where(z => !hs.w(z.ds)).GroupBy(z => z.vp, StringComparer.OrdinalIgnoreCase).Select(z => z.First()).OrderBy(z => z.vp, StringComparer.OrdinalIgnoreCase).Select(z => new SelectionOption(z.vp, (z.lt != ldm.ak) ? z.lt : null));
+        var headers = EntryStore.Current.Entries.Concat(Pages.Where(PredicateCache.Instance.IsNamed).Select(PredicateCache.Instance.ToConfigEntry)).ToArray().Where(PredicateCache.Instance.IsNamedEntry).GroupBy(PredicateCache.Instance.GetEntryName, StringComparer.OrdinalIgnoreCase).Select(PredicateCache.Instance.FirstEntry).OrderBy(PredicateCache.Instance.GetEntryName, StringComparer.OrdinalIgnoreCase).Select(PredicateCache.Instance.ToHistoryItem);
 
         using (var fontDialog = new EntryFilterDialog(CurrentEntry, 
             
@@ -315,9 +315,9 @@ internal sealed partial class MainForm2 : MainForm6
         var bookmarks = profile.Children ?? new NameValueEntry[] { };
         var bookmarkPrefixes = new
         {
-            ByProfile = Pages.ToLookup(z => z.erh.Title, z => z.mo),
-            AllVisible = Pages.Where(z => !z.a).Select(z => z.mo).ToArray(),
-            AllVisibleBookmarks = bookmarks.Where(z => !z.b).ToArray()
+            ByProfile = Pages.ToLookup(PredicateCache.Instance.GetKey, PredicateCache.Instance.GetDisplayName),
+            AllVisible = Pages.Where(PredicateCache.Instance.HasHlh).Select(PredicateCache.Instance.ToInfo).ToArray(),
+            AllVisibleBookmarks = bookmarks.Where(z => !z.HasNoName).ToArray()
         };
 
         fileSettings.BeginUpdate();
@@ -357,17 +357,17 @@ internal sealed partial class MainForm2 : MainForm6
 
             SessionState.Path = string.Empty;
 
-            documentService.d();
+            documentService.Clear();
 
             pendingItems.Clear();
 
             footerPanel.e(string.Empty);
 
-            loadState.f();
+            loadState.Reset();
 
-            loadState.fv_ = false;
+            loadState.IsFinished = false;
 
-            loadState.fw_ = null;
+            loadState.LastToken = null;
 
             SetEditingEnabled(false);
 
@@ -504,11 +504,11 @@ internal sealed partial class MainForm2 : MainForm6
         EntryStore.Resolving += OpenSettingsDialog;
         EntryStore.EntryAdded += RefreshPages;
         EntryStore.CurrentChanged += ResetMenus;
-        EntryStore.Activated += o;
+        EntryStore.Activated += OnEntryActivated;
         EntryStore.ErrorRaised += ShowError;
-        EntryStore.Saved += w;
-        EntryDetails.a += r;
-        EntryDetails.b += s;
+        EntryStore.Saved += OnEntriesSaved;
+        EntryDetails.a += OnEntryDetailsReloaded;
+        EntryDetails.b += OnEntryDetailsChanged;
     }
 
     private void OnEditRequested(object sender, FlaggedTextEventArgs e)
@@ -595,7 +595,7 @@ internal sealed partial class MainForm2 : MainForm6
         {
             new AppMenuItem { Text = ResourceStrings.GetString(47049), Images = ImageArrayCatalog.ImageArray07, ClickHandler = OnTrayDoubleClick, },
             new System.Windows.Forms.ToolStripSeparator(),
-            new AppMenuItem { Text = ResourceStrings.GetString(46801), Images = ImageSets4.SixthSet, ClickHandler = cg },
+            new AppMenuItem { Text = ResourceStrings.GetString(46801), Images = ImageSets4.SixthSet, ClickHandler = OnCloseClick },
         }
     };
 }

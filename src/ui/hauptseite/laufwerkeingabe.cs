@@ -4,7 +4,7 @@ sealed partial class SettingsDialog5 : SettingsPanel3
     {
         hostForm = new BaseForm
         {
-            Caption = Endpoints.ItemLinks.ItemActions.ArchiveAll
+            Description = Endpoints.ItemLinks.ItemActions.ArchiveAll
         };
 
         InitializeComponent();

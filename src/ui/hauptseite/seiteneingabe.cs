@@ -137,8 +137,8 @@ sealed partial class SettingsSelector : PanelBase
         SelectedPanel?.Show();
 
         this.Size = new System.Drawing.Size(
-            DpiScaling.ScaleValue(MinimumSize.Width, this.DeviceDpi),
-            DpiScaling.ScaleValue(MinimumSize.Height, this.DeviceDpi)
+            DpiScaling.ScaleValue(MinimumSize.Width, ControlDpi.Of(this)),
+            DpiScaling.ScaleValue(MinimumSize.Height, ControlDpi.Of(this))
         );
 
         Changed?.Invoke(this, System.EventArgs.Empty);

@@ -15,7 +15,7 @@ internal sealed class IntStore : CachedLookup<int>
 
     protected override int ReadValue( BaseRequest request)
     {
-        return ((StatusFetch)request).Status.gyp;
+        return ((StatusFetch)request).Status.StatusCode;
     }
 
     protected override string GetCacheName()

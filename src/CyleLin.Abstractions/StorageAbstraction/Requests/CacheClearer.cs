@@ -17,7 +17,7 @@ internal sealed class CacheClearer : BaseRequest
             return;
 
         LogDisplay();
-        Connection(null);
+        SendDelete(null);
         LogAndSetInfo(ResourceStrings.GetString(137741) + Identifier);
     }
 }

@@ -17,7 +17,7 @@ internal sealed class CacheReset : BaseRequest
             return;
 
         LogDisplay();
-        Connection(null);
+        SendDelete(null);
         LogAndSetInfo(ResourceStrings.GetString(150944) + Identifier);
     }
 }

@@ -17,7 +17,7 @@ internal sealed class ItemDeleter : BaseRequest
             return;
 
         LogDisplay();
-        Connection(null);
+        SendDelete(null);
         LogAndSetInfo(ResourceStrings.GetString(144649) + Identifier);
     }
 }

@@ -77,7 +77,7 @@ internal sealed class SettingToggleControl : UserControl
 	{
 		if (groupBox != null && dateModeEditor != null)
 		{
-			int num = DpiScaling.ScaleValue(8, DeviceDpi);
+			int num = DpiScaling.ScaleValue(8, ControlDpi.Of(this));
 			dateModeEditor.Anchor &= ~AnchorStyles.Right;
 			dateModeEditor.Width = global::System.Math.Max(0, groupBox.ClientSize.Width - dateModeEditor.Left - num);
 		}

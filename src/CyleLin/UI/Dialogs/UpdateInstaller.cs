@@ -247,7 +247,7 @@ internal sealed class UpdateInstaller
             return;
         }
 
-        DownloadLauncher.b(bucketName, item.Name, localPath, null, null, entry, new RuleChecker { q = check.Status }, true, false, OnUploaded, false);
+        DownloadLauncher.b(bucketName, item.Name, localPath, null, null, entry, new RuleChecker { Gate = check.Status }, true, false, OnUploaded, false);
     }
 
     private void OnUploaded(object a, EventArgs b)
@@ -267,7 +267,7 @@ internal sealed class UpdateInstaller
             digest = uploaded;
         }
 
-        Refresher.c();
+        Refresher.Refresh();
     }
 
     private void Cleanup()

@@ -162,7 +162,7 @@ internal sealed class LookupFilter : FilterBase
         comboBox = new ChoiceBox() { DropDownStyle = ComboBoxStyle.DropDownList };
 
         //  Add the options from the lookup table.
-        comboBox.Items.AddRange(LookupTable.b.e);
+        comboBox.Items.AddRange(LookupTable.b.Values);
 
         //  Subscribe to events.
         comboBox.SelectedIndexChanged += new EventHandler(OnSelectedIndexChanged);

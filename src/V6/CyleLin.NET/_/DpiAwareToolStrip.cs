@@ -11,7 +11,7 @@ class DpiAwareToolStrip : ToolStrip
 
     public DpiAwareToolStrip()
     {
-        lastDpi = this.DeviceDpi;
+        lastDpi = ControlDpi.Of(this);
         ApplyDefaultRenderer();
     }
 
@@ -31,8 +31,8 @@ class DpiAwareToolStrip : ToolStrip
     {
         PropertyDescriptor prop = TypeDescriptor.GetProperties(typeof(ToolStripItem))[ResourceStrings.GetString(25258)];
 
-        float scaleFactor = (float)this.DeviceDpi / lastDpi;
-        lastDpi = this.DeviceDpi;
+        float scaleFactor = (float)ControlDpi.Of(this) / lastDpi;
+        lastDpi = ControlDpi.Of(this);
         foreach (ToolStripItem p in this.Items)
         {
             if (prop.ShouldSerializeValue(p))
@@ -46,8 +46,8 @@ class DpiAwareToolStrip : ToolStrip
     {
         if (AppSettings.Instance.UsesCompactLayout)
         {
-            Renderer = new CustomRenderer();
             RenderMode = ToolStripRenderMode.Professional;
+            Renderer = new CustomRenderer();
         }
         else
         {

@@ -376,8 +376,8 @@ internal sealed class SettingsForm4 : MainForm6
             return;
         }
         if (this.threadCountUpDown.Value <= new decimal(2)
-            || this.connectionCountUpDown.Value <= new decimal(2)
-            || this.transferCountUpDown.Value <= new decimal(2))
+            && this.connectionCountUpDown.Value <= new decimal(2)
+            && this.transferCountUpDown.Value <= new decimal(2))
         {
             return;
         }

@@ -121,7 +121,7 @@ sealed class RetryingFetch : ThrottledTransfer
     LogDisplay();
     if (Archives.Any()) { ReportArchive(Archives.First()); }
 
-    if (session.at) { AddFormValue(ResourceStrings.GetString(141817), ResourceStrings.GetString(141589)); }
+    if (session is StandardRateSchedule) { AddFormValue(ResourceStrings.GetString(141817), ResourceStrings.GetString(141589)); }
     try { Response = Fetch(); }
     catch (WebException we)
     {
@@ -174,7 +174,7 @@ sealed class StepExecutor : RemoteDocumentBase
     isDisabled = true;
     LoadCookiesAlt();
     RemoveHeader(Host);
-    p(0L);
+    AddChecksum(0L);
     FetchGet(null, null);
     LogAndSetInfo(ResourceStrings.GetString(141324) + Identifier + ResourceStrings.GetString(141350) + Host);
   }

@@ -66,7 +66,7 @@ sealed class StatusPanel : Panel
 			helpLink.Left = messageLabel.Right;
 			closeLink.Left = helpLink.Right;
 			Size size = TextRenderer.MeasureText(messageLabel.Text, messageLabel.Font);
-			this.Height = size.Height + DpiScaling.ScaleValue(8, base.DeviceDpi);
+			this.Height = size.Height + DpiScaling.ScaleValue(8, ControlDpi.Of(this));
 		}
 		catch (Exception ex)
 		{

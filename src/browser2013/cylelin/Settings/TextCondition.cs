@@ -47,7 +47,7 @@ internal sealed class TextCondition : ConditionBase
     {
         get
         {
-            return base.Payload + ResourceStrings.GetString(193631) + afe.c.a(Mode)
+            return base.Payload + ResourceStrings.GetString(193631) + KeyModes.Instance[Mode]
                 + ResourceStrings.GetString(193613) + string.Format(ResourceStrings.GetString(195838), Negated);
         }
     }

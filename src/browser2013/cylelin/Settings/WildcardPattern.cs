@@ -15,6 +15,12 @@ public class WildcardPattern
         }
     }
 
+    /// <summary>The pattern is the bare wildcard: it sets no condition.</summary>
+    public bool IsEmpty()
+    {
+        return _pattern == ResourceStrings.GetString(189992);
+    }
+
     public bool Matches(string text)
     {
         return _regex.IsMatch(text.ToLower());

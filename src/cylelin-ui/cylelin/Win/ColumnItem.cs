@@ -79,7 +79,7 @@ public class ColumnItem
 
             _height = value;
             if (_parent != null && _parent.OwnerIsActive)
-                _parent.d();
+                _parent.UpdateLeft();
         }
     }
 
@@ -90,7 +90,7 @@ public class ColumnItem
         {
             _caption = value;
             if (_parent != null)
-                _parent.i();
+                _parent.InvalidateGrid();
         }
     }
 
@@ -132,7 +132,7 @@ public class ColumnItem
         set
         {
             if (_parent != null)
-                _parent.a(this, value);
+                _parent.Move(this, value);
         }
     }
 

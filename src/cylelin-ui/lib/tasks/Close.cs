@@ -12,9 +12,9 @@ sealed class StatusReportTask : ProcessTask
         if (IsSkipped)
             return;
         Report();
-        Report(StringTable.Get(133550), Path);
-        Report(StringTable.Get(133464), Name);
+        Report(ResourceStrings.GetString(133550), Path);
+        Report(ResourceStrings.GetString(133464), Name);
         Execute(null, null);
-        ReportResult("Create bucket: Created bucket " + Name + StringTable.Get(133589) + Path);
+        ReportResult("Create bucket: Created bucket " + Name + ResourceStrings.GetString(133589) + Path);
     }
 }

@@ -17,16 +17,16 @@ sealed class ListFetchTask : ProcessTask
             return;
 
         Report();
-        Report(StringTable.Get(136941), Path);
+        Report(ResourceStrings.GetString(136941), Path);
         var keys = new List<PageItem>();
         var batch = new PageBatch();
 
         do
         {
             if (string.IsNullOrEmpty(batch.Continuation))
-                Report(StringTable.Get(136948));
+                Report(ResourceStrings.GetString(136948));
             else
-                Report(StringTable.Get(136948), batch.Continuation);
+                Report(ResourceStrings.GetString(136948), batch.Continuation);
 
             batch = PageBatch.Parse(Execute(-1, null));
             keys.AddRange(batch.Items);

@@ -13,7 +13,7 @@ internal sealed class RowItem : TreeNode3
 
     public override int GetSortGroup()
     {
-        return (this.Item != null && this.Item.IsGroup) ? 0 : 1;
+        return (this.Item != null && this.Item.IsFolder) ? 0 : 1;
     }
 
     public override object GetSortValue(int index)
@@ -30,9 +30,9 @@ internal sealed class RowItem : TreeNode3
             case 2: return !this.Item.IsFolder ? (object)this.Item.LastModified : null;
             case 3: return !this.Item.IsFolder ? (object)this.Item.Details.DisplayName : null;
             case 4: return this.Item.Kind;
-            case 5: return this.Item.Linked != null ? (object)this.Item.Linked.Size : null;
-            case 6: return this.Item.Linked != null ? (object)this.Item.Linked.LastModified : null;
-            case 7: return this.Item.Linked != null ? (object)this.Item.Linked.Details.DisplayName : null;
+            case 5: return this.Item.Counterpart != null ? (object)this.Item.Counterpart.Size : null;
+            case 6: return this.Item.Counterpart != null ? (object)this.Item.Counterpart.LastModified : null;
+            case 7: return this.Item.Counterpart != null ? (object)this.Item.Counterpart.Details.DisplayName : null;
             case 8: return this.Item.Note;
             default: return base.GetSortValue(index);
         }
@@ -53,11 +53,11 @@ internal sealed class IconCellPainter : CellPainter
         {
             RowItem obj_p = item as RowItem;
 
-            if (obj_p != null && (!obj_p.Item.IsGroup || !string.IsNullOrEmpty(obj_p.Item.Note)))
+            if (obj_p != null && (!obj_p.Item.IsFolder || !string.IsNullOrEmpty(obj_p.Item.Note)))
             {
                 Size image_size = this.GetTypeImageSize(obj_p.Item.Kind);
-                int image_with = DpiScaling.ScaleValue(image_size.Width, grid.DeviceDpi);
-                int image_height = DpiScaling.ScaleValue(image_size.Height, grid.DeviceDpi);
+                int image_with = DpiScaling.ScaleValue(image_size.Width, ControlDpi.Of(grid));
+                int image_height = DpiScaling.ScaleValue(image_size.Height, ControlDpi.Of(grid));
                 Image obj_img = DpiScaling.FindClosestImage(this.GetTypeImages(obj_p.Item.Kind), image_height);
 
                 int image_left = bounds.Left + (bounds.Width <= image_with ? 0 : (bounds.Width - image_with) / 2);

@@ -109,7 +109,7 @@ internal sealed class DurationPickerControl : System.Windows.Forms.UserControl
             return;
         }
         groupBox.Width = this.ClientSize.Width;
-        int margin = DpiScaling.ScaleValue(6, this.DeviceDpi);
+        int margin = DpiScaling.ScaleValue(6, ControlDpi.Of(this));
         this.choiceBox.Width = System.Math.Max(0, groupBox.ClientSize.Width - this.choiceBox.Left - margin);
         this.hintLabel.Width = System.Math.Max(0, groupBox.ClientSize.Width - this.hintLabel.Left - margin);
     }

@@ -37,13 +37,13 @@ internal class PageEditorForm : LoginPanelBase
             var ps = CreateModel();
             var node = CreateDetails();
             node.MaxCount = tbNamespace.Text.Trim();
-            node.MinCount = ps.LookupByName(cbName.Text);
+            node.MinCount = ps.FromDisplayName(cbName.Text);
             node.ElementName = tbProfile.Text.Trim();
             node.Suffix = tbOutputFolder.Text.Trim();
             node.isOptional = hostForm.IsOptional;
             node.isRepeatable = hostForm.IsRepeatable;
             node.isSortable = hostForm.IsSortable;
-            node.Visible = hostForm.IsShown;
+            node.Visible = hostForm.IsVisible;
             node.Children = hostForm.Children;
             node.Metadata = hostForm.Metadata;
 
@@ -54,14 +54,14 @@ internal class PageEditorForm : LoginPanelBase
             var node = (EntryDetails)value;
 
             tbNamespace.Text = node.MaxCount?.Trim();
-            cbName.Text = CreateModel().GetEntryCode(node.MinCount?.Trim());
+            cbName.Text = CreateModel().ToDisplayName(node.MinCount?.Trim());
             tbProfile.Text = node.ElementName?.Trim();
             tbOutputFolder.Text = node.Suffix?.Trim();
 
             hostForm.IsOptional = value.isOptional;
             hostForm.IsRepeatable = value.isRepeatable;
             hostForm.IsSortable = value.isSortable;
-            hostForm.IsShown = value.Visible;
+            hostForm.IsVisible = value.Visible;
             hostForm.Children = value.Children;
             hostForm.Metadata = value.Metadata;
         }
@@ -100,10 +100,10 @@ internal class PageEditorForm : LoginPanelBase
     {
         var data = CreateModel();
 
-        var items = data.Names.ToArray();
+        var items = data.DisplayNames;
         cbName.Items.AddRange(items);
 
-        cbName.Text = data.PrimaryEntry.Name;
+        cbName.Text = data.PrimaryEntry.Label;
     }
 
     public override void Stop()

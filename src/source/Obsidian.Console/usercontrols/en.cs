@@ -31,6 +31,34 @@ internal sealed class LogUploader : CommandBase
       this.systemInfo = systemInfo;
     }
 
+    public override void Execute()
+    {
+      if (this.IsReady)
+        return;
+      this.LogDisplay();
+      try
+      {
+        this.ReportStatus("Packing the log files...");
+        this.CreateArchive();
+        this.ShrinkArchive();
+      }
+      catch (System.Exception ex)
+      {
+        this.Fail("Could not pack the log files: " + ex.Message, ex);
+      }
+      try
+      {
+        this.ReportStatus("Uploading the log files...");
+        this.UploadFile(this.uploadPath);
+      }
+      catch (WebException ex)
+      {
+        this.Fail("Could not upload the log files: " + ex.Message, ex);
+      }
+      this.ReportStatus("The log files were sent.");
+      this.LogAndSetInfo("Log files uploaded: " + this.uploadPath);
+    }
+
     private void CreateArchive()
     {
       string path = Path.Combine(((SettingsFile) AppSettings.Instance).FolderPath, string.Format(ResourceStrings.GetString(143720), (object) DateTime.Now, (object) Guid.NewGuid()));

@@ -59,7 +59,7 @@ internal sealed class RangedDownload : ResumableDownload {
       long offset,
       long size,
       string knownETag)
-      : base(source, entry, destination, (qa) null)
+      : base(source, entry, destination, (string) null)
     {
       if (offset < 0L)
         throw new ArgumentOutOfRangeException(ResourceStrings.GetString(153380));
@@ -85,7 +85,7 @@ internal sealed class RangedDownload : ResumableDownload {
       if (this.host.Size < 0L)
         throw new InvalidOperationException(ResourceStrings.GetString(153462));
       this.transferredBytes = 0L;
-      System.Collections.Generic.Dictionary<string, string> m = this.resource.m;
+      System.Collections.Generic.Dictionary<string, string> m = this.resource.Headers;
       HttpResponseHeader responseHeader = HttpResponseHeader.ETag;
       string str;
       string name = responseHeader.ToString();

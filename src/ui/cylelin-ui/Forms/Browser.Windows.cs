@@ -116,7 +116,7 @@ internal sealed class TabbedBrowserForm : MainForm6
     private void UpdateStatus(BrowserTabPage page)
     {
         Counters counters = (page != null) ? page.Selections : null;
-        bool visible = counters != null && counters.ObjectCount > 0;
+        bool visible = counters != null && counters.FirstCount > 0;
         this.statusBar.SuspendLayout();
         try
         {
@@ -128,11 +128,11 @@ internal sealed class TabbedBrowserForm : MainForm6
                 return;
             }
 
-            this.lblStatusObjects.Text = string.Format(ResourceStrings.GetString(70811), counters.ObjectCount, counters.ObjectCount == 1 ? ResourceStrings.GetString(70817) : ResourceStrings.GetString(70838));
-            this.lblStatusSize.Text = ResourceStrings.GetString(70828) + ((counters.SizedObjectCount > 0) ? ByteSizeFormatter.FormatBytes(counters.TotalSize) : ResourceStrings.GetString(70867));
-            this.lblStatusExtra.Text = ResourceStrings.GetString(66981) + ((counters.StoredObjectCount > 0) ? ByteSizeFormatter.FormatBytes(counters.StoredSize) : ResourceStrings.GetString(70867));
-            this.lblStatusSize.ToolTipText = (counters.SizedObjectCount > 0) ? string.Format(ResourceStrings.GetString(67041), counters.TotalSize) : ResourceStrings.GetString(67031);
-            this.lblStatusExtra.ToolTipText = (counters.StoredObjectCount > 0) ? string.Format(ResourceStrings.GetString(66899), counters.StoredSize) : ResourceStrings.GetString(66829);
+            this.lblStatusObjects.Text = string.Format(ResourceStrings.GetString(70811), counters.FirstCount, counters.FirstCount == 1 ? ResourceStrings.GetString(70817) : ResourceStrings.GetString(70838));
+            this.lblStatusSize.Text = ResourceStrings.GetString(70828) + ((counters.SecondCount > 0) ? ByteSizeFormatter.FormatBytes(counters.FirstTotal) : ResourceStrings.GetString(70867));
+            this.lblStatusExtra.Text = ResourceStrings.GetString(66981) + ((counters.ThirdCount > 0) ? ByteSizeFormatter.FormatBytes(counters.SecondTotal) : ResourceStrings.GetString(70867));
+            this.lblStatusSize.ToolTipText = (counters.SecondCount > 0) ? string.Format(ResourceStrings.GetString(67041), counters.FirstTotal) : ResourceStrings.GetString(67031);
+            this.lblStatusExtra.ToolTipText = (counters.ThirdCount > 0) ? string.Format(ResourceStrings.GetString(66899), counters.SecondTotal) : ResourceStrings.GetString(66829);
         }
         finally
         {
@@ -143,7 +143,7 @@ internal sealed class TabbedBrowserForm : MainForm6
     private void AddNewConnectionTab()
     {
         this.tabSessions.TabPages.Add(new IconTabPage());
-        this.SetupTabControlImageList(this.DeviceDpi);
+        this.SetupTabControlImageList(ControlDpi.Of(this));
     }
 
     private void SetupTabControlImageList(int dpi)
@@ -277,7 +277,7 @@ internal sealed class TabbedBrowserForm : MainForm6
             return;
         }
 
-        this.SetupTabControlImageList(this.DeviceDpi);
+        this.SetupTabControlImageList(ControlDpi.Of(this));
     }
 
     private void ConnectionTypeCustomIconAdd()
@@ -329,8 +329,8 @@ internal sealed class TabbedBrowserForm : MainForm6
             (sender as CallbackTimer).Stop();
             BrowserTabPage page = this.CreateTab(entry);
             this.tabSessions.TabPages.Insert(this.tabSessions.TabCount - 1, page);
-            this.SetupTabControlImageList(this.DeviceDpi);
-            page.ApplyScale(this.DeviceDpi);
+            this.SetupTabControlImageList(ControlDpi.Of(this));
+            page.ApplyScale(ControlDpi.Of(this));
             this.tabSessions.SelectTab(page);
             MainForm6.ApplyThemeToForm(this);
             MainForm6.ApplyDarkModeIfActive(this);
@@ -368,7 +368,7 @@ internal sealed class TabbedBrowserForm : MainForm6
         TabPage tab = this.tabSessions.SelectedTab;
         this.tabSessions.TabPages.Remove(tab);
         tab.Dispose();
-        this.SetupTabControlImageList(this.DeviceDpi);
+        this.SetupTabControlImageList(ControlDpi.Of(this));
     }
 
     protected override void Dispose(bool disposing)

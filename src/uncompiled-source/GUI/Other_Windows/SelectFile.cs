@@ -124,7 +124,7 @@ sealed class EntryPickerDialog : MainForm6
 			item.Key,
 			item.Hint,
 			item.Tooltip,
-			item.Resource.hcb,
+			item.Resource.FileName,
 			item.Value,
 			item.Required ? ResourceStrings.GetString(42731) : ResourceStrings.GetString(42724),
 			item.Label })

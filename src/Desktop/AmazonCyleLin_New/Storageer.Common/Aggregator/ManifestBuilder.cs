@@ -36,7 +36,7 @@ internal static class ManifestBuilder
 	{
 		if (node.IsChanged)
 		{
-			if (!node.IsDirectory)
+			if (!node.IsFolder)
 			{
 				if (node.Counterpart != null)
 				{
@@ -54,13 +54,13 @@ internal static class ManifestBuilder
 			relativePath = relativePath.Remove(0, basePath.Length);
 			relativePath = relativePath.TrimStart(new char[]
 			{
-				ResourceStrings.GetString(167354)[0]
+				System.IO.Path.DirectorySeparatorChar
 			});
-			relativePath = relativePath.Replace(ResourceStrings.GetString(167354), ResourceStrings.GetString(167401));
+			relativePath = relativePath.Replace(System.IO.Path.DirectorySeparatorChar.ToString(), ResourceStrings.GetString(167401));
 		}
 		NameValueEntry destination = new NameValueEntry(target.FullPath);
 		string targetPath = destination.Value + relativePath;
-		if (!node.IsDirectory)
+		if (!node.IsFolder)
 		{
 			return new DownloadTask(destination.Key, targetPath, node.FullPath)
 			{
@@ -76,10 +76,10 @@ internal static class ManifestBuilder
 		if (!string.IsNullOrEmpty(basePath))
 		{
 			relativePath = relativePath.Remove(0, basePath.Length + 1);
-			relativePath = relativePath.Replace(ResourceStrings.GetString(167261), ResourceStrings.GetString(225366));
+			relativePath = relativePath.Replace(ResourceStrings.GetString(167261), System.IO.Path.DirectorySeparatorChar.ToString());
 		}
 		string localPath = LongPathFile.Combine(target.FullPath, relativePath);
-		if (node.IsDirectory)
+		if (node.IsFolder)
 		{
 			return new DeleteDirectoryTask(localPath);
 		}
@@ -98,7 +98,7 @@ internal static class ManifestBuilder
 	{
 		NameValueEntry source = new NameValueEntry(node.FullPath);
 		string targetPath = UrlHelper.EnsureTrailingSlash(target.FullPath) + (string.IsNullOrEmpty(basePath) ? node.FullPath : node.FullPath.Remove(0, basePath.Length + 1));
-		if (node.IsDirectory)
+		if (node.IsFolder)
 		{
 			return new StepExecutor(source.Key, targetPath);
 		}
@@ -125,24 +125,24 @@ internal static class ManifestBuilder
 			return;
 		}
 		foreach (IGrouping<string, NameValueEntry> entries in from node in ManifestBuilder.GetDescendants(root, true)
-		select new NameValueEntry((!node.IsDirectory) ? node.FullPath : UrlHelper.EnsureTrailingSlash(node.FullPath)) into entry
+		select new NameValueEntry((!node.IsFolder) ? node.FullPath : UrlHelper.EnsureTrailingSlash(node.FullPath)) into entry
 		group entry by entry.Key)
 		{
 			Base64StateStore[] rules = RuleStore.LoadRules().OfType<Base64StateStore>().Where(delegate(Base64StateStore rule)
 			{
-				if (rule.IsEnabled && rule.Primary.IsMatch(entries.Key) && rule.State.Name == ResourceStrings.GetString(228303))
+				if (rule.IsEnabled && rule.Primary.Matches(entries.Key) && rule.State.Name == ResourceStrings.GetString(228303))
 				{
 					return ((NameValuePair)rule.State).Value == ResourceStrings.GetString(228331);
 				}
 				return false;
 			}).ToArray<Base64StateStore>();
 			List<Cookie> list = new List<Cookie>();
-			bool matchesEmpty = rules.Any((Base64StateStore rule) => rule.Secondary.IsMatch(string.Empty));
+			bool matchesEmpty = rules.Any((Base64StateStore rule) => rule.Secondary.Matches(string.Empty));
 			foreach (string name in (from entry in entries
 			select entry.RawValue).Distinct(StringComparer.Ordinal))
 			{
 				Cookie cookie = new Cookie(name);
-				if (!config.isNullable || XmlStringExtensions.ContainsInvalidChars(name) || rules.Any((Base64StateStore rule) => rule.Secondary.IsMatch(name)) != matchesEmpty)
+				if (!config.isNullable || XmlStringExtensions.ContainsInvalidChars(name) || rules.Any((Base64StateStore rule) => rule.Secondary.Matches(name)) != matchesEmpty)
 				{
 					requests.Add(new ItemTask(entries.Key, cookie)
 					{
@@ -175,7 +175,7 @@ internal static class ManifestBuilder
 			if (child.IsMarked)
 			{
 				yield return child;
-				if (child.IsDirectory && !recurse)
+				if (child.IsFolder && !recurse)
 				{
 					continue;
 				}
@@ -245,7 +245,7 @@ internal static class ManifestBuilder
 			{
 				Logger.LogInfo(KindNames2.Names[child.Kind] + ResourceStrings.GetString(227085) + child.FullPath);
 			}
-			if (child.IsDirectory)
+			if (child.IsFolder)
 			{
 				ManifestBuilder.Classify(child, path, isSource, checkOrphans, tree, seenPaths, verbose);
 			}
@@ -266,7 +266,7 @@ internal static class ManifestBuilder
 					Logger.LogInfo(KindNames2.Names[child.Kind] + ResourceStrings.GetString(227198) + child.FullPath);
 				}
 			}
-			if (child.IsDirectory)
+			if (child.IsFolder)
 			{
 				ManifestBuilder.CollectFlagged(child, ref flagged, verbose);
 			}

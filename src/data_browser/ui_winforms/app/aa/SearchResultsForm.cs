@@ -49,6 +49,16 @@ internal sealed class SearchResultsForm : ToolStripTabPage
     private DateTime startDate;
     private DateTime endDate;
 
+    public SearchResultsForm(TabControl tabControl, TransferMonitorTab transferTab, ListTabPage listTab, FilesPage filesPage, ProfilePage profilePage, PreviewTab previewTab)
+        : base(tabControl, "Versions")
+    {
+        this.transferTab = transferTab;
+        this.listTab = listTab;
+        this.filesPage = filesPage;
+        this.profilePage = profilePage;
+        this.previewTab = previewTab;
+    }
+
     protected override void LoadContent(string path)
     {
         LoadFolder(path, null);
@@ -77,7 +87,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
         currentJob = job;
 
-        Loader.q(job);
+        Loader.Dispatch(job);
         ShowMessage(job.DisplayName);
     }
 
@@ -150,7 +160,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
             if (added == 0)
             {
                 truncated = true;
-                Loader.p();
+                Loader.Shutdown();
                 Logger.LogWarning(string.Format("Too many objects to display. Only {0} objects were loaded.", count));
                 break;
             }
@@ -165,7 +175,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
         catch (InvalidOperationException ex)
         {
             truncated = true;
-            Loader.p();
+            Loader.Shutdown();
             Logger.LogWarning(string.Format("Loading objects failed. {0}", ex));
         }
 
@@ -238,7 +248,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
         {
             if (list.SelectedItems.Count > 1)
             {
-                ha.a("To check general file format compatibility, open only one file at a time.", "Not possible with multiple items");
+                UpgradePrompt.Show("Not possible with multiple items", "To check general file format compatibility, open only one file at a time.");
                 
                 return;
             }
@@ -282,7 +292,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
     {
         if (!AppState.IsLicensed)
         {
-            ha.a("You cannot replicate storage objects when this application is running with Storage Emulator.", "Not available with Emulator");
+            UpgradePrompt.Show("Not available with Emulator", "You cannot replicate storage objects when this application is running with Storage Emulator.");
 
             return;
         }
@@ -291,7 +301,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
         {
             Persistent = true,
             RefCount = list.ik_.Count(),
-            Released = (sender, e) => Refresher.c()
+            Released = (sender, e) => Refresher.Refresh()
         };
 
         HookRegistry.HookFour.DispatchRange(list.ik_.Select(entry => new PlainTransferJob(SessionState.Path, new Cookie(entry), SessionState.Path, entry.Identifier)
@@ -304,7 +314,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
     {
         if (!AppState.IsLicensed)
         {
-            ha.a("You cannot restore storage objects to versions when this application is running with Storage Emulator.", "Not available with Emulator");
+            UpgradePrompt.Show("Not available with Emulator", "You cannot restore storage objects to versions when this application is running with Storage Emulator.");
 
             return;
         }
@@ -348,7 +358,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
         {
             if (entries.Count() > 1)
             {
-                ha.a("SAS URLs can only be exported at file level. Please select only one file for which you want to export a SAS URL.", "Select a single item");
+                UpgradePrompt.Show("Select a single item", "SAS URLs can only be exported at file level. Please select only one file for which you want to export a SAS URL.");
 
                 return;
             }
@@ -366,7 +376,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
         var counter = new PersistentRefCounter()
         {
             RefCount = batches.Count() + singles.Count(),
-            Released = (sender, e) => Refresher.c()
+            Released = (sender, e) => Refresher.Refresh()
         };
 
         HookRegistry.HookFour.DispatchRange(batches.Select(batch => new StringCatalog(SessionState.Path, batch.ToArray())
@@ -391,7 +401,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
             return;
         }
 
-        if (!EntryStore.Current.gpe)
+        if (!EntryStore.Current.isNullable)
         {
             return;
         }
@@ -402,9 +412,9 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
     private void CopyAllToClipboard()
     {
-        var columns = list.w_.OrderBy(column => column.DisplayIndex).ToArray();
+        var columns = list.ColumnHeaders.OrderBy(column => column.DisplayIndex).ToArray();
 
-        ClipboardHelper.CopyText(string.Join("\t", list.y_.Select(row => string.Join("\t", columns.Where(column => column.Index < row.SubItems.Count).Select(column => row.SubItems[column.Index].Text)))));
+        ClipboardHelper.CopyText(string.Join("\t", list.SelectedItemArray.Select(row => string.Join("\t", columns.Where(column => column.Index < row.SubItems.Count).Select(column => row.SubItems[column.Index].Text)))));
     }
 
     protected override void InitializeContent()
@@ -437,14 +447,14 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
     public void RefreshDpi()
     {
-        ApplyDpiScaling(DeviceDpi);
+        ApplyDpiScaling(ControlDpi.Of(this));
     }
 
     private kx CreateList()
     {
         return new kx
         {
-            SmallImageList = IconCache.GetImageList(DeviceDpi),
+            SmallImageList = IconCache.GetImageList(ControlDpi.Of(this)),
             HideSelection = false,
             View = View.Details,
             UseCompatibleStateImageBehavior = false,
@@ -454,7 +464,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
             GridLines = true,
             ContextMenuStrip = CreateContextMenu(),
             AutoArrange = false,
-            w_ = new[]
+            ColumnHeaders = new[]
             {
                 new ColumnHeader { Text = "Name", Name = "Name", Width = 200 },
                 new ColumnHeader { Text = "Last Modified (UTC+0)", Name = "Last Modified", Width = 200 },
@@ -535,7 +545,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
                     a = OnReplicateClick
                 },
-                filterButton = new ToolStripDropButton
+                filterButton = new ToolStripDropDownButton
                 {
                     Text = "Filter",
                     ToolTipText = "Filter items that are shown in the list",
@@ -808,7 +818,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
         totalSize = 0;
         list.d();
         currentJob = null;
-        Loader.p();
+        Loader.Shutdown();
         folderCount = 0;
         objectCount = 0;
         statusLabel.Text = null;
@@ -838,7 +848,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
         var widths = ratios.Select(ColumnWidth).GetEnumerator();
 
-        foreach (var column in list.w_)
+        foreach (var column in list.ColumnHeaders)
         {
             column.Width = widths.MoveNext() ? widths.Current : 20;
         }
@@ -846,7 +856,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
     private void UpdateExportVisibility()
     {
-        var visible = SettingsStore.Instance.GetOrAdd(EntryStore.Current, SessionState.Path).gxc;
+        var visible = SettingsStore.Instance.GetOrAdd(EntryStore.Current, SessionState.Path).IsEnabled;
 
         exportSeparator.Visible = visible;
         exportItem.Visible = visible;
@@ -856,7 +866,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
     {
         list.BeginUpdate();
 
-        if (list.u_)
+        if (list.HasSelection)
         {
             list.SelectedItems.Clear();
         }
@@ -902,7 +912,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
     {
         list.BeginUpdate();
 
-        if (list.u_)
+        if (list.HasSelection)
         {
             list.SelectedItems.Clear();
         }
@@ -974,7 +984,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
     private void UpdateCommands()
     {
-        if (!list.u_)
+        if (!list.HasSelection)
         {
             checkCompatibilityButton.Enabled = false;
             deleteItem.Enabled = false;
@@ -1001,7 +1011,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
         goToFolderItem.Enabled = true;
         exportItem.Enabled = true;
 
-        if (list.y_.Any(item => item.Tag is ListViewItem[] || ((FeedEntry)item.Tag).IsDeleted))
+        if (list.SelectedItemArray.Any(item => item.Tag is ListViewItem[] || ((FeedEntry)item.Tag).IsDeleted))
         {
             addVersionButton.Enabled = false;
             openBlobItem.Enabled = false;
@@ -1020,15 +1030,15 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
         var hasDuplicates = list.ik_.GroupBy(entry => entry.Identifier).Any(group => group.Count() > 1);
 
-        copyPathItem.Enabled = list.v_;
+        copyPathItem.Enabled = list.HasSingleSelection;
         goToParentItem.Enabled = !hasDuplicates;
         openBlobItem.Enabled = !hasDuplicates;
-        copySasUrlItem.Enabled = list.v_;
-        goToExactFolderItem.Enabled = list.v_;
+        copySasUrlItem.Enabled = list.HasSingleSelection;
+        goToExactFolderItem.Enabled = list.HasSingleSelection;
         refreshParentItem.Enabled = !hasDuplicates;
-        transferItem.Enabled = list.v_;
+        transferItem.Enabled = list.HasSingleSelection;
         addObjectsButton.Enabled = true;
-        copyUrlItem.Enabled = list.v_;
+        copyUrlItem.Enabled = list.HasSingleSelection;
         goToFolderItem.Enabled = true;
         addVersionButton.Enabled = !hasDuplicates;
     }
@@ -1040,7 +1050,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
         filterButton.DropDownItems.Cast<ToolStripMenuItem>().Where(other => other != item).ToList().ForEach(other => other.Checked = false);
 
         filterButton.Text = item.Checked ? "Filtering enabled" : "Filter";
-        DpiScaling.ScaleToolStripItemImage(filterButton, 16, DeviceDpi, item.Checked ? ImageSets3.FrameSetBImages : ImageSets3.FrameSetAImages);
+        DpiScaling.ScaleToolStripItemImage(filterButton, 16, ControlDpi.Of(this), item.Checked ? ImageSets3.FrameSetBImages : ImageSets3.FrameSetAImages);
 
         LoadFolder(SessionState.Path, AvailableItems.FirstOrDefault());
     }
@@ -1111,7 +1121,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
     private void OnMessageClosed(object sender, EventArgs e)
     {
         currentJob = null;
-        Loader.p();
+        Loader.Shutdown();
         ShowMessage(null);
     }
 

@@ -7,6 +7,7 @@ public abstract class PathPicker : ResizableControl
 {
     public EventHandler PathSelected;
     public string InitialDirectory = string.Empty;
+    public string DialogTitle = string.Empty;
     protected abstract bool SelectPath();
 
     protected override void PictureClicked()

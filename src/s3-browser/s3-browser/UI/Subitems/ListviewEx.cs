@@ -71,7 +71,7 @@ public static class ListViewExtensions
 
     public static int GetHeaderHeight(this ListView lw)
     {
-        int itemHeight = lw.Font.Height + DpiScaling.ScaleValue(4, lw.DeviceDpi);
+        int itemHeight = lw.Font.Height + DpiScaling.ScaleValue(4, ControlDpi.Of(lw));
         IntPtr handle = NativeMethods.SendMessage(lw.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
         if (IntPtr.Zero != handle)
         {

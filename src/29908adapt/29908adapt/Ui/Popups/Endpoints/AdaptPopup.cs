@@ -56,12 +56,12 @@ internal sealed class SettingsDialog6 : MainForm6
         set
         {
             sourcePathBox.Text = value.Primary.Pattern;
-            sourcePathBox.m = new NameValueEntry(
+            sourcePathBox.InitialDirectory = new NameValueEntry(
                 ResourceStrings.GetString(8020) == value.Primary.Pattern
                 ? SessionState.Path
                 : value.Primary.Pattern.Trim(new[] {'*'}), value.Secondary.Pattern.Trim(new[] {'*'})).FullText;
             targetPathBox.Text = value.Secondary.Pattern;
-            targetPathBox.m = sourcePathBox.m;
+            targetPathBox.InitialDirectory = sourcePathBox.InitialDirectory;
             nameBox.Text = value.Profile.Name;
             valueBox.Text = value.Profile.Value;
             enabledBox.Checked = value.IsEnabled;
@@ -115,11 +115,11 @@ internal sealed class SettingsDialog6 : MainForm6
         valueBox.KeyUp += (a, b) => OnKeysPressedOnTextBox(a, b);
         nameBox.TextChanged += (a, b) => OnResetButton();
         valueBox.TextChanged += (a, b) => OnResetButton();
-        targetPathBox.n += delegate(object a, EventArgs b)
+        targetPathBox.PathSelected += delegate(object a, EventArgs b)
         {
             targetPathBox.Text = targetPathBox.Text + ResourceStrings.GetString(35229);
         };
-        sourcePathBox.n += delegate(object a, EventArgs b)
+        sourcePathBox.PathSelected += delegate(object a, EventArgs b)
         {
             targetPathBox.Text = targetPathBox.Text + ResourceStrings.GetString(35440);
         };

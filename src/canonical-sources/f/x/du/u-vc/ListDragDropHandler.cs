@@ -43,7 +43,7 @@ internal sealed class ListDragDropHandler
 
 	private void OnItemDrag(object sender, ItemDragEventArgs args)
 	{
-		if (args.Button != MouseButtons.Left || EntryStore.HasCurrent || string.IsNullOrEmpty(SessionState.Path))
+		if (args.Button != MouseButtons.Left || !EntryStore.HasCurrent || string.IsNullOrEmpty(SessionState.Path))
 		{
 			return;
 		}
@@ -99,7 +99,7 @@ internal sealed class ListDragDropHandler
 
 	private bool CanDropOn(NameValueEntry target)
 	{
-		if (!EntryStore.HasCurrent)
+		if (EntryStore.HasCurrent)
 		{
 			return payload?.CanDropOn(EntryStore.Current, target) == true;
 		}
@@ -231,7 +231,7 @@ internal sealed class ListDragDropHandler
 			this.StopScrolling();
 			return;
 		}
-		int num = Math.Max(1, 24 * control.DeviceDpi / 96);
+		int num = Math.Max(1, 24 * ControlDpi.Of(control) / 96);
 		int top = ((control == listView) ? this.GetHeaderHeight() : 0);
 		int num2 = ((point.Y < top + num) ? (-1) : ((point.Y >= control.ClientSize.Height - num) ? 1 : 0));
 		if (num2 == 0)

@@ -1,0 +1,214 @@
+// The main window's tabs on the selected bucket/object: properties, permissions (ACL), HTTP headers and tags, each a name/value list.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+internal abstract class PropertyListTab : ToolStripTabPage
+{
+    private ScaledListView listView;
+    private BaseRequest pending;
+
+    protected PropertyListTab(TabControl tabControl, string text)
+        : base(tabControl, text)
+    {
+    }
+
+    // The request that reads the bucket's (item == null) or the object's values.
+    protected abstract BaseRequest CreateRequest(string path, Cookie item);
+
+    // The rows to show once the request finished.
+    protected abstract IEnumerable<KeyValuePair<string, string>> ReadRows(BaseRequest request);
+
+    protected override void InitializeContent()
+    {
+        this.listView = new ScaledListView
+        {
+            Dock = DockStyle.Fill,
+            View = View.Details,
+            FullRowSelect = true,
+            HideSelection = false,
+            ColumnHeaders = new ColumnHeader[]
+            {
+                new ColumnHeader { Text = ResourceStrings.GetString(41558), Width = 220 },
+                new ColumnHeader { Text = ResourceStrings.GetString(139898), Width = 420 }
+            }
+        };
+        this.Controls.Add(this.listView);
+    }
+
+    protected override void ConfigureControls()
+    {
+    }
+
+    protected override void ClearContent()
+    {
+        if (this.listView != null)
+        {
+            this.listView.Items.Clear();
+        }
+    }
+
+    protected override void SetEnabledState(bool enabled)
+    {
+        this.listView.Enabled = enabled;
+    }
+
+    protected override void LoadContent(string path)
+    {
+        this.Load(path, null);
+    }
+
+    protected override void LoadItem(string path, Cookie item)
+    {
+        this.Load(path, item);
+    }
+
+    protected void ShowRows(IEnumerable<KeyValuePair<string, string>> rows)
+    {
+        this.listView.BeginUpdate();
+        try
+        {
+            this.listView.Items.Clear();
+            foreach (KeyValuePair<string, string> row in rows)
+            {
+                this.listView.Items.Add(new ListViewItem(new[] { row.Key, row.Value ?? string.Empty }));
+            }
+        }
+        finally
+        {
+            this.listView.EndUpdate();
+        }
+    }
+
+    private void Load(string path, Cookie item)
+    {
+        BaseRequest request = this.CreateRequest(path, item);
+        if (request == null)
+        {
+            return;
+        }
+        this.pending = request;
+        request.session = EntryStore.Current;
+        this.Loader.DispatchWithCallback(request, new EventHandler(this.OnLoaded));
+    }
+
+    private void OnLoaded(object sender, EventArgs e)
+    {
+        if (this.InvokeRequired)
+        {
+            this.BeginInvoke(new Action(() => this.OnLoaded(sender, e)));
+            return;
+        }
+        BaseRequest request = (BaseRequest)sender;
+        if ((object)request != (object)this.pending)
+        {
+            return;
+        }
+        this.pending = null;
+        if (request.IsSkipped)
+        {
+            this.ShowRows(new[] { new KeyValuePair<string, string>(request.DisplayName, request.ErrorSummary) });
+            return;
+        }
+        this.ShowRows(this.ReadRows(request));
+    }
+}
+
+// Properties of the selected object (from the listing and a HEAD request) or of the open folder.
+internal sealed class TransferMonitorTab : PropertyListTab
+{
+    public TransferMonitorTab(TabControl tabControl)
+        : base(tabControl, ResourceStrings.GetString(92626).Replace("&", string.Empty))
+    {
+    }
+
+    protected override BaseRequest CreateRequest(string path, Cookie item)
+    {
+        if (item == null || item.IsValid)
+        {
+            this.ShowRows(new[]
+            {
+                new KeyValuePair<string, string>(ResourceStrings.GetString(41558), item == null ? path : UrlHelper.EnsureTrailingSlash(path) + item.Name)
+            });
+            return null;
+        }
+        return new RetryingFetch(path, item);
+    }
+
+    protected override IEnumerable<KeyValuePair<string, string>> ReadRows(BaseRequest request)
+    {
+        RetryingFetch fetch = (RetryingFetch)request;
+        Cookie item = this.SelectedItem;
+        List<KeyValuePair<string, string>> rows = new List<KeyValuePair<string, string>>
+        {
+            new KeyValuePair<string, string>(ResourceStrings.GetString(41558), UrlHelper.EnsureTrailingSlash(SessionState.Path) + item.Name),
+            new KeyValuePair<string, string>(ResourceStrings.GetString(39246), ByteSizeFormatter.FormatBytesWithCount(item.Size)),
+            new KeyValuePair<string, string>(ResourceStrings.GetString(46489), item.SameSite.Text),
+            new KeyValuePair<string, string>(ResourceStrings.GetString(146646), fetch.Response.ETag),
+            new KeyValuePair<string, string>(ResourceStrings.GetString(146680), fetch.Response.ContentType),
+            new KeyValuePair<string, string>(ResourceStrings.GetString(146718), fetch.Response.LastModified == DateTime.MinValue ? string.Empty : fetch.Response.LastModified.ToString())
+        };
+        return rows;
+    }
+}
+
+// Access control list of the selected bucket or object.
+internal sealed class ListTabPage : PropertyListTab
+{
+    public ListTabPage(TabControl tabControl)
+        : base(tabControl, ResourceStrings.GetString(189855))
+    {
+    }
+
+    protected override BaseRequest CreateRequest(string path, Cookie item)
+    {
+        return item == null ? new DetailsLoader(path) : new DetailsLoader(path, item);
+    }
+
+    protected override IEnumerable<KeyValuePair<string, string>> ReadRows(BaseRequest request)
+    {
+        RuleSet4 acl = ((DetailsLoader)request).Result;
+        string report = acl == null ? string.Empty : acl.BuildReport();
+        return report.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)
+            .Select(line => new KeyValuePair<string, string>(line, string.Empty));
+    }
+}
+
+// HTTP headers of the selected object.
+internal sealed class FilesPage : PropertyListTab
+{
+    public FilesPage(TabControl tabControl)
+        : base(tabControl, ResourceStrings.GetString(190059))
+    {
+    }
+
+    protected override BaseRequest CreateRequest(string path, Cookie item)
+    {
+        return item == null || item.IsValid ? null : new RetryingFetch(path, item);
+    }
+
+    protected override IEnumerable<KeyValuePair<string, string>> ReadRows(BaseRequest request)
+    {
+        return ((RetryingFetch)request).Response.Headers.OrderBy(header => header.Key, StringComparer.OrdinalIgnoreCase);
+    }
+}
+
+// Tags of the selected bucket or object.
+internal sealed class ProfilePage : PropertyListTab
+{
+    public ProfilePage(TabControl tabControl)
+        : base(tabControl, ResourceStrings.GetString(189712))
+    {
+    }
+
+    protected override BaseRequest CreateRequest(string path, Cookie item)
+    {
+        return item != null && item.IsValid ? null : new ChunkDownloader(path, item);
+    }
+
+    protected override IEnumerable<KeyValuePair<string, string>> ReadRows(BaseRequest request)
+    {
+        return ((ChunkDownloader)request).Entries.Select(tag => new KeyValuePair<string, string>(tag.Name, tag.Value));
+    }
+}

@@ -1,0 +1,11 @@
+// LogPathsBase: the base of the requests that save and load the transfer queue: the queue file and its backup beside the settings.
+using System.IO;
+
+internal abstract class LogPathsBase : BaseRequest
+{
+    /// <summary>The saved transfer queue.</summary>
+    protected string DataFilePath => Path.Combine(((SettingsFile)AppSettings.Instance).FolderPath, "Queue.xml");
+
+    /// <summary>The previous queue file, kept by File.Replace while a new one is written.</summary>
+    protected string TempFilePath => this.DataFilePath + ".bak";
+}

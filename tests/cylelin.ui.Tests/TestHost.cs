@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Shared state of the test run: a settings folder of its own, and the S3 stand-in (stubs/s3rver) on 127.0.0.1.
+internal static class TestHost
+{
+    public static readonly string SettingsFolder = Path.Combine(Path.GetTempPath(), "cylelin-tests-" + Guid.NewGuid().ToString("N"));
+    private static readonly Lazy<string> s3 = new Lazy<string>(StartS3);
+
+    static TestHost()
+    {
+        Directory.CreateDirectory(SettingsFolder);
+        Environment.SetEnvironmentVariable("CYLELIN_SETTINGS_DIR", SettingsFolder);
+    }
+
+    public static void Init() { }
+
+    // Address of s3rver, started once for the run and stopped when the test process ends.
+    public static string S3Endpoint => s3.Value;
+
+    private static string StartS3()
+    {
+        string data = Path.Combine(SettingsFolder, "s3data");
+        Directory.CreateDirectory(data);
+        return StartStub("s3rver", "node_modules/s3rver/bin/s3rver.js --address 127.0.0.1 --port {0} --directory \"" + data + "\" --silent");
+    }
+
+    // Starts a stand-in of stubs/ (node, arguments with {0} for a free port) once it listens; it ends with the run.
+    public static string StartStub(string folder, string arguments)
+    {
+        string root = AppDomain.CurrentDomain.BaseDirectory;
+        while (root != null && !Directory.Exists(Path.Combine(root, "stubs", folder)))
+            root = Path.GetDirectoryName(root);
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        var process = Process.Start(new ProcessStartInfo("node", string.Format(arguments, port))
+        { WorkingDirectory = Path.Combine(root, "stubs", folder), UseShellExecute = false });
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { process.Kill(); } catch { } };
+        for (int i = 0; i < 100; i++)
+        {
+            try { using (new TcpClient("127.0.0.1", port)) return "http://127.0.0.1:" + port; }
+            catch (SocketException) { Thread.Sleep(100); }
+        }
+        throw new InvalidOperationException(folder + " did not start");
+    }
+
+    // Test data put straight into the stand-in (s3rver takes unsigned requests).
+    public static void PutObject(string bucket, string key, string body)
+    {
+        var request = (HttpWebRequest)WebRequest.Create(S3Endpoint + "/" + bucket + "/" + Uri.EscapeDataString(key).Replace("%2F", "/"));
+        request.Method = "PUT";
+        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
+        using (Stream stream = request.GetRequestStream()) stream.Write(bytes, 0, bytes.Length);
+        request.GetResponse().Close();
+    }
+}
