@@ -1,55 +1,7 @@
-// MainForm4: the window that the item before Options... in the Tools menu (OnShowMainForm4) opens; its content was lost, so it is the plainest window titled after its menu item, with a Close button.
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-
-internal sealed class MainForm4 : MainForm6
+// MainForm4: the window that the item before Options... in the Tools menu (OnShowMainForm4) opens; its content was lost, so it is the plainest window titled after its menu item, with a Close button (see gp).
+internal sealed class MainForm4 : gp
 {
-    private ActionButton closeButton;
-
-    public MainForm4() : base(new Size(520, 360))
+    public MainForm4() : base(86816)
     {
-        this.InitializeComponent();
-    }
-
-    protected override Button DefaultButton
-    {
-        get { return this.closeButton; }
-    }
-
-    private void InitializeComponent()
-    {
-        this.closeButton = new ActionButton();
-        this.SuspendLayout();
-        //
-        // closeButton
-        //
-        this.closeButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        this.closeButton.DialogResult = DialogResult.Cancel;
-        this.closeButton.Location = new Point(420, 322);
-        this.closeButton.Name = "closeButton";
-        this.closeButton.Size = new Size(88, 28);
-        this.closeButton.TabIndex = 0;
-        this.closeButton.Text = "Close";
-        this.closeButton.UseVisualStyleBackColor = true;
-        this.closeButton.Click += new EventHandler(this.OnCloseClick);
-        //
-        // MainForm4
-        //
-        this.AutoScaleDimensions = new SizeF(96F, 96F);
-        this.AutoScaleMode = AutoScaleMode.Dpi;
-        this.CancelButton = this.closeButton;
-        this.ClientSize = new Size(520, 360);
-        this.Controls.Add(this.closeButton);
-        this.Font = new Font("Segoe UI", 9F);
-        this.Name = "MainForm4";
-        this.ShowInTaskbar = false;
-        this.Text = ResourceStrings.GetString(86816).Replace("&", string.Empty).TrimEnd('.');
-        this.ResumeLayout(false);
-    }
-
-    private void OnCloseClick(object sender, EventArgs e)
-    {
-        this.Close();
     }
 }

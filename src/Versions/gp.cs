@@ -1,15 +1,21 @@
-// gp: the window that the fourth rule-list item of the Tools menu (OnShowListForm) opens; its content was lost, so it is the plainest window titled after its menu item, with a Close button.
+// gp: the window that the fourth rule-list item of the Tools menu (OnShowListForm) opens; its content was lost, so it is the plainest window titled after its menu item, with a Close button. MainForm4 is another of its kind.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal sealed class gp : MainForm6
+internal class gp : MainForm6
 {
     private ActionButton closeButton;
 
-    public gp() : base(new Size(520, 360))
+    public gp() : this(93188)
+    {
+    }
+
+    // A window of this kind titled after the menu item whose text has the id given.
+    protected gp(int titleId) : base(new Size(520, 360))
     {
         this.InitializeComponent();
+        this.Text = ResourceStrings.GetString(titleId).Replace("&", string.Empty).TrimEnd('.');
     }
 
     protected override Button DefaultButton
@@ -44,7 +50,6 @@ internal sealed class gp : MainForm6
         this.Font = new Font("Segoe UI", 9F);
         this.Name = "gp";
         this.ShowInTaskbar = false;
-        this.Text = ResourceStrings.GetString(93188).Replace("&", string.Empty).TrimEnd('.');
         this.ResumeLayout(false);
     }
 

@@ -25,14 +25,22 @@ public class ServiceTests
     }
 
     [Fact]
-    public void CrashReportReachesTheReceiverUnchanged()
+    public void CrashReportIsWrittenShownAndSentUnchanged()
     {
         string folder = Path.Combine(TestHost.SettingsFolder, "reports");
         Environment.SetEnvironmentVariable("CYLELIN_CRASH_URL", TestHost.StartStub("reports", "server.js {0} \"" + folder + "\"") + "/api/crash-report");
+        string shown = null;
+        EventHandler<ReportEventArgs> show = (s, e) => shown = e.Text;
+        CrashReporter.ReportCreated += show;
+        try { CrashReporter.Report(new InvalidOperationException("broken on purpose")); }
+        finally { CrashReporter.ReportCreated -= show; }
 
-        new PostBodyTask("Crash report\r\nline 2").Execute();
+        Assert.Contains("broken on purpose", shown);
+        Assert.Contains(Directory.GetFiles(CrashReporter.ReportDirectory), f => File.ReadAllText(f).Contains("broken on purpose"));
 
-        Assert.Equal("Crash report\r\nline 2", File.ReadAllText(Assert.Single(Directory.GetFiles(folder))));
+        new PostBodyTask(shown).Execute();
+
+        Assert.Equal(shown, File.ReadAllText(Assert.Single(Directory.GetFiles(folder))));
     }
 
     [Fact]
