@@ -89,11 +89,13 @@ internal static class CsvPreviewPanel
             return;
         }
 
-        if (grid.InvokeRequired)
+        Control owner = grid; // as .NET does, marshal through the nearest parent with a window (Mono asks the hidden grid only)
+        while (!owner.IsHandleCreated && owner.Parent != null) owner = owner.Parent;
+        if (owner.InvokeRequired)
         {
             try
             {
-                grid.BeginInvoke(new Action(() => OnLoadCompleted(sender, e)));
+                owner.BeginInvoke(new Action(() => OnLoadCompleted(sender, e)));
             }
             catch (InvalidOperationException)
             {

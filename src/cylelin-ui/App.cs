@@ -12,6 +12,7 @@ public static class LongPathFile
 		{
 			if (combined.StartsWith(NetworkPrefix) == false) { combined = combined.Insert(0, NetworkPrefix); }
 		}
+		if (System.IO.Path.DirectorySeparatorChar == '/' && path.StartsWith("/")) { combined = "/" + combined; } // keep the root of Unix paths (Mono)
 		return combined;
 	}
 
