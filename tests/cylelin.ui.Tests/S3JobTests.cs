@@ -8,9 +8,12 @@ public class S3JobTests
 {
     static S3JobTests() { TestHost.Init(); }
 
-    private static ClientSession Account(string secret = "S3RVER")
+    // The account of the tests, signing with SigV4 or SigV2 (MaxCount is the signature version).
+    private static ClientSession Account(string secret = "S3RVER", int signatureVersion = 4)
     {
-        return ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", secret);
+        ClientSession account = ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", secret);
+        account.MaxCount = signatureVersion;
+        return account;
     }
 
     [Fact]
@@ -32,31 +35,37 @@ public class S3JobTests
             + "Signature=f0e8bdb87c964420e857bd35b5d6ed310bd44f0170aba48dd91039c6036bdb41", authorization);
     }
 
-    [Fact]
-    public void AccountSurvivesARestartAndListsTheBucketItCreated()
+    [Theory]
+    [InlineData(4)]
+    [InlineData(2)]
+    public void AccountSurvivesARestartAndListsTheBucketItCreated(int signatureVersion)
     {
-        EntryStore.AddEntry(Account());
+        EntryStore.AddEntry(Account(signatureVersion: signatureVersion));
         EntryStore.Reload();
         Assert.Equal("S3RVER", EntryStore.FindEntry("s3rver").Filter);
+        Assert.Equal(signatureVersion, EntryStore.FindEntry("s3rver").MaxCount);
 
-        var create = new ItemSaver("created-bucket", null, new ViewOptions { ShowHeader = true, ShowFooter = true });
+        var create = new ItemSaver("created-bucket-v" + signatureVersion, null, new ViewOptions { ShowHeader = true, ShowFooter = true });
         Assert.True(WorkerPool.TryExecute(create), create.ErrorSummary);
 
         var list = new DataLoadJob();
         Assert.True(WorkerPool.TryExecute(list), list.ErrorSummary);
-        Assert.Contains(list.Data.Entries, e => e.Note == "created-bucket");
+        Assert.Contains(list.Data.Entries, e => e.Note == "created-bucket-v" + signatureVersion);
     }
 
-    [Fact]
-    public void FolderListingComesInPages()
+    [Theory]
+    [InlineData(4)]
+    [InlineData(2)]
+    public void FolderListingComesInPages(int signatureVersion)
     {
-        EntryStore.AddEntry(Account());
-        WorkerPool.TryExecute(new ItemSaver("paged", null, new ViewOptions { ShowHeader = true, ShowFooter = true }));
+        string bucket = "paged-v" + signatureVersion;
+        EntryStore.AddEntry(Account(signatureVersion: signatureVersion));
+        WorkerPool.TryExecute(new ItemSaver(bucket, null, new ViewOptions { ShowHeader = true, ShowFooter = true }));
         for (int i = 0; i < 5; i++)
-            TestHost.PutObject("paged", "dir/obj " + i + ".txt", "hello " + i);
+            TestHost.PutObject(bucket, "dir/obj " + i + ".txt", "hello " + i);
 
         int pages = 0, items = 0;
-        var walker = new PageWalker("paged", "dir/") { PageSize = 2 };
+        var walker = new PageWalker(bucket, "dir/") { PageSize = 2 };
         walker.PageFetched = (s, e) => { pages++; items += e.Second.Items.Length; };
 
         Assert.True(WorkerPool.TryExecute(walker), walker.ErrorSummary);
@@ -72,8 +81,7 @@ public class S3JobTests
         Assert.False(WorkerPool.TryExecute(missing));
         Assert.Equal("NoSuchBucket", missing.statusText);
 
-        ClientSession wrongSecret = Account("WRONG");
-        wrongSecret.MaxCount = 2;
+        ClientSession wrongSecret = Account("WRONG", 2);
         var denied = new DataLoadJob { session = wrongSecret };
         Assert.False(WorkerPool.TryExecute(denied));
         Assert.Equal("SignatureDoesNotMatch", denied.statusText);

@@ -29,7 +29,7 @@ internal static class TestHost
     {
         string data = Path.Combine(SettingsFolder, "s3data");
         Directory.CreateDirectory(data);
-        return StartStub("s3rver", "node_modules/s3rver/bin/s3rver.js --address 127.0.0.1 --port {0} --directory \"" + data + "\" --silent");
+        return StartStub("s3rver", "server.js --address 127.0.0.1 --port {0} --directory \"" + data + "\" --silent");
     }
 
     // Starts a stand-in of stubs/ (node, arguments with {0} for a free port) once it listens; it ends with the run.

@@ -1,0 +1,187 @@
+'use strict';
+// Stand-in S3 host for runs and tests: the npm package s3rver on 127.0.0.1, plus what the program calls and s3rver
+// does not serve: the bucket and object sub-resources (?lifecycle, ?policy, ?versioning, ...: what is PUT is kept
+// and returned by GET), restore of archived objects, the version listing of a bucket without versioning, the storage
+// class in listings, and SigV2's canonical resource of a path-style bucket request ("/bucket/" as sent).
+// Usage: node server.js --port 4568 --directory ./data [--address 127.0.0.1] [--silent]
+const fs = require('fs');
+const S3rver = require('s3rver');
+const S3Error = require('s3rver/lib/models/error');
+const authentication = require('s3rver/lib/middleware/authentication');
+const objects = require('s3rver/lib/controllers/object');
+
+const option = (name, fallback) => {
+  const i = process.argv.indexOf('--' + name);
+  return i > 0 ? process.argv[i + 1] : fallback;
+};
+
+const XMLNS = 'http://s3.amazonaws.com/doc/2006-03-01/';
+// Sub-resources kept by this script, with what GET answers while none is kept: S3's error, or its empty default.
+const BUCKET = {
+  accelerate: `<AccelerateConfiguration xmlns="${XMLNS}"/>`,
+  acl: null,
+  encryption: 'ServerSideEncryptionConfigurationNotFoundError',
+  lifecycle: 'NoSuchLifecycleConfiguration',
+  logging: `<BucketLoggingStatus xmlns="${XMLNS}"/>`,
+  metrics: 'NoSuchConfiguration',
+  notification: `<NotificationConfiguration xmlns="${XMLNS}"/>`,
+  'object-lock': 'ObjectLockConfigurationNotFoundError',
+  ownershipControls: 'OwnershipControlsNotFoundError',
+  policy: 'NoSuchBucketPolicy',
+  policyStatus: 'NoSuchBucketPolicy',
+  publicAccessBlock: 'NoSuchPublicAccessBlockConfiguration',
+  replication: 'ReplicationConfigurationNotFoundError',
+  requestPayment: `<RequestPaymentConfiguration xmlns="${XMLNS}"><Payer>BucketOwner</Payer></RequestPaymentConfiguration>`,
+  tagging: 'NoSuchTagSet',
+  versioning: `<VersioningConfiguration xmlns="${XMLNS}"/>`,
+};
+const OBJECT = {
+  acl: null,
+  'legal-hold': 'NoSuchObjectLockConfiguration',
+  retention: 'NoSuchObjectLockConfiguration',
+};
+const ARCHIVED = ['GLACIER', 'DEEP_ARCHIVE'];
+
+const error = (code, status, message) =>
+  Object.assign(new S3Error(code, message || code), { status, expose: true });
+
+const readBody = ctx =>
+  new Promise((resolve, reject) => {
+    const chunks = [];
+    ctx.req.on('data', chunk => chunks.push(chunk));
+    ctx.req.on('end', () => resolve(Buffer.concat(chunks)));
+    ctx.req.on('error', reject);
+  });
+
+const read = file => fs.promises.readFile(file).catch(e => (e.code === 'ENOENT' ? null : Promise.reject(e)));
+
+async function subresource(ctx, store, bucket, key, name, fallback) {
+  const id = ctx.query.id ? '-' + encodeURIComponent(ctx.query.id) : '';
+  const file = store.getResourcePath(bucket, key, `${name}${id}.xml`);
+  if (ctx.method === 'PUT') {
+    await fs.promises.writeFile(file, await readBody(ctx));
+    ctx.status = 200;
+    ctx.body = '';
+  } else if (ctx.method === 'DELETE') {
+    await fs.promises.unlink(file).catch(e => (e.code === 'ENOENT' ? null : Promise.reject(e)));
+    ctx.status = 204;
+  } else if (name === 'policyStatus') {
+    const policy = await read(store.getResourcePath(bucket, key, 'policy.xml'));
+    if (!policy) throw error(fallback, 404);
+    const statements = [].concat(JSON.parse(policy.toString()).Statement || []);
+    const open = statements.some(s => s.Effect === 'Allow' && (s.Principal === '*' || (s.Principal && s.Principal.AWS === '*')));
+    ctx.type = 'application/xml';
+    ctx.body = `<PolicyStatus xmlns="${XMLNS}"><IsPublic>${open}</IsPublic></PolicyStatus>`;
+  } else {
+    const kept = await read(file);
+    if (!kept && fallback === null) return objects.getObjectAcl(ctx);   // the owner's full control
+    if (!kept && !fallback.startsWith('<')) throw error(fallback, 404);
+    ctx.type = name === 'policy' ? 'application/json' : 'application/xml';
+    ctx.body = kept || fallback;
+  }
+}
+
+// POST ?restore: an archived object gets a restored copy for the days asked; others are refused as S3 does.
+async function restore(ctx, store, bucket, key) {
+  const metadata = await store.getMetadata(bucket, key).catch(() => null);
+  if (!metadata) throw error('NoSuchKey', 404, 'The specified key does not exist.');
+  if (!ARCHIVED.includes(metadata['x-amz-storage-class'])) {
+    throw error('InvalidObjectState', 403, 'The operation is not valid for the object\'s storage class');
+  }
+  const file = store.getResourcePath(bucket, key, 'restore.xml');
+  const already = await read(file);
+  await fs.promises.writeFile(file, await readBody(ctx));
+  ctx.status = already ? 200 : 202;
+  ctx.body = '';
+}
+
+async function restoreHeader(ctx, store, bucket, key) {
+  const kept = await read(store.getResourcePath(bucket, key, 'restore.xml'));
+  if (!kept) return;
+  const days = Number((/<Days>(\d+)<\/Days>/.exec(kept.toString()) || [0, 1])[1]);
+  const expiry = new Date(Date.now() + days * 86400000).toUTCString();
+  ctx.set('x-amz-restore', `ongoing-request="false", expiry-date="${expiry}"`);
+}
+
+// GET ?versions on a bucket without versioning: every object is its only, "null" version.
+async function versions(ctx, store, bucket) {
+  const q = ctx.query;
+  const maxKeys = Number(q['max-keys'] || 1000);
+  const result = await store.listObjects(bucket, {
+    prefix: q.prefix || '',
+    delimiter: q.delimiter || '',
+    startAfter: q['key-marker'] || '',
+    maxKeys,
+  });
+  const esc = s => String(s).replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;');
+  const last = result.objects.length ? result.objects[result.objects.length - 1].key : '';
+  ctx.type = 'application/xml';
+  ctx.body =
+    `<?xml version="1.0" encoding="UTF-8"?><ListVersionsResult xmlns="${XMLNS}"><Name>${esc(bucket)}</Name>` +
+    `<Prefix>${esc(q.prefix || '')}</Prefix><KeyMarker>${esc(q['key-marker'] || '')}</KeyMarker>` +
+    `<VersionIdMarker></VersionIdMarker><MaxKeys>${maxKeys}</MaxKeys><IsTruncated>${!!result.isTruncated}</IsTruncated>` +
+    (result.isTruncated ? `<NextKeyMarker>${esc(last)}</NextKeyMarker><NextVersionIdMarker>null</NextVersionIdMarker>` : '') +
+    result.objects
+      .map(o =>
+        `<Version><Key>${esc(o.key)}</Key><VersionId>null</VersionId><IsLatest>true</IsLatest>` +
+        `<LastModified>${o.lastModifiedDate.toISOString()}</LastModified><ETag>${esc(o.metadata.etag)}</ETag>` +
+        `<Size>${o.size}</Size><StorageClass>${o.metadata['x-amz-storage-class'] || 'STANDARD'}</StorageClass></Version>`)
+      .join('') +
+    result.commonPrefixes.map(p => `<CommonPrefixes><Prefix>${esc(p)}</Prefix></CommonPrefixes>`).join('') +
+    '</ListVersionsResult>';
+}
+
+function extra(app) {
+  const authenticate = authentication();
+  return async function (ctx, next) {
+    const [, bucket, ...rest] = ctx.path.split('/').map(decodeURIComponent);
+    const key = rest.join('/');
+    if (!bucket) return next();
+    const names = Object.keys(ctx.query);
+    const table = key ? OBJECT : BUCKET;
+    const name = names.find(n => n in table);
+    const own = (name && ['GET', 'PUT', 'DELETE'].includes(ctx.method)) ||
+      (key && 'restore' in ctx.query && ctx.method === 'POST') ||
+      (!key && 'versions' in ctx.query && ctx.method === 'GET');
+    // SigV2 signs the path as sent: "/bucket/" for a path-style bucket request, where s3rver reads "/bucket".
+    const slash = !key && ctx.path.endsWith('/');
+    const v2 = /^AWS /.test(ctx.get('authorization'));
+    if (own || (slash && v2)) {
+      ctx.params = key ? { bucket, key } : { bucket: bucket + (slash ? '/' : '') };
+      await authenticate(ctx, async () => {});
+    }
+    if (!own) {
+      if (slash && v2) delete ctx.headers.authorization;   // checked above: s3rver takes it on as an anonymous request
+      await next();
+      return finish(ctx, app.store, bucket, key);
+    }
+    if (!(await app.store.getBucket(bucket))) throw error('NoSuchBucket', 404, 'The specified bucket does not exist');
+    if (key && !('restore' in ctx.query) && !(await app.store.existsObject(bucket, key))) {
+      throw error('NoSuchKey', 404, 'The specified key does not exist.');
+    }
+    if ('restore' in ctx.query && key) return restore(ctx, app.store, bucket, key);
+    if (!name) return versions(ctx, app.store, bucket);
+    return subresource(ctx, app.store, bucket, key, name, table[name]);
+  };
+}
+
+// After s3rver's answer: the storage class of listed objects, and the restore state of an object.
+async function finish(ctx, store, bucket, key) {
+  const list = ctx.body && ctx.body.ListBucketResult;
+  if (list && list.Contents) {
+    for (const item of list.Contents) {
+      const metadata = await store.getMetadata(bucket, item.Key).catch(() => ({}));
+      item.StorageClass = metadata['x-amz-storage-class'] || 'STANDARD';
+    }
+  }
+  if (key && ['GET', 'HEAD'].includes(ctx.method) && ctx.status === 200) await restoreHeader(ctx, store, bucket, key);
+}
+
+const app = new S3rver({
+  address: option('address', '127.0.0.1'),
+  port: Number(option('port', 4568)),
+  directory: option('directory', './data'),
+  silent: process.argv.includes('--silent'),
+});
+app.middleware.splice(app.middleware.length - 1, 0, extra(app));
+app.run().then(({ address, port }) => console.log(`S3 stand-in on http://${address}:${port}`));

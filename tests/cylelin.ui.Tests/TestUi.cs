@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// UI helpers of the tests: pumping messages, answering modal dialogs, reaching the forms' private members.
+internal static class TestUi
+{
+    public static void Put(string path)
+    {
+        var request = (HttpWebRequest)WebRequest.Create(TestHost.S3Endpoint + path);
+        request.Method = "PUT";
+        request.ContentLength = 0;
+        request.GetResponse().Close();
+    }
+
+    public static void Pump()
+    {
+        for (int i = 0; i < 20; i++) Application.DoEvents();
+    }
+
+    public static bool PumpUntil(Func<bool> done, int seconds = 10)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+        while (!done())
+        {
+            if (DateTime.UtcNow > end) return false;
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+        return true;
+    }
+
+    // Answers the next modal dialog (the handler returns true once it has dealt with a form); a handler that fails,
+    // or a dialog still open after 10 s, closes the dialogs opened since so that a test can never hang on one.
+    public static readonly List<string> responderErrors = new List<string>();
+
+    public static void Respond(Func<Form, bool> handler)
+    {
+        var timer = new Timer { Interval = 100 };
+        Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+        DateTime end = DateTime.UtcNow.AddSeconds(10);
+        timer.Tick += (s, e) =>
+        {
+            try
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
+                {
+                    if (form.Visible && handler(form)) { timer.Stop(); timer.Dispose(); return; }
+                }
+                if (DateTime.UtcNow < end) return;
+                responderErrors.Add("no dialog answered within 10 s");
+            }
+            catch (Exception error)
+            {
+                responderErrors.Add(error.ToString());
+            }
+            timer.Stop();
+            timer.Dispose();
+            foreach (Form form in Application.OpenForms.Cast<Form>().Except(before).ToArray()) form.Close();
+        };
+        timer.Start();
+    }
+
+    public static void Click(ToolStripItem item)
+    {
+        item.PerformClick();
+        Pump();
+        Assert.True(responderErrors.Count == 0, string.Join("\n", responderErrors));
+    }
+
+    public static bool CloseMessageBox(Form form, ref int count)
+    {
+        if (!form.GetType().Name.Contains("MessageBox")) return false;
+        count++;
+        form.DialogResult = DialogResult.No;
+        form.Close();
+        return true;
+    }
+
+    public static T Field<T>(object owner, string name)
+    {
+        for (Type type = owner.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            if (field != null) return (T)field.GetValue(owner);
+        }
+        throw new MissingFieldException(owner.GetType().Name, name);
+    }
+
+    public static void Call(object owner, string name, params object[] args)
+    {
+        owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        Pump();
+    }
+
+    public static IEnumerable<Control> Descendants(Control parent)
+    {
+        foreach (Control child in parent.Controls)
+        {
+            yield return child;
+            foreach (Control grandChild in Descendants(child)) yield return grandChild;
+        }
+    }
+
+    public static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+    {
+        foreach (TreeNode node in nodes)
+        {
+            yield return node;
+            foreach (TreeNode child in Nodes(node.Nodes)) yield return child;
+        }
+    }
+
+    // The main window stays subscribed to the program's static events for the life of the process; a test's window
+    // is taken off them once it is closed.
+    public static void DetachStaticHandlers(object target)
+    {
+        foreach (Type type in new[] { typeof(EntryStore), typeof(Refresher), typeof(ExportCommands), typeof(RuleChecker),
+            typeof(DelegatingResolver), typeof(BaseRequest), typeof(ConfigItem3), typeof(EntryDetails) })
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+            {
+                var value = (Delegate)field.GetValue(null);
+                if (value == null) continue;
+                foreach (Delegate handler in value.GetInvocationList().Where(d => d.Target == target))
+                    value = Delegate.Remove(value, handler);
+                field.SetValue(null, value);
+            }
+        }
+    }
+}
