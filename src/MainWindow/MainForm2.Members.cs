@@ -163,10 +163,14 @@ internal sealed partial class MainForm2 : MainForm6
         new EntryInfoForm(bucket == null ? SessionState.Path : bucket.Key).ShowExistingForm();
     }
 
+    // The account whose bucket list the window shows (a switch to another one loads that one's).
+    private string listedTitle;
+
     // Loads the current account's bucket list; ReloadNodes fills the folder tree when it arrives.
     private void ResetSession(bool clearSession)
     {
         this.CancelLoad();
+        this.listedTitle = EntryStore.HasCurrent ? EntryStore.Current.Title : null;
         if (clearSession)
         {
             SessionState.Path = string.Empty;
@@ -235,6 +239,10 @@ internal sealed partial class MainForm2 : MainForm6
         }
         this.PopulateMenu();
         this.UpdateTitle();
+        if (EntryStore.HasCurrent && EntryStore.Current.Title != this.listedTitle)
+        {
+            ExportCommands.TrySaveSettings(true);
+        }
     }
 
     // The current account was unlocked: the account menu may now be used.

@@ -416,10 +416,10 @@ internal abstract class ConfigItem3
         }
     }
 
-    /// <summary>A secret as saved: encrypted with the program password when the settings ask for encrypted secrets.</summary>
+    /// <summary>A secret as saved: encrypted with the program password once the user gave it.</summary>
     private static string Protect(string value)
     {
-        if (string.IsNullOrEmpty(value) || !AppSettings.Instance.Encrypted.Enabled || string.IsNullOrEmpty(EntryStore.Password))
+        if (string.IsNullOrEmpty(value) || string.IsNullOrEmpty(EntryStore.Password))
         {
             return value;
         }
