@@ -66,7 +66,7 @@ internal sealed class SettingsDialog3 : StatusDialog
 
     private void LoadSettings()
     {
-        BackgroundRunner.RunAsync(new FeatureFetchJob(base.Caption), this.OnSettingsLoaded);
+        this.EventBindings.DispatchWithCallback(new FeatureFetchJob(base.Caption), this.OnSettingsLoaded);
     }
 
     private void OnSettingsLoaded(object a, EventArgs b)
