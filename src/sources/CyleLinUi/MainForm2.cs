@@ -112,7 +112,7 @@ internal sealed partial class MainForm2 : MainForm6
             EntryStore.Current.LastPath = key;
             try
             {
-                EntryStore.Reload();
+                EntryStore.Save();
             }
             catch (Exception ex)
             {

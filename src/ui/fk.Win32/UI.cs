@@ -316,7 +316,7 @@ internal sealed partial class MainForm2 : MainForm6
         var bookmarkPrefixes = new
         {
             ByProfile = Pages.ToLookup(PredicateCache.Instance.GetKey, PredicateCache.Instance.GetDisplayName),
-            AllVisible = Pages.Where(PredicateCache.Instance.HasHlh).Select(PredicateCache.Instance.ToInfo).ToArray(),
+            AllVisible = Pages.Where(PredicateCache.Instance.HasHlh).Where(z => currentFilter.Evaluate(z.Note, z.Created, z.Name, 0L, z.Note)).Select(PredicateCache.Instance.ToInfo).ToArray(),
             AllVisibleBookmarks = bookmarks.Where(z => !z.HasNoName).ToArray()
         };
 
