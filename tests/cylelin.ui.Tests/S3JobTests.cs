@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using Xunit;
 
 // Accounts, buckets and listings against the S3 stand-in, through the program's own requests and worker pool.
@@ -85,5 +88,42 @@ public class S3JobTests
         var denied = new DataLoadJob { session = wrongSecret };
         Assert.False(WorkerPool.TryExecute(denied));
         Assert.Equal("SignatureDoesNotMatch", denied.statusText);
+    }
+
+    [Fact]
+    public void ObjectsPutGetAndDeleteSignedWithSigV2()
+    {
+        // The object calls of the transfer tests (which sign with SigV4), here with a SigV2 account made current.
+        EntryStore.AddEntry(Account(signatureVersion: 2));
+        Assert.True(WorkerPool.TryExecute(new ItemSaver("objects-v2", null, new ViewOptions { ShowHeader = true, ShowFooter = true })));
+        string folder = Path.Combine(TestHost.SettingsFolder, "v2");
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "a b.txt"), "signed body");
+
+        typeof(ExportCommands).GetMethod("UploadItems", BindingFlags.NonPublic | BindingFlags.Static)
+            .Invoke(null, new object[] { new NameValueEntry("objects-v2", "in"), new[] { Path.Combine(folder, "a b.txt") }, null });
+        var item = new Cookie("in/a b.txt") { Size = 11 };
+        string copy = Path.Combine(folder, "copy.txt");
+        BaseRequest download = null;
+        for (int i = 0; i < 100 && (download == null || !download.IsFailed); i++)
+        {
+            Thread.Sleep(100);
+            var done = new ManualResetEvent(false);
+            download = JobDispatcher.CreateJob("objects-v2", item, copy, new DelegatingResolver(), EntryStore.Current, null, (s, e) => done.Set());
+            done.WaitOne(5000);
+        }
+        Assert.True(download.IsFailed, download.ErrorSummary);
+        Assert.Equal("signed body", File.ReadAllText(copy));
+
+        SyncService.StartSync("objects-v2", new[] { item }, null, false, false);
+        for (int i = 0; i < 100; i++)
+        {
+            int count = 0;
+            var list = new PageWalker("objects-v2", "in/") { PageFetched = (s, e) => count += e.Second.Items.Length };
+            Assert.True(WorkerPool.TryExecute(list), list.ErrorSummary);
+            if (count == 0) return;
+            Thread.Sleep(100);
+        }
+        Assert.Fail("the object is still listed");
     }
 }
