@@ -112,8 +112,9 @@ internal class ScaledListView : ListView
     private void SetSelection(Func<ListViewItem, bool> aSelected)
     {
         BeginUpdate();
-        foreach (ListViewItem item in Items)
+        for (int i = 0, n = VirtualMode ? VirtualListSize : Items.Count; i < n; i++)
         {
+            ListViewItem item = Items[i];
             item.Selected = aSelected(item);
         }
         EndUpdate();

@@ -32,7 +32,7 @@ internal static class TestHost
         return StartStub("s3rver", "server.js --address 127.0.0.1 --port {0} --directory \"" + data + "\" --silent");
     }
 
-    // Starts a stand-in of stubs/ (node, arguments with {0} for a free port) once it listens; it ends with the run.
+    // Starts a stand-in of stubs/ (node, arguments with {0} for a free port) and waits until it listens; it ends with the run.
     public static string StartStub(string folder, string arguments)
     {
         string root = AppDomain.CurrentDomain.BaseDirectory;
@@ -42,9 +42,11 @@ internal static class TestHost
         listener.Start();
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
-        var process = Process.Start(new ProcessStartInfo("node", string.Format(arguments, port))
+        // A shell watches the test process and ends the stand-in with it (Mono's test host raises no ProcessExit).
+        string watch = "node " + string.Format(arguments, port) + " & child=$!; while kill -0 " + Process.GetCurrentProcess().Id
+            + " 2>/dev/null && kill -0 $child 2>/dev/null; do sleep 1; done; kill $child 2>/dev/null";
+        Process.Start(new ProcessStartInfo("/bin/sh", "-c '" + watch + "'")
         { WorkingDirectory = Path.Combine(root, "stubs", folder), UseShellExecute = false });
-        AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { process.Kill(); } catch { } };
         for (int i = 0; i < 100; i++)
         {
             try { using (new TcpClient("127.0.0.1", port)) return "http://127.0.0.1:" + port; }
