@@ -55,6 +55,8 @@ internal sealed class FilterState
             }
             case 2:
             {
+                if (isFolder)
+                    return false;
                 DateTime threshold = DateTime.FromBinary(long.Parse(this.Value, CultureInfo.InvariantCulture));
                 return 0 == this.Comparison ? modified > threshold : 1 == this.Comparison ? modified < threshold : (modified.Date == threshold.Date) != negate;
             }
