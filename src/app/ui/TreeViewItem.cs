@@ -98,7 +98,8 @@ sealed class TransferListItem : ListViewItem
 	public void UpdateText(bool hideProgressBar = false)
 	{
 		string text = TransferListItem.BuildSubtitle(Record);
-		if (Record.IsSkipped || SubItems[4].Text != text)
+		// The icon follows the state, which the text shows (setting it again on every paint of a failed row made Mono repaint without end).
+		if (SubItems[4].Text != text)
 		{
 			SubItems[4].Text = text;
 			this.UpdateImageIndex();

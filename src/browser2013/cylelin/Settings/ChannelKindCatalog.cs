@@ -87,7 +87,7 @@ internal sealed partial class ChannelKindCatalog : CaseInsensitiveMap<Category>
 
     public override Category GetKey(string text)
     {
-        return ParseKind(text);
+        return Values.Contains(text, StringComparer.OrdinalIgnoreCase) ? base.GetKey(text) : ParseKind(text);
     }
 
     public static bool IsKnown(Category kind)

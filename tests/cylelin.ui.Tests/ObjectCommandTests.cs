@@ -1,0 +1,267 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using Xunit;
+using static TestUi;
+
+// Jobs 7-8 of issue 11 from the main window's file list, as a user drives it: a folder opened from the bucket tree,
+// rows selected, the list's context menu items clicked (Copy Special, Web URLs, Export File List, Delete), the
+// dialogs they open answered. Results are read from the clipboard (it works in-process under Mono/Xvfb), the files
+// written, s3rver's data and the refreshed list.
+public class ObjectCommandTests
+{
+    static ObjectCommandTests() { TestHost.Init(); }
+
+    private static readonly string Local = Path.Combine(TestHost.SettingsFolder, "object-commands");
+
+    [Fact]
+    public void CopySpecialAndWebUrlsPutTheSelectedItemsOnTheClipboard()
+    {
+        Bucket("obj-copy");
+        TestHost.PutObject("obj-copy", "docs/a one.txt", "a body");
+        TestHost.PutObject("obj-copy", "docs/b.txt", "b body");
+        TestHost.PutObject("obj-copy", "docs/sub/c.txt", "c body");
+        MainForm2 window = OpenFolder("obj-copy", "docs/");
+        try
+        {
+            Select(window, "docs/a one.txt", "docs/sub/");
+
+            // Copy Special > Copy File Names / Copy Keys / Copy Full Paths.
+            ToolStripItemCollection copySpecial = Field<ToolStripMenuItem>(window, "helpMenu").DropDownItems;
+            Click(copySpecial[0]);
+            Assert.Equal("a one.txt\nsub/", Clipboard.GetText());
+            Click(copySpecial[1]);
+            Assert.Equal("docs/a one.txt\ndocs/sub/", Clipboard.GetText());
+            Click(copySpecial[2]);
+            Assert.Equal("obj-copy/docs/a one.txt\nobj-copy/docs/sub/", Clipboard.GetText());
+
+            // Web URLs of the selection (signed, over http): the selected object and the objects below the selected
+            // folder; the dialog's Copy puts them on the clipboard and each fetches its object.
+            AppSettings.Instance.PreferredTheme = new PayloadRecord
+            {
+                IsActive = true, Status = ReadResult.Partial, Id = 5, Secret = "token-1", Credential = "token-2"
+            };
+            Click(Field<ToolStripMenuItem>(window, "ScheduleMenuItem"));
+            UrlBatchForm links = Application.OpenForms.OfType<UrlBatchForm>().Single();
+            try
+            {
+                var output = Field<TextBox>(links, "outputTextBox");
+                Assert.True(PumpUntil(() => output.Text.Contains("c.txt")), "links: " + output.Text);
+                Click(Field<ToolStripButton>(links, "copyButton"));
+                // (Under Mono the dialog's multi-line box shows the links run together, so they are cut at each link's end.)
+                string[] copied = System.Text.RegularExpressions.Regex.Matches(Clipboard.GetText(), @"http://\S+?SignedHeaders=host")
+                    .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value).ToArray();
+                Assert.Equal(new[] { "a body", "c body" }, copied.Select(Get).OrderBy(s => s));
+            }
+            finally
+            {
+                links.Close();
+                links.Dispose();
+            }
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
+
+    [Fact]
+    public void ExportFileListWritesTheListedObjectsAsCsvTextOrXml()
+    {
+        Bucket("obj-export");
+        TestHost.PutObject("obj-export", "list/x, \"quoted\".txt", "12345");
+        TestHost.PutObject("obj-export", "list/y.txt", "1234567");
+        TestHost.PutObject("obj-export", "list/deeper/z.txt", "z");
+        MainForm2 window = OpenFolder("obj-export", "list/");
+        try
+        {
+            // Export > Export File List..., answered in the save dialog with a file name and a type.
+            ToolStripItem export = Field<ToolStripMenuItem>(window, "ApproveMenuItem").DropDownItems[0];
+            Directory.CreateDirectory(Local);
+            string[] files = { "list.csv", "list.txt", "list.xml" };
+            for (int type = 0; type < 3; type++)
+            {
+                string file = Path.Combine(Local, files[type]);
+                int chosen = type;
+                Respond(f => AnswerSaveDialog(f, file, chosen));
+                Click(export);
+                Assert.True(File.Exists(file), file);
+            }
+
+            string[] csv = File.ReadAllLines(Path.Combine(Local, "list.csv"));
+            Assert.Equal("Key,Last Modified,ETag,Size,Storage Class,Owner", csv[0]);
+            Assert.Equal(4, csv.Length);
+            Assert.StartsWith("\"list/x, \"\"quoted\"\".txt\",", csv[1]);
+            Assert.Contains(",5,\"", csv[1]);
+            Assert.StartsWith("\"list/y.txt\",", csv[2]);
+            Assert.Contains(",7,\"", csv[2]);
+            Assert.StartsWith("\"list/deeper/\",", csv[3]);
+
+            string[] text = File.ReadAllLines(Path.Combine(Local, "list.txt"));
+            Assert.Equal("Key\tLast Modified\tETag\tSize\tStorage Class\tOwner", text[0]);
+            Assert.Equal(new[] { "list/x, \"quoted\".txt", "list/y.txt", "list/deeper/" }, text.Skip(1).Select(l => l.Split('\t')[0]));
+            Assert.Equal(new[] { "5", "7", "0" }, text.Skip(1).Select(l => l.Split('\t')[3]));
+
+            var xml = new System.Xml.XmlDocument();
+            xml.Load(Path.Combine(Local, "list.xml"));
+            Assert.Equal("ListBucketResult", xml.DocumentElement.LocalName);
+            var contents = xml.DocumentElement.ChildNodes.OfType<System.Xml.XmlElement>().ToArray();
+            Assert.Equal(new[] { "list/x, \"quoted\".txt", "list/y.txt", "list/deeper/" }, contents.Select(c => c["Key"].InnerText));
+            Assert.Equal("7", contents[1]["Size"].InnerText);
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
+
+    [Fact]
+    public void DeleteFromTheListRemovesSelectedObjectsAndFoldersAndTheListShowsWhatIsLeft()
+    {
+        ConfigItem3 account = Bucket("obj-delete");
+        TestHost.PutObject("obj-delete", "d/a.txt", "a");
+        TestHost.PutObject("obj-delete", "d/b.txt", "b");
+        TestHost.PutObject("obj-delete", "d/dir/c.txt", "c");
+        TestHost.PutObject("obj-delete", "d/dir/more/e.txt", "e");
+        TestHost.PutObject("obj-delete", "d/keep.txt", "k");
+        for (int i = 0; i < 5; i++)
+            TestHost.PutObject("obj-delete", "d/batch/" + i + ".txt", "batch " + i);
+        TestHost.PutObject("obj-delete", "d/x.txt", "x");
+        TestHost.PutObject("obj-delete", "d/y.txt", "y");
+        MainForm2 window = OpenFolder("obj-delete", "d/");
+        try
+        {
+            // Delete, answered Yes: one DELETE per object (the account does not use multi-object delete).
+            Select(window, "d/a.txt", "d/b.txt", "d/dir/");
+            int questions = 0;
+            Respond(f => AnswerYes(f, ref questions));
+            Click(Field<ToolStripMenuItem>(window, "CancelMenuItem"));
+            Assert.Equal(1, questions);
+            Assert.True(PumpUntil(() => Get("obj-delete/d/a.txt") == null && Get("obj-delete/d/b.txt") == null
+                && Get("obj-delete/d/dir/c.txt") == null && Get("obj-delete/d/dir/more/e.txt") == null), "objects deleted");
+            Assert.Equal("k", Get("obj-delete/d/keep.txt"));
+            Assert.True(PumpUntil(() => ListedNames(window).OrderBy(n => n).SequenceEqual(new[] { "d/batch/", "d/keep.txt", "d/x.txt", "d/y.txt" })),
+                "listed: " + string.Join(", ", ListedNames(window)));
+
+            // An account with multi-object delete (ConfigItem3.isNullable, which no screen sets): the selected
+            // objects go in one POST ?delete (StringCatalog), the objects below a folder in another.
+            account.isNullable = true;
+            Select(window, "d/x.txt", "d/y.txt", "d/batch/");
+            Respond(f => AnswerYes(f, ref questions));
+            Click(Field<ToolStripMenuItem>(window, "CancelMenuItem"));
+            Assert.True(PumpUntil(() => Get("obj-delete/d/x.txt") == null && Get("obj-delete/d/y.txt") == null
+                && Enumerable.Range(0, 5).All(i => Get("obj-delete/d/batch/" + i + ".txt") == null)), "objects deleted in batches");
+            Assert.True(PumpUntil(() => ListedNames(window).SequenceEqual(new[] { "d/keep.txt" })),
+                "listed: " + string.Join(", ", ListedNames(window)));
+        }
+        finally
+        {
+            account.isNullable = false;
+            Close(window);
+        }
+    }
+
+    // The s3rver account made current (path-style addressing), and a new bucket in its region (links of a bucket
+    // created without one can't be signed: the region is null).
+    private static ConfigItem3 Bucket(string bucket)
+    {
+        ClientSession account = ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER");
+        account.MinCount = 0;
+        EntryStore.AddEntry(account);
+        var create = new ItemSaver(bucket, account.PrimaryEntry.Key, new ViewOptions { ShowHeader = true, ShowFooter = true });
+        Assert.True(WorkerPool.TryExecute(create), create.ErrorSummary);
+        return EntryStore.Current;
+    }
+
+    // The main window with the bucket picked in the tree and the folder opened from the list (Enter on its row).
+    private static MainForm2 OpenFolder(string bucket, string folder)
+    {
+        responderErrors.Clear();
+        var window = new MainForm2(null);
+        try
+        {
+            window.Show();
+            var tree = Descendants(window).OfType<IconTreeView>().Single();
+            Assert.True(PumpUntil(() => Nodes(tree.Nodes).Any(n => n.Text == bucket)), "bucket in the tree");
+            TreeNode node = Nodes(tree.Nodes).First(n => n.Text == bucket);
+            if (tree.SelectedNode != node)
+                tree.SelectedNode = node;
+            Assert.True(PumpUntil(() => ListedNames(window).Contains(folder)), "listed: " + string.Join(", ", ListedNames(window)));
+            Select(window, folder);
+            Field<DocumentService>(window, "documentService").RefreshAll();
+            Assert.True(PumpUntil(() => ListedNames(window).Length > 0 && ListedNames(window).All(n => n.StartsWith(folder) && n != folder)),
+                "listed: " + string.Join(", ", ListedNames(window)));
+            return window;
+        }
+        catch
+        {
+            Close(window);
+            throw;
+        }
+    }
+
+    private static ListView List(MainForm2 window)
+    {
+        return Field<ScaledListView>(Field<DocumentService>(window, "documentService"), "listView");
+    }
+
+    private static string[] ListedNames(MainForm2 window)
+    {
+        Pump();
+        return List(window).Items.Cast<ListViewItem>().Select(row => ((Cookie)row.Tag).Name).ToArray();
+    }
+
+    private static void Select(MainForm2 window, params string[] keys)
+    {
+        foreach (ListViewItem row in List(window).Items)
+            row.Selected = keys.Contains(((Cookie)row.Tag).Name);
+        Pump();
+        Assert.Equal(keys.OrderBy(k => k), SessionState.Items.Select(i => i.Name).OrderBy(k => k));
+    }
+
+    private static void Close(MainForm2 window)
+    {
+        window.Dispose();
+        DetachStaticHandlers(window);
+    }
+
+    private static bool AnswerYes(Form form, ref int count)
+    {
+        if (!form.GetType().Name.Contains("MessageBox")) return false;
+        count++;
+        form.DialogResult = DialogResult.Yes;
+        form.Close();
+        return true;
+    }
+
+    // Mono's save dialog: the file name box, the type list (in the filter's order) and Save.
+    private static bool AnswerSaveDialog(Form form, string file, int type)
+    {
+        var boxes = Descendants(form).OfType<ComboBox>().ToArray();
+        ComboBox types = boxes.FirstOrDefault(b => b.Text.StartsWith("CSV files"));
+        if (types == null) return false;
+        types.SelectedIndex = type;
+        boxes.First(b => b != types && b.GetType().Name != "DirComboBox").Text = file;
+        Descendants(form).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+        return true;
+    }
+
+    // An object's body from s3rver (path "bucket/key" or a full link), or null when it has no such key.
+    private static string Get(string pathOrLink)
+    {
+        string url = pathOrLink.StartsWith("http") ? pathOrLink
+            : TestHost.S3Endpoint + "/" + Uri.EscapeDataString(pathOrLink).Replace("%2F", "/");
+        try
+        {
+            using (var response = (HttpWebResponse)WebRequest.Create(url).GetResponse())
+            using (var reader = new StreamReader(response.GetResponseStream()))
+                return reader.ReadToEnd();
+        }
+        catch (WebException e) when (e.Response != null && ((HttpWebResponse)e.Response).StatusCode == HttpStatusCode.NotFound)
+        {
+            return null;
+        }
+    }
+}
