@@ -2,13 +2,17 @@
 // Stand-in S3 host for runs and tests: the npm package s3rver on 127.0.0.1, plus what the program calls and s3rver
 // does not serve: the bucket and object sub-resources (?lifecycle, ?policy, ?versioning, ...: what is PUT is kept
 // and returned by GET), restore of archived objects, the version listing of a bucket without versioning, the storage
-// class in listings, and SigV2's canonical resource of a path-style bucket request ("/bucket/" as sent).
+// class in listings, SigV2's canonical resource of a path-style bucket request ("/bucket/" as sent), and the IAM
+// access key actions (Query API on "/": GET with the parameters in the query, or POST with them in a form body).
 // Usage: node server.js --port 4568 --directory ./data [--address 127.0.0.1] [--silent]
 const fs = require('fs');
+const path = require('path');
+const crypto = require('crypto');
 const S3rver = require('s3rver');
 const S3Error = require('s3rver/lib/models/error');
 const authentication = require('s3rver/lib/middleware/authentication');
 const objects = require('s3rver/lib/controllers/object');
+const { DUMMY_ACCOUNT } = require('s3rver/lib/models/account');
 
 const option = (name, fallback) => {
   const i = process.argv.indexOf('--' + name);
@@ -131,11 +135,112 @@ async function versions(ctx, store, bucket) {
     '</ListVersionsResult>';
 }
 
+// IAM's access keys, kept in iam.json of the data directory: [{ UserName, AccessKeyId, SecretAccessKey, Status,
+// CreateDate }]. A request without UserName acts on the calling account's user; IAM allows 2 keys per user.
+const IAM_XMLNS = 'https://iam.amazonaws.com/doc/2010-05-08/';
+const IAM_VERSION = '2010-05-08';
+const KEYS_PER_USER = 2;
+const iamFile = () => path.join(option('directory', './data'), 'iam.json');
+const loadKeys = () => (fs.existsSync(iamFile()) ? JSON.parse(fs.readFileSync(iamFile(), 'utf8')) : []);
+const saveKeys = keys => fs.writeFileSync(iamFile(), JSON.stringify(keys, null, 1));
+const esc = s => String(s).replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;');
+const xml = fields => Object.entries(fields).map(([n, v]) => `<${n}>${esc(v)}</${n}>`).join('');
+
+class IamError extends Error {
+  constructor(code, status, message) {
+    super(message);
+    Object.assign(this, { code, status });
+  }
+}
+const validation = (value, field, rule) =>
+  new IamError('ValidationError', 400, `1 validation error detected: Value ${value === undefined ? 'null' : `'${value}'`}` +
+    ` at '${field}' failed to satisfy constraint: Member must ${rule}`);
+const noSuchKey = id => new IamError('NoSuchEntity', 404, `The Access Key with id ${id} cannot be found.`);
+
+// The key of the request's user, or NoSuchEntity.
+function ownKey(keys, p, user) {
+  if (!p.AccessKeyId) throw validation(undefined, 'accessKeyId', 'not be null');
+  const key = keys.find(k => k.AccessKeyId === p.AccessKeyId && k.UserName === user);
+  if (!key) throw noSuchKey(p.AccessKeyId);
+  return key;
+}
+
+const ACTIONS = {
+  ListAccessKeys(p, user) {
+    const keys = loadKeys().filter(k => k.UserName === user);
+    const start = Number(p.Marker || 0);
+    const page = keys.slice(start, start + Math.max(1, Number(p.MaxItems) || 100));
+    const more = start + page.length < keys.length;
+    return `<UserName>${esc(user)}</UserName><AccessKeyMetadata>` +
+      page.map(k => `<member>${xml({ UserName: k.UserName, AccessKeyId: k.AccessKeyId, Status: k.Status, CreateDate: k.CreateDate })}</member>`).join('') +
+      `</AccessKeyMetadata><IsTruncated>${more}</IsTruncated>` + (more ? `<Marker>${start + page.length}</Marker>` : '');
+  },
+  CreateAccessKey(p, user) {
+    const keys = loadKeys();
+    if (keys.filter(k => k.UserName === user).length >= KEYS_PER_USER) {
+      throw new IamError('LimitExceeded', 409, `Cannot exceed quota for AccessKeysPerUser: ${KEYS_PER_USER}`);
+    }
+    const key = {
+      UserName: user,
+      AccessKeyId: 'AKIA' + crypto.randomBytes(10).toString('hex').toUpperCase().slice(0, 16),
+      Status: 'Active',
+      SecretAccessKey: crypto.randomBytes(30).toString('base64'),
+      CreateDate: new Date().toISOString().replace(/\.\d+/, ''),
+    };
+    saveKeys(keys.concat(key));
+    return `<AccessKey>${xml(key)}</AccessKey>`;
+  },
+  UpdateAccessKey(p, user) {
+    const keys = loadKeys();
+    if (!['Active', 'Inactive'].includes(p.Status)) {
+      throw validation(p.Status, 'status', 'satisfy enum value set: [Active, Inactive]');
+    }
+    ownKey(keys, p, user).Status = p.Status;
+    saveKeys(keys);
+    return null;
+  },
+  DeleteAccessKey(p, user) {
+    const keys = loadKeys();
+    const key = ownKey(keys, p, user);
+    saveKeys(keys.filter(k => k !== key));
+    return null;
+  },
+};
+
+// An IAM request: the signature checked as s3rver checks S3's (a known access key; SigV4 is not recomputed), then
+// the action's <ActionResponse><ActionResult>, or IAM's <ErrorResponse>.
+async function iamAction(ctx, authenticate) {
+  const p = ctx.method === 'POST'
+    ? Object.fromEntries(new URLSearchParams((await readBody(ctx)).toString()))
+    : Object.assign({}, ctx.query);
+  const requestId = crypto.randomUUID();
+  ctx.type = 'text/xml';
+  try {
+    ctx.params = {};
+    await authenticate(ctx, async () => {}).catch(e => {
+      throw new IamError(e.code === 'InvalidAccessKeyId' ? 'InvalidClientTokenId' : e.code, e.status || 403, e.message);
+    });
+    const action = ACTIONS.hasOwnProperty(p.Action) && p.Version === IAM_VERSION && ACTIONS[p.Action];
+    if (!action) throw new IamError('InvalidAction', 400, `Could not find operation ${p.Action} for version ${p.Version}`);
+    const user = p.UserName || (ctx.state.account || DUMMY_ACCOUNT).displayName;
+    const result = action(p, user);
+    ctx.status = 200;
+    ctx.body = `<${p.Action}Response xmlns="${IAM_XMLNS}">` + (result === null ? '' : `<${p.Action}Result>${result}</${p.Action}Result>`) +
+      `<ResponseMetadata><RequestId>${requestId}</RequestId></ResponseMetadata></${p.Action}Response>`;
+  } catch (e) {
+    if (!(e instanceof IamError)) throw e;
+    ctx.status = e.status;
+    ctx.body = `<ErrorResponse xmlns="${IAM_XMLNS}"><Error><Type>Sender</Type>${xml({ Code: e.code, Message: e.message })}` +
+      `</Error><RequestId>${requestId}</RequestId></ErrorResponse>`;
+  }
+}
+
 function extra(app) {
   const authenticate = authentication();
   return async function (ctx, next) {
     const [, bucket, ...rest] = ctx.path.split('/').map(decodeURIComponent);
     const key = rest.join('/');
+    if (ctx.path === '/' && (ctx.method === 'POST' || 'Action' in ctx.query)) return iamAction(ctx, authenticate);
     if (!bucket) return next();
     const names = Object.keys(ctx.query);
     const table = key ? OBJECT : BUCKET;
