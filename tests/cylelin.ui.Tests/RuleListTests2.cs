@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using static TestUi;
+
+// The other rule lists of ItemListForm (Tools menu, ui/f.cs: OnShowItemPicker, OnShowItemListView, OnShowImageListEditor,
+// OnShowColumnListEditor), kept in rules.xml (RuleStore) and read by an upload's request (RemoteDocumentBase.RemoveHeader):
+// tag rules (x-amz-tagging), encryption rules (SSE headers), object lock rules (lock headers), storage class rules.
+public class RuleListTests2
+{
+    static RuleListTests2() { TestHost.Init(); }
+
+    private static bool Answer<T>(Form form, Action<T> fill) where T : Form
+    {
+        if (!(form is T dialog)) return false;
+        fill(dialog);
+        return true;
+    }
+
+    private static StorageEntry[] Rows(ItemListForm form) => Field<ListView>(form, "mListView").Items.Cast<ListViewItem>().Select(i => (StorageEntry)i.Tag).ToArray();
+
+    // Opens a list, lets the test drive it, saves it with OK and closes it.
+    private static void Edit(ItemListForm list, Action<ItemListForm> drive)
+    {
+        try
+        {
+            list.Show();
+            Pump();
+            drive(list);
+            Click(Field<ToolStripButton>(list, "mButtonOk"));
+        }
+        finally
+        {
+            list.Close();
+            list.Dispose();
+            Pump();
+        }
+    }
+
+    private static T ReadBack<T>(ItemListForm list) where T : StorageEntry
+    {
+        try { return Rows(list).OfType<T>().Single(); }
+        finally { list.Close(); list.Dispose(); Pump(); }
+    }
+
+    [Fact]
+    public void TagEncryptionAndObjectLockRulesAreSavedAndSetOnTheUploadRequest()
+    {
+        string bucket = "rules-tagged";
+        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
+        var create = new ItemSaver(bucket, null, new ViewOptions { ShowHeader = true, ShowFooter = true });
+        Assert.True(WorkerPool.TryExecute(create), create.ErrorSummary);
+        responderErrors.Clear();
+        try
+        {
+            // Tools > tag rules: SettingsDialog6
+            Edit(new ItemPicker(), list =>
+            {
+                Respond(f => Answer<SettingsDialog6>(f, d =>
+                {
+                    Field<AutoCompletePathSelector>(d, "sourcePathBox").Text = bucket;
+                    Field<AutoCompletePathSelector>(d, "targetPathBox").Text = "*.txt";
+                    Field<TextBox>(d, "nameBox").Text = "project";
+                    Field<TextBox>(d, "valueBox").Text = "blue";
+                    Field<CheckBox>(d, "enabledBox").Checked = true;
+                    Pump();
+                    Field<ActionButton>(d, "okButton").PerformClick();
+                }));
+                Click(Field<ToolStripButton>(list, "mButtonAdd"));
+                Assert.Single(Rows(list));
+            });
+            // Tools > encryption rules: ImageChoiceDialog with its SettingsSelector (first panel: keys managed by S3)
+            Edit(new ItemListView(), list =>
+            {
+                Respond(f => Answer<ImageChoiceDialog>(f, d =>
+                {
+                    Field<AutoCompletePathSelector>(d, "_name").Text = bucket;
+                    Field<AutoCompletePathSelector>(d, "_optionalPath").Text = "*";
+                    Field<CheckBox>(d, "_enabledCheckBox").Checked = true;
+                    Pump();
+                    Field<ActionButton>(d, "_okButton").PerformClick();
+                }));
+                Click(Field<ToolStripButton>(list, "mButtonAdd"));
+                Assert.Single(Rows(list));
+            });
+            // Tools > object lock rules: ItemEditForm (its default: the first mode, 30 days), with legal hold
+            Edit(new ImageListEditor(), list =>
+            {
+                Respond(f => Answer<ItemEditForm>(f, d =>
+                {
+                    Field<AutoCompletePathSelector>(d, "bucketBox").Text = bucket;
+                    Field<AutoCompletePathSelector>(d, "keyBox").Text = "*";
+                    Field<CheckBox>(d, "enabledBox").Checked = true;
+                    Field<CheckBox>(d, "legalHoldBox").Checked = true;
+                    Pump();
+                    Field<ActionButton>(d, "okButton").PerformClick();
+                }));
+                Click(Field<ToolStripButton>(list, "mButtonAdd"));
+                Assert.Single(Rows(list));
+            });
+
+            Assert.Equal("blue", ReadBack<EncodedProfileEntry>(new ItemPicker()).Profile.Value);
+            Assert.Equal(0, ReadBack<ConditionBase>(new ItemListView()).KindIndex);
+            SavedState lockRule = ReadBack<SavedState>(new ImageListEditor());
+            Assert.True(lockRule.Enabled);
+            Assert.Equal(30, lockRule.Retries);
+
+            // an upload of a matching file: the request carries what each rule gives; a .log file gets no tag
+            string file = Path.Combine(TestHost.SettingsFolder, "rules2", "doc.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "tagged");
+            var upload = new DownloadTask(bucket, "doc.txt", file) { session = EntryStore.Current };
+            Assert.True(WorkerPool.TryExecute(upload), upload.ErrorSummary);
+            IDictionary<string, string> sent = Sent(upload);
+            Assert.Equal("project=blue", sent["x-amz-tagging"]);
+            Assert.Equal("AES256", sent["x-amz-server-side-encryption"]);
+            Assert.Equal(UnitLookup.Instance[1], sent["x-amz-object-lock-mode"]);
+            Assert.StartsWith(DateTime.UtcNow.AddDays(30).ToString("yyyy-MM-dd"), sent["x-amz-object-lock-retain-until-date"]);
+            Assert.Equal("ON", sent["x-amz-object-lock-legal-hold"]);
+            Assert.Equal("tagged", new System.Net.WebClient().DownloadString(TestHost.S3Endpoint + "/" + bucket + "/doc.txt"));
+
+            var log = new DownloadTask(bucket, "doc.log", file) { session = EntryStore.Current };
+            Call(log, "RemoveHeader", file);
+            Assert.False(Sent(log).ContainsKey("x-amz-tagging"));
+        }
+        finally
+        {
+            foreach (int kind in new[] { 1, 3, 5 }) RuleStore.ReplaceRulesOfKind(new StorageEntry[0], kind);
+        }
+    }
+
+    // The headers a request sends besides the signature (BaseRequest.FormData).
+    private static IDictionary<string, string> Sent(BaseRequest request) => (IDictionary<string, string>)typeof(BaseRequest)
+        .GetProperty("FormData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(request);
+
+    [Fact]
+    public void StorageClassRuleIsEditedThroughItsDialogAndReadBack()
+    {
+        responderErrors.Clear();
+        try
+        {
+            // Tools > storage class rules: ItemEditDialog, to add a rule and then to change its class
+            Edit(new ColumnListEditor(), list =>
+            {
+                Respond(f => Answer<ItemEditDialog>(f, d =>
+                {
+                    Field<AutoCompletePathSelector>(d, "bucketBox").Text = "cold-*";
+                    Field<ChoiceBox>(d, "classBox").SelectedIndex = 0;
+                    Field<CheckBox>(d, "enabledBox").Checked = true;
+                    Pump();
+                    Field<ActionButton>(d, "okButton").PerformClick();
+                }));
+                Click(Field<ToolStripButton>(list, "mButtonAdd"));
+                var view = Field<ListView>(list, "mListView");
+                view.Items[0].Selected = true;
+                Pump();
+                Respond(f => Answer<ItemEditDialog>(f, d =>
+                {
+                    Assert.Equal("cold-*", Field<AutoCompletePathSelector>(d, "bucketBox").Text);
+                    var classes = Field<ChoiceBox>(d, "classBox");
+                    classes.SelectedIndex = classes.Items.Count - 1;
+                    Pump();
+                    Field<ActionButton>(d, "okButton").PerformClick();
+                }));
+                Click(Field<ToolStripButton>(list, "mButtonEdit"));
+            });
+
+            var rule = ReadBack<CategorySetting>(new ColumnListEditor());
+            string[] names = ChannelKindCatalog.Current.AllowedNames;
+            Assert.Equal(names[names.Length - 1], ChannelKindCatalog.Current[rule.Choice]);
+            Assert.True(rule.IsEnabled);
+        }
+        finally
+        {
+            RuleStore.ReplaceRulesOfKind(new StorageEntry[0], 4);
+        }
+    }
+}
