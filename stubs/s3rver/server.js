@@ -2,8 +2,9 @@
 // Stand-in S3 host for runs and tests: the npm package s3rver on 127.0.0.1, plus what the program calls and s3rver
 // does not serve: the bucket and object sub-resources (?lifecycle, ?policy, ?versioning, ...: what is PUT is kept
 // and returned by GET), restore of archived objects, the version listing of a bucket without versioning, the storage
-// class in listings, SigV2's canonical resource of a path-style bucket request ("/bucket/" as sent), and the IAM
-// access key actions (Query API on "/": GET with the parameters in the query, or POST with them in a form body).
+// class in listings, the server-side encryption of objects, SigV2's canonical resource of a path-style bucket request
+// ("/bucket/" as sent), and the IAM access key actions (Query API on "/": GET with the parameters in the query, or
+// POST with them in a form body).
 // Usage: node server.js --port 4568 --directory ./data [--address 127.0.0.1] [--silent]
 const fs = require('fs');
 const path = require('path');
@@ -105,6 +106,34 @@ async function restoreHeader(ctx, store, bucket, key) {
   const days = Number((/<Days>(\d+)<\/Days>/.exec(kept.toString()) || [0, 1])[1]);
   const expiry = new Date(Date.now() + days * 86400000).toUTCString();
   ctx.set('x-amz-restore', `ongoing-request="false", expiry-date="${expiry}"`);
+}
+
+// Server-side encryption of an object, kept in sse.json beside it: what a plain or copy PUT asked for (a PUT without
+// it removes it, as S3 stores the new object unencrypted), answered on PUT, HEAD and GET as S3 does.
+const SSE = ['x-amz-server-side-encryption', 'x-amz-server-side-encryption-aws-kms-key-id'];
+const ALGORITHMS = ['AES256', 'aws:kms'];
+
+function checkEncryption(ctx) {
+  const algorithm = ctx.get(SSE[0]);
+  if (algorithm && !ALGORITHMS.includes(algorithm)) {
+    throw error('InvalidArgument', 400, 'The encryption method specified is not supported');
+  }
+  if (ctx.get(SSE[1]) && algorithm !== 'aws:kms') {
+    throw error('InvalidArgument', 400, 'Server Side Encryption with AWS KMS managed key requires HTTP header ' +
+      'x-amz-server-side-encryption : aws:kms');
+  }
+}
+
+async function keepEncryption(ctx, store, bucket, key) {
+  const file = store.getResourcePath(bucket, key, 'sse.json');
+  const kept = SSE.filter(h => ctx.get(h)).map(h => [h, ctx.get(h)]);
+  if (kept.length) await fs.promises.writeFile(file, JSON.stringify(Object.fromEntries(kept)));
+  else await fs.promises.unlink(file).catch(e => (e.code === 'ENOENT' ? null : Promise.reject(e)));
+}
+
+async function encryptionHeaders(ctx, store, bucket, key) {
+  const kept = await read(store.getResourcePath(bucket, key, 'sse.json'));
+  if (kept) ctx.set(JSON.parse(kept.toString()));
 }
 
 // GET ?versions on a bucket without versioning: every object is its only, "null" version.
@@ -257,6 +286,7 @@ function extra(app) {
     }
     if (!own) {
       if (slash && v2) delete ctx.headers.authorization;   // checked above: s3rver takes it on as an anonymous request
+      if (key && ctx.method === 'PUT' && !names.length) checkEncryption(ctx);
       await next();
       return finish(ctx, app.store, bucket, key);
     }
@@ -270,8 +300,17 @@ function extra(app) {
   };
 }
 
-// After s3rver's answer: the storage class of listed objects, and the restore state of an object.
+// After s3rver's answer: the storage class of listed objects, the restore state and encryption of an object.
 async function finish(ctx, store, bucket, key) {
+  const names = Object.keys(ctx.query);
+  if (key && ctx.method === 'PUT' && !names.length && ctx.status === 200) {
+    await keepEncryption(ctx, store, bucket, key);
+    await encryptionHeaders(ctx, store, bucket, key);
+  }
+  if (key && ['GET', 'HEAD'].includes(ctx.method) && [200, 206].includes(ctx.status) &&
+    names.every(n => n === 'versionId' || n.startsWith('response-'))) {
+    await encryptionHeaders(ctx, store, bucket, key);
+  }
   const list = ctx.body && ctx.body.ListBucketResult;
   if (list && list.Contents) {
     for (const item of list.Contents) {
