@@ -24,7 +24,7 @@ internal abstract class CloudFrontRequest : BaseRequest
     {
         string hash = string.IsNullOrEmpty(bodyHash) ? BaseRequest.DefaultMethod : bodyHash;
         DateTime date = ServerClock.ApplyOffset(DateTime.Now);
-        Uri uri = new Uri(UriScheme + "://" + ApiHost + "/" + ApiVersion + "/" + this.Resource);
+        Uri uri = new Uri(UriScheme + "://" + (this.session is ClientSession ? this.session.GetEndpoint(Service, null) : ApiHost) + "/" + ApiVersion + "/" + this.Resource);
         this.RemoveFormValue(ResourceStrings.GetString(139874));
         this.AddFormValue(ResourceStrings.GetString(139668), ServerClock.ToUtcTimestamp(date));
         this.PutFormValue(ResourceStrings.GetString(139756), CommonExtensions.GetHostAndPort(uri));

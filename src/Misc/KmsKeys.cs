@@ -6,7 +6,7 @@ using System.Net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-/// <summary>Base of the KMS requests: a JSON POST to kms.{region}.amazonaws.com with an X-Amz-Target action, signed for the kms service.</summary>
+/// <summary>Base of the KMS requests: a JSON POST to kms.{region}.amazonaws.com (an S3-compatible account's own endpoint) with an X-Amz-Target action, signed for the kms service.</summary>
 internal abstract class SignedRequestBase : BaseRequest
 {
     private readonly string action;
@@ -28,7 +28,7 @@ internal abstract class SignedRequestBase : BaseRequest
 
     private Uri Endpoint
     {
-        get { return new Uri(UriScheme + "://kms." + this.Region + ".amazonaws.com" + (2 == this.session.Kind ? ".cn" : string.Empty) + "/"); }
+        get { return new Uri(UriScheme + "://" + (this.session is ClientSession ? this.session.GetEndpoint("kms", this.Region) : "kms." + this.Region + ".amazonaws.com" + (2 == this.session.Kind ? ".cn" : string.Empty)) + "/"); }
     }
 
     protected override HttpWebRequest CreateRequest2(string method, string bodyHash = null, int? timeout = null, string prefix = null)

@@ -27,7 +27,7 @@ internal sealed class PostBytesOperation : BaseRequest
 
     private Uri Endpoint
     {
-        get { return new Uri(UriScheme + "://" + Host2 + "/2011-11-11/distribution"); }
+        get { return new Uri(UriScheme + "://" + (this.session is ClientSession ? this.session.GetEndpoint(Service, null) : Host2) + "/2011-11-11/distribution"); }
     }
 
     protected override HttpWebRequest CreateRequest2(string method, string bodyHash = null, int? timeout = null, string prefix = null)

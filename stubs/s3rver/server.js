@@ -269,7 +269,7 @@ function extra(app) {
   return async function (ctx, next) {
     const [, bucket, ...rest] = ctx.path.split('/').map(decodeURIComponent);
     const key = rest.join('/');
-    if (ctx.path === '/' && (ctx.method === 'POST' || 'Action' in ctx.query)) return iamAction(ctx, authenticate);
+    if (ctx.path === '/' && !ctx.get('x-amz-target') && (ctx.method === 'POST' || 'Action' in ctx.query)) return iamAction(ctx, authenticate);
     if (!bucket) return next();
     const names = Object.keys(ctx.query);
     const table = key ? OBJECT : BUCKET;
@@ -328,4 +328,6 @@ const app = new S3rver({
   silent: process.argv.includes('--silent'),
 });
 app.middleware.splice(app.middleware.length - 1, 0, extra(app));
+app.middleware.splice(app.middleware.length - 1, 0, require('./cloudfront')(app, option('directory', './data')));
+app.middleware.splice(app.middleware.length - 1, 0, require('./kms')(app, option('directory', './data')));
 app.run().then(({ address, port }) => console.log(`S3 stand-in on http://${address}:${port}`));

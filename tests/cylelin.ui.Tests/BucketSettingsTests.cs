@@ -304,7 +304,7 @@ public class BucketSettingsTests
         string refusal = null;
 
         // Run Now (MainForm2.ConfirmAndRun -> DialogLauncher): the first page checks the bucket name before going on;
-        // the last page posts to CloudFront, which has no stand-in here, so the wizard is cancelled on page two.
+        // the wizard is cancelled on page two (CloudFrontWizardTests runs it to Finish).
         Drive<PagedSettingsForm>((s, e) => result = DialogLauncher.ShowSettingsDialog(), wizard => WizardSteps(wizard, r => refusal = r));
         Assert.Contains("Bucket name can consist only of lowercase letters", refusal);
         Assert.Equal(DialogResult.Cancel, result);

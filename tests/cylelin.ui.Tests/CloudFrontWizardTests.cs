@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using static TestUi;
+
+// The access-link (CloudFront) wizard run from the main window for a bucket of an S3-compatible account: its Finish
+// creates a distribution on the account's endpoint (the stand-in's CloudFront part), which the window then lists,
+// shows and invalidates objects in.
+public class CloudFrontWizardTests
+{
+    static CloudFrontWizardTests() { TestHost.Init(); }
+
+    private const string Api = "/2011-11-11/distribution";
+
+    // A CloudFront document read from the stand-in with a plain GET.
+    private static XmlElement CloudFront(string path)
+    {
+        using (var response = WebRequest.Create(TestHost.S3Endpoint + Api + path).GetResponse())
+        using (var reader = new StreamReader(response.GetResponseStream()))
+        {
+            var document = new XmlDocument();
+            document.LoadXml(reader.ReadToEnd());
+            return document.DocumentElement;
+        }
+    }
+
+    [Fact]
+    public void WizardCreatesADistributionOfTheBucketThatTheWindowListsShowsAndInvalidates()
+    {
+        const string bucket = "cloudfront-wizard";
+        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
+        var create = new ItemSaver(bucket, null, new ViewOptions { ShowHeader = true, ShowFooter = true });
+        Assert.True(WorkerPool.TryExecute(create), create.ErrorSummary);
+        SessionState.Path = bucket;
+        responderErrors.Clear();
+        var window = new MainForm2(null);
+        try
+        {
+            window.Show();
+            Pump();
+
+            // Create Access Links (ConfirmAndRun): bucket, no logging, a comment and a minimum TTL, Finish; on OK the
+            // window lists the account's distributions
+            DialogResult result = RunWizard(() => Call(window, "ConfirmAndRun"), bucket);
+            Assert.Equal(DialogResult.OK, result);
+            XmlElement summary = CloudFront("").ChildNodes.OfType<XmlElement>()
+                .Single(e => e.Name == "DistributionSummary" && e["S3Origin"]?["DNSName"]?.InnerText == bucket + ".s3.amazonaws.com");
+            string id = summary["Id"].InnerText, domain = summary["DomainName"].InnerText;
+            XmlElement config = CloudFront("/" + id + "/config");
+            Assert.Equal("wizard link", config["Comment"].InnerText);
+            Assert.Equal("true", config["Enabled"].InnerText);
+            Assert.Equal("120", config["CachingBehavior"]["MinTTL"].InnerText);
+            Assert.Null(config["Logging"]);
+            Assert.True(PumpUntil(() => TrackLookup.HasName(bucket)), "the distribution listed by the window");
+            EntryDefinition listed = TrackLookup.FindByName(bucket).Single();
+            Assert.Equal(id, listed.Key);
+            Assert.Equal(domain, listed.Label);
+
+            // Distribution details of the bucket: what the stand-in holds
+            Call(window, "OpenFirstItemInfo");
+            EntryInfoForm info = Application.OpenForms.OfType<EntryInfoForm>().Single();
+            try
+            {
+                var rows = Field<ScaledListView>(info, "listView").Items;
+                Assert.True(PumpUntil(() => rows.Count >= 5), "the distribution's details");
+                var shown = rows.Cast<ListViewItem>().ToDictionary(r => r.Text, r => r.SubItems[1].Text);
+                Assert.Equal(id, shown["Id"]);
+                Assert.Equal(domain, shown["DomainName"]);
+                Assert.Equal("InProgress", shown["Status"]);
+                Assert.Equal("0", shown["InProgressInvalidationBatches"]);
+            }
+            finally
+            {
+                info.Close();
+            }
+
+            // Invalidate the selected object (confirmed): the distribution gets an invalidation of its path
+            Respond(form =>
+            {
+                if (!form.GetType().Name.Contains("MessageBox")) return false;
+                form.DialogResult = DialogResult.Yes;
+                form.Close();
+                return true;
+            });
+            Call(window, "DeleteItems", bucket, new[] { new Cookie("docs/page.html") });
+            Assert.True(responderErrors.Count == 0, string.Join("\n", responderErrors));
+            Assert.True(PumpUntil(() => CloudFront("/" + id + "/invalidation")["InvalidationSummary"] != null), "an invalidation made");
+            string invalidation = CloudFront("/" + id + "/invalidation")["InvalidationSummary"]["Id"].InnerText;
+            XmlElement batch = CloudFront("/" + id + "/invalidation/" + invalidation)["InvalidationBatch"];
+            Assert.Equal(new[] { "/docs/page.html" }, batch.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "Path").Select(e => e.InnerText));
+        }
+        finally
+        {
+            window.Dispose();
+            DetachStaticHandlers(window);
+        }
+    }
+
+    // Runs the wizard the action opens from a timer while the action's modal loop runs; the wizard must close itself
+    // (its last page does once CloudFront answered), else it is closed after 20 s and the test fails.
+    private static DialogResult RunWizard(Action open, string bucket)
+    {
+        PagedSettingsForm wizard = null;
+        IEnumerator<string> steps = null;
+        string failure = null, waiting = "the wizard to open";
+        DateTime end = DateTime.UtcNow.AddSeconds(20);
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            try
+            {
+                if (wizard == null && (wizard = Application.OpenForms.OfType<PagedSettingsForm>().FirstOrDefault(f => f.Visible)) != null)
+                    steps = WizardSteps(wizard, bucket).GetEnumerator();
+                if (steps != null && steps.MoveNext()) waiting = steps.Current;
+                else if (steps != null) waiting = "the wizard to close after Finish";
+                if (DateTime.UtcNow < end) return;
+                failure = "timed out waiting for " + waiting;
+            }
+            catch (Exception error)
+            {
+                failure = error.ToString();
+            }
+            timer.Stop();
+            foreach (Form open2 in Application.OpenForms.Cast<Form>().Where(f => f is PagedSettingsForm || f.GetType().Name.Contains("MessageBox")).ToArray())
+                open2.Close();
+        };
+        timer.Start();
+        try
+        {
+            open();
+        }
+        finally
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+        Assert.True(failure == null, failure);
+        return wizard.DialogResult;
+    }
+
+    private static IEnumerable<string> WizardSteps(PagedSettingsForm wizard, string bucket)
+    {
+        PageBase[] pages = Field<PageBase[]>(wizard, "pages");
+        var next = Field<Button>(wizard, "btnNext");
+        Field<Control>(pages[0], "existingSelector").Text = bucket;
+        while (!next.Enabled) yield return "the Next button";
+        next.PerformClick();
+        Assert.Equal(1, Field<int>(wizard, "current"));
+        Assert.False(Field<CheckBox>(pages[1], "chkOutputCsv").Checked);
+        next.PerformClick();
+        Field<TextBox>(pages[2], "txtAlias").Text = "wizard link";
+        Field<NumericUpDown>(pages[2], "numDuration").Value = 2;
+        Field<ChoiceBox>(pages[2], "cmbDurationUnit").SelectedIndex = 1;
+        Field<Button>(wizard, "btnFinish").PerformClick();
+        Assert.Equal(3, Field<int>(wizard, "current"));
+    }
+}
