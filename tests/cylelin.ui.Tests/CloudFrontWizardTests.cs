@@ -46,7 +46,7 @@ public class CloudFrontWizardTests
 
             // Create Access Links (ConfirmAndRun): bucket, no logging, a comment and a minimum TTL, Finish; on OK the
             // window lists the account's distributions
-            DialogResult result = RunWizard(() => Call(window, "ConfirmAndRun"), bucket);
+            DialogResult result = Drive<PagedSettingsForm>((s, e) => Call(window, "ConfirmAndRun"), wizard => WizardSteps(wizard, bucket)).DialogResult;
             Assert.Equal(DialogResult.OK, result);
             XmlElement summary = CloudFront("").ChildNodes.OfType<XmlElement>()
                 .Single(e => e.Name == "DistributionSummary" && e["S3Origin"]?["DNSName"]?.InnerText == bucket + ".s3.amazonaws.com");
@@ -99,48 +99,6 @@ public class CloudFrontWizardTests
             window.Dispose();
             DetachStaticHandlers(window);
         }
-    }
-
-    // Runs the wizard the action opens from a timer while the action's modal loop runs; the wizard must close itself
-    // (its last page does once CloudFront answered), else it is closed after 20 s and the test fails.
-    private static DialogResult RunWizard(Action open, string bucket)
-    {
-        PagedSettingsForm wizard = null;
-        IEnumerator<string> steps = null;
-        string failure = null, waiting = "the wizard to open";
-        DateTime end = DateTime.UtcNow.AddSeconds(20);
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += (s, e) =>
-        {
-            try
-            {
-                if (wizard == null && (wizard = Application.OpenForms.OfType<PagedSettingsForm>().FirstOrDefault(f => f.Visible)) != null)
-                    steps = WizardSteps(wizard, bucket).GetEnumerator();
-                if (steps != null && steps.MoveNext()) waiting = steps.Current;
-                else if (steps != null) waiting = "the wizard to close after Finish";
-                if (DateTime.UtcNow < end) return;
-                failure = "timed out waiting for " + waiting;
-            }
-            catch (Exception error)
-            {
-                failure = error.ToString();
-            }
-            timer.Stop();
-            foreach (Form open2 in Application.OpenForms.Cast<Form>().Where(f => f is PagedSettingsForm || f.GetType().Name.Contains("MessageBox")).ToArray())
-                open2.Close();
-        };
-        timer.Start();
-        try
-        {
-            open();
-        }
-        finally
-        {
-            timer.Stop();
-            timer.Dispose();
-        }
-        Assert.True(failure == null, failure);
-        return wizard.DialogResult;
     }
 
     private static IEnumerable<string> WizardSteps(PagedSettingsForm wizard, string bucket)

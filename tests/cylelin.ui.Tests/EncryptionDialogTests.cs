@@ -117,53 +117,9 @@ public class EncryptionDialogTests
         }
     }
 
-    // Opens the dialog through the main window's handler (Default Encryption..., ui/f.cs) and runs the script from a
-    // timer while the handler's modal loop runs; each yield names what the script waits for. The dialog must close
-    // itself once the script ends; after 20 s it is closed and the test fails with the awaited step.
+    // The dialog as the main window's "Default Encryption..." handler opens it, driven by the script (TestUi.Drive).
     private static void Drive(Func<ProgressDialog, IEnumerable<string>> script)
     {
-        Type cache = typeof(MainForm2).GetNestedType("PredicateCache", System.Reflection.BindingFlags.NonPublic);
-        object instance = cache.GetField("Instance").GetValue(null);
-        var handler = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), instance, "OnShowProgressDialogAlt");
-        ProgressDialog form = null;
-        IEnumerator<string> steps = null;
-        string failure = null, waiting = "the dialog to open";
-        bool ended = false;
-        DateTime end = DateTime.UtcNow.AddSeconds(20);
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += (s, e) =>
-        {
-            try
-            {
-                if (form == null && (form = Application.OpenForms.OfType<ProgressDialog>().FirstOrDefault(f => f.Visible)) != null)
-                    steps = script(form).GetEnumerator();
-                if (steps != null && !ended)
-                {
-                    if (steps.MoveNext()) waiting = steps.Current;
-                    else { ended = true; waiting = "the dialog to close"; }
-                }
-                if (DateTime.UtcNow < end) return;
-                failure = "timed out waiting for " + waiting;
-            }
-            catch (Exception error)
-            {
-                failure = error.ToString();
-            }
-            timer.Stop();
-            foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f is ProgressDialog || f.GetType().Name.Contains("MessageBox")).ToArray())
-                open.Close();
-        };
-        timer.Start();
-        try
-        {
-            handler(null, EventArgs.Empty);
-        }
-        finally
-        {
-            timer.Stop();
-            timer.Dispose();
-        }
-        Assert.True(failure == null, failure + (form == null ? "" : "\nstatus: " + Field<ToolStripStatusLabel>(form, "statusLabel").Text));
-        Assert.True(ended, "the dialog closed before its script ended, waiting for " + waiting);
+        Drive<ProgressDialog>(Handler("OnShowProgressDialogAlt"), script);
     }
 }

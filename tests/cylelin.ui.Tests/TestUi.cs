@@ -133,4 +133,64 @@ internal static class TestUi
             }
         }
     }
+
+    // A menu handler of the main window (MainForm2.PredicateCache, ui/f.cs).
+    public static EventHandler Handler(string name)
+    {
+        Type cache = typeof(MainForm2).GetNestedType("PredicateCache", System.Reflection.BindingFlags.NonPublic);
+        object instance = cache.GetField("Instance").GetValue(null);
+        return (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), instance, name);
+    }
+
+    // Opens a dialog through the main window's handler and runs the script on it from a timer while the handler's
+    // modal loop (or the test's pump, for a modeless form) runs; each yield names what the script waits for. The
+    // dialog must close itself once the script ends; after 20 s it is closed and the test fails with the awaited step.
+    public static T Drive<T>(EventHandler handler, Func<T, IEnumerable<string>> script) where T : Form
+    {
+        T form = null;
+        IEnumerator<string> steps = null;
+        string failure = null, waiting = "the dialog to open";
+        bool ended = false;
+        DateTime end = DateTime.UtcNow.AddSeconds(20);
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            try
+            {
+                if (form == null)
+                {
+                    form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (form != null) steps = script(form).GetEnumerator();
+                }
+                if (steps != null && !ended)
+                {
+                    if (steps.MoveNext()) waiting = steps.Current;
+                    else { ended = true; waiting = "the dialog to close"; }
+                }
+                if (DateTime.UtcNow < end) return;
+                failure = "timed out waiting for " + waiting;
+            }
+            catch (Exception error)
+            {
+                failure = error.ToString();
+            }
+            timer.Stop();
+            foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f is T || f.GetType().Name.Contains("MessageBox")).ToArray())
+                open.Close();
+        };
+        timer.Start();
+        try
+        {
+            handler(null, EventArgs.Empty);
+            PumpUntil(() => failure != null || (form != null && (form.IsDisposed || !form.Visible)), 25);
+        }
+        finally
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+        Assert.True(failure == null, failure);
+        Assert.True(ended, "the dialog closed before its script ended, waiting for " + waiting);
+        return form;
+    }
 }
