@@ -56,7 +56,7 @@ public class CloudFrontWizardTests
             Assert.Equal("true", config["Enabled"].InnerText);
             Assert.Equal("120", config["CachingBehavior"]["MinTTL"].InnerText);
             Assert.Null(config["Logging"]);
-            Assert.True(PumpUntil(() => TrackLookup.HasName(bucket)), "the distribution listed by the window");
+            Assert.True(PumpUntil(() => TrackLookup.HasName(bucket), 30), "the distribution listed by the window");
             EntryDefinition listed = TrackLookup.FindByName(bucket).Single();
             Assert.Equal(id, listed.Key);
             Assert.Equal(domain, listed.Label);
@@ -67,7 +67,7 @@ public class CloudFrontWizardTests
             try
             {
                 var rows = Field<ScaledListView>(info, "listView").Items;
-                Assert.True(PumpUntil(() => rows.Count >= 5), "the distribution's details");
+                Assert.True(PumpUntil(() => rows.Count >= 5, 30), "the distribution's details");
                 var shown = rows.Cast<ListViewItem>().ToDictionary(r => r.Text, r => r.SubItems[1].Text);
                 Assert.Equal(id, shown["Id"]);
                 Assert.Equal(domain, shown["DomainName"]);
