@@ -61,7 +61,10 @@ public class CloudFrontWizardTests
             Assert.Equal(id, listed.Key);
             Assert.Equal(domain, listed.Label);
 
-            // Distribution details of the bucket: what the stand-in holds
+            // Distribution details of the bucket shown: what the stand-in holds (the window opens at the account's last
+            // folder, which another test may have left elsewhere; a details window left open would be brought forward)
+            SessionState.Path = bucket;
+            foreach (EntryInfoForm stale in Application.OpenForms.OfType<EntryInfoForm>().ToArray()) stale.Close();
             Call(window, "OpenFirstItemInfo");
             EntryInfoForm info = Application.OpenForms.OfType<EntryInfoForm>().Single();
             try
