@@ -193,4 +193,56 @@ internal static class TestUi
         Assert.True(ended, "the dialog closed before its script ended, waiting for " + waiting);
         return form;
     }
+
+    // The main window with the bucket picked in the tree and the folder opened from the list (Enter on its row).
+    public static MainForm2 OpenFolder(string bucket, string folder)
+    {
+        responderErrors.Clear();
+        var window = new MainForm2(null);
+        try
+        {
+            window.Show();
+            var tree = Descendants(window).OfType<IconTreeView>().Single();
+            Assert.True(PumpUntil(() => Nodes(tree.Nodes).Any(n => n.Text == bucket)), "bucket in the tree");
+            TreeNode node = Nodes(tree.Nodes).First(n => n.Text == bucket);
+            if (tree.SelectedNode != node)
+                tree.SelectedNode = node;
+            Assert.True(PumpUntil(() => ListedNames(window).Contains(folder)), "listed: " + string.Join(", ", ListedNames(window)));
+            Select(window, folder);
+            Field<DocumentService>(window, "documentService").RefreshAll();
+            Assert.True(PumpUntil(() => ListedNames(window).Length > 0 && ListedNames(window).All(n => n.StartsWith(folder) && n != folder)),
+                "listed: " + string.Join(", ", ListedNames(window)));
+            return window;
+        }
+        catch
+        {
+            Close(window);
+            throw;
+        }
+    }
+
+    public static ListView List(MainForm2 window)
+    {
+        return Field<ScaledListView>(Field<DocumentService>(window, "documentService"), "listView");
+    }
+
+    public static string[] ListedNames(MainForm2 window)
+    {
+        Pump();
+        return List(window).Items.Cast<ListViewItem>().Select(row => ((Cookie)row.Tag).Name).ToArray();
+    }
+
+    public static void Select(MainForm2 window, params string[] keys)
+    {
+        foreach (ListViewItem row in List(window).Items)
+            row.Selected = keys.Contains(((Cookie)row.Tag).Name);
+        Pump();
+        Assert.Equal(keys.OrderBy(k => k), SessionState.Items.Select(i => i.Name).OrderBy(k => k));
+    }
+
+    public static void Close(MainForm2 window)
+    {
+        window.Dispose();
+        DetachStaticHandlers(window);
+    }
 }
