@@ -3,7 +3,7 @@
 // 2011-11-11, the one the program uses), answered on the account's own endpoint as an S3-compatible account sends them.
 // Kept in cloudfront.json of the data directory: [{ Id, Status, DomainName, LastModifiedTime, ETag, Config,
 // Invalidations: [{ Id, Status, CreateTime, Batch }] }]. A new distribution or invalidation stays InProgress.
-// Usage (server.js): app.middleware.splice(..., require('./cloudfront')(app, directory));
+// Usage (server.js): app.middleware.splice(..., require('./cloudfront')(app, directory, readBody));
 const fs = require('fs');
 const path = require('path');
 const crypto = require('crypto');
@@ -19,14 +19,6 @@ class CloudFrontError extends Error {
   }
 }
 const noSuchDistribution = () => new CloudFrontError('NoSuchDistribution', 404, 'The specified distribution does not exist.');
-
-const readBody = ctx =>
-  new Promise((resolve, reject) => {
-    const chunks = [];
-    ctx.req.on('data', chunk => chunks.push(chunk));
-    ctx.req.on('end', () => resolve(Buffer.concat(chunks).toString()));
-    ctx.req.on('error', reject);
-  });
 
 // The first element named so in an XML text: its inner text, or undefined; all of them with `all`.
 const element = (text, name) => (new RegExp(`<${name}(?:\\s[^>]*)?>([\\s\\S]*?)</${name}>`).exec(text) || [])[1];
@@ -72,7 +64,7 @@ function page(items, query, list, item) {
     `<MaxItems>${max}</MaxItems><IsTruncated>${more}</IsTruncated>${shown.map(item).join('')}</${list}>`;
 }
 
-module.exports = (app, directory) => {
+module.exports = (app, directory, readBody) => {
   const authenticate = authentication();
   const file = path.join(directory, 'cloudfront.json');
   const load = () => (fs.existsSync(file) ? JSON.parse(fs.readFileSync(file, 'utf8')) : []);
@@ -84,7 +76,7 @@ module.exports = (app, directory) => {
     const all = load();
     const host = `${ctx.protocol}://${ctx.host}/${VERSION}`;
     if (!id && ctx.method === 'POST') {
-      const body = await readBody(ctx);
+      const body = (await readBody(ctx)).toString();
       checkConfig(body, 'DistributionConfig');
       if (all.some(d => element(d.Config, 'CallerReference') === element(body, 'CallerReference'))) {
         throw new CloudFrontError('DistributionAlreadyExists', 409,
@@ -105,7 +97,7 @@ module.exports = (app, directory) => {
       const match = ctx.get('if-match');
       if (!match) throw new CloudFrontError('InvalidIfMatchVersion', 400, 'The If-Match version is missing or not valid for the resource.');
       if (match !== d.ETag) throw new CloudFrontError('PreconditionFailed', 412, 'The precondition given in one or more of the request-header fields evaluated to false.');
-      const body = await readBody(ctx);
+      const body = (await readBody(ctx)).toString();
       checkConfig(body, 'DistributionConfig');
       if (element(body, 'CallerReference') !== element(d.Config, 'CallerReference')) {
         throw new CloudFrontError('IllegalUpdate', 400, 'Origin and CallerReference cannot be updated.');
@@ -115,7 +107,7 @@ module.exports = (app, directory) => {
       return [200, distribution(d), { ETag: d.ETag }];
     }
     if (sub === 'invalidation' && !subId && ctx.method === 'POST') {
-      const body = await readBody(ctx);
+      const body = (await readBody(ctx)).toString();
       checkConfig(body, 'InvalidationBatch');
       if (!elements(body, 'Path').length) throw new CloudFrontError('InvalidArgument', 400, 'An invalidation batch needs at least one Path.');
       const made = { Id: newId('I'), Status: 'InProgress', CreateTime: now(), Batch: body };

@@ -20,15 +20,7 @@ class KmsError extends Error {
   }
 }
 
-const readBody = ctx =>
-  new Promise((resolve, reject) => {
-    const chunks = [];
-    ctx.req.on('data', chunk => chunks.push(chunk));
-    ctx.req.on('end', () => resolve(Buffer.concat(chunks)));
-    ctx.req.on('error', reject);
-  });
-
-module.exports = (app, directory) => {
+module.exports = (app, directory, readBody) => {
   const file = path.join(directory, 'kms.json');
   const load = () => (fs.existsSync(file) ? JSON.parse(fs.readFileSync(file, 'utf8')) : []);
   const save = keys => fs.writeFileSync(file, JSON.stringify(keys, null, 1));

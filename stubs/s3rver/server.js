@@ -328,6 +328,6 @@ const app = new S3rver({
   silent: process.argv.includes('--silent'),
 });
 app.middleware.splice(app.middleware.length - 1, 0, extra(app));
-app.middleware.splice(app.middleware.length - 1, 0, require('./cloudfront')(app, option('directory', './data')));
-app.middleware.splice(app.middleware.length - 1, 0, require('./kms')(app, option('directory', './data')));
+app.middleware.splice(app.middleware.length - 1, 0, require('./cloudfront')(app, option('directory', './data'), readBody));
+app.middleware.splice(app.middleware.length - 1, 0, require('./kms')(app, option('directory', './data'), readBody));
 app.run().then(({ address, port }) => console.log(`S3 stand-in on http://${address}:${port}`));
