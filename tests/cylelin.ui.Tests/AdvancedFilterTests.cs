@@ -131,7 +131,7 @@ public class AdvancedFilterTests
             // and the sync copies only that
             var sync = new PendingOperation(Get<TreeNode2>(page, "leftRoot"), Get<TreeNode2>(page, "rightRoot"), entry, entry.StatusIndex) { session = entry.GetLocation() };
             Assert.True(WorkerPool.TryExecute(sync), sync.ErrorSummary);
-            Assert.Equal(new[] { "dir/keep.txt" }, Keys("filtered"));
+            Assert.Equal(new[] { "dir/keep.txt" }, TestHost.Keys("filtered"));
         }
     }
 
@@ -231,15 +231,5 @@ public class AdvancedFilterTests
         Assert.Equal(new[] { "a.log", "b.txt" }, LeftOut(new EditorState { Mode = 1, Filters = txtOrBig }));
         Assert.Empty(LeftOut(new EditorState { Enabled = false, Filters = new[] { new FilterState(4, 2, "*") } }));
         Assert.Equal(new[] { "a.log", "logs" }, LeftOut(One(3, 2, "1"), One(4, 2, "a.*")));
-    }
-
-    // The keys of a bucket, from s3rver's own listing.
-    private static string[] Keys(string bucket)
-    {
-        using (var response = WebRequest.Create(TestHost.S3Endpoint + "/" + bucket).GetResponse())
-        {
-            var xml = System.Xml.Linq.XDocument.Load(response.GetResponseStream());
-            return xml.Descendants().Where(e => e.Name.LocalName == "Key").Select(e => e.Value).OrderBy(k => k, StringComparer.Ordinal).ToArray();
-        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -63,5 +64,15 @@ internal static class TestHost
         byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
         using (Stream stream = request.GetRequestStream()) stream.Write(bytes, 0, bytes.Length);
         request.GetResponse().Close();
+    }
+
+    // The keys of a bucket, from s3rver's own listing.
+    public static string[] Keys(string bucket)
+    {
+        using (var response = WebRequest.Create(S3Endpoint + "/" + bucket).GetResponse())
+        {
+            var xml = System.Xml.Linq.XDocument.Load(response.GetResponseStream());
+            return xml.Descendants().Where(e => e.Name.LocalName == "Key").Select(e => e.Value).OrderBy(k => k, StringComparer.Ordinal).ToArray();
+        }
     }
 }
