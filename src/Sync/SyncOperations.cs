@@ -415,7 +415,7 @@ internal sealed class PendingOperation : SourceOperation
     {
         int done = 0;
         List<string> failures = new List<string>();
-        RefCounter counter = new RefCounter();
+        RefCounter counter = new DelegatingResolver();
         foreach (BaseRequest request in requests)
         {
             if (owner.IsTerminal)
