@@ -113,4 +113,25 @@ public class SyncTabTests
             Assert.Empty(Compare(page, entry));
         }
     }
+
+    [Fact]
+    public void SyncFromABucketToAnotherMakesTheTargetFolderEqualAndLeavesTheSource()
+    {
+        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
+        PutSource("sync-from");
+        TestUi.Put("/sync-to");
+        TestHost.PutObject("sync-to", "copy/same.txt", "same");
+        TestHost.PutObject("sync-to", "copy/changed.txt", "old");
+        TestHost.PutObject("sync-to", "copy/extra.txt", "only here");
+
+        var entry = new ServerEntry { Endpoint = "s3rver", Primary = "s3:sync-from/dir/", Secondary = "s3:sync-to/copy/", Options = new FormOptions { TargetEnabled = true } };
+        using (var page = new BrowserTabPage(entry))
+        {
+            Assert.Equal(new[] { "~changed.txt", "+new.txt", "+sub", "-extra.txt" }, Compare(page, entry));
+            Synchronize(page, entry);
+            Assert.Equal(Synced.Select(s => "copy/" + s), Objects("sync-to"));
+            Assert.Equal(Synced.Select(s => "dir/" + s), Objects("sync-from"));
+            Assert.Empty(Compare(page, entry));
+        }
+    }
 }

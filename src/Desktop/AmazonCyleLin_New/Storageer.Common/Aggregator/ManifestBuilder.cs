@@ -98,11 +98,11 @@ internal static class ManifestBuilder
 	{
 		NameValueEntry source = new NameValueEntry(node.FullPath);
 		string targetPath = UrlHelper.EnsureTrailingSlash(target.FullPath) + (string.IsNullOrEmpty(basePath) ? node.FullPath : node.FullPath.Remove(0, basePath.Length + 1));
+		NameValueEntry destination = new NameValueEntry(targetPath);
 		if (node.IsFolder)
 		{
-			return new StepExecutor(source.Key, targetPath);
+			return new StepExecutor(destination.Key, destination.RawValue);
 		}
-		NameValueEntry destination = new NameValueEntry(targetPath);
 		return new PlainTransferJob(source.Key, new Cookie(source.RawValue), destination.Key, destination.RawValue);
 	}
 
