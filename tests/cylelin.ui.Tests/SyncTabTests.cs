@@ -3,135 +3,129 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Xunit;
+using static TestUi;
 
-// The compare/sync tab: a local folder against an S3 folder, compared, synced local -> S3, compared again.
+// The compare/sync tab (Tools menu), in each direction it offers: the two paths typed in the tab's fields, Compare,
+// Synchronize, then both sides equal on disk and on s3rver, nothing written elsewhere, and a new Compare finds nothing.
 public class SyncTabTests
 {
     static SyncTabTests() { TestHost.Init(); }
 
-    private static object Field(object page, string name)
+    // The source folder: a file only there, a changed one, an equal one, a folder with a file; the target folder
+    // (written after the source, so that its equal file is not older) holds a file only there.
+    private static readonly string[] Source = { "changed.txt=changed in the source", "new.txt=only in the source", "same.txt=same", "sub/=", "sub/inner.txt=inner" };
+    private static readonly string[] Target = { "changed.txt=old", "extra.txt=only in the target", "same.txt=same" };
+
+    [Fact]
+    public void SyncFromALocalFolderToABucketMakesBothSidesEqual()
     {
-        return typeof(BrowserTabPage).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+        Synchronize(Path.Combine(TestHost.SettingsFolder, "sync-up"), "s3:sync-up/copy/");
     }
 
-    // What the Compare button runs (Start2 and its completion handlers), one step after the other.
-    private static List<string> Compare(BrowserTabPage page, ServerEntry entry)
+    [Fact]
+    public void SyncFromABucketToALocalFolderMakesBothSidesEqual()
     {
-        Assert.True((bool)typeof(BrowserTabPage).GetMethod("ValidateAndLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, null));
-        var first = (BaseRequest)Field(page, "firstTask");
-        var second = (BaseRequest)Field(page, "secondTask");
-        Assert.True(WorkerPool.TryExecute(first), first.ErrorSummary);
-        Assert.True(WorkerPool.TryExecute(second), second.ErrorSummary);
-        var found = new List<string>();
-        var init = new InitOperation((TreeNode2)Field(page, "leftRoot"), (TreeNode2)Field(page, "rightRoot"), entry.Options)
+        Synchronize("s3:sync-down/dir/", Path.Combine(TestHost.SettingsFolder, "sync-down"));
+    }
+
+    [Fact]
+    public void SyncFromABucketToAnotherMakesBothSidesEqual()
+    {
+        Synchronize("s3:sync-from/dir/", "s3:sync-to/copy/");
+    }
+
+    // Tools > the compare/sync window; in its tab: the paths typed, Options > delete what is only in the target, Compare,
+    // the differences shown, Synchronize; then both sides read back and Compare again.
+    private static void Synchronize(string source, string target)
+    {
+        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
+        Write(source, Source);
+        Write(target, Target);
+        responderErrors.Clear();
+        Handler("OnShowTabbedBrowser")(null, EventArgs.Empty);
+        TabbedBrowserForm form = Application.OpenForms.OfType<TabbedBrowserForm>().Single();
+        try
         {
-            session = entry.GetLocation(),
-            kl = (s, e) => found.Add("+" + e.a.Key), km = (s, e) => found.Add("~" + e.a.Key), kn = (s, e) => found.Add("-" + e.a.Key)
-        };
-        Assert.True(WorkerPool.TryExecute(init), init.ErrorSummary);
-        return found;
+            var page = (BrowserTabPage)Field<TabControl>(form, "tabSessions").SelectedTab;
+            Field<PathPickerControl>(page, "leftBox").Text = source;
+            Field<PathPickerControl>(page, "rightBox").Text = target;
+            Respond(f =>
+            {
+                if (!(f is OptionsForm3)) return false;
+                Field<CheckBox>(f, "chkEnableOpenedAccounts").Checked = true;
+                Field<Button>(f, "btnOk").PerformClick();
+                return true;
+            });
+            Click(Field<ToolStripItem>(page, "exportMenu"));
+
+            Assert.Equal(new[] { "+sub", "+new.txt", "~changed.txt", "-extra.txt" }, Compare(form, page));
+            Click(Field<ToolStripItem>(page, "backButton"));
+            Assert.True(PumpUntil(() => Groups(page).All(g => !g.Text.Contains("(")), 30), "the groups still show: " + string.Join(", ", Groups(page).Select(g => g.Text)));
+
+            Assert.Equal(Source, Read(target));
+            Assert.Equal(Source, Read(source));
+            Assert.Empty(Compare(form, page));
+        }
+        finally
+        {
+            form.Dispose();
+        }
     }
 
-    // The Synchronize button, past its confirmation (StartPendingRequest), in the direction of the tab's two sides.
-    private static void Synchronize(BrowserTabPage page, ServerEntry entry)
+    // The tab's group buttons: only in the source, changed, only in the target.
+    private static ToolStripItem[] Groups(BrowserTabPage page)
     {
-        var sync = new PendingOperation((TreeNode2)Field(page, "leftRoot"), (TreeNode2)Field(page, "rightRoot"), entry, entry.StatusIndex) { session = entry.GetLocation() };
-        Assert.True(WorkerPool.TryExecute(sync), sync.ErrorSummary);
+        return new[] { "allFilterButton", "copyButton", "moveButton" }.Select(name => Field<ToolStripItem>(page, name)).ToArray();
     }
 
-    // What a bucket folder holds after the sync: a file only in the source, a changed one, an equal one, a folder with a file.
-    private static readonly string[] Synced = { "changed.txt=changed in the bucket", "new.txt=only in the bucket", "same.txt=same", "sub/=", "sub/inner.txt=inner" };
-
-    // The source folder dir/ of a new bucket holding Synced; then the target (written after it: its equal file is not older).
-    private static void PutSource(string bucket)
+    // Compare, until the status bar tells the differences found; then the rows each group button shows in the grid.
+    private static List<string> Compare(TabbedBrowserForm form, BrowserTabPage page)
     {
-        TestUi.Put("/" + bucket);
-        foreach (string item in Synced)
-            TestHost.PutObject(bucket, "dir/" + item.Split('=')[0], item.Split('=')[1]);
+        Click(Field<ToolStripItem>(page, "openButton"));
+        Assert.True(PumpUntil(() => Regex.IsMatch(Field<ToolStripItem>(form, "lblStatus").Text, "^Comparing folders: .*: [0-9]+$")
+            && Field<ToolStripItem>(page, "openButton").Enabled, 30), Field<ToolStripItem>(form, "lblStatus").Text);
+        var shown = new List<string>();
+        for (int i = 0; i < 3; i++)
+        {
+            Click(Groups(page)[i]);
+            shown.AddRange(Field<GridView>(page, "fileList").Nodes.Cast<RowItem>().Select(row => "+~-"[i] + row.Item.Name));
+        }
+        return shown;
     }
 
-    // Every key of a bucket with its content.
-    private static string[] Objects(string bucket)
+    // Puts name=content items (a name ending in / is a folder) into a local folder or a bucket folder (s3:bucket/folder/).
+    private static void Write(string side, string[] items)
     {
+        string[] bucket = side.StartsWith("s3:") ? side.Substring(3).Split(new[] { '/' }, 2) : null;
+        if (bucket != null)
+            Put("/" + bucket[0]);
+        foreach (string[] item in items.Select(i => i.Split('=')))
+        {
+            if (bucket != null)
+                TestHost.PutObject(bucket[0], bucket[1] + item[0], item[1]);
+            else if (item[0].EndsWith("/"))
+                Directory.CreateDirectory(Path.Combine(side, item[0]));
+            else
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(side, item[0])));
+                File.WriteAllText(Path.Combine(side, item[0]), item[1]);
+            }
+        }
+    }
+
+    // What a side holds as name=content, sorted; of a bucket every key, those outside the folder with a leading /.
+    private static string[] Read(string side)
+    {
+        if (!side.StartsWith("s3:"))
+            return Directory.GetFileSystemEntries(side, "*", SearchOption.AllDirectories)
+                .Select(p => p.Substring(side.Length + 1).Replace('\\', '/') + (Directory.Exists(p) ? "/=" : "=" + File.ReadAllText(p)))
+                .OrderBy(p => p, StringComparer.Ordinal).ToArray();
+        string[] bucket = side.Substring(3).Split(new[] { '/' }, 2);
         var client = new WebClient();
-        return TestHost.Keys(bucket).Select(k => k + "=" + client.DownloadString(TestHost.S3Endpoint + "/" + bucket + "/" + k)).ToArray();
-    }
-
-    // Every file and folder below a local folder with its content.
-    private static string[] Files(string folder)
-    {
-        return Directory.GetFileSystemEntries(folder, "*", SearchOption.AllDirectories)
-            .Select(p => p.Substring(folder.Length + 1).Replace('\\', '/') + (Directory.Exists(p) ? "/=" : "=" + File.ReadAllText(p)))
-            .OrderBy(p => p, StringComparer.Ordinal).ToArray();
-    }
-
-    [Fact]
-    public void CompareFindsTheMissingFileAndSyncMakesBothSidesEqual()
-    {
-        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
-        Assert.True(WorkerPool.TryExecute(new ItemSaver("synced", null, new ViewOptions { ShowHeader = true, ShowFooter = true })));
-        string local = Path.Combine(TestHost.SettingsFolder, "sync-local");
-        Directory.CreateDirectory(local);
-        File.WriteAllText(Path.Combine(local, "same.txt"), "same");
-        File.WriteAllText(Path.Combine(local, "new.txt"), "only here");
-        TestHost.PutObject("synced", "dir/same.txt", "same");
-
-        var entry = new ServerEntry { Endpoint = "s3rver", Primary = local, Secondary = "s3:synced/dir/" };
-        using (var page = new BrowserTabPage(entry))
-        {
-            Assert.Equal(new[] { "+new.txt" }, Compare(page, entry));
-
-            Synchronize(page, entry);
-            using (var response = WebRequest.Create(TestHost.S3Endpoint + "/synced/dir/new.txt").GetResponse())
-            using (var reader = new StreamReader(response.GetResponseStream()))
-                Assert.Equal("only here", reader.ReadToEnd());
-
-            Assert.Empty(Compare(page, entry));
-        }
-    }
-
-    [Fact]
-    public void SyncFromABucketToALocalFolderMakesTheFolderEqualAndLeavesTheBucket()
-    {
-        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
-        PutSource("sync-down");
-        string local = Path.Combine(TestHost.SettingsFolder, "sync-down");
-        Directory.CreateDirectory(local);
-        File.WriteAllText(Path.Combine(local, "same.txt"), "same");
-        File.WriteAllText(Path.Combine(local, "changed.txt"), "old");
-        File.WriteAllText(Path.Combine(local, "extra.txt"), "only here");
-
-        var entry = new ServerEntry { Endpoint = "s3rver", Primary = "s3:sync-down/dir/", Secondary = local, Options = new FormOptions { TargetEnabled = true } };
-        using (var page = new BrowserTabPage(entry))
-        {
-            Assert.Equal(new[] { "~changed.txt", "+new.txt", "+sub", "-extra.txt" }, Compare(page, entry));
-            Synchronize(page, entry);
-            Assert.Equal(Synced, Files(local));
-            Assert.Equal(Synced.Select(s => "dir/" + s), Objects("sync-down"));
-            Assert.Empty(Compare(page, entry));
-        }
-    }
-
-    [Fact]
-    public void SyncFromABucketToAnotherMakesTheTargetFolderEqualAndLeavesTheSource()
-    {
-        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
-        PutSource("sync-from");
-        TestUi.Put("/sync-to");
-        TestHost.PutObject("sync-to", "copy/same.txt", "same");
-        TestHost.PutObject("sync-to", "copy/changed.txt", "old");
-        TestHost.PutObject("sync-to", "copy/extra.txt", "only here");
-
-        var entry = new ServerEntry { Endpoint = "s3rver", Primary = "s3:sync-from/dir/", Secondary = "s3:sync-to/copy/", Options = new FormOptions { TargetEnabled = true } };
-        using (var page = new BrowserTabPage(entry))
-        {
-            Assert.Equal(new[] { "~changed.txt", "+new.txt", "+sub", "-extra.txt" }, Compare(page, entry));
-            Synchronize(page, entry);
-            Assert.Equal(Synced.Select(s => "copy/" + s), Objects("sync-to"));
-            Assert.Equal(Synced.Select(s => "dir/" + s), Objects("sync-from"));
-            Assert.Empty(Compare(page, entry));
-        }
+        return TestHost.Keys(bucket[0]).Select(k => (k.StartsWith(bucket[1]) ? k.Substring(bucket[1].Length) : "/" + k)
+            + "=" + client.DownloadString(TestHost.S3Endpoint + "/" + bucket[0] + "/" + k)).ToArray();
     }
 }
