@@ -190,7 +190,7 @@ internal class BucketConfigForm : StatusDialog
         this.deleteButton.Name = "deleteButton";
         this.deleteButton.Size = new Size(84, 30);
         this.deleteButton.TabIndex = 3;
-        this.deleteButton.Text = ResourceStrings.GetString(91455);
+        this.deleteButton.Text = ResourceStrings.GetString(74272);
         this.cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         this.cancelButton.DialogResult = DialogResult.Cancel;
         this.cancelButton.Location = new Point(510, 388);

@@ -281,7 +281,7 @@ internal sealed class EntryInfoForm : MainForm6
         this.listView.ColumnHeaders = new ColumnHeader[]
         {
             new ColumnHeader { Text = ResourceStrings.GetString(41558), Width = 200 },
-            new ColumnHeader { Text = ResourceStrings.GetString(139898), Width = 260 }
+            new ColumnHeader { Text = ResourceStrings.GetString(77716), Width = 260 }
         };
         this.AutoScaleDimensions = new SizeF(96F, 96F);
         this.AutoScaleMode = AutoScaleMode.Dpi;

@@ -111,7 +111,7 @@ internal sealed class FilterDialog : MainForm6
         this.rawButton.Name = "rawButton";
         this.rawButton.Size = new Size(152, 30);
         this.rawButton.TabIndex = 3;
-        this.rawButton.Text = ResourceStrings.GetString(130869).TrimEnd('.');
+        this.rawButton.Text = "Download &Without Decrypting";
         this.skipButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         this.skipButton.DialogResult = DialogResult.Cancel;
         this.skipButton.Location = new Point(360, 140);

@@ -117,7 +117,7 @@ internal sealed partial class MainForm2 : MainForm6
         this.MainMenuStrip.Dock = DockStyle.Top;
         this.Controls.Add(this.MainMenuStrip);
 
-        this.Text = MainForm2.WindowTitle;
+        this.Text = Messages.ProductName;
         this.mainSplitter.Panel2.ResumeLayout(false);
         this.bottomBar.Panel2.ResumeLayout(false);
         this.bottomBar.Panel1.ResumeLayout(false);

@@ -19,7 +19,7 @@ internal sealed partial class MainForm2 : MainForm6
 
     private void UpdateTitle(NameValueEntry folder)
     {
-        string title = MainForm2.BuildTitle(AppState.IsLicensed);
+        string title = Messages.ProductName + (AppState.IsLicensed ? " Pro" : null);
         if (EntryStore.HasCurrent)
         {
             title = title + " - " + EntryStore.Current.Label;

@@ -31,7 +31,7 @@ internal abstract class PropertyListTab : ToolStripTabPage
             ColumnHeaders = new ColumnHeader[]
             {
                 new ColumnHeader { Text = ResourceStrings.GetString(41558), Width = 220 },
-                new ColumnHeader { Text = ResourceStrings.GetString(139898), Width = 420 }
+                new ColumnHeader { Text = ResourceStrings.GetString(77716), Width = 420 }
             }
         };
         this.Controls.Add(this.listView);
