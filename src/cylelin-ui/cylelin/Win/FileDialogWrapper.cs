@@ -11,7 +11,7 @@ public class FileDialogWrapper
 
     public string[]      FileNames
     {
-        get { return _ofd.FileNames; }
+        get { return _folder ?? _ofd.FileNames; }
     }
 
     public bool          Multiselect
@@ -21,6 +21,7 @@ public class FileDialogWrapper
     }
 
     private readonly System.Windows.Forms.OpenFileDialog _ofd = new System.Windows.Forms.OpenFileDialog();
+    private string[]     _folder;
 
     public FileDialogWrapper()
     {
@@ -37,7 +38,13 @@ public class FileDialogWrapper
         object[] adviseArgs = null;
         DialogInvoker invoker = new DialogInvoker(ResourceStrings.GetString(57265));
 
-        dialogType = invoker.a(ResourceStrings.GetString(50656));
+        try { dialogType = invoker.a(ResourceStrings.GetString(50656)); }
+        catch (MissingMemberException)
+        {
+            FolderBrowserDialog folderDialog = new FolderBrowserDialog { SelectedPath = _ofd.InitialDirectory };
+            _folder = folderDialog.ShowDialog(Control.FromHandle(owner)) == DialogResult.OK ? new string[] { folderDialog.SelectedPath } : null;
+            return _folder != null;
+        }
         dialog = invoker.c(_ofd, ResourceStrings.GetString(57122), Array.Empty<object>());
         invoker.c(_ofd, ResourceStrings.GetString(50604), new object[] { dialog });
         options = (uint)invoker.e(typeof(System.Windows.Forms.FileDialog), _ofd, ResourceStrings.GetString(50478), Array.Empty<object>());
