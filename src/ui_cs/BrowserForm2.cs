@@ -28,13 +28,16 @@ internal partial class BrowserForm2 : StatusDialog {
     public bool allowCreate;
     public bool allowDelete;
 
+    // Node chosen when OK was clicked (Mono's TreeView forgets its selection once the dialog has closed).
+    private TreeNode chosenNode;
+
     public NameValueEntry SelectedLocation {
-        get { return GetLocation(folderTree.SelectedNode); }
+        get { return GetLocation(chosenNode ?? folderTree.SelectedNode); }
     }
 
     public ConfigItem3 SelectedContainer {
         get {
-            BucketNode node = FindBucketNode(folderTree.SelectedNode);
+            BucketNode node = FindBucketNode(chosenNode ?? folderTree.SelectedNode);
             return node == null ? null : node.Container;
         }
     }
@@ -97,6 +100,7 @@ internal partial class BrowserForm2 : StatusDialog {
             return;
         }
 
+        SetBusy(false);
         DataLoadJob job = (DataLoadJob)sender;
         BucketNode node = (BucketNode)job.Tag;
         folderTree.BeginUpdate();
@@ -179,6 +183,7 @@ internal partial class BrowserForm2 : StatusDialog {
             return;
         }
 
+        SetBusy(false);
         PageWalker walker = (PageWalker)sender;
         TreeNode node = (TreeNode)walker.Tag;
         if (!walker.IsFailed) {
@@ -336,6 +341,7 @@ internal partial class BrowserForm2 : StatusDialog {
     }
 
     private void OnOkClicked(object sender, EventArgs e) {
+        chosenNode = folderTree.SelectedNode;
         CloseWithResult(DialogResult.OK);
     }
 
