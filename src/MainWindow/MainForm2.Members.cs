@@ -153,7 +153,7 @@ internal sealed partial class MainForm2 : MainForm6
         {
             return;
         }
-        HookRegistry.HookFive.DispatchWithCallback(new BucketDeleteRequest(bucket.Key), new EventHandler(PredicateCache.Instance.OnRefresh));
+        HookRegistry.HookFive.DispatchWithCallback(new BucketDeleteRequest(bucket.Key), new EventHandler(this.RefreshPages));
     }
 
     // "Bucket Information": the selected bucket's details.
