@@ -81,6 +81,24 @@ internal static class TestUi
         return true;
     }
 
+    // Mono's FolderBrowserDialog (a form of CommonDialog's): the folder is opened in its tree as a user does, from
+    // "My Computer" down, and OK clicked.
+    public static bool PickFolder(Form form, string path)
+    {
+        TreeView tree = Descendants(form).OfType<TreeView>().FirstOrDefault(t => t.GetType().Name == "FolderBrowserTreeView");
+        if (tree == null) return false;
+        Func<TreeNode, string> real = n => n.GetType().GetProperty("RealPath")?.GetValue(n) as string ?? "";
+        TreeNode node = tree.Nodes[0];
+        while (real(node) != path)
+        {
+            node.Expand();
+            node = node.Nodes.Cast<TreeNode>().First(n => (path + "/").StartsWith(real(n).TrimEnd('/') + "/") || real(n) == "MyComputer://");
+        }
+        tree.SelectedNode = node;
+        Descendants(form).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+        return true;
+    }
+
     public static T Field<T>(object owner, string name)
     {
         for (Type type = owner.GetType(); type != null; type = type.BaseType)

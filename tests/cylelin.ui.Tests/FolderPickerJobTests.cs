@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using Xunit;
+using static TestUi;
+
+// The jobs that open a folder picker from the main window's menus (issue 21): Files > Upload Folder... and Download...
+// (FileDialogWrapper, under Mono WinForms' FolderBrowserDialog), Files > Copy To... and Move To... (BrowserForm2), and
+// Buckets > Delete Bucket. The dialogs are answered as a user does; the results are read on s3rver and on disk.
+public class FolderPickerJobTests
+{
+    static FolderPickerJobTests() { TestHost.Init(); }
+
+    private static readonly string Local = Path.Combine(TestHost.SettingsFolder, "folder-pickers");
+
+    private static void Bucket(string bucket)
+    {
+        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
+        Put("/" + bucket);
+    }
+
+    private static string LocalFile(string relative, string text)
+    {
+        string path = Path.Combine(Local, relative);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, text);
+        return path;
+    }
+
+    private static string ReadOrNull(string path)
+    {
+        try { return File.Exists(path) ? File.ReadAllText(path) : null; }
+        catch (IOException) { return null; }
+    }
+
+    // An object's body from s3rver ("bucket/key"), or null when it has no such key.
+    private static string Get(string path)
+    {
+        try
+        {
+            using (var response = (HttpWebResponse)WebRequest.Create(TestHost.S3Endpoint + "/" + path).GetResponse())
+            using (var reader = new StreamReader(response.GetResponseStream()))
+                return reader.ReadToEnd();
+        }
+        catch (WebException e) when (e.Response != null && ((HttpWebResponse)e.Response).StatusCode == HttpStatusCode.NotFound)
+        {
+            return null;
+        }
+    }
+
+    [Fact]
+    public void UploadFolderPutsTheFolderPickedWithItsSubfolderIntoTheFolderShown()
+    {
+        Bucket("fp-upload");
+        TestHost.PutObject("fp-upload", "in/keep.txt", "keep");
+        LocalFile("up/dir/a.txt", "aaa");
+        LocalFile("up/dir/sub/b.txt", "bbb");
+        MainForm2 window = OpenFolder("fp-upload", "in/");
+        try
+        {
+            Respond(f => PickFolder(f, Path.Combine(Local, "up", "dir")));
+            Click(Field<ToolStripItem>(window, "GroupMenuItem"));   // Files > Upload Folder...
+            Assert.True(PumpUntil(() => Get("fp-upload/in/dir/a.txt") == "aaa" && Get("fp-upload/in/dir/sub/b.txt") == "bbb"
+                && Get("fp-upload/in/dir/sub/") != null, 20), "uploaded folder");
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
+
+    [Fact]
+    public void DownloadWritesTheSelectedObjectsAndFolderBelowTheFolderPickedABigObjectInSegments()
+    {
+        Bucket("fp-download");
+        string big = string.Concat(Enumerable.Range(0, 2600 * 1024 / 64).Select(i => i.ToString("x8").PadRight(64, (char)('a' + i % 26))));
+        TestHost.PutObject("fp-download", "docs/report.txt", "report body");
+        TestHost.PutObject("fp-download", "docs/big.txt", big);
+        TestHost.PutObject("fp-download", "docs/sub/deep.txt", "deep body");
+        TestHost.PutObject("fp-download", "docs/sub/more/x.txt", "x body");
+        string target = Path.Combine(Local, "down");
+        Directory.CreateDirectory(target);
+        long segmentSize = AppSettings.Instance.MaxFileBytes.LongValue;
+        var segments = new HashSet<BaseRequest>();
+        EventHandler<ValueEventArgs> seen = (sender, e) =>
+        {
+            if (e.Value is ChildTask && e.Value.Host == "docs/big.txt") lock (segments) segments.Add(e.Value);
+        };
+        MainForm2 window = OpenFolder("fp-download", "docs/");
+        try
+        {
+            // Objects above the segment size (of a checksum-verified download) come in ranges, here three.
+            AppSettings.Instance.MaxFileBytes.LongValue = 1024 * 1024;
+            HookRegistry.HookChanged += seen;
+            Select(window, "docs/report.txt", "docs/big.txt", "docs/sub/");
+            Respond(f => PickFolder(f, target));
+            Click(Field<ToolStripItem>(window, "MergeMenuItem"));   // Files > Download...
+            Assert.True(PumpUntil(() => ReadOrNull(Path.Combine(target, "report.txt")) == "report body"
+                && ReadOrNull(Path.Combine(target, "sub", "deep.txt")) == "deep body"
+                && ReadOrNull(Path.Combine(target, "sub", "more", "x.txt")) == "x body"
+                && ReadOrNull(Path.Combine(target, "big.txt")) == big, 30), "downloaded files");
+            lock (segments) Assert.Equal(3, segments.Count);
+        }
+        finally
+        {
+            HookRegistry.HookChanged -= seen;
+            AppSettings.Instance.MaxFileBytes.LongValue = segmentSize;
+            Close(window);
+        }
+    }
+
+    // The folder picker (BrowserForm2) once its loads have ended: the bucket opened, its folder chosen, OK.
+    private static bool PickBucketFolder(Form form, string bucket, string folder)
+    {
+        if (!(form is BrowserForm2 picker)) return false;
+        var tree = Field<TreeView>(picker, "folderTree");
+        TreeNode node = Nodes(tree.Nodes).FirstOrDefault(n => n.Text == bucket);
+        if (!tree.Enabled || node == null) return false;
+        if (!node.IsExpanded) node.Expand();
+        TreeNode child = node.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text.TrimEnd('/') == folder);
+        if (child == null) return false;
+        tree.SelectedNode = child;
+        Button ok = Field<Button>(picker, "okButton");
+        if (!ok.Enabled) return false;
+        ok.PerformClick();
+        return true;
+    }
+
+    [Fact]
+    public void CopyToAndMoveToPutTheSelectedObjectsInTheFolderPicked()
+    {
+        Bucket("fp-source");
+        Put("/fp-target");
+        TestHost.PutObject("fp-source", "s/a.txt", "a body");
+        TestHost.PutObject("fp-source", "s/b.txt", "b body");
+        TestHost.PutObject("fp-source", "s/dir/c.txt", "c body");
+        TestHost.PutObject("fp-target", "inbox/keep.txt", "keep");
+        MainForm2 window = OpenFolder("fp-source", "s/");
+        try
+        {
+            Select(window, "s/a.txt", "s/dir/");
+            Respond(f => PickBucketFolder(f, "fp-target", "inbox"));
+            Click(Field<ToolStripItem>(window, "ShareMenuItem"));   // Files > Copy To...
+            Assert.True(PumpUntil(() => Get("fp-target/inbox/a.txt") == "a body" && Get("fp-target/inbox/dir/c.txt") == "c body", 20), "copies");
+            Assert.Equal("a body", Get("fp-source/s/a.txt"));
+
+            Assert.True(PumpUntil(() => ListedNames(window).Contains("s/b.txt")), "listed: " + string.Join(", ", ListedNames(window)));
+            Select(window, "s/b.txt");
+            Respond(f => PickBucketFolder(f, "fp-target", "inbox"));
+            Click(Field<ToolStripItem>(window, "EmailMenuItem"));   // Files > Move To...
+            Assert.True(PumpUntil(() => Get("fp-target/inbox/b.txt") == "b body" && Get("fp-source/s/b.txt") == null, 20), "moved, source gone");
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
+
+    [Fact]
+    public void DeleteBucketRemovesTheEmptyBucketAndTheTreeLetsItGo()
+    {
+        Bucket("fp-empty");
+        Put("/fp-kept");
+        responderErrors.Clear();
+        var window = new MainForm2(null);
+        try
+        {
+            window.Show();
+            IconTreeView tree = Field<IconTreeView>(window, "fileSettings");
+            Assert.True(PumpUntil(() => tree.Nodes.Cast<TreeNode>().Any(n => n.Text == "fp-empty")), "bucket in the tree");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "fp-empty");
+            Pump();
+            Respond(f =>
+            {
+                if (!f.GetType().Name.Contains("MessageBox")) return false;
+                f.DialogResult = DialogResult.Yes;
+                f.Close();
+                return true;
+            });
+            Click(Field<ToolStripItem>(window, "RenameMenuItem"));   // Buckets > Delete Bucket
+            Assert.True(PumpUntil(() => tree.Nodes.Count > 0 && tree.Nodes.Cast<TreeNode>().All(n => n.Text != "fp-empty")),
+                "tree: " + string.Join(", ", tree.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+            Assert.DoesNotContain("<Name>fp-empty</Name>", Get(""));
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
+}
