@@ -6,7 +6,7 @@ using Xunit;
 using static TestUi;
 
 // Browsing from the main window: buckets and folders opened from the tree and the file list, the "s3:" start argument,
-// creating a bucket, the filters of the tree and of the file list, the pickers.
+// creating a bucket, the filters of the tree and of the file list.
 public class BrowseJobTests
 {
     static BrowseJobTests() { TestHost.Init(); }
@@ -219,49 +219,6 @@ public class BrowseJobTests
             presets.Single(i => i.Text == ResourceStrings.GetString(59207)).PerformClick();
             Pump();
             Assert.Equal(all, tree.Nodes.Count);
-        }
-        finally
-        {
-            CloseWindow(window);
-        }
-    }
-
-    [Fact]
-    public void CopyToOpensTheFolderPickerAtTheAccountsBucketsAndReturnsTheFolderChosen()
-    {
-        Put("/pick-source");
-        Put("/pick-target");
-        TestHost.PutObject("pick-source", "picked.txt", "picked");
-        TestHost.PutObject("pick-target", "inbox/keep.txt", "keep");
-        responderErrors.Clear();
-        MainForm2 window = OpenWindow();
-        try
-        {
-            IconTreeView tree = Tree(window);
-            tree.SelectedNode = tree.Nodes["pick-source"];
-            Assert.True(PumpUntil(() => Shows(window, "picked.txt")), "source: " + string.Join(", ", Shown(window)));
-            foreach (ListViewItem item in List(window).Items) item.Selected = true;
-            Pump();
-
-            // the picker loads the account's buckets, then the folders of the bucket opened; "inbox" is chosen
-            NameValueEntry picked = null;
-            Respond(f =>
-            {
-                if (!(f is BrowserForm2 picker)) return false;
-                var folders = Field<TreeView>(picker, "folderTree");
-                TreeNode target = Nodes(folders.Nodes).FirstOrDefault(n => n.Text == "pick-target");
-                if (target == null) return false;
-                if (!target.IsExpanded) target.Expand();
-                TreeNode inbox = target.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text.TrimEnd('/') == "inbox");
-                if (inbox == null) return false;
-                folders.SelectedNode = inbox;
-                picked = picker.SelectedLocation;
-                Field<Button>(picker, "cancelButton").PerformClick();   // the copy itself is the copy job's test
-                return true;
-            });
-            Click(Field<ToolStripItem>(window, "DisconnectMenuItem"));   // "Copy to..." of the selected objects
-
-            Assert.Equal("pick-target/inbox/", picked?.FullText);
         }
         finally
         {

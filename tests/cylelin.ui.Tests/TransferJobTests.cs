@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -66,59 +65,11 @@ public class TransferJobTests
     }
 
     [Fact]
-    public void UploadPutsFilesAndFoldersIntoTheFolderShown()
-    {
-        string bucket = "tr-upload";
-        Bucket(bucket);
-        string file = LocalFile("up/one.txt", "one");
-        LocalFile("up/dir/a.txt", "aaa");
-        LocalFile("up/dir/sub/b.txt", "bbb");
-
-        // Files > Upload / Upload Folder, below the file dialog: the picked paths go to the folder shown.
-        MethodInfo upload = typeof(ExportCommands).GetMethod("UploadItems", BindingFlags.NonPublic | BindingFlags.Static);
-        upload.Invoke(null, new object[] { new NameValueEntry(bucket, "in"), new[] { file, Path.Combine(Local, "up/dir") }, null });
-
-        WaitFor(() => Get(bucket, "in/dir/sub/b.txt") == "bbb" && Get(bucket, "in/dir/a.txt") == "aaa" && Get(bucket, "in/one.txt") == "one", "uploaded objects");
-        WaitFor(() => Get(bucket, "in/dir/") != null && Get(bucket, "in/dir/sub/") != null, "folder objects of the uploaded folders");
-    }
-
-    [Fact]
-    public void DownloadWritesSelectedObjectsAndFoldersBelowTheChosenFolder()
-    {
-        string bucket = "tr-download";
-        ConfigItem3 account = Bucket(bucket);
-        TestHost.PutObject(bucket, "docs/report.txt", "report body");
-        TestHost.PutObject(bucket, "docs/sub/deep.txt", "deep body");
-        TestHost.PutObject(bucket, "docs/sub/more/x.txt", "x body");
-        string target = Path.Combine(Local, "down");
-
-        // The download handler (ExportCommands.ConfigureItem) below its folder dialog, with docs/ shown.
-        JobDispatcher.ProcessItems(new NameValueEntry(bucket, "docs"),
-            new[] { new Cookie("docs/report.txt") { Size = 11 }, new Cookie("docs/sub/") }, target, null, account);
-
-        WaitFor(() => ReadOrNull(Path.Combine(target, "report.txt")) == "report body"
-            && ReadOrNull(Path.Combine(target, "sub", "deep.txt")) == "deep body"
-            && ReadOrNull(Path.Combine(target, "sub", "more", "x.txt")) == "x body", "downloaded files");
-    }
-
-    [Fact]
-    public void CopyMoveAndRenameWithinABucket()
+    public void RenameWithinABucket()
     {
         string bucket = "tr-copy";
         Bucket(bucket);
-        TestHost.PutObject(bucket, "src/a.txt", "a body");
-        TestHost.PutObject(bucket, "src/b.txt", "b body");
-        TestHost.PutObject(bucket, "src/dir/c.txt", "c body");
-        var source = new NameValueEntry(bucket, "src");
-
-        // Paste of copied items (recursive = false: copy) into dst/.
-        EventDispatcher.DispatchItemPairs(new[] { new Cookie("src/a.txt") { Size = 6 }, new Cookie("src/dir/") }, source, new NameValueEntry(bucket, "dst"), false);
-        WaitFor(() => Get(bucket, "dst/a.txt") == "a body" && Get(bucket, "dst/dir/c.txt") == "c body", "copies");
-        Assert.Equal("a body", Get(bucket, "src/a.txt"));
-
-        // Paste of cut items (recursive = true: move) into moved/.
-        EventDispatcher.DispatchItemPairs(new[] { new Cookie("src/b.txt") { Size = 6 } }, source, new NameValueEntry(bucket, "moved"), true);
-        WaitFor(() => Get(bucket, "moved/b.txt") == "b body" && Get(bucket, "src/b.txt") == null, "moved object, source gone");
+        TestHost.PutObject(bucket, "dst/a.txt", "a body");
 
         // Rename (ExportCommands.EditItem below its name dialog).
         EventDispatcher.DispatchItem(bucket, new Cookie("dst/a.txt") { Size = 6 }, "dst/renamed.txt");

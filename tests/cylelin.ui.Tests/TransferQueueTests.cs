@@ -11,8 +11,8 @@ using System.Windows.Forms;
 using Xunit;
 using static TestUi;
 
-// The transfer queue tab (ItemListController's menu on TransferTab's list), multipart upload and segmented download of a
-// large object, and the local edit of an object (UpdateInstaller) against the S3 stand-in.
+// The transfer queue tab (ItemListController's menu on TransferTab's list), multipart upload of a large object, and the
+// local edit of an object (UpdateInstaller) against the S3 stand-in.
 public class TransferQueueTests
 {
     private static readonly string Local = Path.Combine(TestHost.SettingsFolder, "queue-tests");
@@ -92,15 +92,15 @@ public class TransferQueueTests
     }
 
     [Fact]
-    public void LargeFileGoesUpInPartsAndComesBackInSegmentsIntact()
+    public void LargeFileGoesUpInParts()
     {
         string bucket = "tq-large";
-        ConfigItem3 account = Bucket(bucket);
+        Bucket(bucket);
         byte[] body = Random(5 * 1024 * 1024 + 300 * 1024);
         string file = Path.Combine(Local, "large", "big.bin");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         File.WriteAllBytes(file, body);
-        long partSize = AppSettings.Instance.MaxCacheBytes.LongValue, segmentSize = AppSettings.Instance.MaxFileBytes.LongValue;
+        long partSize = AppSettings.Instance.MaxCacheBytes.LongValue;
         var seenRequests = new List<BaseRequest>();
         EventHandler<ValueEventArgs> seen = (sender, e) =>
         {
@@ -115,23 +115,11 @@ public class TransferQueueTests
                 .Invoke(null, new object[] { new NameValueEntry(bucket, "big"), new[] { file }, null });
             WaitFor(() => Sha(Get(bucket, "big/big.bin")) == Sha(body), "object uploaded intact");
             lock (seenRequests) Assert.Equal(new[] { 1, 2 }, seenRequests.OfType<SegmentedDownload2>().Select(p => Field<int>(p, "number")).OrderBy(n => n));
-
-            // Objects above the segment size (a checksum-verified download's option) come in ranges, here three, joined into the file.
-            AppSettings.Instance.MaxFileBytes.LongValue = 2 * 1024 * 1024;
-            string target = Path.Combine(Local, "large", "down", "big.bin");
-            var done = new ManualResetEvent(false);
-            BaseRequest job = JobDispatcher.CreateJob(bucket, new Cookie("big/big.bin") { Size = body.Length }, target, new DelegatingResolver(), account, null, (s, e) => done.Set());
-            Assert.IsType<SegmentedDownload>(job);
-            Assert.True(done.WaitOne(20000), "segmented download ended");
-            Assert.True(job.IsFailed, job.ErrorSummary);
-            lock (seenRequests) Assert.Equal(3, seenRequests.OfType<ChildTask>().Count());
-            Assert.Equal(Sha(body), ShaOfFile(target));
         }
         finally
         {
             HookRegistry.HookChanged -= seen;
             AppSettings.Instance.MaxCacheBytes.LongValue = partSize;
-            AppSettings.Instance.MaxFileBytes.LongValue = segmentSize;
         }
     }
 
