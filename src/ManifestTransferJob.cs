@@ -36,5 +36,8 @@ internal sealed class ManifestTransferJob : TransferJob {
 
   public static RequestHeader[] ParseManifest(string text) => XmlLoader.CreateXmlDocument(text).Nodes.Select(node => RequestHeader.FromXml(node)).ToArray();
 
-  private void AddHeader(RequestHeader header) => AddFormEntry(header);
+  private void AddHeader(RequestHeader header) {
+    if (string.IsNullOrEmpty(header.Value)) RemoveFormValue(header.Name);
+    else AddFormEntry(header);
+  }
 }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 internal abstract class PropertyListTab : ToolStripTabPage
 {
-    private ScaledListView listView;
+    protected ScaledListView listView;
     private BaseRequest pending;
 
     protected PropertyListTab(TabControl tabControl, string text)
@@ -175,12 +175,55 @@ internal sealed class ListTabPage : PropertyListTab
     }
 }
 
-// HTTP headers of the selected object.
+// HTTP headers of the selected object (the first of several). Add..., Edit... and Delete below the list set a header on, or
+// take it off, every selected object: CredentialsDialog, then a ManifestTransferJob that keeps each object's other headers and body.
 internal sealed class FilesPage : PropertyListTab
 {
     public FilesPage(TabControl tabControl)
         : base(tabControl, ResourceStrings.GetString(190059))
     {
+    }
+
+    protected override bool HasChildItems => false;
+
+    protected override void ConfigureControls()
+    {
+        this.Controls.Add(this.toolStrip = new ToolStrip(
+            new ToolStripButton(ResourceStrings.GetString(21202), null, (sender, e) => this.EditHeader(true)),
+            new ToolStripButton(ResourceStrings.GetString(21187), null, (sender, e) => this.EditHeader(false)),
+            new ToolStripButton(ResourceStrings.GetString(21246), null, (sender, e) => this.Save(this.SelectedHeader, null))) { Dock = DockStyle.Bottom, GripStyle = ToolStripGripStyle.Hidden });
+    }
+
+    private RequestHeader SelectedHeader => this.listView.SelectedItems.Cast<ListViewItem>().Select(row => new RequestHeader(row.Text, row.SubItems[1].Text)).FirstOrDefault();
+
+    private void EditHeader(bool add)
+    {
+        RequestHeader old = add ? null : this.SelectedHeader;
+        if (add || old != null)
+        {
+            using (CredentialsDialog dialog = new CredentialsDialog(old))
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    this.Save(old, dialog.Config);
+                }
+            }
+        }
+    }
+
+    // old: the header to take off (sent with an empty value), header: the one to set; the list shows the result at once.
+    private void Save(RequestHeader old, RequestHeader header)
+    {
+        RequestHeader[] headers = new[] { old == null ? null : new RequestHeader(old.Name, string.Empty), header }.Where(h => h != null).ToArray();
+        if (headers.Length == 0)
+        {
+            return;
+        }
+        string path = SessionState.Path;
+        BatchWalker.Apply(path, this.AvailableItems, item => new ManifestTransferJob(path, item, headers, true));
+        this.ShowRows(this.listView.Items.Cast<ListViewItem>().Select(row => new KeyValuePair<string, string>(row.Text, row.SubItems[1].Text))
+            .Where(row => !headers.Any(h => string.Equals(h.Name, row.Key, StringComparison.OrdinalIgnoreCase)))
+            .Concat(headers.Where(h => h.Value.Length > 0).Select(h => new KeyValuePair<string, string>(h.Name, h.Value))).ToArray());
     }
 
     protected override BaseRequest CreateRequest(string path, Cookie item)

@@ -163,6 +163,73 @@ public class ObjectCommandTests
         }
     }
 
+    [Fact]
+    public void EditHttpHeadersAddsChangesAndRemovesAHeaderOnTheSelectedObjectsKeepingTheirBodies()
+    {
+        Bucket("obj-headers");
+        TestHost.PutObject("obj-headers", "h/a.txt", "a body");
+        TestHost.PutObject("obj-headers", "h/b.txt", "b body");
+        string[] both = { "h/a.txt", "h/b.txt" };
+        MainForm2 window = OpenFolder("obj-headers", "h/");
+        try
+        {
+            // Files > Edit HTTP Headers: the Headers tab with the first selected object's headers and Add.../Edit.../Delete.
+            Select(window, both);
+            Click(Field<AppMenuItem>(window, "RevertMenuItem"));
+            FilesPage tab = Field<FilesPage>(window, "copyCommand");
+            ListView rows = Field<ScaledListView>(tab, "listView");
+            Assert.True(PumpUntil(() => rows.Items.Count > 0), "headers of h/a.txt");
+            ToolStripItemCollection buttons = Field<ToolStrip>(tab, "toolStrip").Items;
+
+            // Add..., answered in the header dialog: the header lands on both objects.
+            Respond(f => AnswerHeaderDialog(f, "x-amz-meta-color", "blue"));
+            Click(buttons[0]);
+            Assert.True(PumpUntil(() => both.All(k => Head(k) == "blue"), 15), "added: " + string.Join(", ", both.Select(Head)));
+
+            // Edit... of its row: the changed value on both; Delete of its row: gone from both; bodies kept.
+            rows.Items.Cast<ListViewItem>().Single(r => r.Text == "x-amz-meta-color").Selected = true;
+            Respond(f => AnswerHeaderDialog(f, "x-amz-meta-color", "green"));
+            Click(buttons[1]);
+            Assert.True(PumpUntil(() => both.All(k => Head(k) == "green"), 15), "changed: " + string.Join(", ", both.Select(Head)));
+            rows.Items.Cast<ListViewItem>().Single(r => r.Text == "x-amz-meta-color").Selected = true;
+            Click(buttons[2]);
+            Assert.True(PumpUntil(() => both.All(k => Head(k) == null), 15), "removed: " + string.Join(", ", both.Select(Head)));
+            Assert.Equal(new[] { "a body", "b body" }, both.Select(k => Get("obj-headers/" + k)));
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
+
+    // The Add/Edit HTTP Header dialog (CredentialsDialog): name and value typed, then OK.
+    private static bool AnswerHeaderDialog(Form form, string name, string value)
+    {
+        if (!(form is CredentialsDialog)) return false;
+        var editor = Field<EntryEditor>(form, "entryEditor");
+        Field<TextBox>(editor, "nameTextBox").Text = name;
+        Field<TextBox>(editor, "valueTextBox").Text = value;
+        Pump();
+        Field<ActionButton>(form, "okButton").PerformClick();
+        return true;
+    }
+
+    // The x-amz-meta-color s3rver answers for an object of obj-headers, or null; "busy" while a copy rewrites it.
+    private static string Head(string key)
+    {
+        var request = WebRequest.Create(TestHost.S3Endpoint + "/obj-headers/" + key);
+        request.Method = "HEAD";
+        try
+        {
+            using (var response = (HttpWebResponse)request.GetResponse())
+                return response.Headers["x-amz-meta-color"];
+        }
+        catch (WebException)
+        {
+            return "busy";
+        }
+    }
+
     // The s3rver account made current (path-style addressing), and a new bucket in its region (links of a bucket
     // created without one can't be signed: the region is null).
     private static ConfigItem3 Bucket(string bucket)

@@ -126,21 +126,16 @@ public class TransferJobTests
     }
 
     [Fact]
-    public void StorageClassAndHeadersChangeKeepingTheContent()
+    public void StorageClassChangeKeepsTheContent()
     {
         string bucket = "tr-props";
-        ConfigItem3 account = Bucket(bucket);
+        Bucket(bucket);
         TestHost.PutObject(bucket, "p/a.txt", "props body");
         var item = new Cookie("p/a.txt") { Size = 10 };
 
         // Change storage class of the selected objects (MainForm2's storage class menu -> PluginHost.Run).
         PluginHost.Run(bucket, new[] { item }, ChannelKindCatalog.ParseKind("STANDARD_IA"));
         WaitFor(() => Header(bucket, "p/a.txt", "x-amz-storage-class") == "STANDARD_IA", "storage class");
-
-        var headers = new ManifestTransferJob(bucket, item, new[] { new RequestHeader("Cache-Control", "max-age=77"), new RequestHeader("x-amz-meta-color", "blue") }, false) { session = account };
-        Assert.True(WorkerPool.TryExecute(headers), headers.ErrorSummary);
-        Assert.Equal("max-age=77", Header(bucket, "p/a.txt", "Cache-Control"));
-        Assert.Equal("blue", Header(bucket, "p/a.txt", "x-amz-meta-color"));
         Assert.Equal("props body", Get(bucket, "p/a.txt"));
     }
 
