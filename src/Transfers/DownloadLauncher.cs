@@ -77,6 +77,7 @@ internal static class DownloadLauncher
         upload.Connection = checker;
         upload.resumeState = acl;
         upload.IsDirty = dirty;
+        upload.IsSelectionEnabled = true;
         upload.Completed = completed ?? new EventHandler(OnCompleted);
         upload.dispatcher = HookRegistry.HookTwo;
         HookRegistry.HookTwo.Dispatch(upload);

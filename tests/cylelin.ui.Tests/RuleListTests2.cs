@@ -138,17 +138,23 @@ public class RuleListTests2
         .GetProperty("FormData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(request);
 
     [Fact]
-    public void StorageClassRuleIsEditedThroughItsDialogAndReadBack()
+    public void StorageClassRuleIsEditedThroughItsDialogAndFilesUploadSendsItsClass()
     {
+        string bucket = "rules-class";
+        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
+        var create = new ItemSaver(bucket, null, new ViewOptions { ShowHeader = true, ShowFooter = true });
+        Assert.True(WorkerPool.TryExecute(create), create.ErrorSummary);
+        TestHost.PutObject(bucket, "in/old.log", "old");
         responderErrors.Clear();
         try
         {
-            // Tools > storage class rules: ItemEditDialog, to add a rule and then to change its class
+            // Tools > storage class rules: ItemEditDialog, to add a rule for *.txt and then to change its class
             Edit(new ColumnListEditor(), list =>
             {
                 Respond(f => Answer<ItemEditDialog>(f, d =>
                 {
-                    Field<AutoCompletePathSelector>(d, "bucketBox").Text = "cold-*";
+                    Field<AutoCompletePathSelector>(d, "bucketBox").Text = bucket;
+                    Field<AutoCompletePathSelector>(d, "keyBox").Text = "*.txt";
                     Field<ChoiceBox>(d, "classBox").SelectedIndex = 0;
                     Field<CheckBox>(d, "enabledBox").Checked = true;
                     Pump();
@@ -160,9 +166,9 @@ public class RuleListTests2
                 Pump();
                 Respond(f => Answer<ItemEditDialog>(f, d =>
                 {
-                    Assert.Equal("cold-*", Field<AutoCompletePathSelector>(d, "bucketBox").Text);
+                    Assert.Equal(bucket, Field<AutoCompletePathSelector>(d, "bucketBox").Text);
                     var classes = Field<ChoiceBox>(d, "classBox");
-                    classes.SelectedIndex = classes.Items.Count - 1;
+                    classes.SelectedItem = ChannelKindCatalog.Current[ChannelKindCatalog.ParseKind("STANDARD_IA")];
                     Pump();
                     Field<ActionButton>(d, "okButton").PerformClick();
                 }));
@@ -170,13 +176,44 @@ public class RuleListTests2
             });
 
             var rule = ReadBack<CategorySetting>(new ColumnListEditor());
-            string[] names = ChannelKindCatalog.Current.AllowedNames;
-            Assert.Equal(names[names.Length - 1], ChannelKindCatalog.Current[rule.Choice]);
+            Assert.Equal("STANDARD_IA", ChannelKindCatalog.ToSerialized(rule.Choice));
             Assert.True(rule.IsEnabled);
+
+            // Files > Upload... of a matching file, answered in the file dialog: it arrives in the rule's class
+            string file = Path.Combine(TestHost.SettingsFolder, "rules2", "cold.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "cold");
+            MainForm2 window = OpenFolder(bucket, "in/");
+            try
+            {
+                Respond(f => AnswerFileDialog(f, file));
+                Click(Field<AppMenuItem>(window, "SortMenuItem"));
+                Assert.True(PumpUntil(() => StorageClass(bucket + "/in/cold.txt") != null, 15), "uploaded object");
+                Assert.Equal("STANDARD_IA", StorageClass(bucket + "/in/cold.txt"));
+            }
+            finally
+            {
+                Close(window);
+            }
         }
         finally
         {
             RuleStore.ReplaceRulesOfKind(new StorageEntry[0], 4);
+        }
+    }
+
+    // The x-amz-storage-class s3rver answers for bucket/key ("STANDARD" when it keeps none), or null when it has no such key.
+    private static string StorageClass(string path)
+    {
+        var request = System.Net.WebRequest.Create(TestHost.S3Endpoint + "/" + path);
+        request.Method = "HEAD";
+        try
+        {
+            using (var response = request.GetResponse()) return response.Headers["x-amz-storage-class"] ?? "STANDARD";
+        }
+        catch (System.Net.WebException)
+        {
+            return null;
         }
     }
 }

@@ -65,6 +65,16 @@ internal static class TestUi
         timer.Start();
     }
 
+    // The save/open dialog (Mono's managed file dialog): the file's full path typed as its name, then Save/Open.
+    public static bool AnswerFileDialog(Form form, string path)
+    {
+        var dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as FileDialog;
+        if (dialog == null) return false;
+        Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+        Field<Button>(dialog, "openSaveButton").PerformClick();
+        return true;
+    }
+
     public static void Click(ToolStripItem item)
     {
         item.PerformClick();
