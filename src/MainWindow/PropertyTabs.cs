@@ -188,10 +188,13 @@ internal sealed class FilesPage : PropertyListTab
 
     protected override void ConfigureControls()
     {
-        this.Controls.Add(this.toolStrip = new ToolStrip(
+        this.Controls.Add(this.toolStrip = new DpiAwareToolStrip { Dock = DockStyle.Bottom, GripStyle = ToolStripGripStyle.Hidden });
+        this.toolStrip.Items.AddRange(new ToolStripItem[]
+        {
             new ToolStripButton(ResourceStrings.GetString(21202), null, (sender, e) => this.EditHeader(true)),
             new ToolStripButton(ResourceStrings.GetString(21187), null, (sender, e) => this.EditHeader(false)),
-            new ToolStripButton(ResourceStrings.GetString(21246), null, (sender, e) => this.Save(this.SelectedHeader, null))) { Dock = DockStyle.Bottom, GripStyle = ToolStripGripStyle.Hidden });
+            new ToolStripButton(ResourceStrings.GetString(21246), null, (sender, e) => this.Save(this.SelectedHeader, null))
+        });
     }
 
     private RequestHeader SelectedHeader => this.listView.SelectedItems.Cast<ListViewItem>().Select(row => new RequestHeader(row.Text, row.SubItems[1].Text)).FirstOrDefault();
