@@ -1,8 +1,9 @@
 'use strict';
 // Stand-in S3 host for runs and tests: the npm package s3rver on 127.0.0.1, plus what the program calls and s3rver
-// does not serve: the bucket and object sub-resources (?lifecycle, ?policy, ?versioning, ...: what is PUT is kept
-// and returned by GET), restore of archived objects, the version listing of a bucket without versioning, the storage
-// class in listings, the server-side encryption of objects, SigV2's canonical resource of a path-style bucket request
+// does not serve: the bucket and object sub-resources (?lifecycle, ?policy, ?versioning, ?inventory, ...: what is PUT is
+// kept and returned by GET, those kept by id listed), restore of archived objects, the version listing of a bucket
+// without versioning, the storage class in listings, the server-side encryption, tags and object lock sent with an
+// object, SigV2's canonical resource of a path-style bucket request
 // ("/bucket/" as sent), and the IAM access key actions (Query API on "/": GET with the parameters in the query, or
 // POST with them in a form body).
 // Usage: node server.js --port 4568 --directory ./data [--address 127.0.0.1] [--silent]
@@ -26,6 +27,8 @@ const BUCKET = {
   accelerate: `<AccelerateConfiguration xmlns="${XMLNS}"/>`,
   acl: null,
   encryption: 'ServerSideEncryptionConfigurationNotFoundError',
+  'intelligent-tiering': 'NoSuchConfiguration',
+  inventory: 'NoSuchConfiguration',
   lifecycle: 'NoSuchLifecycleConfiguration',
   logging: `<BucketLoggingStatus xmlns="${XMLNS}"/>`,
   metrics: 'NoSuchConfiguration',
@@ -46,6 +49,11 @@ const OBJECT = {
   retention: 'NoSuchObjectLockConfiguration',
 };
 const ARCHIVED = ['GLACIER', 'DEEP_ARCHIVE'];
+// Sub-resources a bucket keeps several of, each by its id: a GET without an id lists them, in S3's list element.
+const LISTS = {
+  'intelligent-tiering': 'ListBucketIntelligentTieringConfigurationsOutput',
+  inventory: 'ListInventoryConfigurationsResult',
+};
 
 const error = (code, status, message) =>
   Object.assign(new S3Error(code, message || code), { status, expose: true });
@@ -68,6 +76,7 @@ async function subresource(ctx, store, bucket, key, name, fallback) {
     ctx.status = 200;
     ctx.body = '';
   } else if (ctx.method === 'DELETE') {
+    if (name in LISTS && !(await read(file))) throw error(fallback, 404, 'The specified configuration does not exist.');
     await fs.promises.unlink(file).catch(e => (e.code === 'ENOENT' ? null : Promise.reject(e)));
     ctx.status = 204;
   } else if (name === 'policyStatus') {
@@ -77,6 +86,13 @@ async function subresource(ctx, store, bucket, key, name, fallback) {
     const open = statements.some(s => s.Effect === 'Allow' && (s.Principal === '*' || (s.Principal && s.Principal.AWS === '*')));
     ctx.type = 'application/xml';
     ctx.body = `<PolicyStatus xmlns="${XMLNS}"><IsPublic>${open}</IsPublic></PolicyStatus>`;
+  } else if (name in LISTS && !id) {
+    const prefix = path.basename(store.getResourcePath(bucket, key, `${name}-`));
+    const kept = (await fs.promises.readdir(path.dirname(file))).filter(f => f.startsWith(prefix)).sort();
+    const configurations = await Promise.all(kept.map(f => fs.promises.readFile(path.join(path.dirname(file), f), 'utf8')));
+    ctx.type = 'application/xml';
+    ctx.body = `<${LISTS[name]} xmlns="${XMLNS}">` + configurations.map(c => c.replace(/^<\?xml[^>]*\?>\s*/, '')).join('') +
+      `<IsTruncated>false</IsTruncated></${LISTS[name]}>`;
   } else {
     const kept = await read(file);
     if (!kept && fallback === null) return objects.getObjectAcl(ctx);   // the owner's full control
@@ -129,6 +145,24 @@ async function keepEncryption(ctx, store, bucket, key) {
   const kept = SSE.filter(h => ctx.get(h)).map(h => [h, ctx.get(h)]);
   if (kept.length) await fs.promises.writeFile(file, JSON.stringify(Object.fromEntries(kept)));
   else await fs.promises.unlink(file).catch(e => (e.code === 'ENOENT' ? null : Promise.reject(e)));
+}
+
+// The tags and object lock sent with a plain PUT of an object, kept beside it as its ?tagging (which s3rver answers),
+// ?retention and ?legal-hold; a PUT without them removes them, as S3's new object has none.
+async function keepTagsAndLock(ctx, store, bucket, key) {
+  const tags = [...new URLSearchParams(ctx.get('x-amz-tagging'))];
+  const mode = ctx.get('x-amz-object-lock-mode');
+  const hold = ctx.get('x-amz-object-lock-legal-hold');
+  const kept = {
+    tagging: tags.length && `<Tagging xmlns="${XMLNS}"><TagSet>${tags.map(([k, v]) => `<Tag>${xml({ Key: k, Value: v })}</Tag>`).join('')}</TagSet></Tagging>`,
+    retention: mode && `<Retention xmlns="${XMLNS}">${xml({ Mode: mode, RetainUntilDate: ctx.get('x-amz-object-lock-retain-until-date') })}</Retention>`,
+    'legal-hold': hold && `<LegalHold xmlns="${XMLNS}">${xml({ Status: hold })}</LegalHold>`,
+  };
+  for (const [name, body] of Object.entries(kept)) {
+    const file = store.getResourcePath(bucket, key, `${name}.xml`);
+    if (body) await fs.promises.writeFile(file, body);
+    else await fs.promises.unlink(file).catch(e => (e.code === 'ENOENT' ? null : Promise.reject(e)));
+  }
 }
 
 async function encryptionHeaders(ctx, store, bucket, key) {
@@ -300,11 +334,13 @@ function extra(app) {
   };
 }
 
-// After s3rver's answer: the storage class of listed objects, the restore state and encryption of an object.
+// After s3rver's answer: the storage class of listed objects, the restore state and encryption of an object, the tags
+// and object lock of an uploaded one.
 async function finish(ctx, store, bucket, key) {
   const names = Object.keys(ctx.query);
   if (key && ctx.method === 'PUT' && !names.length && ctx.status === 200) {
     await keepEncryption(ctx, store, bucket, key);
+    if (!ctx.get('x-amz-copy-source')) await keepTagsAndLock(ctx, store, bucket, key);
     await encryptionHeaders(ctx, store, bucket, key);
   }
   if (key && ['GET', 'HEAD'].includes(ctx.method) && [200, 206].includes(ctx.status) &&
