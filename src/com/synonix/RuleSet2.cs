@@ -18,16 +18,16 @@ public class RuleSet2
 
         foreach (XmlNode i in node.ChildNodes)
         {
-            if ("Multi-Bucket" == i.Name)
+            if ("And" == i.Name)
             {
                 return Parse(i);
             }
 
-            if ("Bucket" == i.Name)
+            if ("Prefix" == i.Name)
             {
                 s3Bucket = i.InnerText;
             }
-            else if ("SubPath" == i.Name)
+            else if ("Tag" == i.Name)
             {
                 s3Path.Add(ProfileRecord2.FromNode(i));
             }
@@ -40,17 +40,17 @@ public class RuleSet2
     {
         StringBuilder sb = new StringBuilder();
 
-        sb.Append("<Multi-Bucket>");
-        sb.AppendFormat("<Bucket{0}>", isMultibucketArray ? "" : null);
+        sb.Append("<Filter>");
+        sb.AppendFormat("{0}", isMultibucketArray ? "<And>" : null);
 
         if (!string.IsNullOrEmpty(Title) || !Items.Items.Any())
         {
-            sb.AppendFormat("{0}", Title);
+            sb.AppendFormat("<Prefix>{0}</Prefix>", Title);
         }
 
         sb.Append(string.Join(null, Items.Items.Select(i => ((NameValuePair)i).ToXml()).ToArray()));
-        sb.AppendFormat("</Bucket{0}>", isMultibucketArray ? "" : null);
-        sb.Append("</Multi-Bucket>");
+        sb.AppendFormat("{0}", isMultibucketArray ? "</And>" : null);
+        sb.Append("</Filter>");
 
         return sb.ToString();
     }
