@@ -160,7 +160,8 @@ internal sealed partial class MainForm2 : MainForm6
     private void ShowAbout()
     {
         NameValueEntry bucket = this.fileSettings.SelectedItem;
-        new EntryInfoForm(bucket == null ? SessionState.Path : bucket.Key).ShowExistingForm();
+        EntryDefinition entry = TrackLookup.FindByName(bucket == null ? SessionState.Path : bucket.Key).FirstOrDefault();
+        new EntryInfoForm(entry == null ? null : entry.Key).ShowExistingForm();
     }
 
     // The account whose bucket list the window shows (a switch to another one loads that one's).
