@@ -105,6 +105,8 @@ internal sealed class ProfileRecord
 {
     /// <summary>The key's ARN.</summary>
     public string externalId = string.Empty;
+    /// <summary>The key's id.</summary>
+    public string KeyId = string.Empty;
     public StatusKind Status;
     /// <summary>The encryption algorithms of the key.</summary>
     public TagKind[] Tags = new TagKind[0];
@@ -117,6 +119,7 @@ internal sealed class ProfileRecord
         if (metadata == null)
             return record;
         record.externalId = (string)metadata["Arn"] ?? string.Empty;
+        record.KeyId = (string)metadata["KeyId"] ?? string.Empty;
         StatusKind status;
         record.Status = Enum.TryParse((string)metadata["KeyState"], out status) ? status : StatusKind.Unknown;
         JArray algorithms = metadata["EncryptionAlgorithms"] as JArray;

@@ -84,6 +84,12 @@ internal sealed class OptionsPanel : PanelBase
             return;
         }
 
+        if (!IsHandleCreated)
+        {
+            HandleCreated += (sender, e) => LoadStatus();
+            return;
+        }
+
         SetBusy(true);
         _pool.DispatchWithCallback(new aem(), OnStatusLoaded);
         _statusLoaded = true;
@@ -103,10 +109,8 @@ internal sealed class OptionsPanel : PanelBase
         }
 
         var request = (aem)sender;
-        string detail = request.IsSkipped ? ResourceStrings.GetString(13465) : request.Record.externalId;
-        StatusText.Text = string.Concat(ResourceStrings.GetString(13502), EntryStore.Current.Label,
-            ResourceStrings.GetString(9129), _statusCaption, ResourceStrings.GetString(9171), detail,
-            ResourceStrings.GetString(9169));
+        string detail = request.IsSkipped ? ResourceStrings.GetString(13465) : request.Record.KeyId;
+        StatusText.Text = detail;
     }
 
     private void LoadItems()

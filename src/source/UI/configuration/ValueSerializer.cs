@@ -50,7 +50,7 @@ internal sealed class ValueSerializer
                             return new TextCondition
                             {
                                 Negated = negated,
-                                Mode = value.InnerText.Contains(ResourceStrings.GetString(191481)) ? 0 : 1,
+                                Mode = value.InnerText.Contains(ResourceStrings.GetString(191481)) ? 1 : 0,
                                 Text = value.InnerText
                             };
                         }
