@@ -97,7 +97,7 @@ internal sealed class OptionsPanel : PanelBase
 
     private void OnStatusLoaded(object sender, EventArgs e)
     {
-        if (InvokeRequired)
+        if (InvokeRequired || _pool.GetRunningItems().Contains(sender))
         {
             BeginInvoke(new Action(() => OnStatusLoaded(sender, e)));
             return;
@@ -128,7 +128,7 @@ internal sealed class OptionsPanel : PanelBase
 
     private void OnItemsLoaded(object sender, EventArgs e)
     {
-        if (InvokeRequired)
+        if (InvokeRequired || _pool.GetRunningItems().Contains(sender))
         {
             BeginInvoke(new Action(() => OnItemsLoaded(sender, e)));
             return;
@@ -152,7 +152,7 @@ internal sealed class OptionsPanel : PanelBase
 
     private void OnDetailsLoaded(object sender, EventArgs e)
     {
-        if (InvokeRequired)
+        if (InvokeRequired || _pool.GetRunningItems().Contains(sender))
         {
             BeginInvoke(new Action(() => OnDetailsLoaded(sender, e)));
             return;
