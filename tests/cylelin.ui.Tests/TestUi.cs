@@ -194,8 +194,8 @@ internal static class TestUi
         return form;
     }
 
-    // The main window with the bucket picked in the tree and the folder opened from the list (Enter on its row).
-    public static MainForm2 OpenFolder(string bucket, string folder)
+    // The main window with the bucket picked in the tree.
+    public static MainForm2 OpenBucket(string bucket)
     {
         responderErrors.Clear();
         var window = new MainForm2(null);
@@ -207,6 +207,29 @@ internal static class TestUi
             TreeNode node = Nodes(tree.Nodes).First(n => n.Text == bucket);
             if (tree.SelectedNode != node)
                 tree.SelectedNode = node;
+            Pump();
+            return window;
+        }
+        catch
+        {
+            Close(window);
+            throw;
+        }
+    }
+
+    // A click on an item of the main window's menu, both named by their texts ("&Buckets", "Default &Encryption...").
+    public static EventHandler MenuItem(MainForm2 window, string menu, string item)
+    {
+        return (s, e) => window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == menu)
+            .DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == item).PerformClick();
+    }
+
+    // The main window with the bucket picked in the tree and the folder opened from the list (Enter on its row).
+    public static MainForm2 OpenFolder(string bucket, string folder)
+    {
+        MainForm2 window = OpenBucket(bucket);
+        try
+        {
             Assert.True(PumpUntil(() => ListedNames(window).Contains(folder)), "listed: " + string.Join(", ", ListedNames(window)));
             Select(window, folder);
             Field<DocumentService>(window, "documentService").RefreshAll();
