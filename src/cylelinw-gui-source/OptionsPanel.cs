@@ -86,7 +86,7 @@ internal sealed class OptionsPanel : PanelBase
 
         if (!IsHandleCreated)
         {
-            HandleCreated += (sender, e) => LoadStatus();
+            HandleCreated += (sender, e) => BeginInvoke(new Action(LoadStatus));
             return;
         }
 
