@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -197,68 +198,66 @@ public class RuleListTests
     {
         string bucket = "rules-lifecycle";
         Bucket(bucket);
-        responderErrors.Clear();
         Assert.StartsWith("404", Get("/" + bucket + "?lifecycle"));
-
-        var dialog = new MainForm3(bucket);   // Buckets > lifecycle rules (OnShowMainForm3)
+        MainForm2 window = OpenBucket(bucket);
         try
         {
-            dialog.Show();
-            var records = Field<ListView>(dialog, "recordsListView");
-            Assert.True(PumpUntil(() => Field<ActionButton>(dialog, "addButton").Enabled));
-            bool filled = false;
+            // Buckets > Lifecycle Rules (MainForm3): a rule for the prefix logs/ with a transition and an abort of
+            // incomplete uploads added, saved with OK (ItemUploader: PUT ?lifecycle)
             bool kindAdded = false;
-            Respond(f => Answer<SettingsDialog9>(f, d =>
-            {
-                if (filled) return;
-                filled = true;
-                Field<OptionalPathSelector>(d, "pathSelector").Text = "logs/";
-                // a transition through the entry list's own dialog (SettingsDialog8)
-                var transitions = Field<cylelin.ui.EntryListControl>(d, "primaryEntryList");
-                Respond(g => Answer<SettingsDialog8>(g, e => { kindAdded = true; Field<ActionButton>(e, "okButton").PerformClick(); }));
-                Field<ToolStripButton>(transitions, "addButton").PerformClick();
-                Pump();
-                Field<CheckBox>(d, "offsetCheckBox").Checked = true;
-                Field<NumericUpDown>(d, "offsetNumericUpDown").Value = 30;
-                Pump();
-                Field<ActionButton>(d, "okButton").PerformClick();
-            }));
-            Field<ActionButton>(dialog, "addButton").PerformClick();
-            Pump();
-            Assert.True(responderErrors.Count == 0, string.Join("\n", responderErrors));
+            Drive<MainForm3>(MenuItem(window, "&Buckets", "&Lifecycle Rules..."), dialog => AddLifecycleRule(dialog, () => kindAdded = true));
             Assert.True(kindAdded);
-            Assert.Single(records.Items);
-            Field<ActionButton>(dialog, "okButton").PerformClick();   // ItemUploader: PUT ?lifecycle
-            Assert.True(PumpUntil(() => dialog.IsDisposed || !dialog.Visible), "dialog closed after saving");
-        }
-        finally
-        {
-            Close(dialog);
-        }
-        string kept = Get("/" + bucket + "?lifecycle");
-        Assert.StartsWith("200", kept);
-        Assert.Contains("logs/", kept);
+            string kept = Get("/" + bucket + "?lifecycle");
+            Assert.StartsWith("200", kept);
+            Assert.Contains("<Filter><Prefix>logs/</Prefix></Filter>", kept);
 
-        var reopened = new MainForm3(bucket);   // ItemLoader reads it back; removing all and OK deletes it (CacheReset)
-        try
-        {
-            reopened.Show();
-            var records = Field<ListView>(reopened, "recordsListView");
-            Assert.True(PumpUntil(() => records.Items.Count == 1), "rule read back");
-            var section = (Section)records.Items[0].Tag;
-            // (the prefix is not read back: RuleSet2 writes it as <Multi-Bucket><Bucket>, Section.Parse reads Prefix/Filter)
-            Assert.Contains(section.Children, r => r is PlainRule p && p.Offset == 30);
-            Assert.Contains(section.Children, r => r is ExactRule);
-            records.Items[0].Selected = true;
-            Field<ActionButton>(reopened, "removeButton").PerformClick();
-            Field<ActionButton>(reopened, "okButton").PerformClick();
-            Assert.True(PumpUntil(() => reopened.IsDisposed || !reopened.Visible), "dialog closed after clearing");
+            // reopened: ItemLoader reads the rule back with its prefix; removing all and OK deletes it (CacheReset)
+            Drive<MainForm3>(MenuItem(window, "&Buckets", "&Lifecycle Rules..."), dialog => RemoveLifecycleRule(dialog));
+            Assert.StartsWith("404", Get("/" + bucket + "?lifecycle"));
         }
         finally
         {
-            Close(reopened);
+            TestUi.Close(window);
         }
-        Assert.StartsWith("404", Get("/" + bucket + "?lifecycle"));
+    }
+
+    private static IEnumerable<string> AddLifecycleRule(MainForm3 dialog, Action kindAdded)
+    {
+        var records = Field<ListView>(dialog, "recordsListView");
+        while (!Field<ActionButton>(dialog, "addButton").Enabled) yield return "the rules to load";
+        bool filled = false;
+        Respond(f => Answer<SettingsDialog9>(f, d =>
+        {
+            if (filled) return;
+            filled = true;
+            Field<OptionalPathSelector>(d, "pathSelector").Text = "logs/";
+            // a transition through the entry list's own dialog (SettingsDialog8)
+            var transitions = Field<cylelin.ui.EntryListControl>(d, "primaryEntryList");
+            Respond(g => Answer<SettingsDialog8>(g, e => { kindAdded(); Field<ActionButton>(e, "okButton").PerformClick(); }));
+            Field<ToolStripButton>(transitions, "addButton").PerformClick();
+            Pump();
+            Field<CheckBox>(d, "offsetCheckBox").Checked = true;
+            Field<NumericUpDown>(d, "offsetNumericUpDown").Value = 30;
+            Pump();
+            Field<ActionButton>(d, "okButton").PerformClick();
+        }));
+        dialog.BeginInvoke((Action)Field<ActionButton>(dialog, "addButton").PerformClick);
+        while (records.Items.Count == 0) yield return "the rule added";
+        Assert.True(responderErrors.Count == 0, string.Join("\n", responderErrors));
+        Field<ActionButton>(dialog, "okButton").PerformClick();
+    }
+
+    private static IEnumerable<string> RemoveLifecycleRule(MainForm3 dialog)
+    {
+        var records = Field<ListView>(dialog, "recordsListView");
+        while (records.Items.Count != 1) yield return "the rule read back";
+        var section = (Section)records.Items[0].Tag;
+        Assert.Equal("logs/", section.Metadata.Title);
+        Assert.Contains(section.Children, r => r is PlainRule p && p.Offset == 30);
+        Assert.Contains(section.Children, r => r is ExactRule);
+        records.Items[0].Selected = true;
+        Field<ActionButton>(dialog, "removeButton").PerformClick();
+        Field<ActionButton>(dialog, "okButton").PerformClick();
     }
 
     [Fact]
