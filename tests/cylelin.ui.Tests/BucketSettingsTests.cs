@@ -237,6 +237,48 @@ public class BucketSettingsTests
         ok.PerformClick();
     }
     [Fact]
+    public void IntelligentTieringAndInventoryDialogsSaveAConfigurationListItAndDeleteIt()
+    {
+        string bucket = Bucket("settings-keyed");
+        MainForm2 window = OpenBucket(bucket);
+        try
+        {
+            foreach (var (item, name, root) in new[] { ("&Intelligent-Tiering...", "intelligent-tiering", "IntelligentTieringConfiguration"),
+                ("&Inventory...", "inventory", "InventoryConfiguration") })
+            {
+                // none yet: the bucket's empty list is shown; a configuration with the id "weekly" saved
+                string configuration = "<" + root + " xmlns=\"http://s3.amazonaws.com/doc/2006-03-01/\"><Id>weekly</Id></" + root + ">";
+                Drive<BucketConfigForm>(MenuItem(window, "&Buckets", item), dialog => KeyedSteps(dialog, "<IsTruncated>false</IsTruncated>", configuration));
+                Assert.Contains("<Id>weekly</Id>", S3(bucket, name + "&id=weekly"));
+
+                // reopened: listed; Delete removes it
+                Drive<BucketConfigForm>(MenuItem(window, "&Buckets", item), dialog => KeyedSteps(dialog, "<Id>weekly</Id>", null));
+                Assert.Null(S3(bucket, name + "&id=weekly"));
+                Assert.DoesNotContain("weekly", S3(bucket, name));
+            }
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
+
+    private static IEnumerable<string> KeyedSteps(BucketConfigForm dialog, string shown, string configuration)
+    {
+        var text = Field<XmlTextBox>(dialog, "documentTextBox");
+        while (!text.Enabled || !text.Text.Contains(shown)) yield return "the configurations to load (" + shown + ")";
+        if (configuration == null)
+        {
+            Field<ActionButton>(dialog, "deleteButton").PerformClick();
+            yield break;
+        }
+        text.Text = configuration;
+        var save = Field<ActionButton>(dialog, "saveButton");
+        while (!save.Enabled) yield return "the save button";
+        save.PerformClick();
+    }
+
+    [Fact]
     public void AccessLinkWizardRefusesAnInvalidBucketNameWithItsMessage()
     {
         Bucket("settings-wizard");
