@@ -36,13 +36,9 @@ public class CloudFrontWizardTests
         EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
         var create = new ItemSaver(bucket, null, new ViewOptions { ShowHeader = true, ShowFooter = true });
         Assert.True(WorkerPool.TryExecute(create), create.ErrorSummary);
-        SessionState.Path = bucket;
-        responderErrors.Clear();
-        var window = new MainForm2(null);
+        MainForm2 window = OpenBucket(bucket);
         try
         {
-            window.Show();
-            Pump();
 
             // Create Access Links (ConfirmAndRun): bucket, no logging, a comment and a minimum TTL, Finish; on OK the
             // window lists the account's distributions
@@ -61,11 +57,10 @@ public class CloudFrontWizardTests
             Assert.Equal(id, listed.Key);
             Assert.Equal(domain, listed.Label);
 
-            // Distribution details of the bucket shown: what the stand-in holds (the window opens at the account's last
-            // folder, which another test may have left elsewhere; a details window left open would be brought forward)
-            SessionState.Path = bucket;
+            // Buckets > Bucket Information: the distribution of the bucket, what the stand-in holds (a details window
+            // left open would be brought forward)
             foreach (EntryInfoForm stale in Application.OpenForms.OfType<EntryInfoForm>().ToArray()) stale.Close();
-            Call(window, "OpenFirstItemInfo");
+            MenuItem(window, "&Buckets", "Bucket &Information...")(null, EventArgs.Empty);
             EntryInfoForm info = Application.OpenForms.OfType<EntryInfoForm>().Single();
             try
             {
@@ -99,8 +94,7 @@ public class CloudFrontWizardTests
         }
         finally
         {
-            window.Dispose();
-            DetachStaticHandlers(window);
+            Close(window);
         }
     }
 
