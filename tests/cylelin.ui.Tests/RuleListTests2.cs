@@ -115,13 +115,13 @@ public class RuleListTests2
             File.WriteAllText(file, "tagged");
             var upload = new DownloadTask(bucket, "doc.txt", file) { session = EntryStore.Current };
             Assert.True(WorkerPool.TryExecute(upload), upload.ErrorSummary);
-            IDictionary<string, string> sent = Sent(upload);
-            Assert.Equal("project=blue", sent["x-amz-tagging"]);
-            Assert.Equal("AES256", sent["x-amz-server-side-encryption"]);
-            Assert.Equal(UnitLookup.Instance[1], sent["x-amz-object-lock-mode"]);
-            Assert.StartsWith(DateTime.UtcNow.AddDays(30).ToString("yyyy-MM-dd"), sent["x-amz-object-lock-retain-until-date"]);
-            Assert.Equal("ON", sent["x-amz-object-lock-legal-hold"]);
-            Assert.Equal("tagged", new System.Net.WebClient().DownloadString(TestHost.S3Endpoint + "/" + bucket + "/doc.txt"));
+            Assert.Equal("AES256", Sent(upload)["x-amz-server-side-encryption"]);
+            Func<string, string> s3 = query => new System.Net.WebClient().DownloadString(TestHost.S3Endpoint + "/" + bucket + "/doc.txt" + query);
+            Assert.Equal("tagged", s3(""));
+            // the stand-in keeps the tags and object lock sent with the object
+            Assert.Contains("<Tag><Key>project</Key><Value>blue</Value></Tag>", s3("?tagging"));
+            Assert.Contains("<Mode>" + UnitLookup.Instance[1] + "</Mode><RetainUntilDate>" + DateTime.UtcNow.AddDays(30).ToString("yyyy-MM-dd"), s3("?retention"));
+            Assert.Contains("<Status>ON</Status>", s3("?legal-hold"));
 
             var log = new DownloadTask(bucket, "doc.log", file) { session = EntryStore.Current };
             Call(log, "RemoveHeader", file);
