@@ -84,7 +84,7 @@ public class EncryptionDialogTests
         foreach (string step in WaitShown(dialog, 3)) yield return step;
         Kind(dialog).Text = StatusTexts.Instance[1];
         var status = Field<TextBox>(Panel(dialog), "StatusText");
-        while (!Field<ChoiceBox>(Panel(dialog), "KindBox").Enabled || !status.Visible) yield return "the AWS managed key aws/s3";
+        while (!Field<ChoiceBox>(Panel(dialog), "KindBox").Enabled || !status.Visible || status.Text == "") yield return "the AWS managed key aws/s3";
         Assert.Equal(KeyModes.Instance[0], Field<ChoiceBox>(Panel(dialog), "KindBox").Text);
         shown(status.Text);
         foreach (string step in Ok(dialog)) yield return step;
