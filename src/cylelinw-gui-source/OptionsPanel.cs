@@ -84,6 +84,12 @@ internal sealed class OptionsPanel : PanelBase
             return;
         }
 
+        if (!IsHandleCreated)
+        {
+            HandleCreated += (sender, e) => BeginInvoke(new Action(LoadStatus));
+            return;
+        }
+
         SetBusy(true);
         _pool.DispatchWithCallback(new aem(), OnStatusLoaded);
         _statusLoaded = true;
@@ -91,7 +97,7 @@ internal sealed class OptionsPanel : PanelBase
 
     private void OnStatusLoaded(object sender, EventArgs e)
     {
-        if (InvokeRequired)
+        if (InvokeRequired || _pool.GetRunningItems().Contains(sender))
         {
             BeginInvoke(new Action(() => OnStatusLoaded(sender, e)));
             return;
@@ -103,10 +109,8 @@ internal sealed class OptionsPanel : PanelBase
         }
 
         var request = (aem)sender;
-        string detail = request.IsSkipped ? ResourceStrings.GetString(13465) : request.Record.externalId;
-        StatusText.Text = string.Concat(ResourceStrings.GetString(13502), EntryStore.Current.Label,
-            ResourceStrings.GetString(9129), _statusCaption, ResourceStrings.GetString(9171), detail,
-            ResourceStrings.GetString(9169));
+        string detail = request.IsSkipped ? ResourceStrings.GetString(13465) : request.Record.KeyId;
+        StatusText.Text = detail;
     }
 
     private void LoadItems()
@@ -124,7 +128,7 @@ internal sealed class OptionsPanel : PanelBase
 
     private void OnItemsLoaded(object sender, EventArgs e)
     {
-        if (InvokeRequired)
+        if (InvokeRequired || _pool.GetRunningItems().Contains(sender))
         {
             BeginInvoke(new Action(() => OnItemsLoaded(sender, e)));
             return;
@@ -148,7 +152,7 @@ internal sealed class OptionsPanel : PanelBase
 
     private void OnDetailsLoaded(object sender, EventArgs e)
     {
-        if (InvokeRequired)
+        if (InvokeRequired || _pool.GetRunningItems().Contains(sender))
         {
             BeginInvoke(new Action(() => OnDetailsLoaded(sender, e)));
             return;
