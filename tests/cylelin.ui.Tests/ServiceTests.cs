@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
+using static TestUi;
 
 // The outside services, each reached through its Endpoints setting at a stand-in of stubs/.
 public class ServiceTests
@@ -25,22 +29,47 @@ public class ServiceTests
     }
 
     [Fact]
-    public void CrashReportIsWrittenShownAndSentUnchanged()
+    public void CrashReportShownWhileTheLogTabFillsIsSentUnchangedBySendReport()
     {
         string folder = Path.Combine(TestHost.SettingsFolder, "reports");
         Environment.SetEnvironmentVariable("CYLELIN_CRASH_URL", TestHost.StartStub("reports", "server.js {0} \"" + folder + "\"") + "/api/crash-report");
-        string shown = null;
-        EventHandler<ReportEventArgs> show = (s, e) => shown = e.Text;
+        EntryStore.AddEntry(ClientSession.FromEndpoint("s3rver", TestHost.S3Endpoint, "S3RVER", "S3RVER"));
+        var window = new MainForm2(null);
+        // what Program.Main hooks: the report goes to its Error Report dialog
+        var show = (EventHandler<ReportEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ReportEventArgs>),
+            typeof(MainForm2).Assembly.GetType("Program").GetMethod("CrashReporter_ReportCreated", BindingFlags.NonPublic | BindingFlags.Static));
         CrashReporter.ReportCreated += show;
-        try { CrashReporter.Report(new InvalidOperationException("broken on purpose")); }
-        finally { CrashReporter.ReportCreated -= show; }
+        try
+        {
+            window.Show();
+            var tabs = Field<TabControl>(window, "MainTabs");
+            tabs.SelectedTab = Field<LogTab>(window, "aboutTab");
+            var log = Field<ListView>(tabs.SelectedTab, "listView");
+            string shown = null;
+            Drive<TextDialog>((s, e) => CrashReporter.Report(new InvalidOperationException("broken on purpose")), dialog => Script(dialog, log, t => shown = t));
 
-        Assert.Contains("broken on purpose", shown);
-        Assert.Contains(Directory.GetFiles(CrashReporter.ReportDirectory), f => File.ReadAllText(f).Contains("broken on purpose"));
+            Assert.Contains("broken on purpose", shown);
+            Assert.Contains(Directory.GetFiles(CrashReporter.ReportDirectory), f => File.ReadAllText(f).Contains("broken on purpose"));
+            Assert.Equal(shown, File.ReadAllText(Assert.Single(Directory.GetFiles(folder))));
+        }
+        finally
+        {
+            CrashReporter.ReportCreated -= show;
+            Close(window);
+        }
+    }
 
-        new PostBodyTask(shown).Execute();
-
-        Assert.Equal(shown, File.ReadAllText(Assert.Single(Directory.GetFiles(folder))));
+    // The Log tab takes the report's log line and more while the dialog is open, then Send Report.
+    private static IEnumerable<string> Script(TextDialog dialog, ListView log, Action<string> shown)
+    {
+        shown(Field<TextBox>(dialog, "textBox").Text);
+        for (int i = 0; i < 3; i++)
+        {
+            int count = log.Items.Count;
+            Logger.LogInfo("meanwhile " + i);
+            while (log.Items.Count == count) yield return "the Log tab to show line " + i;
+        }
+        Field<ActionButton>(dialog, "okButton").PerformClick();
     }
 
     [Fact]

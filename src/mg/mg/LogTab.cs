@@ -98,7 +98,7 @@ sealed class LogTab : TabPage
                 this.listView.EnsureVisible(this.listView.Items.Count - 1);
             }
         }
-        catch (NotImplementedException)
+        catch (Exception ex) when (ex is NotImplementedException || ex is ArgumentOutOfRangeException)
         {
         }
     }
