@@ -224,6 +224,7 @@ internal abstract class ConfigItem3
             {
                 return true;
             }
+            this.RaiseChanged();
         }
         return false;
     }

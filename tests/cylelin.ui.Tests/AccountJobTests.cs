@@ -192,15 +192,16 @@ public class AccountJobTests
 
         responderErrors.Clear();
         var typed = new Queue<string>(new[] { "not it", "program password" });
-        int prompts = 0;
+        var errors = new List<string>();
         var window = new MainForm2(null);
         try
         {
-            // the start asks for the password (again after a wrong one), then lists the account's buckets
+            // the start asks for the password (again after a wrong one, saying so), then lists the account's buckets
             Respond(f =>
             {
                 if (!(f is PasswordPromptForm)) return false;
-                prompts++;
+                var error = Field<TextLabel>(f, "errorLabel");
+                errors.Add(error.Visible ? error.Text : null);
                 Field<TextBox>(f, "passwordTextBox").Text = typed.Dequeue();
                 Field<ActionButton>(f, "okButton").PerformClick();
                 return typed.Count == 0;
@@ -208,7 +209,7 @@ public class AccountJobTests
             window.Show();
             var tree = Descendants(window).OfType<IconTreeView>().Single();
             Assert.True(PumpUntil(() => Nodes(tree.Nodes).Any(n => n.Text == "locked-bucket")), string.Join("\n", responderErrors));
-            Assert.Equal(2, prompts);
+            Assert.Equal(new[] { null, "The password is incorrect." }, errors);
 
             EntryStore.SaveEntries(EntryStore.Entries);   // what the account manager's save does
             string file = File.ReadAllText(EntryStore.FilePath);
