@@ -135,6 +135,9 @@ internal sealed class FilterEntryControl : UserControl
     /// <summary>True when the condition has what it needs to filter.</summary>
     public bool IsActive => null == this.ValidationError;
 
+    /// <summary>True when the row holds no condition: a text comparison left empty.</summary>
+    public bool IsBlank => (0 == this.SelectedKind || 4 == this.SelectedKind || 6 == this.SelectedKind) && string.IsNullOrWhiteSpace(this.txtText.Text);
+
     private int SelectedKind => this.kinds[Math.Max(0, this.cmbKind.SelectedIndex)];
 
     private ListingFilterOperation SelectedOperation

@@ -235,6 +235,11 @@ sealed partial class EntryFilterDialog : MainForm6 {
 
 	private void ApplyFilter () {
 		FilterEntryControl[] entries = this.Entries;
+		if (entries.All (entry => entry.IsBlank)) {
+			this.Result = new (this.level);
+			this.CloseWithResult (DialogResult.OK);
+			return;
+		}
 		for (int i = 0; i < entries.Length; ++i) {
 			FilterEntryControl entry = entries[i];
 			if (null != entry.ValidationError) {

@@ -190,18 +190,20 @@ public class BrowseJobTests
             Assert.True(Shows(window, "a.txt", "c.txt", "logs/"), "filtered: " + string.Join(", ", Shown(window)));
             Assert.True(filterButton.Checked);
 
-            // the next time the dialog opens, the filter is in its history menu
+            // the next time the dialog opens, the filter is in its history menu; cleared and applied, every object shows again
             string[] history = null;
             Respond(f =>
             {
                 if (!(f is EntryFilterDialog dialog)) return false;
                 history = Field<ToolStripDropDownButton>(dialog, "btnMenu").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
-                Field<ToolStripButton>(dialog, "btnCancel").PerformClick();
+                Field<ToolStripButton>(dialog, "btnClear").PerformClick();
+                Field<ToolStripButton>(dialog, "btnOk").PerformClick();
                 return true;
             });
             Click(filterButton);
             Assert.Equal("*.txt", history[0]);
-            Assert.True(Shows(window, "a.txt", "c.txt", "logs/"), "after cancel: " + string.Join(", ", Shown(window)));
+            Assert.True(Shows(window, "a.txt", "b.log", "c.txt", "logs/"), "after clear: " + string.Join(", ", Shown(window)));
+            Assert.False(filterButton.Checked);
 
             // the bucket tree's filter (header Filter button): only matching buckets stay, the presets menu offers it
             var header = Field<HeaderPanelControl>(window, "headerPanel");
