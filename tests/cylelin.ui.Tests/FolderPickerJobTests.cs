@@ -112,23 +112,6 @@ public class FolderPickerJobTests
         }
     }
 
-    // The folder picker (BrowserForm2) once its loads have ended: the bucket opened, its folder chosen, OK.
-    private static bool PickBucketFolder(Form form, string bucket, string folder)
-    {
-        if (!(form is BrowserForm2 picker)) return false;
-        var tree = Field<TreeView>(picker, "folderTree");
-        TreeNode node = Nodes(tree.Nodes).FirstOrDefault(n => n.Text == bucket);
-        if (!tree.Enabled || node == null) return false;
-        if (!node.IsExpanded) node.Expand();
-        TreeNode child = node.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text.TrimEnd('/') == folder);
-        if (child == null) return false;
-        tree.SelectedNode = child;
-        Button ok = Field<Button>(picker, "okButton");
-        if (!ok.Enabled) return false;
-        ok.PerformClick();
-        return true;
-    }
-
     [Fact]
     public void CopyToAndMoveToPutTheSelectedObjectsInTheFolderPicked()
     {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Xunit;
 using static TestUi;
 
-// The compare/sync tab (Tools menu), in each direction it offers: the two paths typed in the tab's fields, Compare,
+// The compare/sync tab (Tools menu), in each direction it offers: the two folders picked in the tab's fields, Compare,
 // Synchronize, then both sides equal on disk and on s3rver, nothing written elsewhere, and a new Compare finds nothing.
 public class SyncTabTests
 {
@@ -37,7 +37,7 @@ public class SyncTabTests
         Synchronize("s3:sync-from/dir/", "s3:sync-to/copy/");
     }
 
-    // Tools > the compare/sync window; in its tab: the paths typed, Options > delete what is only in the target, Compare,
+    // Tools > the compare/sync window; in its tab: the folders picked, Options > delete what is only in the target, Compare,
     // the differences shown, Synchronize; then both sides read back and Compare again.
     private static void Synchronize(string source, string target)
     {
@@ -50,8 +50,8 @@ public class SyncTabTests
         try
         {
             var page = (BrowserTabPage)Field<TabControl>(form, "tabSessions").SelectedTab;
-            Field<PathPickerControl>(page, "leftBox").Text = source;
-            Field<PathPickerControl>(page, "rightBox").Text = target;
+            Pick(Field<PathPickerControl>(page, "leftBox"), source);
+            Pick(Field<PathPickerControl>(page, "rightBox"), target);
             Respond(f =>
             {
                 if (!(f is OptionsForm3)) return false;
@@ -73,6 +73,22 @@ public class SyncTabTests
         {
             form.Dispose();
         }
+    }
+
+    // A path field's button clicked; "Folder on this computer" (the folder dialog) or "Folder in a bucket" (BrowserForm2)
+    // chosen, the folder picked there.
+    private static void Pick(PathPickerControl box, string path)
+    {
+        string[] bucket = path.StartsWith("s3:") ? path.Substring(3).TrimEnd('/').Split('/') : null;
+        Respond(f =>
+        {
+            if (!(f is PathPickerForm)) return false;
+            Field<Button>(f, bucket == null ? "localButton" : "remoteButton").PerformClick();
+            return true;
+        });
+        Respond(f => bucket == null ? PickFolder(f, path) : PickBucketFolder(f, bucket[0], bucket[1]));
+        Call(box.Controls.OfType<PictureBox>().Single(), "OnClick", EventArgs.Empty);
+        Assert.True(responderErrors.Count == 0, string.Join("\n", responderErrors));
     }
 
     // The tab's group buttons: only in the source, changed, only in the target.

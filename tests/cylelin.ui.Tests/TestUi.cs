@@ -109,6 +109,23 @@ internal static class TestUi
         return true;
     }
 
+    // The folder picker (BrowserForm2) once its loads have ended: the bucket opened, its folder chosen, OK.
+    public static bool PickBucketFolder(Form form, string bucket, string folder)
+    {
+        if (!(form is BrowserForm2 picker)) return false;
+        var tree = Field<TreeView>(picker, "folderTree");
+        TreeNode node = Nodes(tree.Nodes).FirstOrDefault(n => n.Text == bucket);
+        if (!tree.Enabled || node == null) return false;
+        if (!node.IsExpanded) node.Expand();
+        TreeNode child = node.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text.TrimEnd('/') == folder);
+        if (child == null) return false;
+        tree.SelectedNode = child;
+        Button ok = Field<Button>(picker, "okButton");
+        if (!ok.Enabled) return false;
+        ok.PerformClick();
+        return true;
+    }
+
     public static T Field<T>(object owner, string name)
     {
         for (Type type = owner.GetType(); type != null; type = type.BaseType)
