@@ -3,6 +3,9 @@ using System.IO;
 
 internal abstract class LogPathsBase : BaseRequest
 {
+    // The queue is saved and loaded with no account too (a first start has none yet).
+    protected LogPathsBase() => this.requiresSession = false;
+
     /// <summary>The saved transfer queue.</summary>
     protected string DataFilePath => Path.Combine(((SettingsFile)AppSettings.Instance).FolderPath, "Queue.xml");
 
