@@ -15,7 +15,7 @@ internal sealed class SyncProgressForm : MainForm6
     private readonly CloseReason closeReason;
     private readonly bool saveQueue;
 
-    // saveQueue: write the running and queued tasks to the queue file so that they resume at the next start.
+    // saveQueue: write the tasks the queue holds (running, queued, held, failed) to the queue file so that they resume at the next start.
     public SyncProgressForm(CloseReason closeReason, bool saveQueue)
         : base(baseSize)
     {
@@ -40,7 +40,7 @@ internal sealed class SyncProgressForm : MainForm6
             HookRegistry.LatchAll();
             if (this.saveQueue)
             {
-                new CatalogWriter(HookRegistry.CollectAll()).Execute();
+                new CatalogWriter(ItemListController.GetExcluding(new int[0])).Execute();
             }
             HookRegistry.StopAll();
         }

@@ -501,7 +501,7 @@ internal static partial class ItemListController
 		ScheduleRefresh(true);
 	}
 
-	private static BaseRequest[] GetExcluding(int[] states)
+	internal static BaseRequest[] GetExcluding(int[] states)
 	{
 		lock (entries)
 		{
