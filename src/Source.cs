@@ -696,6 +696,7 @@ internal abstract partial class BaseRequest {
     public virtual void Cancel() {
         this.SetState(2);
         this.LogSuspended();
+        this.dispatcher?.StartPending();
     }
     public virtual void Pause() {
         this.SetState(3);
