@@ -47,6 +47,7 @@ internal abstract partial class RemoteDocumentBase
         this.totalBytes = length;
         HttpWebRequest request = this.CreateRequest2("PUT", "UNSIGNED-PAYLOAD", -1, null);
         request.ContentLength = length;
+        request.AllowWriteStreamBuffering = false;
         this.PollTimer.Enabled = true;
         try
         {
