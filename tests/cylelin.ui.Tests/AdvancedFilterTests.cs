@@ -168,16 +168,6 @@ public class AdvancedFilterTests
         }
     }
 
-    // The save/open dialog (Mono's managed file dialog): the file's full path typed as its name, then Save/Open.
-    private static bool AnswerFileDialog(Form form, string path)
-    {
-        var dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as FileDialog;
-        if (dialog == null) return false;
-        Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
-        Field<Button>(dialog, "openSaveButton").PerformClick();
-        return true;
-    }
-
     private static string[] Describe(IEnumerable<EditorState> filters)
     {
         return filters.Select(f => f.Title + "|" + f.Mode + "|" + f.Enabled + "|" + string.Join(";", f.Filters.Select(c =>

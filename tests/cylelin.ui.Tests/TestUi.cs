@@ -194,11 +194,21 @@ internal static class TestUi
         return form;
     }
 
-    // The main window with the bucket picked in the tree and the folder opened from the list (Enter on its row).
-    public static MainForm2 OpenFolder(string bucket, string folder)
+    // The save/open dialog (Mono's managed file dialog): the file's full path typed as its name, then Save/Open.
+    public static bool AnswerFileDialog(Form form, string path)
+    {
+        var dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as FileDialog;
+        if (dialog == null) return false;
+        Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+        Field<Button>(dialog, "openSaveButton").PerformClick();
+        return true;
+    }
+
+    // The main window (a new one, or the one given) with the bucket picked in the tree and the folder opened from the list (Enter on its row).
+    public static MainForm2 OpenFolder(string bucket, string folder, MainForm2 window = null)
     {
         responderErrors.Clear();
-        var window = new MainForm2(null);
+        window = window ?? new MainForm2(null);
         try
         {
             window.Show();
