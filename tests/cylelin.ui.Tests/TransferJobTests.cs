@@ -7,7 +7,7 @@ using System.Threading;
 using Xunit;
 
 // Transfers and object changes against the S3 stand-in, through the calls the menu handlers make
-// (ExportCommands, JobDispatcher, EventDispatcher, PluginHost, SyncService, the queue's CatalogWriter/XmlPageLoader).
+// (ExportCommands, JobDispatcher, EventDispatcher, PluginHost, SyncService).
 public class TransferJobTests
 {
     static TransferJobTests() { TestHost.Init(); }
@@ -159,37 +159,6 @@ public class TransferJobTests
 
         WaitFor(() => Get(bucket, "d/a.txt") == null && Get(bucket, "d/b.txt") == null && Get(bucket, "d/dir/c.txt") == null, "deleted objects");
         Assert.Equal("k", Get(bucket, "keep.txt"));
-    }
-
-    [Fact]
-    public void PendingQueueIsSavedAndRestoredAndCanBeResumed()
-    {
-        string bucket = "tr-queue";
-        ConfigItem3 account = Bucket(bucket);
-        TestHost.PutObject(bucket, "q/a.txt", "queued body");
-        var item = new Cookie("q/a.txt") { Size = 11 };
-        string localPath = Path.Combine(Local, "queue", "a.txt");
-        Directory.CreateDirectory(Path.GetDirectoryName(localPath));
-
-        var copy = new PlainTransferJob(bucket, item, bucket, "q/copy.txt") { session = account };
-        var download = new SessionTask(bucket, item, localPath) { session = account };
-        var save = new CatalogWriter(new BaseRequest[] { copy, download });
-        Assert.True(WorkerPool.TryExecute(save), save.ErrorSummary);
-
-        var restored = new System.Collections.Generic.List<BaseRequest>();
-        var load = new XmlPageLoader { ItemLoaded = (s, e) => restored.Add(e.Value) };
-        Assert.True(WorkerPool.TryExecute(load), load.ErrorSummary);
-
-        PlainTransferJob copyBack = restored.OfType<PlainTransferJob>().Single();
-        SessionTask downloadBack = restored.OfType<SessionTask>().Single();
-        Assert.Equal(2, restored.Count);
-        Assert.Same(account, copyBack.session);
-        Assert.True(copyBack.IsPaused && downloadBack.IsPaused);
-
-        // Resume both from the queue.
-        copyBack.ResetSession();
-        downloadBack.ResetSession();
-        WaitFor(() => Get(bucket, "q/copy.txt") == "queued body" && ReadOrNull(localPath) == "queued body", "restored transfers done");
     }
 
     [Fact]

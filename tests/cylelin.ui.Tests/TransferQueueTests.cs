@@ -11,8 +11,8 @@ using System.Windows.Forms;
 using Xunit;
 using static TestUi;
 
-// The transfer queue tab (ItemListController's menu on TransferTab's list), multipart upload and segmented download of a
-// large object, and the local edit of an object (UpdateInstaller) against the S3 stand-in.
+// The transfer queue tab (ItemListController's menu on TransferTab's list), Save Queue and Exit with the upload in parts,
+// the segmented download of a large object, and the local edit of an object (UpdateInstaller) against the S3 stand-in.
 public class TransferQueueTests
 {
     private static readonly string Local = Path.Combine(TestHost.SettingsFolder, "queue-tests");
@@ -92,15 +92,14 @@ public class TransferQueueTests
     }
 
     [Fact]
-    public void LargeFileGoesUpInPartsAndComesBackInSegmentsIntact()
+    public void LargeObjectComesBackInSegmentsIntact()
     {
         string bucket = "tq-large";
         ConfigItem3 account = Bucket(bucket);
         byte[] body = Random(5 * 1024 * 1024 + 300 * 1024);
-        string file = Path.Combine(Local, "large", "big.bin");
-        Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllBytes(file, body);
-        long partSize = AppSettings.Instance.MaxCacheBytes.LongValue, segmentSize = AppSettings.Instance.MaxFileBytes.LongValue;
+        // The object put straight into the stand-in (its upload in parts is the Save Queue and Exit test's).
+        using (Send("PUT", bucket, "big/big.bin", body)) { }
+        long segmentSize = AppSettings.Instance.MaxFileBytes.LongValue;
         var seenRequests = new List<BaseRequest>();
         EventHandler<ValueEventArgs> seen = (sender, e) =>
         {
@@ -108,14 +107,7 @@ public class TransferQueueTests
         };
         try
         {
-            // Part size option at S3's least (5 MiB): the file goes up in two parts through Files > Upload's call.
-            AppSettings.Instance.MaxCacheBytes.LongValue = 5 * 1024 * 1024;
             HookRegistry.HookChanged += seen;
-            typeof(ExportCommands).GetMethod("UploadItems", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new NameValueEntry(bucket, "big"), new[] { file }, null });
-            WaitFor(() => Sha(Get(bucket, "big/big.bin")) == Sha(body), "object uploaded intact");
-            lock (seenRequests) Assert.Equal(new[] { 1, 2 }, seenRequests.OfType<SegmentedDownload2>().Select(p => Field<int>(p, "number")).OrderBy(n => n));
-
             // Objects above the segment size (a checksum-verified download's option) come in ranges, here three, joined into the file.
             AppSettings.Instance.MaxFileBytes.LongValue = 2 * 1024 * 1024;
             string target = Path.Combine(Local, "large", "down", "big.bin");
@@ -130,7 +122,6 @@ public class TransferQueueTests
         finally
         {
             HookRegistry.HookChanged -= seen;
-            AppSettings.Instance.MaxCacheBytes.LongValue = partSize;
             AppSettings.Instance.MaxFileBytes.LongValue = segmentSize;
         }
     }
@@ -254,6 +245,100 @@ public class TransferQueueTests
                 field.SetValue(null, handlers);
             }
         }
+    }
+
+    [Fact]
+    public void SaveQueueAndExitOfAFirstSessionKeepsHeldUploadsThatResumeAtOnce()
+    {
+        string bucket = "tq-save", queueFile = Path.Combine(TestHost.SettingsFolder, "Queue.xml");
+        ConfigItem3 account = Bucket(bucket);
+        TestHost.PutObject(bucket, "q/seed.txt", "seed");
+        byte[] small = Random(6 * 1024 * 1024), large = Random(11 * 1024 * 1024);
+        string smallFile = Path.Combine(Local, "save", "small.bin"), largeFile = Path.Combine(Local, "save", "large.bin");
+        Directory.CreateDirectory(Path.GetDirectoryName(smallFile));
+        File.WriteAllBytes(smallFile, small);
+        File.WriteAllBytes(largeFile, large);
+        File.Delete(queueFile);
+        long partSize = AppSettings.Instance.MaxCacheBytes.LongValue;
+        // Parts go up at 256 KB/s (a slow line), in parts of 5 MiB.
+        ContentChangedHandler slow = (sender, e) => ((ThrottledTransfer)e.Value).RateLimitBytes = 256 * 1024;
+        AppSettings.Instance.MaxCacheBytes.LongValue = 5 * 1024 * 1024;
+        HookRegistry.HookOne.ItemStarting += slow;
+        MainForm2 window = null;
+        BaseRequest held = null;
+        try
+        {
+            // A first session: the queue loads while there is no account yet; the account comes after.
+            EntryStore.SaveEntries(new ConfigItem3[0]);
+            window = new MainForm2(null);
+            Pump();
+            EntryStore.AddEntry(account);
+            window = OpenFolder(bucket, "q/", window);
+            TransferTab tab = Descendants(window).OfType<TransferTab>().Single();
+            Click(Field<ToolStripButton>(tab, "totalButton"));
+
+            // Files > Upload: the large file, then the small one, whose parts wait behind the large one's.
+            foreach (string file in new[] { largeFile, smallFile })
+            {
+                Respond(f => AnswerFileDialog(f, file));
+                Handler("OnRunOptionDisabled")(null, EventArgs.Empty);
+                Pump();
+            }
+            Assert.True(PumpUntil(() => Listed("q/small.bin") != null && Listed("q/large.bin") != null), "uploads listed");
+            held = Listed("q/small.bin");
+            Assert.True(PumpUntil(() => File.Exists(queueFile)), "the queue of a first session is saved");
+
+            // "Stop" holds the small upload; "Resume" starts it again at once, while the large one runs.
+            Click(Select(held));
+            Assert.True(PumpUntil(() => held.IsPaused && !held.IsBusy), "held");
+            AppMenuItem primary = Select(held);
+            Assert.Equal(ResourceStrings.GetString(36948), primary.Text);
+            Click(primary);
+            Assert.True(held.IsNew || held.IsInitial, "resumed at once");
+            Click(Select(held));
+            Assert.True(PumpUntil(() => held.IsPaused && !held.IsBusy), "held again");
+
+            // Accounts > Exit, answered "Save Queue and Exit": the held and the running upload are saved.
+            Respond(f =>
+            {
+                if (!(f is InputDialog)) return false;
+                Field<Button>(f, "retryButton").PerformClick();
+                return true;
+            });
+            Click(Field<AppMenuItem>(window, "rootMenu").DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == ResourceStrings.GetString(80683)));
+            Assert.True(PumpUntil(() => window.IsDisposed, 20), "window closed");
+            string saved = File.ReadAllText(queueFile);
+            Assert.Contains(smallFile, saved);
+            Assert.Contains(largeFile, saved);
+        }
+        finally
+        {
+            HookRegistry.HookOne.ItemStarting -= slow;
+            HookRegistry.FlushAll();
+            AppSettings.Instance.MaxCacheBytes.LongValue = partSize;
+            if (window != null) Close(window);
+        }
+
+        // The next start restores both: the running upload goes on, the held one (its parts not begun) waits for "Resume".
+        window = new MainForm2(null);
+        try
+        {
+            Click(Field<ToolStripButton>(Descendants(window).OfType<TransferTab>().Single(), "totalButton"));
+            Assert.True(PumpUntil(() => Listed("q/small.bin", held)?.IsPaused == true), "held upload restored");
+            Click(Select(Listed("q/small.bin", held)));
+            Assert.True(PumpUntil(() => Sha(Get(bucket, "q/small.bin")) == Sha(small) && Sha(Get(bucket, "q/large.bin")) == Sha(large), 60), "restored uploads complete");
+        }
+        finally
+        {
+            Close(window);
+            File.Delete(queueFile);
+        }
+    }
+
+    // The upload of a key in the queue tab's list (other than one of an earlier window).
+    private static RemoteDocumentBase Listed(string key, BaseRequest except = null)
+    {
+        return Static<List<BaseRequest>>(typeof(ItemListController), "visibleItems").OfType<RemoteDocumentBase>().FirstOrDefault(j => j.Host == key && j != except);
     }
 
     // A download as JobDispatcher.CreateJob starts it, with a speed limit.
