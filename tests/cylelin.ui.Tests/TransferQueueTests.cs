@@ -265,7 +265,7 @@ public class TransferQueueTests
         AppSettings.Instance.MaxCacheBytes.LongValue = 5 * 1024 * 1024;
         HookRegistry.HookOne.ItemStarting += slow;
         MainForm2 window = null;
-        BaseRequest held = null;
+        BaseRequest held = null, running = null;
         try
         {
             // A first session: the queue loads while there is no account yet; the account comes after.
@@ -286,6 +286,7 @@ public class TransferQueueTests
             }
             Assert.True(PumpUntil(() => Listed("q/small.bin") != null && Listed("q/large.bin") != null), "uploads listed");
             held = Listed("q/small.bin");
+            running = Listed("q/large.bin");
             Assert.True(PumpUntil(() => File.Exists(queueFile)), "the queue of a first session is saved");
 
             // "Stop" holds the small upload; "Resume" starts it again at once, while the large one runs.
@@ -330,6 +331,9 @@ public class TransferQueueTests
         }
         finally
         {
+            // The first window's transfers stay in the (static) queue list: stopped for good, they leave it.
+            held?.Pause();
+            running?.Pause();
             Close(window);
             File.Delete(queueFile);
         }
