@@ -222,11 +222,11 @@ internal static class TestUi
         return form;
     }
 
-    // The main window with the bucket picked in the tree.
-    public static MainForm2 OpenBucket(string bucket)
+    // The main window (a new one, or the one given) with the bucket picked in the tree.
+    public static MainForm2 OpenBucket(string bucket, MainForm2 window = null)
     {
         responderErrors.Clear();
-        var window = new MainForm2(null);
+        window = window ?? new MainForm2(null);
         try
         {
             window.Show();
@@ -253,9 +253,9 @@ internal static class TestUi
     }
 
     // The main window with the bucket picked in the tree and the folder opened from the list (Enter on its row).
-    public static MainForm2 OpenFolder(string bucket, string folder)
+    public static MainForm2 OpenFolder(string bucket, string folder, MainForm2 window = null)
     {
-        MainForm2 window = OpenBucket(bucket);
+        window = OpenBucket(bucket, window);
         try
         {
             Assert.True(PumpUntil(() => ListedNames(window).Contains(folder)), "listed: " + string.Join(", ", ListedNames(window)));
