@@ -223,7 +223,9 @@ public class TransferQueueTests
         Directory.CreateDirectory(Path.GetDirectoryName(smallFile));
         File.WriteAllBytes(smallFile, small);
         File.WriteAllBytes(largeFile, large);
+        // No queue of earlier tests: neither the file nor the backup its load falls back to.
         File.Delete(queueFile);
+        File.Delete(queueFile + ".bak");
         long partSize = AppSettings.Instance.MaxCacheBytes.LongValue;
         // Parts go up at 256 KB/s (a slow line), in parts of 5 MiB.
         ContentChangedHandler slow = (sender, e) => ((ThrottledTransfer)e.Value).RateLimitBytes = 256 * 1024;
@@ -301,6 +303,7 @@ public class TransferQueueTests
             running?.Pause();
             Close(window);
             File.Delete(queueFile);
+            File.Delete(queueFile + ".bak");
         }
     }
 
