@@ -254,7 +254,8 @@ public class TransferQueueTests
             Assert.True(PumpUntil(() => Listed("q/small.bin") != null && Listed("q/large.bin") != null), "uploads listed");
             held = Listed("q/small.bin");
             running = Listed("q/large.bin");
-            Assert.True(PumpUntil(() => File.Exists(queueFile)), "the queue of a first session is saved");
+            // The queue is written at its next status check, ten seconds after the last one at most.
+            Assert.True(PumpUntil(() => File.Exists(queueFile), 30), "the queue of a first session is saved");
 
             // "Stop" holds the small upload; "Resume" starts it again at once, while the large one runs.
             Click(Select(held));
