@@ -135,10 +135,23 @@ internal abstract partial class RemoteDocumentBase
         this.ClearHeaders();
         this.ClearFormData();
         this.SetHeader("uploadId", this.Session.Marker);
-        string text = this.FetchPost(this.Session.BuildCompleteBody(), -1);
-        if (!string.IsNullOrEmpty(text) && text.Contains("<Error>"))
+        bool completed = false;
+        try
         {
-            throw new Exception("Completing the multipart upload of " + this.Identifier + "/" + this.Host + " failed: " + text);
+            string text = this.FetchPost(this.Session.BuildCompleteBody(), -1);
+            if (!string.IsNullOrEmpty(text) && text.Contains("<Error>"))
+            {
+                throw new Exception("Completing the multipart upload of " + this.Identifier + "/" + this.Host + " failed: " + text);
+            }
+            completed = true;
+        }
+        finally
+        {
+            if (!completed)
+            {
+                // The part's retry completes the upload again.
+                this.Session.CancelComplete();
+            }
         }
         this.Session.Marker = null;
         this.LogInfo("Completed the multipart upload of " + this.Identifier + "/" + this.Host);

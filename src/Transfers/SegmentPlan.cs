@@ -103,6 +103,15 @@ internal sealed class SegmentPlan
         }
     }
 
+    /// <summary>After a completion that failed: the next part that finds every ETag recorded completes the upload.</summary>
+    public void CancelComplete()
+    {
+        lock (this.partTags)
+        {
+            this.completing = false;
+        }
+    }
+
     /// <summary>The body of CompleteMultipartUpload.</summary>
     public string BuildCompleteBody()
     {
