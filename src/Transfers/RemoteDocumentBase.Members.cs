@@ -135,7 +135,6 @@ internal abstract partial class RemoteDocumentBase
         this.ClearHeaders();
         this.ClearFormData();
         this.SetHeader("uploadId", this.Session.Marker);
-        bool completed = false;
         try
         {
             string text = this.FetchPost(this.Session.BuildCompleteBody(), -1);
@@ -143,15 +142,12 @@ internal abstract partial class RemoteDocumentBase
             {
                 throw new Exception("Completing the multipart upload of " + this.Identifier + "/" + this.Host + " failed: " + text);
             }
-            completed = true;
         }
-        finally
+        catch
         {
-            if (!completed)
-            {
-                // The part's retry completes the upload again.
-                this.Session.CancelComplete();
-            }
+            // The part's retry completes the upload again.
+            this.Session.CancelComplete();
+            throw;
         }
         this.Session.Marker = null;
         this.LogInfo("Completed the multipart upload of " + this.Identifier + "/" + this.Host);
