@@ -68,22 +68,8 @@ public class ApplySettingTests
         return Logger.RecentEntries.Any(e => e.Kind == 0 && e.Message.StartsWith(text + " "));
     }
 
-    // The x-amz-server-side-encryption s3rver answers for an object, or null. (s3rver rewrites an object's metadata
-    // file in place while a copy runs: a HEAD that meets it half written gets a 500, read as "busy".)
-    private static string Encryption(string key)
-    {
-        var request = WebRequest.Create(TestHost.S3Endpoint + "/sse-apply/" + key);
-        request.Method = "HEAD";
-        try
-        {
-            using (var response = (HttpWebResponse)request.GetResponse())
-                return response.Headers["x-amz-server-side-encryption"];
-        }
-        catch (WebException e) when (e.Response != null && ((HttpWebResponse)e.Response).StatusCode == HttpStatusCode.InternalServerError)
-        {
-            return "busy";
-        }
-    }
+    // The x-amz-server-side-encryption s3rver answers for an object, or null ("busy" while a copy rewrites it).
+    private static string Encryption(string key) => TestHost.Header("sse-apply", key, "x-amz-server-side-encryption");
 
     private static string Get(string key)
     {

@@ -215,20 +215,7 @@ public class ObjectCommandTests
     }
 
     // The x-amz-meta-color s3rver answers for an object of obj-headers, or null; "busy" while a copy rewrites it.
-    private static string Head(string key)
-    {
-        var request = WebRequest.Create(TestHost.S3Endpoint + "/obj-headers/" + key);
-        request.Method = "HEAD";
-        try
-        {
-            using (var response = (HttpWebResponse)request.GetResponse())
-                return response.Headers["x-amz-meta-color"];
-        }
-        catch (WebException)
-        {
-            return "busy";
-        }
-    }
+    private static string Head(string key) => TestHost.Header("obj-headers", key, "x-amz-meta-color");
 
     // The s3rver account made current (path-style addressing), and a new bucket in its region (links of a bucket
     // created without one can't be signed: the region is null).

@@ -66,6 +66,23 @@ internal static class TestHost
         request.GetResponse().Close();
     }
 
+    // A header s3rver answers to a HEAD of an object, or null. (s3rver rewrites an object's metadata file in place while
+    // a copy runs: a HEAD that meets it half written gets a 500, read as "busy".)
+    public static string Header(string bucket, string key, string name)
+    {
+        var request = WebRequest.Create(S3Endpoint + "/" + bucket + "/" + key);
+        request.Method = "HEAD";
+        try
+        {
+            using (var response = (HttpWebResponse)request.GetResponse())
+                return response.Headers[name];
+        }
+        catch (WebException e) when (e.Response != null && ((HttpWebResponse)e.Response).StatusCode == HttpStatusCode.InternalServerError)
+        {
+            return "busy";
+        }
+    }
+
     // The keys of a bucket, from s3rver's own listing.
     public static string[] Keys(string bucket)
     {
