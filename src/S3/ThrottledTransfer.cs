@@ -19,9 +19,6 @@ internal abstract class ThrottledTransfer : BaseRequest
     /// <summary>Maximum transfer rate in bytes per second; 0 = no limit (ThrottledStream.DefaultRate).</summary>
     public long RateLimitBytes = ThrottledStream.DefaultRate;
 
-    /// <summary>Bytes per second over the last poll interval while the timer runs.</summary>
-    public long BytesPerSecond;
-
     protected ThrottledTransfer()
     {
         this.pollTimer = new System.Timers.Timer(1000) { AutoReset = true, Enabled = false };
@@ -31,10 +28,12 @@ internal abstract class ThrottledTransfer : BaseRequest
     /// <summary>Samples the progress once a second while the transfer is working locally or on the wire.</summary>
     protected internal System.Timers.Timer PollTimer => this.pollTimer;
 
+    /// <summary>Writes the rate of the last poll interval to pendingBytes (the queue's Speed column); 0 once stopped.</summary>
     private void OnPoll(object sender, System.Timers.ElapsedEventArgs e)
     {
         long bytes = System.Threading.Interlocked.Read(ref this.transferredBytes);
-        this.BytesPerSecond = Math.Max(0, (long)((bytes - this.lastPolledBytes) * 1000 / this.pollTimer.Interval));
+        bool sampling = this.pollTimer.Enabled && !this.IsTerminal;
+        this.pendingBytes = sampling ? Math.Max(0, (long)((bytes - this.lastPolledBytes) * 1000 / this.pollTimer.Interval)) : 0;
         this.lastPolledBytes = bytes;
         if (this.IsTerminal)
         {
@@ -53,7 +52,7 @@ internal abstract class ThrottledTransfer : BaseRequest
     {
         this.transferredBytes = 0;
         this.lastPolledBytes = 0;
-        this.BytesPerSecond = 0;
+        this.pendingBytes = 0;
     }
 
     /// <summary>Removes every server-side encryption header, before another one is chosen.</summary>
@@ -100,21 +99,31 @@ internal abstract class ThrottledTransfer : BaseRequest
         this.AddFormValue(CustomerKeyMd5Header, key.Digest);
     }
 
-    /// <summary>Copies a stream into another, counting the progress; stops when the transfer is cancelled or paused.</summary>
+    /// <summary>Copies a stream into another, counting the progress and sampling its rate; stops when the transfer is cancelled or paused.</summary>
     protected void CopyStream(Stream source, Stream target, bool flush)
     {
         byte[] buffer = new byte[65536];
         int read;
-        while (!this.IsTerminal && (read = source.Read(buffer, 0, buffer.Length)) > 0)
+        this.lastPolledBytes = System.Threading.Interlocked.Read(ref this.transferredBytes);
+        this.pollTimer.Enabled = true;
+        try
         {
-            target.Write(buffer, 0, read);
-            if (flush)
+            while (!this.IsTerminal && (read = source.Read(buffer, 0, buffer.Length)) > 0)
             {
-                target.Flush();
+                target.Write(buffer, 0, read);
+                if (flush)
+                {
+                    target.Flush();
+                }
+                System.Threading.Interlocked.Add(ref this.transferredBytes, read);
             }
-            System.Threading.Interlocked.Add(ref this.transferredBytes, read);
+            target.Flush();
         }
-        target.Flush();
+        finally
+        {
+            this.pollTimer.Enabled = false;
+            this.pendingBytes = 0;
+        }
     }
 
     /// <summary>The checksum of a stream with an algorithm of Digest, counting the progress while reading it.</summary>

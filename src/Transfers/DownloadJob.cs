@@ -97,7 +97,9 @@ internal sealed class DownloadJob : RemoteDocumentBase
         while (!done.WaitOne(1000))
         {
             this.transferredBytes = parts.Sum(part => part.transferredBytes);
+            this.pendingBytes = parts.Sum(part => part.pendingBytes);
         }
+        this.pendingBytes = 0;
         if (this.IsTerminal)
         {
             return;

@@ -85,6 +85,7 @@ internal abstract partial class RemoteDocumentBase
         finally
         {
             this.PollTimer.Enabled = false;
+            this.pendingBytes = 0;
         }
     }
 

@@ -308,6 +308,67 @@ public class TransferQueueTests
         }
     }
 
+    [Fact]
+    public void SpeedColumnAndFooterShowTheRateOfARunningUploadAndDownloadAndNoneOnceDone()
+    {
+        string bucket = "tq-speed";
+        Bucket(bucket);
+        TestHost.PutObject(bucket, "s/seed.txt", "seed");
+        byte[] body = Random(1024 * 1024);
+        string file = Path.Combine(Local, "speed", "speed.bin"), target = Path.Combine(Local, "speed", "down");
+        Directory.CreateDirectory(target);
+        File.WriteAllBytes(file, body);
+        // A slow line: the transfers' bytes go at 256 KB/s.
+        const long rate = 256 * 1024;
+        ContentChangedHandler slow = (sender, e) => { if (e.Value is ThrottledTransfer transfer) transfer.RateLimitBytes = rate; };
+        WorkerPool[] pools = { HookRegistry.HookTwo, HookRegistry.HookThree };   // uploads, downloads
+        foreach (WorkerPool pool in pools) pool.ItemStarting += slow;
+        MainForm2 window = OpenFolder(bucket, "s/");
+        try
+        {
+            TransferTab tab = Descendants(window).OfType<TransferTab>().Single();
+            Click(Field<ToolStripButton>(tab, "totalButton"));
+
+            // Files > Upload..., then Files > Download... of the uploaded object: while each runs, its row's Speed and the
+            // footer show the rate of the bytes going over; once it is done, none.
+            Respond(f => AnswerFileDialog(f, file));
+            Click(Field<ToolStripItem>(window, "SortMenuItem"));
+            ShowsItsSpeedWhileRunning<RemoteDocumentBase>(tab, "s/speed.bin", rate, () => Sha(Get(bucket, "s/speed.bin")) == Sha(body));
+
+            Field<DocumentService>(window, "documentService").RefreshAll();
+            Assert.True(PumpUntil(() => ListedNames(window).Contains("s/speed.bin")), "uploaded object listed");
+            TestUi.Select(window, "s/speed.bin");
+            Respond(f => PickFolder(f, target));
+            Click(Field<ToolStripItem>(window, "MergeMenuItem"));
+            ShowsItsSpeedWhileRunning<SessionTask>(tab, "s/speed.bin", rate, () => ShaOfFile(Path.Combine(target, "speed.bin")) == Sha(body));
+        }
+        finally
+        {
+            foreach (WorkerPool pool in pools) pool.ItemStarting -= slow;
+            Close(window);
+        }
+    }
+
+    private static void ShowsItsSpeedWhileRunning<T>(TransferTab tab, string key, long rate, Func<bool> done) where T : BaseRequest
+    {
+        List<BaseRequest> listed = Static<List<BaseRequest>>(typeof(ItemListController), "visibleItems");
+        var list = Static<ScaledListView>(typeof(ItemListController), "listView");
+        T job = null;
+        string speed = null, footer = null;
+        Assert.True(PumpUntil(() =>
+        {
+            job = job ?? listed.OfType<T>().FirstOrDefault(j => j.Host == key && j.IsInitial);
+            int row = job == null ? -1 : listed.IndexOf(job);
+            speed = row < 0 ? null : list.Items[row].SubItems[5].Text;
+            footer = Field<ToolStripLabel>(tab, "statusLabel").Text ?? string.Empty;
+            return !string.IsNullOrEmpty(speed) && ItemListController.TotalAllocated > 0
+                && footer.Contains(ByteSizeFormatter.FormatBytes(ItemListController.TotalAllocated) + "/s");
+        }, 20), "speed shown: " + speed + " / " + footer + " / " + string.Join(";", listed.Select(j => j.GetType().Name + " " + j.Host + " " + j.state + " " + j.transferredBytes + " " + j.pendingBytes)));
+        Assert.InRange(job.pendingBytes, rate / 4, rate * 2);
+        Assert.True(PumpUntil(() => done() && !job.IsInitial, 30), "transfer done");
+        Assert.Equal(0, job.pendingBytes);
+    }
+
     // The upload of a key in the queue tab's list (other than one of an earlier window).
     private static RemoteDocumentBase Listed(string key, BaseRequest except = null)
     {
