@@ -5,7 +5,7 @@ internal static class JobDispatcher
 {
 	private static DelegatingResolver CreateDefaultResolver()
 	{
-		DelegatingResolver resolver = new DelegatingResolver { Persistent = true };
+		DelegatingResolver resolver = new RuleChecker { Persistent = true };
 		resolver.Released = (sender, args) => ItemListController.Refresh();
 		return resolver;
 	}

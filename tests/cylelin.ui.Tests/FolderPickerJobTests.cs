@@ -113,6 +113,69 @@ public class FolderPickerJobTests
     }
 
     [Fact]
+    public void DownloadOverExistingFilesAsksOnceForEachOrForAllAndOverwritesWithoutAskingWhenTheOptionIsOff()
+    {
+        Bucket("fp-overwrite");
+        string target = Path.Combine(Local, "overwrite");
+        foreach (string name in new[] { "a", "b", "c", "d" })
+        {
+            TestHost.PutObject("fp-overwrite", "o/" + name + ".txt", name + " object");
+            LocalFile(Path.Combine("overwrite", name + ".txt"), name + " edited");
+        }
+        Func<string, string> local = name => ReadOrNull(Path.Combine(target, name + ".txt"));
+        var asked = new List<string>();
+        bool confirm = AppSettings.Instance.ConfirmOverwrite.Enabled;
+        MainForm2 window = OpenFolder("fp-overwrite", "o/");
+        try
+        {
+            // Tools > Options "Confirm before overwriting files": each existing file is asked about once; Skip keeps it.
+            AppSettings.Instance.ConfirmOverwrite.Enabled = true;
+            DownloadOver(window, target, asked, 2, name => name == "a.txt" ? "secondOptionButton" : "firstOptionButton", false, "o/a.txt", "o/b.txt");
+            Assert.True(PumpUntil(() => local("b") == "b object" && !HookRegistry.HasAnyHook, 20), "b overwritten");
+            Assert.Equal(new[] { "a.txt", "b.txt" }, asked.OrderBy(n => n));
+            Assert.Equal("a edited", local("a"));
+
+            // Overwrite with "apply to all": the first answer stands for the rest of the download.
+            DownloadOver(window, target, asked, 3, name => "firstOptionButton", true, "o/c.txt", "o/d.txt");
+            Assert.True(PumpUntil(() => local("c") == "c object" && local("d") == "d object" && !HookRegistry.HasAnyHook, 20), "c and d overwritten");
+
+            // Option off: overwritten without a question.
+            AppSettings.Instance.ConfirmOverwrite.Enabled = false;
+            DownloadOver(window, target, asked, 3, null, false, "o/a.txt");
+            Assert.True(PumpUntil(() => local("a") == "a object", 20), "a overwritten");
+            Assert.Equal(3, asked.Count);
+            Assert.DoesNotContain(Application.OpenForms.OfType<SelectionForm>(), f => f.Visible);
+        }
+        finally
+        {
+            AppSettings.Instance.ConfirmOverwrite.Enabled = confirm;
+            foreach (SelectionForm open in Application.OpenForms.OfType<SelectionForm>().ToArray()) open.Close();
+            Close(window);
+        }
+    }
+
+    // Files > Download... of the keys into the folder; each overwrite question (SelectionForm) is noted by its file and
+    // answered with the button named for it, until `count` questions have been asked in all.
+    private static void DownloadOver(MainForm2 window, string folder, List<string> asked, int count, Func<string, string> button, bool toAll, params string[] keys)
+    {
+        Select(window, keys);
+        Respond(f => PickFolder(f, folder));
+        if (button != null)
+        {
+            Respond(f =>
+            {
+                if (!(f is SelectionForm prompt) || prompt.Selection != 0) return false;
+                string name = Path.GetFileName(Field<TextBox>(f, "detailTextBox").Text);
+                asked.Add(name);
+                Field<CheckBox>(f, "confirmCheckBox").Checked = toAll;
+                Field<ActionButton>(f, button(name)).PerformClick();
+                return asked.Count == count;
+            });
+        }
+        Click(Field<ToolStripItem>(window, "MergeMenuItem"));   // Files > Download...
+    }
+
+    [Fact]
     public void CopyToAndMoveToPutTheSelectedObjectsInTheFolderPicked()
     {
         Bucket("fp-source");

@@ -197,6 +197,14 @@ internal sealed partial class MainForm2 : MainForm6
 
     private int ShowPrompt(string text, out bool confirmed)
     {
+        if (this.InvokeRequired)
+        {
+            // Asked from a transfer's thread: the dialog is shown on the window's (Mono's X11 driver hangs on a dialog of another thread).
+            bool toAll = false;
+            int selection = (int)this.Invoke(new Func<int>(() => this.ShowPrompt(text, out toAll)));
+            confirmed = toAll;
+            return selection;
+        }
         using (SelectionForm form = new SelectionForm(text))
         {
             form.ShowDialog();
