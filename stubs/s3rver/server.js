@@ -71,6 +71,9 @@ const read = file => fs.promises.readFile(file).catch(e => (e.code === 'ENOENT' 
 async function subresource(ctx, store, bucket, key, name, fallback) {
   const id = ctx.query.id ? '-' + encodeURIComponent(ctx.query.id) : '';
   const file = store.getResourcePath(bucket, key, `${name}${id}.xml`);
+  if (name in LISTS && !id && (ctx.method === 'PUT' || ctx.method === 'DELETE')) {
+    throw error('InvalidArgument', 400, 'The id parameter is required for this configuration.');
+  }
   if (ctx.method === 'PUT') {
     await fs.promises.writeFile(file, await readBody(ctx));
     ctx.status = 200;
