@@ -30,6 +30,7 @@ internal sealed class DocumentService : UserControl
         this.listView.FullRowSelect = true;
         this.listView.HideSelection = false;
         this.listView.MultiSelect = true;
+        this.listView.AllowDrop = true;
         this.listView.ColumnHeaders = new ColumnHeader[]
         {
             new ColumnHeader { Text = ResourceStrings.GetString(41558), Width = 360 },
@@ -47,6 +48,9 @@ internal sealed class DocumentService : UserControl
         this.Controls.Add(this.messageLabel);
         this.ResumeLayout(false);
     }
+
+    // The list itself, for the drag and drop of its objects (ListDragDropHandler).
+    public ListView ListView => this.listView;
 
     public override ContextMenuStrip ContextMenuStrip
     {

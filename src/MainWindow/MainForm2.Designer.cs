@@ -85,6 +85,7 @@ internal sealed partial class MainForm2 : MainForm6
         this.footerPanel.UploadClick = new EventHandler(this.OnPrimaryActionClick);
         this.footerPanel.IncludeAllChanged = new EventHandler(PredicateCache.Instance.OnRefresh);
         this.bottomBar.Panel2.Controls.Add(this.documentService);
+        new ListDragDropHandler(this.documentService.ListView, this.fileSettings);
         this.bottomBar.Panel2.Controls.Add(this.footerPanel);
 
         // tabs: transfers, the views of the selected objects, log

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -159,6 +160,44 @@ public class ObjectCommandTests
         finally
         {
             account.isNullable = false;
+            Close(window);
+        }
+    }
+
+    [Fact]
+    public void ObjectsDraggedOntoAFolderOfTheListOrABucketOfTheTreeAreCopiedAndWithShiftMoved()
+    {
+        Bucket("obj-drag");
+        Put("/obj-drag-to");
+        TestHost.PutObject("obj-drag", "a.txt", "a");
+        TestHost.PutObject("obj-drag", "b.txt", "b");
+        TestHost.PutObject("obj-drag", "sub/x.txt", "x");
+        MainForm2 window = OpenBucket("obj-drag");
+        try
+        {
+            ListView list = List(window);
+            TreeView tree = Descendants(window).OfType<IconTreeView>().Single();
+            Assert.True(PumpUntil(() => ListedNames(window).Contains("sub/")), "listed: " + string.Join(", ", ListedNames(window)));
+            Func<string, Point> row = key =>
+            {
+                Rectangle bounds = list.Items.Cast<ListViewItem>().Single(r => ((Cookie)r.Tag).Name == key).Bounds;
+                return list.PointToScreen(new Point(bounds.X + 10, bounds.Y + bounds.Height / 2));
+            };
+
+            // a.txt dragged onto the folder sub/: copied into it.
+            Select(window, "a.txt");
+            var drag = Drag(row("a.txt"), row("sub/"), false);
+            Assert.True(PumpUntil(() => drag.IsCompleted && Get("obj-drag/sub/a.txt") == "a", 20), "copied into sub/");
+            Assert.Equal("a", Get("obj-drag/a.txt"));
+
+            // b.txt dragged with Shift onto the bucket obj-drag-to in the tree: moved there.
+            Select(window, "b.txt");
+            Rectangle node = Nodes(tree.Nodes).Single(n => n.Text == "obj-drag-to").Bounds;
+            drag = Drag(row("b.txt"), tree.PointToScreen(new Point(node.X + node.Width / 2, node.Y + node.Height / 2)), true);
+            Assert.True(PumpUntil(() => drag.IsCompleted && Get("obj-drag-to/b.txt") == "b" && Get("obj-drag/b.txt") == null, 20), "moved to obj-drag-to");
+        }
+        finally
+        {
             Close(window);
         }
     }

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -312,5 +315,37 @@ internal static class TestUi
     {
         window.Dispose();
         DetachStaticHandlers(window);
+    }
+
+    [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(string name);
+    [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
+    [DllImport("libX11.so.6")] private static extern int XFlush(IntPtr display);
+    [DllImport("libX11.so.6")] private static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+    [DllImport("libXtst.so.6")] private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
+    [DllImport("libXtst.so.6")] private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, IntPtr delay);
+    [DllImport("libXtst.so.6")] private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, IntPtr delay);
+
+    // A drag with the mouse's left button between two points of the screen, with Shift held once it has started, sent
+    // to the X server (XTEST) from another thread: the program's drag loop runs on the window's thread, which the
+    // caller keeps pumping until the task ends.
+    public static Task Drag(Point from, Point to, bool shift)
+    {
+        return Task.Run(() =>
+        {
+            IntPtr display = XOpenDisplay(null);
+            uint shiftKey = XKeysymToKeycode(display, new IntPtr(0xffe1));   // Shift_L
+            Action<Func<int>> step = send => { send(); XFlush(display); System.Threading.Thread.Sleep(150); };
+            step(() => XTestFakeMotionEvent(display, -1, from.X, from.Y, IntPtr.Zero));
+            step(() => XTestFakeButtonEvent(display, 1, true, IntPtr.Zero));
+            for (int i = 1; i <= 8; i++)
+            {
+                if (i == 3 && shift) step(() => XTestFakeKeyEvent(display, shiftKey, true, IntPtr.Zero));
+                step(() => XTestFakeMotionEvent(display, -1, from.X + (to.X - from.X) * i / 8, from.Y + (to.Y - from.Y) * i / 8, IntPtr.Zero));
+            }
+            System.Threading.Thread.Sleep(300);
+            step(() => XTestFakeButtonEvent(display, 1, false, IntPtr.Zero));
+            if (shift) step(() => XTestFakeKeyEvent(display, shiftKey, false, IntPtr.Zero));
+            XCloseDisplay(display);
+        });
     }
 }

@@ -81,6 +81,13 @@ internal sealed class ListDragDropHandler
 		return (DragDropEffects)((int)allowedEffect & (((keyState & 8) == 0 && (keyState & 4) != 0) ? 2 : 1));
 	}
 
+	// Mono's X11 drag and drop hands every event a KeyState of 0: there the Shift and Ctrl keys are read from the keyboard.
+	private static int KeyState(DragEventArgs args)
+	{
+		Keys keys = Control.ModifierKeys;
+		return args.KeyState | (((keys & Keys.Shift) != 0) ? 4 : 0) | (((keys & Keys.Control) != 0) ? 8 : 0);
+	}
+
 	private void OnDragOver(object sender, DragEventArgs args)
 	{
 		if (!this.IsOwnData(args.Data))
@@ -91,7 +98,7 @@ internal sealed class ListDragDropHandler
 		Control control = (Control)sender;
 		Point point = control.PointToClient(new Point(args.X, args.Y));
 		NameValueEntry target = this.HitTest(control, point, out var listViewItem, out var treeNode);
-		args.Effect = this.CanDropOn(target) ? ResolveEffect(args.KeyState, args.AllowedEffect) : DragDropEffects.None;
+		args.Effect = this.CanDropOn(target) ? ResolveEffect(KeyState(args), args.AllowedEffect) : DragDropEffects.None;
 		this.SetHighlight((args.Effect != DragDropEffects.None) ? listViewItem : null, (args.Effect != DragDropEffects.None) ? treeNode : null);
 		scrollTarget = control;
 		scrollTimer.Start();
@@ -164,7 +171,7 @@ internal sealed class ListDragDropHandler
 		}
 		Control control = (Control)sender;
 		NameValueEntry target = this.HitTest(control, control.PointToClient(new Point(args.X, args.Y)), out var listViewItem, out var treeNode);
-		args.Effect = this.CanDropOn(target) ? ResolveEffect(args.KeyState, args.AllowedEffect) : DragDropEffects.None;
+		args.Effect = this.CanDropOn(target) ? ResolveEffect(KeyState(args), args.AllowedEffect) : DragDropEffects.None;
 		this.StopScrolling();
 		if (args.Effect == DragDropEffects.None)
 		{
