@@ -85,9 +85,9 @@ internal sealed partial class MainForm2 : MainForm6
     {
         foreach (ToolStripItem item in new ToolStripItem[]
         {
-            this.SortMenuItem, this.GroupMenuItem, this.TagMenuItem, this.menuRefreshItem, this.UnlockMenuItem,
+            this.SortMenuItem, this.GroupMenuItem, this.FilterMenuItem, this.TagMenuItem, this.menuRefreshItem, this.UnlockMenuItem,
             this.VersionMenuItem, this.SummarizeMenuItem, this.ExportPdfMenuItem, this.SettingsMenuItem,
-            this.ImportMenuItem, this.LogMenuItem, this.RefreshMenuItem, this.enabledItem, this.RetryMenuItem,
+            this.ImportMenuItem, this.DiagnosticsMenuItem, this.LogMenuItem, this.RefreshMenuItem, this.enabledItem, this.RetryMenuItem,
             this.StopMenuItem, this.UploadMenuItem, this.DownloadMenuItem, this.ApproveMenuItem
         })
         {
@@ -104,11 +104,11 @@ internal sealed partial class MainForm2 : MainForm6
     {
         foreach (ToolStripItem item in new ToolStripItem[]
         {
-            this.ArchiveMenuItem, this.MergeMenuItem, this.SplitMenuItem, this.FilterMenuItem, this.CommentMenuItem,
+            this.ArchiveMenuItem, this.MergeMenuItem, this.SplitMenuItem, this.CommentMenuItem,
             this.LabelMenuItem, this.ShareMenuItem, this.EmailMenuItem, this.ProtectMenuItem, this.LockMenuItem,
             this.HistoryMenuItem, this.RevertMenuItem, this.CompareMenuItem, this.AnnotateMenuItem, this.ExportHtmlMenuItem,
             this.ExportTextMenuItem, this.ExportImageMenuItem, this.PrintPreviewMenuItem, this.HelpMenuItem,
-            this.SyncMenuItem, this.CloudMenuItem, this.LocalMenuItem, this.DiagnosticsMenuItem, this.ServerMenuItem,
+            this.SyncMenuItem, this.CloudMenuItem, this.LocalMenuItem, this.ServerMenuItem,
             this.ConnectMenuItem, this.DisconnectMenuItem, this.ResumeMenuItem, this.PauseMenuItem, this.CancelMenuItem,
             this.StartMenuItem, this.RestartMenuItem, this.QueueMenuItem, this.ScheduleMenuItem, this.SubscribeMenuItem,
             this.UnsubscribeMenuItem, this.FollowMenuItem, this.MuteMenuItem, this.RejectMenuItem
