@@ -176,6 +176,77 @@ public class FolderPickerJobTests
     }
 
     [Fact]
+    public void DownloadOfAnObjectPackedWithAPasswordUsesTheRulesPasswordElseAsksUntilTheRightOneIsGiven()
+    {
+        Bucket("fp-packed");
+        TestHost.PutObject("fp-packed", "p/seed.txt", "seed");
+        string body = string.Concat(Enumerable.Repeat("a line of the log\n", 400));
+        string file = LocalFile(Path.Combine("packed", "app.log"), body), target = Path.Combine(Local, "packed", "down");
+        string downloaded = Path.Combine(target, "app.log");
+        Directory.CreateDirectory(target);
+        // Tools > Compression and Encryption Rules...: the bucket's *.log compressed and encrypted with a password.
+        RuleStore.ReplaceRulesOfKind(new StorageEntry[] { new TextSetting { Primary = new WildcardPattern { Pattern = "fp-packed" },
+            Secondary = new WildcardPattern { Pattern = "*.log" }, Data = new ResponseState { Level = ResultCode.Level6, Message = "secret1" } } }, 2);
+        var prompts = new List<string>();
+        MainForm2 window = OpenFolder("fp-packed", "p/");
+        try
+        {
+            Respond(f => AnswerFileDialog(f, file));
+            Click(Field<ToolStripItem>(window, "SortMenuItem"));   // Files > Upload...
+            Assert.True(PumpUntil(() => Get("fp-packed/p/app.log") != null && TestHost.Header("fp-packed", "p/app.log", "x-amz-meta-s3b-state") != null, 20), "packed upload");
+            Assert.True(PumpUntil(() => ListedNames(window).Contains("p/app.log")), "uploaded object listed");
+            Assert.NotEqual(body, Get("fp-packed/p/app.log"));
+
+            // The rule is there: the original file, without a question (a prompt would be skipped and noted).
+            Select(window, "p/app.log");
+            Respond(f => PickFolder(f, target));
+            bool ended = false;
+            Respond(f =>
+            {
+                if (f is MainForm prompt)
+                {
+                    prompts.Add("asked with the rule");
+                    Field<ActionButton>(prompt, "altBinButton").PerformClick();
+                }
+                return ended = prompts.Count > 0 || ReadOrNull(downloaded) != null;
+            });
+            Click(Field<ToolStripItem>(window, "MergeMenuItem"));   // Files > Download...
+            Assert.True(PumpUntil(() => ended && !HookRegistry.HasAnyHook, 20), "download ended");
+            Assert.Equal(body, ReadOrNull(downloaded));
+            Assert.Empty(prompts);
+
+            // The rule deleted: the password is asked for (MainForm), a wrong one again (FilterDialog), the right one unpacks
+            // it. Both are shown on the window's thread (under Mono a dialog of a transfer's thread freezes the program).
+            RuleStore.ReplaceRulesOfKind(new StorageEntry[0], 2);
+            File.Delete(downloaded);
+            Respond(f => PickFolder(f, target));
+            Respond(f =>
+            {
+                if (f is MainForm first && prompts.Count == 0)
+                {
+                    prompts.Add(first.InvokeRequired ? "password, on a transfer's thread" : "password");
+                    Field<ActionButton>(first, "defaultDirectoryButton").PerformClick();
+                    first.InputText = "wrong";
+                    Field<ActionButton>(first, "okButton").PerformClick();
+                }
+                if (!(f is FilterDialog again)) return false;
+                prompts.Add(again.InvokeRequired ? "again, on a transfer's thread" : "again");
+                again.InputText = "secret1";
+                Field<ActionButton>(again, "okButton").PerformClick();
+                return true;
+            });
+            Click(Field<ToolStripItem>(window, "MergeMenuItem"));
+            Assert.True(PumpUntil(() => ReadOrNull(downloaded) == body, 30), "unpacked with the password given: " + string.Join(", ", responderErrors));
+            Assert.Equal(new[] { "password", "again" }, prompts);
+        }
+        finally
+        {
+            RuleStore.ReplaceRulesOfKind(new StorageEntry[0], 2);
+            Close(window);
+        }
+    }
+
+    [Fact]
     public void CopyToAndMoveToPutTheSelectedObjectsInTheFolderPicked()
     {
         Bucket("fp-source");

@@ -213,8 +213,29 @@ internal sealed partial class MainForm2 : MainForm6
         }
     }
 
+    // A password prompt asked from a transfer's thread is shown on the window's, as ShowPrompt does; false on the window's thread.
+    private bool AskOnWindow(PasswordPrompt prompt, string text, ref SortField field, ref bool keepOpen, ref string input)
+    {
+        if (!this.InvokeRequired)
+        {
+            return false;
+        }
+        SortField answer = field;
+        bool remember = keepOpen;
+        string password = input;
+        this.Invoke(new Action(() => prompt(text, ref answer, ref remember, ref password)));
+        field = answer;
+        keepOpen = remember;
+        input = password;
+        return true;
+    }
+
     private void ShowEditDialog(string text, ref SortField field, ref bool keepOpen, ref string input)
     {
+        if (this.AskOnWindow(this.ShowEditDialog, text, ref field, ref keepOpen, ref input))
+        {
+            return;
+        }
         using (MainForm form = new MainForm(text) { InputText = input })
         {
             form.ShowDialog();
@@ -226,6 +247,10 @@ internal sealed partial class MainForm2 : MainForm6
 
     private void ShowFilterDialog(string text, ref SortField field, ref bool keepOpen, ref string input)
     {
+        if (this.AskOnWindow(this.ShowFilterDialog, text, ref field, ref keepOpen, ref input))
+        {
+            return;
+        }
         using (FilterDialog form = new FilterDialog(text) { InputText = input })
         {
             form.ShowDialog();
