@@ -13,7 +13,6 @@ const crypto = require('crypto');
 const S3rver = require('s3rver');
 const S3Error = require('s3rver/lib/models/error');
 const authentication = require('s3rver/lib/middleware/authentication');
-const objects = require('s3rver/lib/controllers/object');
 const { DUMMY_ACCOUNT } = require('s3rver/lib/models/account');
 
 const option = (name, fallback) => {
@@ -22,10 +21,15 @@ const option = (name, fallback) => {
 };
 
 const XMLNS = 'http://s3.amazonaws.com/doc/2006-03-01/';
+// S3's ACL of a bucket or object given none: the owner's FULL_CONTROL grant.
+const OWNER = `<ID>${DUMMY_ACCOUNT.id}</ID><DisplayName>${DUMMY_ACCOUNT.displayName}</DisplayName>`;
+const OWNER_ACL = `<AccessControlPolicy xmlns="${XMLNS}"><Owner>${OWNER}</Owner><AccessControlList><Grant>` +
+  `<Grantee xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xsi:type="CanonicalUser">${OWNER}</Grantee>` +
+  '<Permission>FULL_CONTROL</Permission></Grant></AccessControlList></AccessControlPolicy>';
 // Sub-resources kept by this script, with what GET answers while none is kept: S3's error, or its empty default.
 const BUCKET = {
   accelerate: `<AccelerateConfiguration xmlns="${XMLNS}"/>`,
-  acl: null,
+  acl: OWNER_ACL,
   encryption: 'ServerSideEncryptionConfigurationNotFoundError',
   'intelligent-tiering': 'NoSuchConfiguration',
   inventory: 'NoSuchConfiguration',
@@ -44,7 +48,7 @@ const BUCKET = {
   versioning: `<VersioningConfiguration xmlns="${XMLNS}"/>`,
 };
 const OBJECT = {
-  acl: null,
+  acl: OWNER_ACL,
   'legal-hold': 'NoSuchObjectLockConfiguration',
   retention: 'NoSuchObjectLockConfiguration',
 };
@@ -98,7 +102,6 @@ async function subresource(ctx, store, bucket, key, name, fallback) {
       `<IsTruncated>false</IsTruncated></${LISTS[name]}>`;
   } else {
     const kept = await read(file);
-    if (!kept && fallback === null) return objects.getObjectAcl(ctx);   // the owner's full control
     if (!kept && !fallback.startsWith('<')) throw error(fallback, 404);
     ctx.type = name === 'policy' ? 'application/json' : 'application/xml';
     ctx.body = kept || fallback;
