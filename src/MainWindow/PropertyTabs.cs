@@ -169,9 +169,9 @@ internal sealed class ListTabPage : PropertyListTab
     protected override IEnumerable<KeyValuePair<string, string>> ReadRows(BaseRequest request)
     {
         RuleSet4 acl = ((DetailsLoader)request).Result;
-        string report = acl == null ? string.Empty : acl.BuildReport();
-        return report.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)
-            .Select(line => new KeyValuePair<string, string>(line, string.Empty));
+        return (acl == null ? new Rule2[0] : acl.Rules).Select(rule => new KeyValuePair<string, string>(
+            rule.Scope.Level == 2 ? ResourceStrings.GetString(160405).TrimEnd(' ', ':') : rule.Scope.Level == 1 ? ResourceStrings.GetString(161200).TrimEnd(' ', ':') : rule.Scope.Name,
+            RuleKindNames.Instance[rule.Kind]));
     }
 }
 
