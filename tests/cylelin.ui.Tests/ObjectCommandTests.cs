@@ -202,6 +202,34 @@ public class ObjectCommandTests
         }
     }
 
+    [Fact]
+    public void EditPermissionsListsEachGrantOfTheBucketAndOfTheSelectedObject()
+    {
+        Bucket("obj-acl");
+        TestHost.PutObject("obj-acl", "a.txt", "a");
+        string owner = "<Grant><Grantee xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:type=\"CanonicalUser\"><ID>123456789000</ID></Grantee><Permission>FULL_CONTROL</Permission></Grant>";
+        string allUsers = "<Grant><Grantee xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:type=\"Group\"><URI>http://acs.amazonaws.com/groups/global/AllUsers</URI></Grantee><Permission>READ</Permission></Grant>";
+        new WebClient().UploadString(TestHost.S3Endpoint + "/obj-acl/a.txt?acl", "PUT", "<AccessControlPolicy><AccessControlList>" + owner + allUsers + "</AccessControlList></AccessControlPolicy>");
+        MainForm2 window = OpenBucket("obj-acl");
+        try
+        {
+            // Buckets > Edit Permissions (ACL): the bucket's default ACL, the owner's full control; Files > Edit Permissions
+            // (ACL) of the object: the ACL put above.
+            ListView rows = Field<ScaledListView>(Field<ListTabPage>(window, "backupCommand"), "listView");
+            Func<string> listed = () => string.Join("; ", rows.Items.Cast<ListViewItem>().Select(r => r.Text + " " + r.SubItems[1].Text));
+            Click(Field<AppMenuItem>(window, "RulerMenuItem"));
+            Assert.True(PumpUntil(() => listed() == "123456789000 FULL_CONTROL"), "bucket: " + listed());
+            Assert.True(PumpUntil(() => ListedNames(window).Contains("a.txt")), "listed: " + string.Join(", ", ListedNames(window)));
+            Select(window, "a.txt");
+            Click(Field<AppMenuItem>(window, "StartMenuItem"));
+            Assert.True(PumpUntil(() => listed() == "123456789000 FULL_CONTROL; All users READ"), "a.txt: " + listed());
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
+
     // The Add/Edit HTTP Header dialog (CredentialsDialog): name and value typed, then OK.
     private static bool AnswerHeaderDialog(Form form, string name, string value)
     {
