@@ -1,6 +1,7 @@
 // BucketConfigForm: edits one S3 bucket sub-resource (logging, website, versioning, replication, ...) as its XML document; and the Buckets menu's dialogs built on it.
 using System;
 using System.Drawing;
+using System.Net;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -260,7 +261,14 @@ internal sealed class SubresourceRequest : BaseRequest
         }
         else if (this.body == null)
         {
-            Text = FetchWithKey(null, null);
+            try
+            {
+                Text = FetchWithKey(null, null);
+            }
+            catch (WebException error) when ((error.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
+            {
+                HandleWebException(error); // none yet: the editor opens empty
+            }
         }
         else
         {

@@ -29,6 +29,7 @@ public class BucketSettingsTests
     {
         var request = (HttpWebRequest)WebRequest.Create(TestHost.S3Endpoint + "/" + bucket + "?" + subresource);
         request.Method = put == null ? "GET" : "PUT";
+        request.Headers["x-amz-content-sha256"] = "UNSIGNED-PAYLOAD";   // s3rver answers as the API, not as a bucket's website
         if (put != null)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(put);
@@ -308,5 +309,43 @@ public class BucketSettingsTests
         next.PerformClick();
         Assert.Equal(1, Field<int>(wizard, "current"));
         Field<Button>(wizard, "btnCancel").PerformClick();
+    }
+
+    [Fact]
+    public void WebsiteAndReplicationDialogsOpenEmptyOnABucketWithoutOneSaveItAndReadItBack()
+    {
+        string bucket = Bucket("settings-none");
+        MainForm2 window = OpenBucket(bucket);
+        try
+        {
+            foreach (var (item, name, root, kept) in new[] {
+                ("&Website Configuration...", "website", "WebsiteConfiguration", "<IndexDocument><Suffix>kept.html</Suffix></IndexDocument>"),
+                ("&Replication...", "replication", "ReplicationConfiguration", "<Role>kept</Role>") })
+            {
+                // none yet (S3's 404): the editor opens empty, with no error box; a configuration is saved
+                string configuration = "<" + root + " xmlns=\"http://s3.amazonaws.com/doc/2006-03-01/\">" + kept + "</" + root + ">";
+                Drive<BucketConfigForm>(MenuItem(window, "&Buckets", item), dialog => NoneSteps(dialog, configuration));
+                Assert.Contains("kept", S3(bucket, name));
+
+                // reopened: read back; Delete removes it
+                Drive<BucketConfigForm>(MenuItem(window, "&Buckets", item), dialog => KeyedSteps(dialog, "kept", null));
+                Assert.Null(S3(bucket, name));
+            }
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
+
+    private static IEnumerable<string> NoneSteps(BucketConfigForm dialog, string configuration)
+    {
+        var text = Field<XmlTextBox>(dialog, "documentTextBox");
+        string box = null;
+        while (!text.Enabled && (box = TakeMessageBox()) == null) yield return "the configuration to load";
+        yield return "an error box, if any, to close";
+        Assert.Null(box);
+        Assert.Equal("", text.Text);
+        foreach (string step in KeyedSteps(dialog, "", configuration)) yield return step;
     }
 }
