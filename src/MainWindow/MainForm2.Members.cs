@@ -201,6 +201,10 @@ internal sealed partial class MainForm2 : MainForm6
         DataLoadJob job = sender as DataLoadJob;
         if (job == null)
         {
+            if (sender is BucketDeleteRequest request && request.IsSkipped)
+            {
+                ErrorReporter.ShowError(request);
+            }
             this.ResetSession(false);
             return;
         }

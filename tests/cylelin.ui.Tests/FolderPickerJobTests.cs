@@ -236,4 +236,37 @@ public class FolderPickerJobTests
             Close(window);
         }
     }
+
+    [Fact]
+    public void DeleteBucketOfANonEmptyBucketShowsS3sBucketNotEmptyAndTheBucketStays()
+    {
+        Bucket("fp-full");
+        TestHost.PutObject("fp-full", "kept.txt", "kept");
+        MainForm2 window = OpenBucket("fp-full");
+        try
+        {
+            // "Delete Bucket: fp-full?" answered Yes; S3's refusal comes in a message box of its own
+            string shown = null;
+            Respond(f =>
+            {
+                if (!f.GetType().Name.Contains("MessageBox")) return false;
+                string text = string.Join("\n", f.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f)));
+                f.DialogResult = DialogResult.Yes;
+                f.Close();
+                if (!text.Contains("BucketNotEmpty")) return false;
+                shown = text;
+                return true;
+            });
+            Click(Field<ToolStripItem>(window, "RenameMenuItem"));   // Buckets > Delete Bucket
+            PumpUntil(() => shown != null || responderErrors.Count > 0, 15);
+            Assert.True(shown != null, "no BucketNotEmpty box " + string.Join("\n", responderErrors));
+            Assert.Contains("<Name>fp-full</Name>", Get(""));
+            Assert.Equal("kept", Get("fp-full/kept.txt"));
+        }
+        finally
+        {
+            Close(window);
+        }
+    }
 }
