@@ -32,27 +32,24 @@ public static class ServerClock
     {
       if (!ServerClock.isCalibrated)
         return value;
-      DateTime date = ServerClock.serverDate;
+      DateTime date = value;
       int hour1 = value.Hour;
       int num1 = hour1 + ServerClock.hourOffset;
       if (num1 > 23)
       {
         num1 = value.Hour;
-        ServerClock.hourOffset = 0;
       }
       if (num1 < 0)
       {
         num1 = value.Hour;
-        ServerClock.hourOffset = 0;
       }
       int minute = value.Minute;
       int num2 = minute + ServerClock.minuteOffset;
       if (num2 < 0 || num2 > 59)
       {
         num2 = value.Minute;
-        ServerClock.minuteOffset = 0;
       }
-      return new DateTime(date.Year, date.Month, date.Day, num1, num2, 0);
+      return new DateTime(date.Year, date.Month, date.Day, num1, num2, value.Second);
     }
 
     public static string ToUtcKey(DateTime value)
