@@ -26,8 +26,9 @@ internal sealed class EntryEditor : UserControl
         {
             if (null != value)
             {
-                nameTextBox.Text = value.Name?.Trim();
                 valueTextBox.Text = value.Value?.Trim();
+                nameTextBox.Text = value.Name?.Trim();
+                this.UpdateExpiryVisibility();
             }
         }
     }
