@@ -75,6 +75,8 @@ internal static class AesGcmCipher
     }
     static byte[] ConvToArr(string key)
     {
+        foreach (var c in key)
+            if (c > 255) return Encoding.UTF8.GetBytes(key);
         var arr = new byte[key.Length];
         for (var i = 0; i < key.Length; i++)
             arr[i] = Convert.ToByte(key[i]);
