@@ -139,6 +139,11 @@ internal class CaseInsensitiveMap<TKey> : BidirectionalMap<TKey, string>
     {
         if (!this.ignoreCase)
         {
+            if (this.throwOnMissing && !entries.ContainsValue(value))
+            {
+                throw new Exception(ResourceStrings.GetString(220149) + value);
+            }
+
             return base.GetKey(value);
         }
 
