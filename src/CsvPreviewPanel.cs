@@ -161,12 +161,12 @@ internal static class CsvPreviewPanel
         Offset = 0;
         LoadPage();
         previousButton.Enabled = false;
-        nextButton.Enabled = true;
+        nextButton.Enabled = rows != null && Offset + PageSize < rows.Length;
     }
 
     static void ShowLastPage()
     {
-        Offset = rows.Length - PageSize;
+        Offset = Math.Max(0, rows.Length - PageSize);
         LoadPage();
     }
 
@@ -197,7 +197,7 @@ internal static class CsvPreviewPanel
 
         if (Offset >= rows.Length)
         {
-            Offset = rows.Length - PageSize;
+            Offset = Math.Max(0, rows.Length - PageSize);
         }
 
         LoadPage();

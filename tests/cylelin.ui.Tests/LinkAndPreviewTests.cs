@@ -178,6 +178,9 @@ public class LinkAndPreviewTests
             Pump(() => grid.Visible && grid.Columns.Count == 2, () => box.Text);
             Assert.Equal(new[] { "name", "age" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
             Assert.Equal(new[] { "bob", "42" }, grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+            // Both rows fit on the first page: after First, Next stays off.
+            StaticField<ToolStripButton>(typeof(CsvPreviewPanel), "firstButton").PerformClick();
+            Assert.False(StaticField<ToolStripButton>(typeof(CsvPreviewPanel), "nextButton").Enabled);
 
             preview.Show(new Cookie("scores.parquet") { Size = bytes.Length }, home);
             Pump(() => grid.Visible && grid.Columns.Count == 3, () => box.Text);
