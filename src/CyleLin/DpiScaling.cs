@@ -198,7 +198,11 @@ internal static class DpiScaling
 		{
 			return;
 		}
-		method.Invoke(null, new object[] { ControlDpi.Of(owner) });
+		if (method.Invoke(null, new object[] { ControlDpi.Of(owner) }) is Size arrowSize)
+		{
+			var bounds = e.ArrowRectangle;
+			e.ArrowRectangle = new Rectangle(bounds.X + (bounds.Width - arrowSize.Width) / 2, bounds.Y + (bounds.Height - arrowSize.Height) / 2, arrowSize.Width, arrowSize.Height);
+		}
 	}
 
 	/// <summary>
