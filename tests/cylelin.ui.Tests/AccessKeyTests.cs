@@ -120,6 +120,8 @@ public class AccessKeyTests
 
             // a key made elsewhere fills the user's two: Create shows IAM's refusal in a message box and the status bar
             string third = Created();
+            Field<ToolStripButton>(form, "toolStripButtonRefresh").PerformClick();   // Refresh lists it, the window stays
+            Assert.True(PumpUntil(() => row(third) != null && form.Visible), state());
             boxes.Clear();
             Field<ToolStripButton>(form, "toolStripDownload").PerformClick();
             Assert.True(PumpUntil(() => boxes.Count == 1), state());

@@ -269,7 +269,7 @@ internal sealed partial class PageListForm : StatusDialog
 
 	private void HandleRefreshClick(object sender, EventArgs e)
 	{
-		CloseWithResult(DialogResult.OK);
+		GetBuckets();
 	}
 
 	private void HandleListDoubleClick(object sender, MouseEventArgs e)
