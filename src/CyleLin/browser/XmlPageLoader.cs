@@ -350,7 +350,7 @@ internal sealed partial class XmlPageLoader : LogPathsBase
                                 bool fileExists;
                                 if (verified && !string.IsNullOrEmpty(finalPath) && !Digest.IsNullOrInvalid(digest) && finalPath != localPath)
                                 {
-                                    fileExists = LongPathFile.FileExists(localPath);
+                                    fileExists = LongPathFile.FileExists(finalPath);
                                 }
                                 else
                                 {
