@@ -232,6 +232,14 @@ internal static class EntryStore
             catch (Exception ex)
             {
                 Logger.LogWarning("Cannot read the accounts file " + path + ": " + ex.Message);
+                try
+                {
+                    File.Copy(path, path + ".bak", true);
+                }
+                catch (Exception copyEx)
+                {
+                    Logger.LogWarning("Cannot keep a copy of the accounts file " + path + ": " + copyEx.Message);
+                }
                 ErrorRaised?.Invoke(null, new TextEventArgs { Text = ex.Message });
             }
         }
