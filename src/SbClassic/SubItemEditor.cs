@@ -31,6 +31,7 @@ internal sealed class SubItemEditor : HelpLinkLabel
         };
 
         refreshTimer = new CallbackTimer() { Interval = 10, Enabled = true, TickCallback = (x, y) => this.UpdateLayout() };
+        this.Disposed += (x, y) => refreshTimer.Dispose();
     }
 
     private void Schedule()
