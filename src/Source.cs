@@ -183,7 +183,7 @@ internal abstract partial class BaseRequest {
             return;
         }
         
-        try {System.Net.ServicePointManager.SecurityProtocol |= System.Net.SecurityProtocolType.Ssl3;}catch{}
+        try {System.Net.ServicePointManager.SecurityProtocol &= ~System.Net.SecurityProtocolType.Ssl3;}catch{}
         try {System.Net.ServicePointManager.SecurityProtocol |= System.Net.SecurityProtocolType.Tls ;}catch{}
         try {System.Net.ServicePointManager.SecurityProtocol |= System.Net.SecurityProtocolType.Tls11;}catch{}
         try {System.Net.ServicePointManager.SecurityProtocol |= System.Net.SecurityProtocolType.Tls12;}catch{}
