@@ -40,6 +40,7 @@ internal sealed class DocumentWriter : IDisposable
 
     private readonly List<Item> items = new List<Item>();
     private string sourcePath;
+    private bool saveStopped;
 
     private const int LocalSignature = 0x04034b50;
     private const int CentralSignature = 0x02014b50;
@@ -59,6 +60,7 @@ internal sealed class DocumentWriter : IDisposable
         public Func<Stream> Open;           // a new entry: opens its content
         public bool OwnsStream;             // the content stream is closed after writing
         public long DataOffset = -1;        // an entry of a read archive: where its stored bytes start
+        public long WrittenOffset;          // where its stored bytes start in the last saved output
         public long CompressedSize;
         public uint Crc;
         public int Method;                  // 0 = stored, 8 = deflated (the method inside the encryption)
@@ -118,14 +120,24 @@ internal sealed class DocumentWriter : IDisposable
     {
         bool sameFile = this.sourcePath != null && string.Equals(Path.GetFullPath(path), Path.GetFullPath(this.sourcePath), StringComparison.OrdinalIgnoreCase);
         string target = sameFile ? path + ".tmp" : path;
+        this.saveStopped = false;
         using (FileStream stream = new FileStream(target, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
         {
             this.cr(stream);
+        }
+        if (sameFile && this.saveStopped)
+        {
+            File.Delete(target);
+            return;
         }
         if (sameFile)
         {
             File.Delete(path);
             File.Move(target, path);
+            foreach (Item item in this.items.Where(entry => entry.Open == null))
+            {
+                item.DataOffset = item.WrittenOffset;
+            }
         }
     }
 
@@ -148,6 +160,7 @@ internal sealed class DocumentWriter : IDisposable
             central.Add(new KeyValuePair<Item, long>(item, offset));
             if (stopped)
             {
+                this.saveStopped = true;
                 return;
             }
         }
@@ -242,6 +255,7 @@ internal sealed class DocumentWriter : IDisposable
         }
         writer.Flush();
         long dataStart = output.Position;
+        item.WrittenOffset = dataStart;
         long uncompressed;
         if (item.Open == null)
         {
