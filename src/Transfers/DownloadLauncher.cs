@@ -59,7 +59,7 @@ internal static class DownloadLauncher
         }
         if (updated != null)
         {
-            upload.Completed += updated;
+            completed = (completed ?? new EventHandler(OnCompleted)) + updated;
         }
         return Start(upload, acl, session, checker, dirty, completed);
     }
