@@ -101,7 +101,7 @@ public static class ElevationHelper
                     {
                         FileName = Assembly.GetExecutingAssembly().Location,
                         Verb = @"runas",
-                        Arguments = string.Join(@" ", arguments) // Attach arguments to the executable
+                        Arguments = string.Join(@" ", Array.ConvertAll(arguments, a => "\"" + a + "\"")) // Attach arguments to the executable
                     };
 
                 Process.Start(startinfo);
@@ -125,9 +125,9 @@ public static class JsonFormatter
             return string.Empty;
         }
 
-        input = input.Replace(@"\r\n", "");
-        input = input.Replace(@"\t", "");
-        input = input.Replace(@"\n", "");
+        input = input.Replace("\r\n", "\n");
+        input = input.Replace("\t", "");
+        input = input.Replace("\r", "");
         input = input.Replace(@"	", "");
         input = input.Replace(@" ,", @",");
         input = input.Replace(@" :", @":");
