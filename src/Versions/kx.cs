@@ -71,8 +71,16 @@ internal sealed class kx : ScaledListView
     /// <summary>Prepares the list once it was placed on the tab.</summary>
     public void a()
     {
-        this.headerFont?.Dispose();
+        Font oldFont = this.headerFont;
         this.headerFont = new Font(Font, FontStyle.Bold);
+        foreach (ListViewItem item in Items)
+        {
+            if (item.Tag is ListViewItem[])
+            {
+                item.Font = this.headerFont;
+            }
+        }
+        oldFont?.Dispose();
         ShowGroups = false;
     }
 
