@@ -472,7 +472,7 @@ internal sealed partial class WorkerPool {
                                      }.Start();
 
     public void ShutdownIfIdle() {
-        if (IsBusy)
+        if (IsIdle)
             Shutdown();
     }
 
