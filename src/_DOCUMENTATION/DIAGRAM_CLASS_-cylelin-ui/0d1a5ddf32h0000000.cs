@@ -83,7 +83,7 @@ internal sealed class Playlist
     {
         var u = new System.Text.StringBuilder();
         u.Append(ResourceStrings.GetString(154155));
-        u.Append(ResourceStrings.GetString(154350) + this.Location + ResourceStrings.GetString(154147));
+        u.Append(ResourceStrings.GetString(154350) + System.Security.SecurityElement.Escape(this.Location) + ResourceStrings.GetString(154147));
 
         string[] tags = this.Tags;
         for (var o = 0; o < tags.Length; o++)
@@ -91,8 +91,8 @@ internal sealed class Playlist
             var tag = tags[o];
             u.Append(ResourceStrings.GetString(143625));
             u.Append(ResourceStrings.GetString(154176));
-            u.Append(ResourceStrings.GetString(143827) + tag + ResourceStrings.GetString(143619));
-            u.Append(ResourceStrings.GetString(147984) + this.Origin + ResourceStrings.GetString(143803));
+            u.Append(ResourceStrings.GetString(143827) + System.Security.SecurityElement.Escape(tag) + ResourceStrings.GetString(143619));
+            u.Append(ResourceStrings.GetString(147984) + System.Security.SecurityElement.Escape(this.Origin) + ResourceStrings.GetString(143803));
             u.Append(ResourceStrings.GetString(154215));
         }
 
