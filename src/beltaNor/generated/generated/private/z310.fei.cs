@@ -120,7 +120,7 @@ internal abstract class ResumableDownload : ThrottledTransfer
          this.LogInfo(ResourceStrings.GetString(157086));
          return true;
       }
-      string a2 = AlgorithmNames.Instance[a.Algorithm];
+      string a2 = Digest.IsNullOrInvalid(a) ? null : AlgorithmNames.Instance[a.Algorithm];
       if (!this.VerifyLength(b, c))
          return false;
       if (Digest.IsNullOrInvalid(a))
@@ -260,7 +260,7 @@ internal abstract class ResumableDownload : ThrottledTransfer
    }
    protected void CompleteDownload(string a, string b)
    {
-      if (SortField.Modified == this.resolver.ResolvedItem || SortField.Modified == this.resolvedItem)
+      if ((this.resolver != null && SortField.Modified == this.resolver.ResolvedItem) || SortField.Modified == this.resolvedItem)
       {
          LongPathFile.MoveFile(a, b);
          return;
@@ -353,7 +353,7 @@ internal abstract class ResumableDownload : ThrottledTransfer
          this.SetStage(2);
          this.Reset();
          base.PollTimer.Enabled = true;
-         using (FileStream fileStream = LongPathFile.OpenReadWrite(b, FileMode.OpenOrCreate))
+         using (FileStream fileStream = LongPathFile.OpenReadWrite(b, FileMode.Create))
          {
             using (FileStream fileStream2 = LongPathFile.OpenRead(a, FileShare.ReadWrite))
             {
