@@ -376,12 +376,19 @@ public class ColumnCollection : IList<ColumnItem>, IList
     public void Insert(int index, ColumnItem cd)
     {
         _list.Insert(index, cd);
+        cd.Table = this;
+        _visibleList.Insert(Math.Min(index, _visibleList.Count), cd);
+        lock (_dic)
+        {
+            _dic[cd.Name] = cd;
+        }
+        UpdateLeft();
     }
 
     //-------------------------------------------------------------------
     public void RemoveAt(int index)
     {
-        _list.RemoveAt(index);
+        Remove(_list[index]);
     }
 
     //-------------------------------------------------------------------
@@ -393,7 +400,21 @@ public class ColumnCollection : IList<ColumnItem>, IList
     //-------------------------------------------------------------------
     public bool Remove(ColumnItem cd)
     {
-        return _list.Remove(cd);
+        var removed = _list.Remove(cd);
+        if (removed)
+        {
+            _visibleList.Remove(cd);
+            lock (_dic)
+            {
+                ColumnItem current;
+                if (_dic.TryGetValue(cd.Name, out current) && current == cd)
+                {
+                    _dic.Remove(cd.Name);
+                }
+            }
+            UpdateLeft();
+        }
+        return removed;
     }
 
     //-------------------------------------------------------------------
