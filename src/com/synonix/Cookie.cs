@@ -151,7 +151,7 @@ internal class Cookie
         StringBuilder builder = new StringBuilder();
         builder.Append("<Contents>");
         builder.AppendFormat("<Key>{0}</Key>", SecurityElement.Escape(Name));
-        builder.AppendFormat("<ETag>{0}</ETag>", Path);
+        builder.AppendFormat("<ETag>{0}</ETag>", SecurityElement.Escape(Path));
         builder.AppendFormat("<LastModified>{0}</LastModified>", Expires.ToString());
         builder.AppendFormat("<Size>{0}</Size>", Size.ToString());
         builder.AppendFormat("<StorageClass>{0}</StorageClass>", SecurityElement.Escape(ChannelKindCatalog.Serializer[SameSite]));
