@@ -280,7 +280,7 @@ internal sealed class CatalogWriter : LogPathsBase
                 stringBuilder.Append(ResourceStrings.GetString(188757));
             }
             stringBuilder.Append(ResourceStrings.GetString(183263));
-            stringBuilder.Append(download.fileName);
+            stringBuilder.Append(SecurityElement.Escape(download.fileName));
             stringBuilder.Append(ResourceStrings.GetString(183258));
             stringBuilder.Append(ResourceStrings.GetString(191310));
             stringBuilder.Append(request is SegmentedDownload || request is ChildTask);
