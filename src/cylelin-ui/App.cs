@@ -51,7 +51,7 @@ public static class LongPathFile
 
 			int separatorIndex = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 			if (separatorIndex <= 0) { return false; }
-			return CanCreateDirectory(path.Substring(0, separatorIndex)) && CanCreateDirectory(path);
+			return CanCreateDirectory(path.Substring(0, separatorIndex)) && CreateDirectory(path);
 		}
 		catch (System.IO.IOException e)
 		{
@@ -85,7 +85,7 @@ public static class LongPathFile
 		if (normalized.Length < 248) { return System.IO.File.Exists(normalized); }
 		uint attribute = NativeMethods.GetFileAttributes(ToExtendedPath(normalized));
 
-		return (uint.MaxValue != attribute && attribute != 0);
+		return (uint.MaxValue != attribute) && ((attribute & (uint)System.IO.FileAttributes.Directory) == 0);
 	}
 
 	public static bool IsDirectory(string path)
@@ -257,7 +257,7 @@ public static class LongPathFile
 		if (normalized.Length < 248) { return System.IO.Path.GetExtension(normalized); }
 
 		int dotIndex = normalized.LastIndexOf('.');
-		if (dotIndex <= 0) { return string.Empty; }
+		if (dotIndex <= 0 || dotIndex < normalized.LastIndexOf(System.IO.Path.DirectorySeparatorChar)) { return string.Empty; }
 		return normalized.Substring(dotIndex, normalized.Length - dotIndex);
 	}
 
@@ -291,6 +291,7 @@ public static class LongPathFile
 		}
 		else
 		{
+			if (System.IO.Path.IsPathRooted(normalized) || IsLongPath(normalized)) { return normalized; }
 			return NormalizePath(LongPathFile.Combine(NormalizePath(System.IO.Directory.GetCurrentDirectory()), normalized));
 		}
 	}
@@ -332,6 +333,7 @@ public static class LongPathFile
 
 		private static System.DateTime ToDateTime(NativeMethods.FileTime time)
 		{
+			if (time.HighDateTime == 0 && time.LowDateTime == 0) { return System.DateTime.MinValue; }
 			return System.DateTime.FromFileTime(((long)time.HighDateTime << 32) | time.LowDateTime);
 		}
 
@@ -497,7 +499,7 @@ public static class LongPathFile
 		if (normalized.Length < 248) { return new System.IO.FileStream(normalized, mode, System.IO.FileAccess.ReadWrite, System.IO.FileShare.Read); }
 		Microsoft.Win32.SafeHandles.SafeFileHandle handle = NativeMethods.CreateFile(ToExtendedPath(normalized), NativeMethods.FileAccess.Read | NativeMethods.FileAccess.Write, System.IO.FileShare.Read, System.IntPtr.Zero, mode, System.IO.FileAttributes.Normal, System.IntPtr.Zero);
 		if (handle.IsInvalid) { throw new System.ComponentModel.Win32Exception(); }
-		return new System.IO.FileStream(handle, System.IO.FileAccess.Write);
+		return new System.IO.FileStream(handle, System.IO.FileAccess.ReadWrite);
 	}
 
 	public static void WriteAllText(string path, string content)
@@ -612,7 +614,7 @@ public static class LongPathFile
 		string target = NormalizePath(targetPath);
 		if (source.Length >= 248 || target.Length >= 248)
 		{
-			NativeMethods.CopyFile(ToExtendedPath(source), ToExtendedPath(target), !overwrite);
+			if (NativeMethods.CopyFile(ToExtendedPath(source), ToExtendedPath(target), !overwrite) == false) { throw new System.ComponentModel.Win32Exception(); }
 			return;
 		}
 		System.IO.File.Copy(source, target, overwrite);
@@ -637,7 +639,7 @@ public static class LongPathFile
 		}
 		else
 		{
-			NativeMethods.MoveFile(ToExtendedPath(source), ToExtendedPath(target));
+			if (NativeMethods.MoveFile(ToExtendedPath(source), ToExtendedPath(target)) == false) { throw new System.ComponentModel.Win32Exception(); }
 		}
 	}
 
