@@ -45,22 +45,22 @@ public class NumericSizeFilter : FilterBase, DpiAwareFilterEditor
 		set
 		{
 			long size = long.Parse(value);
-			if (size < 1024L)
+			if (size < 1024L || size % 1024L != 0)
 			{
 				valueInput.Value = size;
 				unitList.SelectedIndex = 0;
 			}
-			else if (size < 1048576L)
+			else if (size < 1048576L || size % 1048576L != 0)
 			{
 				valueInput.Value = size / 1024L;
 				unitList.SelectedIndex = 1;
 			}
-			else if (size < 1073741824L)
+			else if (size < 1073741824L || size % 1073741824L != 0)
 			{
 				valueInput.Value = size / 1048576L;
 				unitList.SelectedIndex = 2;
 			}
-			else if (size < 1099511627776L)
+			else if (size < 1099511627776L || size % 1099511627776L != 0)
 			{
 				valueInput.Value = size / 1073741824L;
 				unitList.SelectedIndex = 3;
@@ -88,6 +88,7 @@ public class NumericSizeFilter : FilterBase, DpiAwareFilterEditor
 		container.Controls.AddRange(new Control[] { valueInput, unitList });
 
 		valueInput.TextChanged += delegate { FilterChanged?.Invoke(this, null); };
+		unitList.SelectedIndexChanged += delegate { FilterChanged?.Invoke(this, null); };
 		foreach (Control control in container.Controls)
 			control.KeyUp += (sender, args) => KeyUp?.Invoke(sender, args);
 	}
