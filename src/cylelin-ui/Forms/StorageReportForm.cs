@@ -368,6 +368,8 @@ internal sealed class StorageReportForm : StatusDialog
         {
             bucketsLb_.Top = DpiScaling.ScaleValue (ListLabelTop_, ControlDpi.Of(this));
             bucketsLst_.Top = DpiScaling.ScaleValue (ListTop_, ControlDpi.Of(this));
+            versionsLb_.Top = DpiScaling.ScaleValue (LabelTop1_, ControlDpi.Of(this));
+            bknLbl1_.Top = DpiScaling.ScaleValue (ComboTop1_, ControlDpi.Of(this));
         }
 
         if (!Objs_.Any () && !Versions_.Any ())
