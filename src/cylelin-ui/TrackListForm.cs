@@ -549,6 +549,8 @@ internal sealed class TrackListForm : MainForm6
 
     private void OnListKeyUp(object a, KeyEventArgs b)
     {
+        if (this.trackList.ContextMenuStrip != null)
+            return;
         if (Keys.Insert == b.KeyCode)
             this.insertButton.PerformClick();
         if (Keys.F2 == b.KeyCode)
