@@ -84,6 +84,7 @@ public class FolderPickerJobTests
         string target = Path.Combine(Local, "down");
         Directory.CreateDirectory(target);
         long segmentSize = AppSettings.Instance.MaxFileBytes.LongValue;
+        bool verify = AppSettings.Instance.ReadOnly.Enabled;
         var segments = new HashSet<BaseRequest>();
         EventHandler<ValueEventArgs> seen = (sender, e) =>
         {
@@ -94,6 +95,8 @@ public class FolderPickerJobTests
         {
             // Objects above the segment size (of a checksum-verified download) come in ranges, here three.
             AppSettings.Instance.MaxFileBytes.LongValue = 1024 * 1024;
+            // Tools > Options "Verify downloaded files": each file's MD5 must match its ETag.
+            AppSettings.Instance.ReadOnly.Enabled = true;
             HookRegistry.HookChanged += seen;
             Select(window, "docs/report.txt", "docs/big.txt", "docs/sub/");
             Respond(f => PickFolder(f, target));
@@ -108,6 +111,7 @@ public class FolderPickerJobTests
         {
             HookRegistry.HookChanged -= seen;
             AppSettings.Instance.MaxFileBytes.LongValue = segmentSize;
+            AppSettings.Instance.ReadOnly.Enabled = verify;
             Close(window);
         }
     }

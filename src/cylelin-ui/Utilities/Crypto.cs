@@ -88,9 +88,9 @@ internal sealed class DigestAlgorithm : System.Security.Cryptography.HashAlgorit
     {
         get
         {
-            if (hasData == false)
+            if (hasData == false && isFinalized == false && HashValue == null)
                 throw new NullReferenceException();
-            if (isFinalized == false)
+            if (isFinalized == false && HashValue == null)
                 throw new System.Security.Cryptography.CryptographicException("No hash value has been computed");
             return digest;
         }
@@ -111,29 +111,29 @@ internal sealed class DigestAlgorithm : System.Security.Cryptography.HashAlgorit
     private static void StepF(ref uint target, uint second, uint third, uint fourth, uint word, int shift, uint constant)
     {
         target = target + (RoundF(second, third, fourth) + word + constant);
-        target = target + second;
         target = RotateLeft(target, shift);
+        target = target + second;
     }
 
     private static void StepG(ref uint target, uint second, uint third, uint fourth, uint word, int shift, uint constant)
     {
         target = target + (RoundG(second, third, fourth) + word + constant);
-        target = target + second;
         target = RotateLeft(target, shift);
+        target = target + second;
     }
 
     private static void StepH(ref uint target, uint second, uint third, uint fourth, uint word, int shift, uint constant)
     {
         target = target + (RoundH(second, third, fourth) + word + constant);
-        target = target + second;
         target = RotateLeft(target, shift);
+        target = target + second;
     }
 
     private static void StepI(ref uint target, uint second, uint third, uint fourth, uint word, int shift, uint constant)
     {
         target = target + (RoundI(second, third, fourth) + word + constant);
-        target = target + second;
         target = RotateLeft(target, shift);
+        target = target + second;
     }
 
     private static void InitState(DigestState state)
@@ -179,8 +179,8 @@ internal sealed class DigestAlgorithm : System.Security.Cryptography.HashAlgorit
             padLength = 56u - padLength;
         else
             padLength = 120u - padLength;
-        Update(state, padding, 0u, padLength);
         Encode(bits, state.bitCount, 8u);
+        Update(state, padding, 0u, padLength);
         Update(state, bits, 0u, 8u);
         Encode(output, state.digestWords, 16u);
         state.Reset();
