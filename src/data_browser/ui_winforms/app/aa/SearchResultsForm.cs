@@ -202,7 +202,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
         if (fewerItemsItem.Checked)
         {
-            if (group.Length < minItems)
+            if (group.Length >= minItems)
             {
                 return false;
             }
@@ -210,7 +210,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
         if (moreItemsItem.Checked)
         {
-            if (group.Length > maxItems)
+            if (group.Length <= maxItems)
             {
                 return false;
             }
@@ -280,7 +280,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
         foreach (var entry in entries)
         {
-            var name = entry.IsHidden ? entry.Identifier : LongPathFile.Combine(LongPathFile.GetDirectoryName(entry.Identifier), $"{LongPathFile.GetFileNameWithoutExtension(entry.Identifier)}.{entry.Modified:yyyyMMddHHmmss}.{LongPathFile.GetExtension(entry.Identifier)}");
+            var name = entry.IsHidden ? entry.Identifier : LongPathFile.Combine(LongPathFile.GetDirectoryName(entry.Identifier), $"{LongPathFile.GetFileNameWithoutExtension(entry.Identifier)}.{entry.Modified:yyyyMMddHHmmss}{LongPathFile.GetExtension(entry.Identifier)}");
 
             JobDispatcher.CreateJob(SessionState.Path, new Cookie(entry), LongPathFile.Combine(dialog.FileNames[0], name), resolver, null, null, null);
         }
