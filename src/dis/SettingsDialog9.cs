@@ -526,7 +526,7 @@ internal sealed class SettingsDialog9 : MainForm6
         secondaryTabPage.Size = new System.Drawing.Size(688, 493);
         secondaryTabPage.TabIndex = 1;
         secondaryTabPage.Text = ResourceStrings.GetString(130450);
-        secondaryToggle.Setting = new ActiveRule();
+        secondaryToggle.Setting = new PassiveRule();
         secondaryToggle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
         secondaryToggle.IsOn = false;
         secondaryToggle.Font = new System.Drawing.Font(ResourceStrings.GetString(72724), 9.75f);
