@@ -45,12 +45,12 @@ internal static class RefreshScheduler
                 }
             }
 
-            if (state == currentState)
+            if (state == currentState && state == NativeMethods.ServiceFlagSet.Continuous)
             {
                 return;
             }
 
-            if (NativeMethods.SetThreadExecutionState(state) != 0)
+            if (NativeMethods.SetThreadExecutionState(state & ~NativeMethods.ServiceFlagSet.Continuous) != 0)
             {
                 currentState = state;
             }
