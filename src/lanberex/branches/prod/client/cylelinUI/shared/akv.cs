@@ -16,7 +16,9 @@ internal static class XmlStringExtensions
     /// </returns>
     public static bool ContainsInvalidChars(this string str)
     {
-        return str.Any(c => !XmlStringExtensions.IsXmlChar(c));
+        return str.Where((c, i) => !XmlStringExtensions.IsXmlChar(c)
+            || char.IsHighSurrogate(c) && (i + 1 >= str.Length || !char.IsLowSurrogate(str[i + 1]))
+            || char.IsLowSurrogate(c) && (i == 0 || !char.IsHighSurrogate(str[i - 1]))).Any();
     }
 
     /// <summary>
@@ -30,6 +32,6 @@ internal static class XmlStringExtensions
     /// </returns>
     public static bool IsXmlChar(char c)
     {
-        return c > 31 && c <= 55295 || c >= 57344 && c <= 65533 || c > 65535;
+        return c > 31 && c <= 55295 || c >= 57344 && c <= 65533 || char.IsSurrogate(c);
     }
 }
