@@ -353,9 +353,19 @@ internal sealed partial class BrowserTabPage : TabPage
   }
   private void OnTargetDone(object sender, EventArgs e)
   {
+    if (IsDisposed || Disposing)
+    {
+      return;
+    }
+
     if (InvokeRequired)
     {
       BeginInvoke(new Action(() => OnTargetDone(sender, e)));
+      return;
+    }
+
+    if (IsDisposed || Disposing)
+    {
       return;
     }
 
@@ -386,9 +396,19 @@ internal sealed partial class BrowserTabPage : TabPage
   }
   private void OnTargetError(object sender, EventArgs e)
   {
+    if (IsDisposed || Disposing)
+    {
+      return;
+    }
+
     if (InvokeRequired)
     {
       BeginInvoke(new Action(() => OnTargetError(sender, e)));
+      return;
+    }
+
+    if (IsDisposed || Disposing)
+    {
       return;
     }
 
