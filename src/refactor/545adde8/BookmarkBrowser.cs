@@ -647,7 +647,18 @@ internal sealed partial class BookmarkBrowser : MainForm6
             }
 
             string content = 2 == dialog.FilterIndex ? FormatAsText(SelectedEntries) : FormatAsXml(SelectedEntries);
-            File.WriteAllText(dialog.FileName, content);
+            try
+            {
+                File.WriteAllText(dialog.FileName, content);
+            }
+            catch (IOException ex)
+            {
+                ShowSaveError(ex);
+            }
+            catch (UnauthorizedAccessException ex)
+            {
+                ShowSaveError(ex);
+            }
         }
     }
 
