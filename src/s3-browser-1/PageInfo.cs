@@ -108,6 +108,6 @@ sealed class PageInfo
 	///<summary>Same data, page at the given offset.</summary>
 	public PageInfo Truncate(long length)
 	{
-		return new PageInfo(_a, 0, length, (int)Math.Min(_pageSize, _fileLength-length), _fileLength, _pageSize, _r, _encoding, _filename);
+		return new PageInfo(_a, _begin, length, (int)Math.Min(_pageSize, _fileLength-length), _fileLength, _pageSize, _r, _encoding, _filename);
 	}
 }
