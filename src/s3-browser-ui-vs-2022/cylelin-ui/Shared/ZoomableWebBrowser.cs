@@ -26,7 +26,7 @@ internal sealed class ZoomableWebBrowser: WebBrowser
     public void SetZoom(int dpi)
     {
         double scale = Math.Max(96, dpi) / 96.0;
-        zoomLevel = Math.Min(1000, (int)Math.Round(100 * scale * scale));
+        zoomLevel = Math.Min(1000, (int)Math.Round(100 * scale));
         this.ApplyZoom();
     }
 
