@@ -143,7 +143,7 @@ internal sealed class RangedDownload : ResumableDownload {
               throw new EndOfStreamException(ResourceStrings.GetString(154398));
             target.Write(numArray, 0, num);
             index -= (long) num;
-            if (!countProgress)
+            if (countProgress)
               this.transferredBytes += (long) num;
           }
         }
