@@ -80,7 +80,7 @@ internal sealed class BinaryValue : ConditionBase
 
     public override int GetHashCode()
     {
-        return (base.GetHashCode() * 16777619 ^ EncodingMode.GetHashCode()) * 16777619 ^ Bytes.GetHashCode();
+        return (base.GetHashCode() * 16777619 ^ EncodingMode.GetHashCode()) * 16777619 ^ Bytes.Aggregate(17, (h, b) => h * 31 + b);
     }
 
     public string TextValue = string.Empty;
