@@ -1,3 +1,4 @@
+using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -14,7 +15,7 @@ internal sealed class ValueSerializer
         builder.Append(string.Concat(ResourceStrings.GetString(189616), isText ? ResourceStrings.GetString(189647) : ResourceStrings.GetString(189638), ResourceStrings.GetString(189687)));
         if (isText)
         {
-            builder.Append(string.Concat(ResourceStrings.GetString(189671), (condition as TextCondition).Text, ResourceStrings.GetString(189462)));
+            builder.Append(string.Concat(ResourceStrings.GetString(189671), SecurityElement.Escape((condition as TextCondition).Text), ResourceStrings.GetString(189462)));
         }
         builder.Append(ResourceStrings.GetString(189444));
         builder.Append(ResourceStrings.GetString(189539));
