@@ -120,7 +120,8 @@ internal static class JobDispatcher
 
 		string combined = LongPathFile.Combine(destination, relative);
 		string root = (destination ?? string.Empty).TrimEnd('\\', '/');
-		if (root.Length > 0 && !combined.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+		if (root.Length > 0 && (!combined.StartsWith(root, StringComparison.OrdinalIgnoreCase)
+			|| (combined.Length > root.Length && combined[root.Length] != '\\' && combined[root.Length] != '/')))
 		{
 			Logger.LogWarning("Skipping item outside the destination folder: " + relative);
 			return false;
