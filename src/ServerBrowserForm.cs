@@ -228,7 +228,18 @@ internal sealed class ServerBrowserForm : StatusDialog
                         var data = string.Join(ResourceStrings.GetString(92952),
                             lvResults.AllItems.Select(item => string.Join(ResourceStrings.GetString(92933), item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(subItem => subItem.Text))));
 
-                        File.WriteAllText(dialog.FileName, data);
+                        try
+                        {
+                            File.WriteAllText(dialog.FileName, data);
+                        }
+                        catch (IOException ex)
+                        {
+                            ExportCommands.ReportExportError(dialog.FileName, ex);
+                        }
+                        catch (UnauthorizedAccessException ex)
+                        {
+                            ExportCommands.ReportExportError(dialog.FileName, ex);
+                        }
                     }
                 }
             }

@@ -395,7 +395,7 @@ internal sealed partial class ExportCommands
 		}
 	}
 
-	private static void ReportExportError(string fileName, Exception error)
+	internal static void ReportExportError(string fileName, Exception error)
 	{
 		Logger.LogWarning(string.Format(ResourceStrings.GetString(124281), fileName, error));
 		MessageBox.Show(ResourceStrings.GetString(124037) + fileName + ResourceStrings.GetString(125931) + error.Message, Messages.ServiceUrl, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
