@@ -45,7 +45,7 @@ public class RuleSet2
 
         if (!string.IsNullOrEmpty(Title) || !Items.Items.Any())
         {
-            sb.AppendFormat("<Prefix>{0}</Prefix>", Title);
+            sb.AppendFormat("<Prefix>{0}</Prefix>", System.Security.SecurityElement.Escape(Title));
         }
 
         sb.Append(string.Join(null, Items.Items.Select(i => ((NameValuePair)i).ToXml()).ToArray()));
