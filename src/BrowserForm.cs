@@ -48,7 +48,7 @@ internal sealed class BrowserForm : StatusDialog {
             BeginInvoke(new Action(() => Controller(sender, e)));
         } else {
             ItemListOperation operation = sender as ItemListOperation;
-            if (operation.IsFailed) {
+            if (operation.IsSucceeded) {
                 filesListView.Items.Clear();
                 foreach (ProfileInfo info in operation.Items) {
                     SendButton(info);
@@ -74,7 +74,7 @@ internal sealed class BrowserForm : StatusDialog {
             BeginInvoke(new Action(() => GM(sender, e)));
         } else {
             PairFetchOperation operation = sender as PairFetchOperation;
-            if (operation.IsFailed) {
+            if (operation.IsSucceeded) {
                 listingListView.Items.Clear();
                 List<ListViewItem> list = new List<ListViewItem>();
                 string[] array = operation.Keys;

@@ -109,7 +109,7 @@ internal static class CsvPreviewPanel
 
         DocumentBase document = (DocumentBase)sender;
         currentDocument = null;
-        if (!document.IsFailed)
+        if (!document.IsSucceeded)
         {
             Logger.LogInfo("RecDbg_Ctrl_Wired::" + document.ErrorSummary);
             bool isText = TextViewer.IsValidText(new Dictionary<string, string>(), document.Data);

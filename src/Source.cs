@@ -806,7 +806,7 @@ internal abstract partial class BaseRequest {
             return this.IsFinished;
         }
     }
-    public bool IsFailed {
+    public bool IsSucceeded {
         get {
             return 5 == this.state;
         }

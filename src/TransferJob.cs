@@ -142,7 +142,7 @@ internal abstract class TransferJob : RemoteDocumentBase {
       };
 
       segment.Completed += (sender, args) => {
-        if (!(sender as BaseRequest).IsFailed) done.Set();
+        if (!(sender as BaseRequest).IsSucceeded) done.Set();
       };
 
       segments.Add(segment);

@@ -56,7 +56,7 @@ internal sealed partial class MainForm2 : MainForm6
 			return;
 		}
 		PageListOperation operation = state.Target as PageListOperation;
-		if (operation.IsFailed)
+		if (operation.IsSucceeded)
 		{
 			this.fileSettings.UpdateImageIndexes(operation.session);
 		}

@@ -88,7 +88,7 @@ internal class BucketConfigForm : StatusDialog
         }
         SubresourceRequest request = (SubresourceRequest)sender;
         this.SetBusy(false);
-        if (request.IsFailed)
+        if (request.IsSucceeded)
         {
             this.hasDocument = !string.IsNullOrEmpty(request.Text);
             this.documentTextBox.Text = request.Text;

@@ -43,7 +43,7 @@ internal sealed partial class MainForm5
             return;
         }
         var task = (LicenseKeyTask)sender;
-        if (!task.IsFailed)
+        if (!task.IsSucceeded)
         {
             // Refused, or the server could not be reached: the reason is shown, the copy stays as it is.
             this.ShowRequestError(task);

@@ -29,7 +29,7 @@ internal abstract class CachedLookup<T>
     {
         BaseRequest request = this.CreateEntry(key);
         request.session = item;
-        if (WorkerPool.TryExecute(request) && request.IsFailed)
+        if (WorkerPool.TryExecute(request) && request.IsSucceeded)
         {
             value = this.ReadValue(request);
             return true;

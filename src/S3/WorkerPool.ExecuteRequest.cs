@@ -35,7 +35,7 @@ internal sealed partial class WorkerPool
                         request.state = 5;
                     }
                 }
-                return request.IsFailed;
+                return request.IsSucceeded;
             }
             catch (ThreadAbortException)
             {

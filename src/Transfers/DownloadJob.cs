@@ -79,7 +79,7 @@ internal sealed class DownloadJob : RemoteDocumentBase
             };
             part.Completed += (sender, args) =>
             {
-                if (!((BaseRequest)sender).IsFailed)
+                if (!((BaseRequest)sender).IsSucceeded)
                 {
                     done.Set();
                 }

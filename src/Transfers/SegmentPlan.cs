@@ -50,7 +50,7 @@ internal sealed class SegmentPlan
     {
         foreach (BaseRequest segment in this.segments)
         {
-            if (!segment.IsFinished && !segment.IsFailed)
+            if (!segment.IsFinished && !segment.IsSucceeded)
             {
                 segment.Pause();
             }
@@ -62,7 +62,7 @@ internal sealed class SegmentPlan
     {
         foreach (BaseRequest segment in this.segments)
         {
-            if (!segment.IsFinished && !segment.IsFailed)
+            if (!segment.IsFinished && !segment.IsSucceeded)
             {
                 segment.Cancel();
             }

@@ -174,7 +174,7 @@ internal sealed class PreviewTab : ToolStripTabPage
         ResumableDownload request = (ResumableDownload)sender;
         byte[] array = null;
         Exception ex = null;
-        if (!request.IsFailed)
+        if (!request.IsSucceeded)
         {
             request.Discard();
             request.ScheduleAction(delegate

@@ -119,7 +119,7 @@ internal sealed partial class ExportCommands
 	private static void OnUpdateCheckCompleted(object sender, EventArgs e)
 	{
 		UpdateCheckTask task = (UpdateCheckTask)sender;
-		if (task.IsFailed)
+		if (task.IsSucceeded)
 		{
 			if (task.IsUpdateAvailable)
 			{

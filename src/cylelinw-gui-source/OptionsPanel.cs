@@ -135,7 +135,7 @@ internal sealed class OptionsPanel : PanelBase
         }
 
         var fetcher = (PagedListFetcher)sender;
-        if (fetcher.IsFailed)
+        if (fetcher.IsSucceeded)
         {
             BaseRequest[] requests = fetcher.Region
                 .Select(summary => new ProfileFetcher(summary.Label, ((SignedRequestBase)fetcher).Region))

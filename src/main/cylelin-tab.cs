@@ -316,7 +316,7 @@ internal sealed partial class BrowserTabPage : TabPage
 			WorkerPool.TryExecute(step.source);
 			step.FilterRows();
 			processed += step.items.Count;
-			if (!step.source.IsFailed)
+			if (!step.source.IsSucceeded)
 			{
 				string names = string.Join(ResourceStrings.GetString(41154), step.items.Select(row => DelegateCache.Instance.GetLabelText(row)).Distinct());
 				return ResourceStrings.GetString(41164) + names + ResourceStrings.GetString(41194) + step.source.ErrorSummary;

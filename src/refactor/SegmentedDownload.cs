@@ -145,7 +145,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 			try
 			{
 				Monitor.Enter(obj, ref flag);
-				result = this.segments.Where((ChildTask s) => s.IsInitial).Sum((ChildTask s) => s.transferredBytes) + this.segments.Where((ChildTask s) => s.IsFailed).Sum((ChildTask s) => s.totalBytes);
+				result = this.segments.Where((ChildTask s) => s.IsInitial).Sum((ChildTask s) => s.transferredBytes) + this.segments.Where((ChildTask s) => s.IsSucceeded).Sum((ChildTask s) => s.totalBytes);
 			}
 			finally
 			{
@@ -464,7 +464,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 		try
 		{
 			Monitor.Enter(this.syncRoot, ref flag2);
-			using (IEnumerator<ChildTask> enumerator = this.segments.Where((ChildTask s) => !s.IsFailed).GetEnumerator())
+			using (IEnumerator<ChildTask> enumerator = this.segments.Where((ChildTask s) => !s.IsSucceeded).GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
@@ -601,7 +601,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 			try
 			{
 				Monitor.Enter(obj, ref flag);
-				if (this.segments.All((ChildTask s) => s.IsFailed) && this.segments.Sum((ChildTask s) => s.totalBytes) == this.host.Size)
+				if (this.segments.All((ChildTask s) => s.IsSucceeded) && this.segments.Sum((ChildTask s) => s.totalBytes) == this.host.Size)
 				{
 					result = true;
 				}
@@ -672,7 +672,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 		try
 		{
 			Monitor.Enter(obj, ref flag);
-			result = this.segments.Any((ChildTask s) => s.RangeStart == start && s.totalBytes == length && s.IsFailed);
+			result = this.segments.Any((ChildTask s) => s.RangeStart == start && s.totalBytes == length && s.IsSucceeded);
 		}
 		finally
 		{
@@ -690,7 +690,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 		stringBuilder.AppendFormat(ResourceStrings.GetString(158111), SegmentedDownload.RootElement);
 		stringBuilder.AppendFormat(ResourceStrings.GetString(158141), SegmentedDownload.StartElement, segment.RangeStart);
 		stringBuilder.AppendFormat(ResourceStrings.GetString(158141), SegmentedDownload.LengthElement, segment.totalBytes);
-		stringBuilder.AppendFormat(ResourceStrings.GetString(158141), SegmentedDownload.DoneElement, segment.IsFailed);
+		stringBuilder.AppendFormat(ResourceStrings.GetString(158141), SegmentedDownload.DoneElement, segment.IsSucceeded);
 		stringBuilder.AppendFormat(ResourceStrings.GetString(158141), SegmentedDownload.FileNameElement, segment.fileName);
 		stringBuilder.AppendFormat(ResourceStrings.GetString(158141), SegmentedDownload.IndexElement, segment.FileLength);
 		stringBuilder.AppendFormat(ResourceStrings.GetString(158141), SegmentedDownload.CountElement, segment.FileOffset);
@@ -825,7 +825,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 		try
 		{
 			Monitor.Enter(obj, ref flag);
-			CommonExtensions.ForEach(this.segments.Where((ChildTask s) => !s.IsFailed), delegate(ChildTask s)
+			CommonExtensions.ForEach(this.segments.Where((ChildTask s) => !s.IsSucceeded), delegate(ChildTask s)
 			{
 				s.Cancel();
 			});

@@ -106,7 +106,7 @@ internal partial class BrowserForm2 : StatusDialog {
         folderTree.BeginUpdate();
         node.Nodes.Clear();
 
-        if (job.IsFailed) {
+        if (job.IsSucceeded) {
             CatalogEntry[] entries = job.Data?.Entries ?? new CatalogEntry[0];
             node.Nodes.AddRange(entries
                 .Where(x => x != null && !string.IsNullOrEmpty(x.Note))
@@ -120,7 +120,7 @@ internal partial class BrowserForm2 : StatusDialog {
         if (!job.IsWaiting && !job.IsPaused)
             node.Nodes.AddRange(job.session.Children.Select(x => new kb(x)).ToArray());
 
-        if (!job.IsFailed && node.Nodes.Count == 0) {
+        if (!job.IsSucceeded && node.Nodes.Count == 0) {
             node.Nodes.Add(new PlaceholderNode());
             node.Collapse();
         } else {
@@ -186,7 +186,7 @@ internal partial class BrowserForm2 : StatusDialog {
         SetBusy(false);
         PageWalker walker = (PageWalker)sender;
         TreeNode node = (TreeNode)walker.Tag;
-        if (!walker.IsFailed) {
+        if (!walker.IsSucceeded) {
             if (walker.IsSkipped)
                 ErrorReporter.ShowErrorWithStatus(walker, statusLabel);
             node.Nodes.Clear();

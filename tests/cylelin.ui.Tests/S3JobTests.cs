@@ -105,14 +105,14 @@ public class S3JobTests
         var item = new Cookie("in/a b.txt") { Size = 11 };
         string copy = Path.Combine(folder, "copy.txt");
         BaseRequest download = null;
-        for (int i = 0; i < 100 && (download == null || !download.IsFailed); i++)
+        for (int i = 0; i < 100 && (download == null || !download.IsSucceeded); i++)
         {
             Thread.Sleep(100);
             var done = new ManualResetEvent(false);
             download = JobDispatcher.CreateJob("objects-v2", item, copy, new DelegatingResolver(), EntryStore.Current, null, (s, e) => done.Set());
             done.WaitOne(5000);
         }
-        Assert.True(download.IsFailed, download.ErrorSummary);
+        Assert.True(download.IsSucceeded, download.ErrorSummary);
         Assert.Equal("signed body", File.ReadAllText(copy));
 
         SyncService.StartSync("objects-v2", new[] { item }, null, false, false);

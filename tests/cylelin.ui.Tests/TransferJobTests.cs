@@ -130,14 +130,14 @@ public class TransferJobTests
             // Keep both: the object is written beside it under a new name.
             answer = 4;
             BaseRequest both = Download(bucket, item, existing, new RuleChecker(), account);
-            Assert.True(both.IsFailed, both.ErrorSummary);
+            Assert.True(both.IsSucceeded, both.ErrorSummary);
             Assert.Equal("old body", File.ReadAllText(existing));
             Assert.Contains(Directory.GetFiles(Path.GetDirectoryName(existing)), f => f != existing && File.ReadAllText(f) == "new body");
 
             // Overwrite.
             answer = 1;
             BaseRequest overwrite = Download(bucket, item, existing, new RuleChecker(), account);
-            Assert.True(overwrite.IsFailed, overwrite.ErrorSummary);
+            Assert.True(overwrite.IsSucceeded, overwrite.ErrorSummary);
             Assert.Equal("new body", File.ReadAllText(existing));
         }
         finally

@@ -171,7 +171,7 @@ public class TransferQueueTests
             primary = Select(slow);
             Assert.Equal(ResourceStrings.GetString(36948), primary.Text);
             Click(primary);
-            Assert.True(PumpUntil(() => slow.IsFailed && ShaOfFile(Path.Combine(folder, "slow.bin")) == Sha(body)), "resumed download complete");
+            Assert.True(PumpUntil(() => slow.IsSucceeded && ShaOfFile(Path.Combine(folder, "slow.bin")) == Sha(body)), "resumed download complete");
             Assert.True(PumpUntil(() => !Static<List<BaseRequest>>(typeof(ItemListController), "visibleItems").Contains(slow)), "finished transfer leaves the list");
 
             // Failed (no such key): "Retry" runs it again once the object is there.
@@ -181,7 +181,7 @@ public class TransferQueueTests
             primary = Select(failed);
             Assert.Equal(ResourceStrings.GetString(39454), primary.Text);
             Click(primary);
-            Assert.True(PumpUntil(() => failed.IsFailed && File.Exists(Path.Combine(folder, "late.txt"))), "retried download complete");
+            Assert.True(PumpUntil(() => failed.IsSucceeded && File.Exists(Path.Combine(folder, "late.txt"))), "retried download complete");
             Assert.Equal("late body", File.ReadAllText(Path.Combine(folder, "late.txt")));
 
             // "Stop" (Delete key) ends a transfer for good: it leaves the list, its partial file is removed, and it cannot be resumed.

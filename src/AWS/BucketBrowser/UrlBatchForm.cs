@@ -150,7 +150,7 @@ internal sealed partial class UrlBatchForm : StatusDialog {
             return;
         }
         ServiceRequestBase request = (ServiceRequestBase)sender;
-        string text = request.IsFailed ? request.Result : request.ErrorSummary;
+        string text = request.IsSucceeded ? request.Result : request.ErrorSummary;
         outputTextBox.Text += text + Environment.NewLine;
     }
 

@@ -221,7 +221,7 @@ internal static partial class ItemListController
 	{
 		catalogWriter = null;
 		lastStatusCheck = DateTime.Now;
-		if (!request.IsFailed)
+		if (!request.IsSucceeded)
 		{
 			statusRequested = false;
 			StatusChanged?.Invoke(string.IsNullOrEmpty(request.ErrorSummary) ? ResourceStrings.GetString(37563) : request.ErrorSummary);
@@ -265,7 +265,7 @@ internal static partial class ItemListController
 			}
 		}
 		pageLoader = null;
-		loadError = request.IsFailed ? null : ResourceStrings.GetString(37414) + request.ErrorSummary;
+		loadError = request.IsSucceeded ? null : ResourceStrings.GetString(37414) + request.ErrorSummary;
 		WriteCatalogIfIdle();
 	}
 
@@ -568,7 +568,7 @@ internal static partial class ItemListController
 		activeBatch = null;
 		ScheduleRefresh(true);
 		WriteCatalogIfIdle();
-		if (!request.IsFailed)
+		if (!request.IsSucceeded)
 		{
 			ErrorReporter.ShowError(request);
 		}
@@ -704,7 +704,7 @@ internal static partial class ItemListController
 					removed.Add(item);
 					continue;
 				}
-				if (item.IsFailed)
+				if (item.IsSucceeded)
 				{
 					TaskbarProgress.SetTaskTotal(item);
 				}

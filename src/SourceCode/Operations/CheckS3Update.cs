@@ -21,7 +21,7 @@ internal sealed class UpdateCheckTask : CommandBase
     }
     protected override string BuildName()
     {
-        if (!IsFailed)
+        if (!IsSucceeded)
             return ResourceStrings.GetString(131591);
         return string.Empty;
     }

@@ -68,7 +68,7 @@ sealed class SessionTask : ResumableDownload
 
    public override void Complete()
    {
-      if (IsWaiting || IsFailed)
+      if (IsWaiting || IsSucceeded)
       {
          new FileHandle(TempFilePath).Dispose();
       }

@@ -56,7 +56,7 @@ internal sealed class CatalogWriter : LogPathsBase
                                 return;
                             }
                             BaseRequest request = this.tasks[i];
-                            if (!(request.IsFailed || request.IsWaiting) && request.autoRetry)
+                            if (!(request.IsSucceeded || request.IsWaiting) && request.autoRetry)
                             {
                                 BaseRequest target = ((request as ChildTask != null) ? (request as ChildTask).Parent : null) ?? request;
                                 if (!target.IsWaiting && target.autoRetry)

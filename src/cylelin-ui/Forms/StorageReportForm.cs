@@ -181,7 +181,7 @@ internal sealed class StorageReportForm : StatusDialog
 
         var fetch = a as RetryingFetch;
 
-        if (!fetch.IsFailed)
+        if (!fetch.IsSucceeded)
         {
             fetch.Connection.Retired = true;
             return;

@@ -65,7 +65,7 @@ sealed partial class BrowserTabPage : TabPage
 
             foreach (RecordItem item in items)
             {
-                if (catalog != null ? excluded.Contains(item.Value.RawValue) : source.IsFailed)
+                if (catalog != null ? excluded.Contains(item.Value.RawValue) : source.IsSucceeded)
                     item.ApplyFlag();
             }
         }

@@ -300,7 +300,7 @@ internal sealed partial class MainForm2 : MainForm6
 
     private void CancelLoad()
     {
-        if (this.activeRequest != null && !this.activeRequest.IsFailed)
+        if (this.activeRequest != null && !this.activeRequest.IsSucceeded)
         {
             this.activeRequest.Pause();
         }

@@ -88,7 +88,7 @@ internal partial class StatusDialog : MainForm6
 
     protected void ApplyResult(BaseRequest a)
     {
-        if (a.IsFailed)
+        if (a.IsSucceeded)
         {
             CloseWithResult(DialogResult.OK);
         }

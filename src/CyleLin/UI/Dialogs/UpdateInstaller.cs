@@ -167,7 +167,7 @@ internal sealed class UpdateInstaller
     {
         var download = (ResumableDownload)a;
 
-        if (!download.IsFailed)
+        if (!download.IsSucceeded)
         {
             return;
         }
@@ -188,7 +188,7 @@ internal sealed class UpdateInstaller
     {
         var check = (FileDigestCheck)a;
 
-        if (!check.IsFailed)
+        if (!check.IsSucceeded)
         {
             return;
         }
@@ -236,7 +236,7 @@ internal sealed class UpdateInstaller
     {
         var check = (FileDigestCheck)a;
 
-        if (!check.IsFailed)
+        if (!check.IsSucceeded)
         {
             return;
         }
@@ -254,7 +254,7 @@ internal sealed class UpdateInstaller
     {
         var transfer = (RemoteDocumentBase)a;
 
-        if (!transfer.IsFailed)
+        if (!transfer.IsSucceeded)
         {
             return;
         }

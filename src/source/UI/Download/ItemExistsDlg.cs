@@ -50,7 +50,7 @@ sealed class PageSelectionDialog : StatusDialog {
     }
 
     DownloadPageTask info= sender as DownloadPageTask;
-    if( !info.IsFailed ) {
+    if( !info.IsSucceeded ) {
       ErrorReporter.ShowErrorWithStatus( info, statusLabel );
       return;
     }

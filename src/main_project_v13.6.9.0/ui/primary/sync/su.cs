@@ -93,7 +93,7 @@ internal sealed class SettingsForm3 : StatusDialog {
         }
         else {
             var loader = sender as TextLoader;
-            if (loader.IsFailed) {
+            if (loader.IsSucceeded) {
                 hasTemplate = !string.IsNullOrEmpty(loader.Text);
                 templateTextBox.Text = loader.Text;
             }
