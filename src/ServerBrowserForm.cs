@@ -54,7 +54,7 @@ internal sealed class ServerBrowserForm : StatusDialog
 
         var result = (DataLoadJob) sender;
 
-        if (result.IsSkipped)
+        if (result.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(result, lblStatus);
             return;
@@ -76,7 +76,7 @@ internal sealed class ServerBrowserForm : StatusDialog
 
         var result = (BaseRequest) sender;
 
-        if (result.IsSkipped)
+        if (result.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(result, lblStatus);
             return;
@@ -121,7 +121,7 @@ internal sealed class ServerBrowserForm : StatusDialog
 
         var result = (BaseRequest) sender;
 
-        if (result.IsSkipped)
+        if (result.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(result, lblStatus);
             return;

@@ -719,7 +719,7 @@ internal abstract partial class BaseRequest {
                 this.LogInfo(ResourceStrings.GetString(251547));
             }
             
-            if (this.IsSkipped && WorkerPool.IsReservedScheme(this.statusText)) {
+            if (this.IsFailed && WorkerPool.IsReservedScheme(this.statusText)) {
                 this.LogError(ResourceStrings.GetString(251603) + this.ErrorSummary + ResourceStrings.GetString(251589));
             }
             
@@ -798,7 +798,7 @@ internal abstract partial class BaseRequest {
     }
     public bool IsFinished {
         get {
-            return this.IsWaiting || this.IsPaused || this.IsSkipped;
+            return this.IsWaiting || this.IsPaused || this.IsFailed;
         }
     }
     public bool IsTerminal {
@@ -811,7 +811,7 @@ internal abstract partial class BaseRequest {
             return 5 == this.state;
         }
     }
-    public bool IsSkipped {
+    public bool IsFailed {
         get {
             return 4 == this.state;
         }

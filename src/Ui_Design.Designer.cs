@@ -105,7 +105,7 @@ internal sealed class ProfileDialog : StatusDialog
             return;
         }
         FetchThrottleTask task = (FetchThrottleTask)sender;
-        if (task.IsSkipped)
+        if (task.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(task, this.statusLabel);
             return;
@@ -132,7 +132,7 @@ internal sealed class ProfileDialog : StatusDialog
             return;
         }
         StatusTask task = (StatusTask)sender;
-        if (task.IsSkipped)
+        if (task.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(task, this.statusLabel);
             return;
@@ -158,7 +158,7 @@ internal sealed class ProfileDialog : StatusDialog
             return;
         }
         BaseRequest request = (BaseRequest)sender;
-        if (request.IsSkipped)
+        if (request.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(request, this.statusLabel);
             return;

@@ -40,7 +40,7 @@ internal sealed partial class BrowserTabPage : TabPage
 		{
 			this.SetControlsEnabled(false);
 			this.RefreshView();
-			this.SetStatus(operation.IsSkipped ? (ResourceStrings.GetString(59343) + operation.ErrorSummary) : ResourceStrings.GetString(59265));
+			this.SetStatus(operation.IsFailed ? (ResourceStrings.GetString(59343) + operation.ErrorSummary) : ResourceStrings.GetString(59265));
 		}
 		else
 		{

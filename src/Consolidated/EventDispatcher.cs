@@ -130,7 +130,7 @@ static class EventDispatcher
 
         g.Completed = delegate (object h, EventArgs i)
         {
-            if (((BaseRequest)h).IsSkipped)
+            if (((BaseRequest)h).IsFailed)
             {
                 Refresher.b((BaseRequest)h);
             }

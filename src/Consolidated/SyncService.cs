@@ -82,7 +82,7 @@ internal static class SyncService
 
     private static void OnItemCompleted(object sender, EventArgs e)
     {
-        if (((BaseRequest)sender).IsSkipped)
+        if (((BaseRequest)sender).IsFailed)
         {
             Refresher.b((BaseRequest)sender);
         }
@@ -127,7 +127,7 @@ internal static class SyncService
             return;
         }
 
-        if (!a.IsSkipped)
+        if (!a.IsFailed)
         {
             return;
         }

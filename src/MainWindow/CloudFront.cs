@@ -254,7 +254,7 @@ internal sealed class EntryInfoForm : MainForm6
             return;
         }
         DistributionFetch fetch = (DistributionFetch)sender;
-        if (fetch.IsSkipped || fetch.Result == null)
+        if (fetch.IsFailed || fetch.Result == null)
         {
             this.AddRow(fetch.DisplayName, fetch.ErrorSummary);
             return;
@@ -381,7 +381,7 @@ internal sealed class EntryEditForm : MainForm6
             return;
         }
         DistributionConfigRequest request = (DistributionConfigRequest)sender;
-        if (request.IsSkipped || string.IsNullOrEmpty(request.Config))
+        if (request.IsFailed || string.IsNullOrEmpty(request.Config))
         {
             MessageBox.Show(this, request.ErrorSummary, request.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
@@ -419,7 +419,7 @@ internal sealed class EntryEditForm : MainForm6
             return;
         }
         DistributionConfigRequest request = (DistributionConfigRequest)sender;
-        if (request.IsSkipped)
+        if (request.IsFailed)
         {
             this.okButton.Enabled = true;
             MessageBox.Show(this, request.ErrorSummary, request.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Warning);

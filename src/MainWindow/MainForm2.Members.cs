@@ -201,7 +201,7 @@ internal sealed partial class MainForm2 : MainForm6
         DataLoadJob job = sender as DataLoadJob;
         if (job == null)
         {
-            if (sender is BucketDeleteRequest request && request.IsSkipped)
+            if (sender is BucketDeleteRequest request && request.IsFailed)
             {
                 ErrorReporter.ShowError(request);
             }
@@ -213,7 +213,7 @@ internal sealed partial class MainForm2 : MainForm6
             return;
         }
         this.pendingTask = null;
-        if (job.IsSkipped)
+        if (job.IsFailed)
         {
             this.documentService.ShowMessage(job.ErrorSummary, 1);
             return;
@@ -333,7 +333,7 @@ internal sealed partial class MainForm2 : MainForm6
         }
         this.loadState.IsFinished = walker.IsDone;
         this.loadState.LastToken = walker.NextToken;
-        if (walker.IsSkipped)
+        if (walker.IsFailed)
         {
             this.documentService.ShowMessage(walker.ErrorSummary, 1);
         }

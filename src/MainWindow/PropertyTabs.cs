@@ -106,7 +106,7 @@ internal abstract class PropertyListTab : ToolStripTabPage
             return;
         }
         this.pending = null;
-        if (request.IsSkipped)
+        if (request.IsFailed)
         {
             this.ShowRows(new[] { new KeyValuePair<string, string>(request.DisplayName, request.ErrorSummary) });
             return;

@@ -25,7 +25,7 @@ internal static class DownloadLauncher
     public static void OnCompleted(object sender, EventArgs e)
     {
         BaseRequest request = sender as BaseRequest;
-        if (request != null && request.IsSkipped)
+        if (request != null && request.IsFailed)
         {
             Refresher.b(request);
         }

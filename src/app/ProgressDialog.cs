@@ -28,7 +28,7 @@ internal sealed class ProgressDialog : StatusDialog
             return;
         }
         DetailFetch fetch = state.Sender as DetailFetch;
-        if (fetch.IsSkipped)
+        if (fetch.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(fetch, this.statusLabel);
             return;

@@ -239,7 +239,7 @@ internal sealed class PreviewTab : ToolStripTabPage
             TextViewer.SetText(ResourceStrings.GetString(84707));
             TextViewer.SetBottomLinkVisible(true);
         }
-        else if (request.IsSkipped)
+        else if (request.IsFailed)
         {
             TextViewer.SetText($"{ResourceStrings.GetString(84565)}{request.ErrorSummary}");
             TextViewer.SetBottomLinkVisible(true);

@@ -80,7 +80,7 @@ internal static class ActionRunner
 			ConfigLoadTask task2 = task;
 			task2.Completed = delegate(object sender, EventArgs e)
 			{
-				if (((BaseRequest)sender).IsSkipped)
+				if (((BaseRequest)sender).IsFailed)
 				{
 					((BaseRequest)sender).Connection.Gate = null;
 				}

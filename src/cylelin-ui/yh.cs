@@ -93,7 +93,7 @@ internal sealed class DetailsForm : PageBase
     BaseRequest request = sender as BaseRequest;
     this.SetBusy(false);
     this.SetStatus(request.DisplayName);
-    if (request.IsSkipped)
+    if (request.IsFailed)
     {
       ErrorReporter.ShowError(request);
       return;

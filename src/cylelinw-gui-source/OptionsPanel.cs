@@ -109,7 +109,7 @@ internal sealed class OptionsPanel : PanelBase
         }
 
         var request = (aem)sender;
-        string detail = request.IsSkipped ? ResourceStrings.GetString(13465) : request.Record.KeyId;
+        string detail = request.IsFailed ? ResourceStrings.GetString(13465) : request.Record.KeyId;
         StatusText.Text = detail;
     }
 

@@ -370,7 +370,7 @@ internal sealed partial class BrowserTabPage : TabPage
     }
 
     BaseRequest task = (BaseRequest)sender;
-    if (task.IsSkipped)
+    if (task.IsFailed)
     {
       string message = ResourceStrings.GetString(57821) + task.ErrorSummary;
       SetStatus(message);
@@ -413,7 +413,7 @@ internal sealed partial class BrowserTabPage : TabPage
     }
 
     BaseRequest task = (BaseRequest)sender;
-    if (task.IsSkipped)
+    if (task.IsFailed)
     {
       string message = ResourceStrings.GetString(57406) + task.ErrorSummary;
       SetStatus(message);

@@ -314,7 +314,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 				return;
 			}
 			this.SaveState();
-			if (this.segments.Any((ChildTask s) => s.IsSkipped))
+			if (this.segments.Any((ChildTask s) => s.IsFailed))
 			{
 				if (this.Stopped || !this.HasFailedSegments)
 				{
@@ -815,7 +815,7 @@ internal sealed class SegmentedDownload : ResumableDownload
 
 	public override void Cancel()
 	{
-		if (this.IsPaused || this.IsWaiting || this.IsSkipped)
+		if (this.IsPaused || this.IsWaiting || this.IsFailed)
 		{
 			return;
 		}

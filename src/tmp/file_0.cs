@@ -133,7 +133,7 @@ internal static class JobDispatcher
 
 	private static void OnJobCompleted(object sender, EventArgs e)
 	{
-		if (((BaseRequest)sender).IsSkipped)
+		if (((BaseRequest)sender).IsFailed)
 		{
 			Refresher.b((BaseRequest)sender);
 		}

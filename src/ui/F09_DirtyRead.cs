@@ -49,7 +49,7 @@ internal sealed class OptionsForm
             return;
         }
         var job = (StatusFetchJob)sender;
-        if (job.IsSkipped)
+        if (job.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(job, this.cg_Status);
             return;

@@ -112,7 +112,7 @@ internal partial class BrowserForm2 : StatusDialog {
                 .Where(x => x != null && !string.IsNullOrEmpty(x.Note))
                 .Select(x => new FolderNode(x.Note, true))
                 .ToArray());
-        } else if (job.IsSkipped) {
+        } else if (job.IsFailed) {
             if (!(ResourceStrings.GetString(34402) == job.statusText && job.session.Children.Any()))
                 ErrorReporter.ShowErrorWithStatus(job, statusLabel);
         }
@@ -187,7 +187,7 @@ internal partial class BrowserForm2 : StatusDialog {
         PageWalker walker = (PageWalker)sender;
         TreeNode node = (TreeNode)walker.Tag;
         if (!walker.IsSucceeded) {
-            if (walker.IsSkipped)
+            if (walker.IsFailed)
                 ErrorReporter.ShowErrorWithStatus(walker, statusLabel);
             node.Nodes.Clear();
             node.Nodes.Add(new PlaceholderNode());

@@ -154,7 +154,7 @@ public class TransferJobTests
         // A download of a key S3 does not have fails with S3's answer to its HEAD (404, no body) and writes nothing.
         string missingPath = Path.Combine(Local, "rules", "missing.txt");
         BaseRequest missing = Download(bucket, new Cookie("r/missing.txt") { Size = 5 }, missingPath, new DelegatingResolver(), account);
-        Assert.True(missing.IsSkipped);
+        Assert.True(missing.IsFailed);
         Assert.Equal("NotFound", missing.statusText);
         Assert.False(File.Exists(missingPath));
     }

@@ -176,7 +176,7 @@ public class TransferQueueTests
 
             // Failed (no such key): "Retry" runs it again once the object is there.
             var failed = (SessionTask)JobDispatcher.CreateJob(bucket, new Cookie("t/late.txt") { Size = 9 }, Path.Combine(folder, "late.txt"), new DelegatingResolver(), account);
-            Assert.True(PumpUntil(() => failed.IsSkipped && !failed.IsBusy), "download of a missing key failed");
+            Assert.True(PumpUntil(() => failed.IsFailed && !failed.IsBusy), "download of a missing key failed");
             TestHost.PutObject(bucket, "t/late.txt", "late body");
             primary = Select(failed);
             Assert.Equal(ResourceStrings.GetString(39454), primary.Text);

@@ -97,7 +97,7 @@ internal sealed partial class UrlBatchForm : StatusDialog {
         }
 
         PageListOperation operation = (PageListOperation)sender;
-        if (operation.IsSkipped) {
+        if (operation.IsFailed) {
             ErrorReporter.ShowErrorWithStatus(operation, this.statusLabel);
             return;
         }

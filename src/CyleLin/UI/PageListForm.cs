@@ -147,7 +147,7 @@ internal sealed partial class PageListForm : StatusDialog
 		}
 
 		var operation = (ResourceListFetchOperation)sender;
-		if (operation.IsSkipped)
+		if (operation.IsFailed)
 		{
 			ErrorReporter.ShowErrorWithStatus(operation, statusLabel);
 			return;
@@ -172,7 +172,7 @@ internal sealed partial class PageListForm : StatusDialog
 		}
 
 		var operation = (BaseRequest)sender;
-		if (operation.IsSkipped)
+		if (operation.IsFailed)
 		{
 			ErrorReporter.ShowErrorWithStatus(operation, statusLabel);
 			return;
@@ -195,7 +195,7 @@ internal sealed partial class PageListForm : StatusDialog
 		}
 
 		var operation = (ResourceItemFetchOperation)sender;
-		if (operation.IsSkipped)
+		if (operation.IsFailed)
 		{
 			ErrorReporter.ShowErrorWithStatus(operation, statusLabel);
 			return;
@@ -236,7 +236,7 @@ internal sealed partial class PageListForm : StatusDialog
 		}
 
 		var operation = (ResourceItemRemoveOperation)sender;
-		if (operation.IsSkipped)
+		if (operation.IsFailed)
 		{
 			ErrorReporter.ShowErrorWithStatus(operation, statusLabel);
 			return;

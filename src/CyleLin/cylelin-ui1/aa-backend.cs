@@ -95,7 +95,7 @@ internal sealed class MainForm3 : StatusDialog
         }
 
         var loader = a as ItemLoader;
-        if (loader.IsSkipped)
+        if (loader.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(loader, statusLabel);
             return;

@@ -75,7 +75,7 @@ internal static partial class ItemListController
 
 	private static bool AllSelectedPaused => SelectedItems.All(item => item.IsPaused);
 
-	private static bool AllSelectedSkipped => SelectedItems.All(item => item.IsSkipped);
+	private static bool AllSelectedSkipped => SelectedItems.All(item => item.IsFailed);
 
 	public static void Attach(ScaledListView list)
 	{
@@ -754,7 +754,7 @@ internal static partial class ItemListController
 		case 2:
 			return item.IsPaused;
 		case 3:
-			return item.IsSkipped;
+			return item.IsFailed;
 		default:
 			return true;
 		}

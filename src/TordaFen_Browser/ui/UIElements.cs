@@ -173,7 +173,7 @@ internal sealed class PathInputDialog : StatusDialog
 			return;
 		}
 		ConnectionTask task = (ConnectionTask)sender;
-		if (task.IsSkipped)
+		if (task.IsFailed)
 		{
 			ErrorReporter.ShowErrorWithStatus(task, StatusLabel);
 			return;

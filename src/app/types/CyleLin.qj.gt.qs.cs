@@ -36,7 +36,7 @@ sealed class ChildTask : ResumableDownload
    public override void ResetSession()
    {
       if (Parent != null && (Parent.IsPaused
-          || Parent.IsSkipped))
+          || Parent.IsFailed))
       {
          Parent.ResetSession();
       }

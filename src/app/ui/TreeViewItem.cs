@@ -48,7 +48,7 @@ sealed class TransferListItem : ListViewItem
 	}
 	private void UpdateImageIndex()
 	{
-		bool skipped = Record.IsSkipped;
+		bool skipped = Record.IsFailed;
 		if (Record is ResumableDownload)
 		{
 			ImageIndex = (skipped ? 1 : 0);

@@ -53,7 +53,7 @@ internal sealed class BrowserForm3 : StatusDialog
 
     ContentFetcher fetcher = (ContentFetcher)sender;
 
-    if (fetcher.IsSkipped)
+    if (fetcher.IsFailed)
     {
       ErrorReporter.ShowErrorWithStatus(fetcher, tsws_Label);
       return;

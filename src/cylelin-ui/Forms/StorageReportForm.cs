@@ -134,7 +134,7 @@ internal sealed class StorageReportForm : StatusDialog
 
     private void onWalkerCompleted_ (object a, EventArgs b)
     {
-        if (((BaseRequest)a).IsSkipped) ((BaseRequest)a).Connection.Retired = true;
+        if (((BaseRequest)a).IsFailed) ((BaseRequest)a).Connection.Retired = true;
     }
 
     private void onBucketsLoaded_ (object a, EntryEventArgs b)

@@ -61,7 +61,7 @@ internal sealed partial class CredentialsDialog2 : StatusDialog
             return;
         }
         SearchRequest request = (SearchRequest)sender;
-        if (request.IsSkipped)
+        if (request.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(request, this.statusMessage);
             return;
@@ -82,7 +82,7 @@ internal sealed partial class CredentialsDialog2 : StatusDialog
             return;
         }
         ResourceItemFetchOperation operation = (ResourceItemFetchOperation)sender;
-        if (operation.IsSkipped)
+        if (operation.IsFailed)
         {
             ErrorReporter.ShowErrorWithStatus(operation, this.statusMessage);
             return;

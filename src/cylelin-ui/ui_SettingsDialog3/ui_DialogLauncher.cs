@@ -82,7 +82,7 @@ internal sealed class SettingsDialog3 : StatusDialog
         }
 
         FeatureFetchJob k = (FeatureFetchJob) a;
-        bool cund = k.IsSkipped;
+        bool cund = k.IsFailed;
         if (cund)
             ErrorReporter.ShowErrorWithStatus(k, this.statName);
         else

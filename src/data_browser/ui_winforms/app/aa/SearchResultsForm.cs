@@ -129,7 +129,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
         currentJob = null;
 
-        if (job.IsSkipped)
+        if (job.IsFailed)
         {
             ShowMessage($"Loading folder failed. {job.ErrorSummary}", true);
         }
