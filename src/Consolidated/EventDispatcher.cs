@@ -31,7 +31,7 @@ static class EventDispatcher
         for (int d = 0; d < items.Length; d++)
         {
             Cookie item = items[d];
-            if (item.IsValid)
+            if (item.IsFolder)
             {
                 QueueWalk(item.Name, info, mapping, config);
             }
@@ -56,7 +56,7 @@ static class EventDispatcher
         for (int e = 0; e < items.Length; e++)
         {
             Cookie item = items[e];
-            if (item.IsValid)
+            if (item.IsFolder)
             {
                 QueueWalk(item.Name, f, new PathMapping(source.Key, item.Name, target.Key, target.Value + item.WithoutPrefix(source.Value), recursive));
             }
@@ -72,7 +72,7 @@ static class EventDispatcher
         var info = CreateChecker();
         var i = new PathMapping(name, item.Name, name, newKey, true);
 
-        if (item.IsValid)
+        if (item.IsFolder)
         {
             QueueWalk(item.Name, info, i);
         }

@@ -19,12 +19,12 @@ internal static class SyncService
             };
         }
 
-        foreach (Cookie i in from j in items where j.IsValid select j)
+        foreach (Cookie i in from j in items where j.IsFolder select j)
         {
             HookRegistry.HookFour.Dispatch(new PageWalker(path, i.Name) { PageFetched = delegate (object n, PairEventArgs o) { SyncService.ProcessBatch(path, o.Second.Items, o.First.session, settings, enabled, quiet); }, Completed = delegate (object p, EventArgs q) { ItemListController.Refresh(); } });
         }
 
-        foreach (var l in CommonExtensions.Batch(from m in items where m.IsValid == false select m, 1000))
+        foreach (var l in CommonExtensions.Batch(from m in items where m.IsFolder == false select m, 1000))
         {
             ProcessBatch(path, l.ToArray(), EntryStore.Current, settings, enabled, quiet);
         }

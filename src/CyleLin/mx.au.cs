@@ -261,7 +261,7 @@ internal sealed partial class MainForm2 : MainForm6
 		bool flag = SessionState.First != null;
 		if (flag)
 		{
-			bool isValid = SessionState.First.IsValid;
+			bool isValid = SessionState.First.IsFolder;
 			if (isValid)
 			{
 				this.moveCommand.Deactivate();

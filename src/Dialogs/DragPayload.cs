@@ -41,6 +41,6 @@ internal sealed class DragPayload
         {
             return false;
         }
-        return !Items.Any(item => item.IsValid && target.Value.StartsWith(item.Name, StringComparison.Ordinal));
+        return !Items.Any(item => item.IsFolder && target.Value.StartsWith(item.Name, StringComparison.Ordinal));
     }
 }

@@ -33,7 +33,7 @@ internal sealed class ItemListOperation : BaseRequest
                 items.Add(new ProfileInfo
                 {
                     Source = item.Name,
-                    Kind = item.IsValid ? ResourceStrings.GetString(133457) : ChannelKindCatalog.Current[item.SameSite]
+                    Kind = item.IsFolder ? ResourceStrings.GetString(133457) : ChannelKindCatalog.Current[item.SameSite]
                 });
             }
         };

@@ -32,7 +32,7 @@ internal sealed class PairFetchOperation : BaseRequest
         PageWalker walker = new PageWalker(Identifier, entry) { session = session };
         walker.PageFetched = delegate (object sender, PairEventArgs e)
         {
-            keys.AddRange(e.Second.Items.Where(item => !item.IsValid || item.Name != entry).Select(item => item.Name));
+            keys.AddRange(e.Second.Items.Where(item => !item.IsFolder || item.Name != entry).Select(item => item.Name));
         };
         if (!WorkerPool.TryExecute(walker))
         {

@@ -102,7 +102,7 @@ internal sealed class RuleSet3
     /// <returns>True if the entry satisfies the filter</returns>
     public bool Matches(Cookie Entry, string KeyPrefix = null)
     {
-        if (Entry.IsValid)
+        if (Entry.IsFolder)
             return false;
 
         return Evaluate(

@@ -138,7 +138,7 @@ internal static class MessageBus
         // The selected objects (a folder stands for everything below it).
         public void PublishBatch(string distributionId, Cookie[] items)
         {
-            this.Publish(distributionId, items.Select(item => "/" + item.Name + (item.IsValid ? "*" : string.Empty)).ToArray());
+            this.Publish(distributionId, items.Select(item => "/" + item.Name + (item.IsFolder ? "*" : string.Empty)).ToArray());
         }
 
         private void Publish(string distributionId, string[] paths)

@@ -111,7 +111,7 @@ internal sealed class DocumentService : UserControl
         {
             return;
         }
-        if (first.IsValid)
+        if (first.IsFolder)
         {
             this.FolderOpened?.Invoke(first.Name);
             return;
@@ -133,7 +133,7 @@ internal sealed class DocumentService : UserControl
 
     private bool IsShown(Cookie item)
     {
-        if (item.IsValid)
+        if (item.IsFolder)
         {
             return !this.fs_.d || !this.fs_.c.HasRules || this.fs_.c.Matches(item, SessionState.Title);
         }
@@ -144,8 +144,8 @@ internal sealed class DocumentService : UserControl
     {
         string name = item.WithoutPrefix(SessionState.Title);
         ListViewItem row = new ListViewItem(string.IsNullOrEmpty(name) ? item.Name : name);
-        row.SubItems.Add(item.IsValid ? string.Empty : ByteSizeFormatter.FormatBytes(item.Size));
-        row.SubItems.Add(item.IsValid ? string.Empty : item.SameSite.Text);
+        row.SubItems.Add(item.IsFolder ? string.Empty : ByteSizeFormatter.FormatBytes(item.Size));
+        row.SubItems.Add(item.IsFolder ? string.Empty : item.SameSite.Text);
         row.Tag = item;
         return row;
     }

@@ -37,7 +37,7 @@ internal static class BatchWalker
     {
         foreach (Cookie item in items ?? new Cookie[0])
         {
-            if (item.IsValid)
+            if (item.IsFolder)
             {
                 Walk(path, item.Name, createJob);
             }
@@ -58,7 +58,7 @@ internal static class BatchWalker
             {
                 foreach (Cookie item in args.Second.Items)
                 {
-                    if (!item.IsValid)
+                    if (!item.IsFolder)
                     {
                         HookRegistry.HookFour.Dispatch(createJob(item));
                     }

@@ -125,7 +125,7 @@ internal sealed class TransferMonitorTab : PropertyListTab
 
     protected override BaseRequest CreateRequest(string path, Cookie item)
     {
-        if (item == null || item.IsValid)
+        if (item == null || item.IsFolder)
         {
             this.ShowRows(new[]
             {
@@ -231,7 +231,7 @@ internal sealed class FilesPage : PropertyListTab
 
     protected override BaseRequest CreateRequest(string path, Cookie item)
     {
-        return item == null || item.IsValid ? null : new RetryingFetch(path, item);
+        return item == null || item.IsFolder ? null : new RetryingFetch(path, item);
     }
 
     protected override IEnumerable<KeyValuePair<string, string>> ReadRows(BaseRequest request)
@@ -250,7 +250,7 @@ internal sealed class ProfilePage : PropertyListTab
 
     protected override BaseRequest CreateRequest(string path, Cookie item)
     {
-        return item != null && item.IsValid ? null : new ChunkDownloader(path, item);
+        return item != null && item.IsFolder ? null : new ChunkDownloader(path, item);
     }
 
     protected override IEnumerable<KeyValuePair<string, string>> ReadRows(BaseRequest request)

@@ -63,7 +63,7 @@ internal sealed class PreviewTab : ToolStripTabPage
     {
         UpdateToolbar();
     }
-    protected override bool HasChildItems => base.HasChildItems || SessionState.Items.Any(item => item.IsValid);
+    protected override bool HasChildItems => base.HasChildItems || SessionState.Items.Any(item => item.IsFolder);
     protected override void LoadContent(string path)
     {
     }
@@ -335,7 +335,7 @@ internal sealed class PreviewTab : ToolStripTabPage
             {
                 pageNumber = ranged.StartOffset / ranged.ChunkSize + 1;
             }
-            toolbar.UpdateDocumentInfo(currentPage, isLoading, SelectedItem != null && !SelectedItem.IsValid, pageNumber);
+            toolbar.UpdateDocumentInfo(currentPage, isLoading, SelectedItem != null && !SelectedItem.IsFolder, pageNumber);
             toolbar.UpdateViewState(ImagePreview.Viewer, ImagePreview.CurrentImage);
             CsvPreviewPanel.UpdateButtons();
         }

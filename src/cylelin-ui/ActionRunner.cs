@@ -22,7 +22,7 @@ internal static class ActionRunner
 			WorkerPool pool = HookRegistry.HookFour;
 			PageWalker[] walkers =
 				(from item in array
-				 where item.IsValid
+				 where item.IsFolder
 				 select item).Select((Cookie item) => ActionRunner.CreateWalker(text, item.Name, counter, set)).ToArray<PageWalker>();
 			pool.DispatchRange(walkers, true);
 		}

@@ -231,7 +231,7 @@ internal sealed partial class ExportCommands
 					return;
 				}
 				rules = dialog.Result;
-				if (!array.Any(item => item.IsValid || rules.Matches(item, null)))
+				if (!array.Any(item => item.IsFolder || rules.Matches(item, null)))
 				{
 					MessageBox.Show(ResourceStrings.GetString(129592), ResourceStrings.GetString(130843), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					return;

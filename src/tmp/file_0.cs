@@ -14,10 +14,10 @@ internal static class JobDispatcher
 	{
 		DelegatingResolver options = CreateDefaultResolver();
 
-		CommonExtensions.ForEach(items.Where(item => item.IsValid),
+		CommonExtensions.ForEach(items.Where(item => item.IsFolder),
 			new Action<Cookie>(item => EnqueueRequest(owner, item.Name, basePath, options, filter, context)));
 
-		CommonExtensions.ForEach(items.Where(item => !item.IsValid && (filter == null || filter.Matches(item, null))),
+		CommonExtensions.ForEach(items.Where(item => !item.IsFolder && (filter == null || filter.Matches(item, null))),
 			new Action<Cookie>(item =>
 			{
 				string path;
@@ -60,7 +60,7 @@ internal static class JobDispatcher
 				continue;
 			}
 
-			if (item.IsValid)
+			if (item.IsFolder)
 			{
 				try
 				{

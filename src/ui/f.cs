@@ -213,7 +213,7 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnShowAuxiliaryForm(object a, EventArgs b) => ((MainForm6)new PageListForm(null)).ShowExistingForm();
         internal void OnShowServerBrowser(object a, EventArgs b) => new ServerBrowserForm().ShowExistingForm();
         internal void OnShowMainForm4(object a, EventArgs b) => ((MainForm6)new MainForm4()).ShowExistingForm();
-        internal bool IsValidItem(Cookie a) => a.IsValid;
+        internal bool IsFolderItem(Cookie a) => a.IsFolder;
         internal void StartPlugin(string a, Cookie[] b, Category c)
         {
             if (!AppState.IsLicensed)
@@ -283,7 +283,7 @@ internal sealed partial class MainForm2 : MainForm6
         internal void OnRunOptionEnabled(object a, EventArgs b) => ExportCommands.t(true);
         internal bool HasHlh(CatalogEntry a) => a != null && !string.IsNullOrEmpty(a.Note);
         internal NameValueEntry ToInfoRecord(CatalogEntry a) => new NameValueEntry(a.Note);
-        internal bool IsSelectable(Cookie a) => a.IsValid || ChannelKindCatalog.IsKnown(a.SameSite) || Category.Strict == a.SameSite;
+        internal bool IsSelectable(Cookie a) => a.IsFolder || ChannelKindCatalog.IsKnown(a.SameSite) || Category.Strict == a.SameSite;
     }
 
     private sealed partial class DropDownBuilder

@@ -156,7 +156,7 @@ internal partial class BrowserForm2 : StatusDialog {
         }
 
         StatusLabel.Text = e.First.DisplayName;
-        if (!isFolderPicker && !e.Second.Items.Any(x => x.IsValid)) return;
+        if (!isFolderPicker && !e.Second.Items.Any(x => x.IsFolder)) return;
 
         TreeNode node = (TreeNode)e.First.Tag;
         folderTree.BeginUpdate();
@@ -168,7 +168,7 @@ internal partial class BrowserForm2 : StatusDialog {
                 name = name.Trim(e.First.Cursor[0]);
             if (string.IsNullOrEmpty(name)) continue;
 
-            if (item.IsValid)
+            if (item.IsFolder)
                 node.Nodes.Add(new RootNode(name, true));
             else if (isFolderPicker)
                 node.Nodes.Add(new IconTreeNode(name));

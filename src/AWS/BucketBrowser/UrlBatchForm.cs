@@ -37,10 +37,10 @@ internal sealed partial class UrlBatchForm : StatusDialog {
             return;
         }
         lock (itemsLock) {
-            items.AddRange(selection.Where(item => item.IsValid == false));
+            items.AddRange(selection.Where(item => item.IsFolder == false));
         }
 
-        ScanPrefixes(selection.Where(item => item.IsValid == true).Select(item => item.Name).ToArray());
+        ScanPrefixes(selection.Where(item => item.IsFolder == true).Select(item => item.Name).ToArray());
         RefreshLinks();
     }
 
@@ -57,7 +57,7 @@ internal sealed partial class UrlBatchForm : StatusDialog {
 
     private void OnPageFetched(object sender, PairEventArgs e) {
         PackageInfo page = e.Second;
-        AppendItems((page == null || page.Items == null) ? null : page.Items.Where(item => !item.IsValid));
+        AppendItems((page == null || page.Items == null) ? null : page.Items.Where(item => !item.IsFolder));
     }
 
     private void AppendItems(IEnumerable<Cookie> newItems) {

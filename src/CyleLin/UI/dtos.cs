@@ -211,7 +211,7 @@ static class OperationScheduler
         }
         ScheduleModes(key, versions, mode, null);
         BaseRequest[] walkers = versions
-            .Where(version => version.IsValid)
+            .Where(version => version.IsFolder)
             .Select(version => CreateWalker(key, mode, version.Name))
             .ToArray();
         HookRegistry.HookFour.DispatchRange(walkers, true);
@@ -249,7 +249,7 @@ static class BatchScheduler
         if (expand)
         {
             BaseRequest[] walkers = versions
-                .Where(version => version.IsValid)
+                .Where(version => version.IsFolder)
                 .Select(version => CreateWalker(key, status, version.Name))
                 .ToArray();
             HookRegistry.HookFour.DispatchRange(walkers, true);

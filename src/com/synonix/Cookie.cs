@@ -129,7 +129,7 @@ internal class Cookie
         SameSite = entry.Kind;
         Value = entry.Title;
     }
-    public bool IsValid => UrlHelper.HasTrailingSlash(Name);
+    public bool IsFolder => UrlHelper.HasTrailingSlash(Name);
     public string WithoutPrefix(string prefix)
     {
         if (string.IsNullOrEmpty(prefix))

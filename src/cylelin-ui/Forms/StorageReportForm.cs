@@ -117,9 +117,9 @@ internal sealed class StorageReportForm : StatusDialog
         lock (Buckets_) Buckets_.Clear ();
 
         bucketsLst_.Items.Clear ();
-        addBuckets_ (a.Where (b => !b.IsValid).ToArray ());
+        addBuckets_ (a.Where (b => !b.IsFolder).ToArray ());
 
-        var marked = a.Where (b => b.IsValid);
+        var marked = a.Where (b => b.IsFolder);
         var counter = new PersistentRefCounter { RefCount = marked.Count (), Released = onBucketsLoaded_ };
 
         BaseRequest[] workers = marked.Select (b => new PageWalker (Caption, b.Name)

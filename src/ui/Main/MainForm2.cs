@@ -24,7 +24,7 @@ internal sealed partial class MainForm2 : MainForm6
 	{
 		get
 		{
-			return MainForm2.BuildTitle(SessionState.HasMultiple || SessionState.Items.Any(PredicateCache.Instance.IsValidItem));
+			return MainForm2.BuildTitle(SessionState.HasMultiple || SessionState.Items.Any(PredicateCache.Instance.IsFolderItem));
 		}
 	}
 

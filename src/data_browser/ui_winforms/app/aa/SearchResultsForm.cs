@@ -266,7 +266,7 @@ internal sealed class SearchResultsForm : ToolStripTabPage
 
         AppSettings.Instance.ProxyUser.Text = dialog.FileNames[0];
 
-        var entries = list.ik_.Where(entry => !new Cookie(entry.Identifier).IsValid);
+        var entries = list.ik_.Where(entry => !new Cookie(entry.Identifier).IsFolder);
 
         Logger.LogInfo($"About to check {entries.Count()} files for general compatibility with {dialog.FileNames[0]}");
 

@@ -141,7 +141,7 @@ internal sealed class ListDragDropHandler
 		}
 		if (item.Tag is Cookie cookie)
 		{
-			if (!cookie.IsValid)
+			if (!cookie.IsFolder)
 			{
 				return null;
 			}
