@@ -13,7 +13,7 @@ internal sealed class ListingFilter
 	private readonly System.DateTime start;
 	private readonly System.DateTime end;
 	private readonly PatternRegex pattern;
-	private readonly bool ignoreCase;
+	private readonly bool caseSensitive;
 	private readonly bool useLocalTime;
 	private readonly int kind;
 	private readonly long sizeUpperBound;
@@ -41,7 +41,7 @@ internal sealed class ListingFilter
 	public bool HasOperand => Kind == 0 || Kind == 4 || Kind == 6;
 
 
-	public bool IgnoreCase => ignoreCase;
+	public bool CaseSensitive => caseSensitive;
 
 
 	public bool UseLocalTime => useLocalTime;
@@ -62,20 +62,20 @@ internal sealed class ListingFilter
 	public int Kind => kind;
 
 
-	public ListingFilter(cylelin.lib.ListingFilterOperation operation, string text, System.DateTime start, System.DateTime end, int? kind = null, long sizeValue = 0L, long sizeUpperBound = 0L, bool ignoreCase = false, bool useLocalTime = false)
+	public ListingFilter(cylelin.lib.ListingFilterOperation operation, string text, System.DateTime start, System.DateTime end, int? kind = null, long sizeValue = 0L, long sizeUpperBound = 0L, bool caseSensitive = false, bool useLocalTime = false)
 	{
 		cylelin.lib.ListingFilterOperation op = (this.operation = operation);
 		this.kind = kind ?? GetOperandKind(operation);
 		this.text = ((!IsCategoryKind) ? text : text?.Trim()) ?? string.Empty;
 		this.start = ((!IsTimeKind) ? start.Date : TruncateToSeconds(start));
 		this.end = ((!IsTimeKind) ? end.Date : TruncateToSeconds(end));
-		this.ignoreCase = (HasOperand && ignoreCase);
+		this.caseSensitive = (HasOperand && caseSensitive);
 		this.useLocalTime = (IsTimeKind && useLocalTime);
 		this.sizeValue = sizeValue;
 		this.sizeUpperBound = sizeUpperBound;
 		if (op == cylelin.lib.ListingFilterOperation.MatchesPattern || op == cylelin.lib.ListingFilterOperation.DoesNotMatchPattern)
 		{
-			this.pattern = new PatternRegex(Text, RegexOptions.CultureInvariant | ((!IgnoreCase) ? RegexOptions.IgnoreCase : RegexOptions.None));
+			this.pattern = new PatternRegex(Text, RegexOptions.CultureInvariant | ((!CaseSensitive) ? RegexOptions.IgnoreCase : RegexOptions.None));
 		}
 	}
 
@@ -254,7 +254,7 @@ internal sealed class ListingFilter
 			candidate = name;
 		}
 		string value2 = candidate ?? string.Empty;
-		System.StringComparison value3 = IgnoreCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+		System.StringComparison value3 = CaseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
 		switch (Operation)
 		{
 			case cylelin.lib.ListingFilterOperation.MatchesPattern:
@@ -286,7 +286,7 @@ internal sealed class ListingFilter
 		{
 			jObject["conditionType"] = kind;
 		}
-		if (IgnoreCase)
+		if (CaseSensitive)
 		{
 			jObject["caseSensitive"] = true;
 		}
@@ -426,7 +426,7 @@ internal sealed class ListingFilter
 					text = "Object name";
 					break;
 			}
-			return text + " " + GetDisplayName(Operation) + " " + Text + (IgnoreCase ? " (Case-Sensitive)" : string.Empty);
+			return text + " " + GetDisplayName(Operation) + " " + Text + (CaseSensitive ? " (Case-Sensitive)" : string.Empty);
 		}
 		if (IsTimeKind)
 		{

@@ -214,7 +214,7 @@ internal sealed class RuleSet3
         // Return the filter text or join together all the filter criteria
         string sRet = _filters.Length == 1 &&
             !_filters[0].IsDateRange &&
-            !_filters[0].IgnoreCase &&
+            !_filters[0].CaseSensitive &&
             _filters[0].Kind == 0 &&
             _filters[0].Operation == 0
             ? _filters[0].Text

@@ -234,7 +234,7 @@ internal sealed class FilterEntryControl : UserControl
         this.cmbOperation.SelectedIndex = Math.Max(0, Array.IndexOf(OperationsOf(filter.Kind), filter.Operation));
 
         this.txtText.Text = filter.IsCategoryKind || filter.IsSizeKind || filter.IsDateRange || filter.IsTimeKind ? string.Empty : filter.Text;
-        this.chkCase.Checked = filter.IgnoreCase;
+        this.chkCase.Checked = filter.CaseSensitive;
         this.cmbCategory.Text = filter.IsCategoryKind ? filter.Text : string.Empty;
         this.chkLocalTime.Checked = filter.UseLocalTime;
 
