@@ -477,19 +477,19 @@ internal static class CsvPreviewPanel
         Rectangle headerRect = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, view.RowHeadersWidth, e.RowBounds.Height);
         bool selected = e.State.HasFlag(DataGridViewElementStates.Selected);
 
-        if (AppSettings.Instance.UsesCompactLayout)
+        if (AppSettings.Instance.UsesDarkTheme)
         {
             using (SolidBrush brush = new SolidBrush(selected ? ThemeColors.SelectionBackColor : ThemeColors.p))
                 e.Graphics.FillRectangle(brush, headerRect);
         }
 
         StringFormat format = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
-        using (SolidBrush brush = new SolidBrush(AppSettings.Instance.UsesCompactLayout
+        using (SolidBrush brush = new SolidBrush(AppSettings.Instance.UsesDarkTheme
             ? (selected ? ThemeColors.e : ThemeColors.TextColor)
             : SystemColors.ControlText))
             e.Graphics.DrawString(text, view.Font, brush, headerRect, format);
 
-        if (AppSettings.Instance.UsesCompactLayout)
+        if (AppSettings.Instance.UsesDarkTheme)
         {
             headerRect = new Rectangle(e.RowBounds.Left, e.RowBounds.Top - 1, view.RowHeadersWidth - 1, e.RowBounds.Height);
             using (Pen pen = new Pen(ThemeColors.o))

@@ -231,7 +231,7 @@ internal static class ImageArrayCatalog
     {
         get
         {
-            return (AppSettings.Instance.UsesCompactLayout ? compactImages01 : images01).Value;
+            return (AppSettings.Instance.UsesDarkTheme ? compactImages01 : images01).Value;
         }
     }
 
@@ -239,7 +239,7 @@ internal static class ImageArrayCatalog
     {
         get
         {
-            return (AppSettings.Instance.UsesCompactLayout ? compactImages02 : images02).Value;
+            return (AppSettings.Instance.UsesDarkTheme ? compactImages02 : images02).Value;
         }
     }
 
@@ -247,7 +247,7 @@ internal static class ImageArrayCatalog
     {
         get
         {
-            return (AppSettings.Instance.UsesCompactLayout ? compactImages03 : images03).Value;
+            return (AppSettings.Instance.UsesDarkTheme ? compactImages03 : images03).Value;
         }
     }
 
@@ -255,7 +255,7 @@ internal static class ImageArrayCatalog
     {
         get
         {
-            return (AppSettings.Instance.UsesCompactLayout ? compactImages04 : images04).Value;
+            return (AppSettings.Instance.UsesDarkTheme ? compactImages04 : images04).Value;
         }
     }
 
@@ -399,7 +399,7 @@ internal static class ImageArrayCatalog
     {
         get
         {
-            return AppSettings.Instance.UsesCompactLayout ? compactImages22.Value : images22.Value;
+            return AppSettings.Instance.UsesDarkTheme ? compactImages22.Value : images22.Value;
         }
     }
 
@@ -519,7 +519,7 @@ internal static class ImageArrayCatalog
     {
         get
         {
-            return AppSettings.Instance.UsesCompactLayout ? compactImages37.Value : images37.Value;
+            return AppSettings.Instance.UsesDarkTheme ? compactImages37.Value : images37.Value;
         }
     }
 
@@ -527,7 +527,7 @@ internal static class ImageArrayCatalog
     {
         get
         {
-            return AppSettings.Instance.UsesCompactLayout ? compactImages38.Value : images38.Value;
+            return AppSettings.Instance.UsesDarkTheme ? compactImages38.Value : images38.Value;
         }
     }
 
@@ -543,7 +543,7 @@ internal static class ImageArrayCatalog
     {
         get
         {
-            return AppSettings.Instance.UsesCompactLayout ? compactImages40.Value : images40.Value;
+            return AppSettings.Instance.UsesDarkTheme ? compactImages40.Value : images40.Value;
         }
     }
 

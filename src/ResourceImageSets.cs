@@ -43,7 +43,7 @@ internal static class ResourceImageSets {
 
     public static Image[] ImageSetOne {
         get {
-            if (!AppSettings.Instance.UsesCompactLayout)
+            if (!AppSettings.Instance.UsesDarkTheme)
                 return imageSetOneDefault.Value;
             return imageSetOneAlternate.Value;
         }
@@ -51,7 +51,7 @@ internal static class ResourceImageSets {
 
     public static Image[] ImageSetTwo {
         get {
-            if (!AppSettings.Instance.UsesCompactLayout)
+            if (!AppSettings.Instance.UsesDarkTheme)
                 return imageSetTwoDefault.Value;
             return imageSetTwoAlternate.Value;
         }
@@ -59,7 +59,7 @@ internal static class ResourceImageSets {
 
     public static Image[] ImageSetThree {
         get {
-            if (!AppSettings.Instance.UsesCompactLayout)
+            if (!AppSettings.Instance.UsesDarkTheme)
                 return imageSetThreeDefault.Value;
             return imageSetThreeAlternate.Value;
         }
@@ -67,7 +67,7 @@ internal static class ResourceImageSets {
 
     public static Image[] ImageSetFour {
         get {
-            if (!AppSettings.Instance.UsesCompactLayout)
+            if (!AppSettings.Instance.UsesDarkTheme)
                 return imageSetFourDefault.Value;
             return imageSetFourAlternate.Value;
         }
@@ -75,7 +75,7 @@ internal static class ResourceImageSets {
 
     public static Image[] ImageSetFive {
         get {
-            if (!AppSettings.Instance.UsesCompactLayout)
+            if (!AppSettings.Instance.UsesDarkTheme)
                 return imageSetFiveDefault.Value;
             return imageSetFiveAlternate.Value;
         }
@@ -83,7 +83,7 @@ internal static class ResourceImageSets {
 
     public static Image[] ImageSetSix {
         get {
-            if (!AppSettings.Instance.UsesCompactLayout)
+            if (!AppSettings.Instance.UsesDarkTheme)
                 return imageSetSixDefault.Value;
             return imageSetSixAlternate.Value;
         }

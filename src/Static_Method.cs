@@ -15,7 +15,7 @@ internal static class ThemeAssets
 	{
 		get
 		{
-			if (!AppSettings.Instance.UsesCompactLayout)
+			if (!AppSettings.Instance.UsesDarkTheme)
 			{
 				return firstIcons.Value;
 			}
@@ -30,7 +30,7 @@ internal static class ThemeAssets
 	{
 		get
 		{
-			if (!AppSettings.Instance.UsesCompactLayout)
+			if (!AppSettings.Instance.UsesDarkTheme)
 			{
 				return secondIcons.Value;
 			}
@@ -42,7 +42,7 @@ internal static class ThemeAssets
 	{
 		get
 		{
-			if (!AppSettings.Instance.UsesCompactLayout)
+			if (!AppSettings.Instance.UsesDarkTheme)
 			{
 				return thirdIcons.Value;
 			}
@@ -54,7 +54,7 @@ internal static class ThemeAssets
 	{
 		get
 		{
-			if (!AppSettings.Instance.UsesCompactLayout)
+			if (!AppSettings.Instance.UsesDarkTheme)
 			{
 				return Color.FromArgb(255, 145, 0);
 			}
@@ -66,7 +66,7 @@ internal static class ThemeAssets
 	{
 		get
 		{
-			if (!AppSettings.Instance.UsesCompactLayout)
+			if (!AppSettings.Instance.UsesDarkTheme)
 			{
 				return Color.FromArgb(210, 90, 74);
 			}

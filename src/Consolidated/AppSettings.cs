@@ -297,7 +297,7 @@ internal sealed class AppSettings : SettingsFile
         set { this.LayoutSetting.IntValue = (int)value; }
     }
 
-    public bool UsesCompactLayout
+    public bool UsesDarkTheme
     {
         get { return OperationOutcome.Found == this.Layout || OperationOutcome.Changed == this.Layout && WindowsVersionCheck.IsModernWindows; }
     }

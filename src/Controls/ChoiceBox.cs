@@ -8,7 +8,7 @@ internal class ChoiceBox : ComboBox
     protected override void OnHandleCreated(EventArgs e)
     {
         base.OnHandleCreated(e);
-        if (AppSettings.Instance.UsesCompactLayout)
+        if (AppSettings.Instance.UsesDarkTheme)
         {
             BackColor = ThemeColors.Input;
             ForeColor = ThemeColors.TextColor;

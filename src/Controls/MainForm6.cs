@@ -216,7 +216,7 @@ internal class MainForm6 : Form
     #region Themes
     private static bool IsDark
     {
-        get { return AppSettings.Instance.UsesCompactLayout; }
+        get { return AppSettings.Instance.UsesDarkTheme; }
     }
 
     /// <summary>Applies the colors of the current theme to a control and its children: dark colors while the dark theme is on, the controls' own colors otherwise.</summary>

@@ -1,4 +1,4 @@
-// ThemeColors: the colors of the dark theme (on while AppSettings.UsesCompactLayout is set).
+// ThemeColors: the colors of the dark theme (on while AppSettings.UsesDarkTheme is set).
 using System.Drawing;
 
 internal static class ThemeColors

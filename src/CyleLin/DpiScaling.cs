@@ -157,7 +157,7 @@ internal static class DpiScaling
 	{
 		var scaledSize = ScaleValue(size, dpi);
 		pictureBox.Size = new Size(scaledSize, scaledSize);
-		LoadingSpinners.AnimatePictureBox(pictureBox, scaledSize, AppSettings.Instance.UsesCompactLayout);
+		LoadingSpinners.AnimatePictureBox(pictureBox, scaledSize, AppSettings.Instance.UsesDarkTheme);
 	}
 
 	/// <summary>
@@ -230,7 +230,7 @@ internal static class DpiScaling
 	public static void ScaleToolStripItemSize(ToolStripItem item, int size, int dpi)
 	{
 		var scaledSize = ScaleValue(size, dpi);
-		LoadingSpinners.AnimateToolStripItem(item, scaledSize, AppSettings.Instance.UsesCompactLayout);
+		LoadingSpinners.AnimateToolStripItem(item, scaledSize, AppSettings.Instance.UsesDarkTheme);
 	}
 
 	/// <summary>

@@ -11,22 +11,22 @@ internal static class IconSets3 {
     private static readonly System.Lazy<System.Drawing.Image[]> altStatusIcons = new System.Lazy<System.Drawing.Image[]>(() => new System.Drawing.Bitmap[] { cylelin.ui.Properties.Resources.ResourceBitmap86, cylelin.ui.Properties.Resources.ResourceBitmap87, cylelin.ui.Properties.Resources.ResourceBitmap88, cylelin.ui.Properties.Resources.ResourceBitmap89, cylelin.ui.Properties.Resources.ResourceBitmap90, cylelin.ui.Properties.Resources.ResourceBitmap83, cylelin.ui.Properties.Resources.ResourceBitmap84, cylelin.ui.Properties.Resources.ResourceBitmap85 });
     public static System.Drawing.Image[] DefaultIconSet {
         get {
-            return AppSettings.Instance.UsesCompactLayout ? altDefaultIcons.Value : defaultIcons.Value;
+            return AppSettings.Instance.UsesDarkTheme ? altDefaultIcons.Value : defaultIcons.Value;
         }
     }
     public static System.Drawing.Image[] ListIconSet {
         get {
-            return AppSettings.Instance.UsesCompactLayout ? altListIcons.Value : listIcons.Value;
+            return AppSettings.Instance.UsesDarkTheme ? altListIcons.Value : listIcons.Value;
         }
     }
     public static System.Drawing.Image[] TreeIconSet {
         get {
-            return AppSettings.Instance.UsesCompactLayout ? altTreeIcons.Value : treeIcons.Value;
+            return AppSettings.Instance.UsesDarkTheme ? altTreeIcons.Value : treeIcons.Value;
         }
     }
     public static System.Drawing.Image[] StatusIconSet {
         get {
-            return AppSettings.Instance.UsesCompactLayout ? altStatusIcons.Value : statusIcons.Value;
+            return AppSettings.Instance.UsesDarkTheme ? altStatusIcons.Value : statusIcons.Value;
         }
     }
 }

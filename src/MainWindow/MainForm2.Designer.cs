@@ -22,7 +22,7 @@ internal sealed partial class MainForm2 : MainForm6
         this.fourthSeparator = new ToolStripSeparator();
         this.selectedSource = argument;
         this.loadState = new LoadStateTracker();
-        this.isConfigured = AppSettings.Instance.UsesCompactLayout;
+        this.isConfigured = AppSettings.Instance.UsesDarkTheme;
         this.InitializeComponent();
         this.UpdateTitle();
         this.WireEvents();

@@ -1,4 +1,4 @@
-// CustomRenderer: the dark-theme renderer of DpiAwareToolStrip (used while AppSettings.UsesCompactLayout is set).
+// CustomRenderer: the dark-theme renderer of DpiAwareToolStrip (used while AppSettings.UsesDarkTheme is set).
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -11,8 +11,8 @@ internal sealed class OwnerDrawTabControl : System.Windows.Forms.TabControl {
   public void Initialize() {
     if (this.DesignMode)
       return;
-    var changed = AppSettings.Instance.UsesCompactLayout != this.GetStyle(System.Windows.Forms.ControlStyles.UserPaint);
-    this.SetStyle(System.Windows.Forms.ControlStyles.UserPaint | System.Windows.Forms.ControlStyles.AllPaintingInWmPaint | System.Windows.Forms.ControlStyles.OptimizedDoubleBuffer, AppSettings.Instance.UsesCompactLayout);
+    var changed = AppSettings.Instance.UsesDarkTheme != this.GetStyle(System.Windows.Forms.ControlStyles.UserPaint);
+    this.SetStyle(System.Windows.Forms.ControlStyles.UserPaint | System.Windows.Forms.ControlStyles.AllPaintingInWmPaint | System.Windows.Forms.ControlStyles.OptimizedDoubleBuffer, AppSettings.Instance.UsesDarkTheme);
     this.UpdateStyles();
     if (changed) {
       if (this.IsHandleCreated)
@@ -64,7 +64,7 @@ internal sealed class OwnerDrawTabControl : System.Windows.Forms.TabControl {
 
   protected override void OnPaint(System.Windows.Forms.PaintEventArgs e) {
     int num4;
-    if (AppSettings.Instance.UsesCompactLayout && !this.DesignMode) {
+    if (AppSettings.Instance.UsesDarkTheme && !this.DesignMode) {
       using (var solidBrush = new System.Drawing.SolidBrush(ThemeColors.DarkBackground))
         e.Graphics.FillRectangle((System.Drawing.Brush) solidBrush, e.ClipRectangle);
       if ((uint) this.TabCount > 0U) {

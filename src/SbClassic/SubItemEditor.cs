@@ -158,19 +158,19 @@ internal sealed class SubItemEditor : HelpLinkLabel
 
     private void ApplySelectedColors()
     {
-        var back = listView.Focused ? AppSettings.Instance.UsesCompactLayout ? ThemeColors.SelectionBackColor : SystemColors.Highlight : AppSettings.Instance.UsesCompactLayout ? ThemeColors.SelectionBackColor : SystemColors.Control;
+        var back = listView.Focused ? AppSettings.Instance.UsesDarkTheme ? ThemeColors.SelectionBackColor : SystemColors.Highlight : AppSettings.Instance.UsesDarkTheme ? ThemeColors.SelectionBackColor : SystemColors.Control;
         BackColor = back;
-        base.HoverColor = listView.Focused ? AppSettings.Instance.UsesCompactLayout ? HelpLinkLabel.dzb : SystemColors.HighlightText : AppSettings.Instance.UsesCompactLayout ? HelpLinkLabel.dzb : SystemColors.ControlText;
+        base.HoverColor = listView.Focused ? AppSettings.Instance.UsesDarkTheme ? HelpLinkLabel.dzb : SystemColors.HighlightText : AppSettings.Instance.UsesDarkTheme ? HelpLinkLabel.dzb : SystemColors.ControlText;
 
         textLabel.BackColor = back;
-        textLabel.ForeColor = listView.Focused ? AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.HighlightText : AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.ControlText;
+        textLabel.ForeColor = listView.Focused ? AppSettings.Instance.UsesDarkTheme ? ThemeColors.TextColor : SystemColors.HighlightText : AppSettings.Instance.UsesDarkTheme ? ThemeColors.TextColor : SystemColors.ControlText;
     }
 
     private void ApplyNormalColors()
     {
-        this.BackColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.DarkBackground : SystemColors.Window;
+        this.BackColor = AppSettings.Instance.UsesDarkTheme ? ThemeColors.DarkBackground : SystemColors.Window;
         base.HoverColor = defaultForeColor;
         textLabel.BackColor = this.BackColor;
-        textLabel.ForeColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.ControlText;
+        textLabel.ForeColor = AppSettings.Instance.UsesDarkTheme ? ThemeColors.TextColor : SystemColors.ControlText;
     }
 }

@@ -351,7 +351,7 @@ public class GridView : Control
         List<TreeNode3> rows = VisibleRows();
         int firstRow = verticalScrollBar.Visible ? verticalScrollBar.Value : 0;
         Rectangle client = ClientRectangle;
-        using (SolidBrush background = new SolidBrush(AppSettings.Instance.UsesCompactLayout ? ThemeColors.CellBackColor : BackColor))
+        using (SolidBrush background = new SolidBrush(AppSettings.Instance.UsesDarkTheme ? ThemeColors.CellBackColor : BackColor))
         {
             graphics.FillRectangle(background, client);
         }

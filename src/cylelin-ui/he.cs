@@ -63,7 +63,7 @@ internal static class ImageCatalog {
 		} }
 		
 		public static System.Drawing.Image[] ImageSet09 { get {
-			return (global::AppSettings.Instance.UsesCompactLayout ? set10 : set09).Value;
+			return (global::AppSettings.Instance.UsesDarkTheme ? set10 : set09).Value;
 		} }
 		
 		public static System.Drawing.Image[] ImageSet11 { get {
@@ -71,15 +71,15 @@ internal static class ImageCatalog {
 		} }
 		
 		public static System.Drawing.Image[] ImageSet12 { get {
-			return (global::AppSettings.Instance.UsesCompactLayout ? set13 : set12).Value;
+			return (global::AppSettings.Instance.UsesDarkTheme ? set13 : set12).Value;
 		} }
 		
 		public static System.Drawing.Image[] ImageSet14 { get {
-			return (global::AppSettings.Instance.UsesCompactLayout ? set15 : set14).Value;
+			return (global::AppSettings.Instance.UsesDarkTheme ? set15 : set14).Value;
 		} }
 		
 		public static System.Drawing.Image[] ImageSet16 { get {
-			return (global::AppSettings.Instance.UsesCompactLayout ? set17 : set16).Value;
+			return (global::AppSettings.Instance.UsesDarkTheme ? set17 : set16).Value;
 		} }
 		
 		public static System.Drawing.Image[] ImageSet18 { get {
@@ -91,11 +91,11 @@ internal static class ImageCatalog {
 		} }
 		
 		public static System.Drawing.Image[] ImageSet20 { get {
-			return (global::AppSettings.Instance.UsesCompactLayout ? set21 : set20).Value;
+			return (global::AppSettings.Instance.UsesDarkTheme ? set21 : set20).Value;
 		} }
 		
 		public static System.Drawing.Image[] ImageSet22 { get {
-			return (global::AppSettings.Instance.UsesCompactLayout ? set23 : set22).Value;
+			return (global::AppSettings.Instance.UsesDarkTheme ? set23 : set22).Value;
 		} }
 		
 		public static System.Drawing.Image[] ImageSet24 { get {

@@ -120,9 +120,9 @@ public class SeparatorLine : UserControl
     protected override void OnPaint(PaintEventArgs e)
     {
         base.OnPaint(e);
-        Color clrEnhancedLight = AppSettings.Instance.UsesCompactLayout
+        Color clrEnhancedLight = AppSettings.Instance.UsesDarkTheme
             ? ThemeColors.o : SystemColors.ControlLightLight;
-        Color clrEnhancedDark = AppSettings.Instance.UsesCompactLayout
+        Color clrEnhancedDark = AppSettings.Instance.UsesDarkTheme
             ? ThemeColors.BorderColor : SystemColors.ControlDark;
         using (Pen penLightLight = new Pen(clrEnhancedLight))
         using (Pen penDark = new Pen(clrEnhancedDark))

@@ -12,7 +12,7 @@ public class CellPainter {
 
     public virtual void DrawSelectionBackground(Graphics graphics, Rectangle bounds, TreeNode3 node) {
         if (grid.SelectedNodes.Contains(node) || grid.FocusedNode == node) {
-            if (AppSettings.Instance.UsesCompactLayout) {
+            if (AppSettings.Instance.UsesDarkTheme) {
                 SolidBrush brush = new SolidBrush(ThemeColors.SelectionBackColor);
                 try {
                     graphics.FillRectangle(brush, bounds);
@@ -37,7 +37,7 @@ public class CellPainter {
             }
         }
 
-        if (grid.Focused && grid.FocusedNode == node && !AppSettings.Instance.UsesCompactLayout) {
+        if (grid.Focused && grid.FocusedNode == node && !AppSettings.Instance.UsesDarkTheme) {
             ++bounds.Height;
             bounds.Inflate(-1, -1);
             ControlPaint.DrawFocusRectangle(graphics, bounds);
@@ -51,7 +51,7 @@ public class CellPainter {
             fillBounds.X = area.X;
             fillBounds.Width = area.Width;
 
-            SolidBrush brush = new SolidBrush(AppSettings.Instance.UsesCompactLayout ? ThemeColors.CellBackColor : style.BackColor);
+            SolidBrush brush = new SolidBrush(AppSettings.Instance.UsesDarkTheme ? ThemeColors.CellBackColor : style.BackColor);
             try {
                 graphics.FillRectangle(brush, fillBounds);
             } finally {
@@ -68,7 +68,7 @@ public class CellPainter {
                 textColor = SystemColors.HighlightText;
             }
 
-            if (AppSettings.Instance.UsesCompactLayout) {
+            if (AppSettings.Instance.UsesDarkTheme) {
                 textColor = ThemeColors.TextColor;
             }
 

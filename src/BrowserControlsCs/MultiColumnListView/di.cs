@@ -16,7 +16,7 @@ public class HeaderPainter {
     }
 
     public virtual void DrawHeader(Graphics graphics, Rectangle bounds, ColumnItem column, CellCollection style, bool hot) {
-        if (AppSettings.Instance.UsesCompactLayout) {
+        if (AppSettings.Instance.UsesDarkTheme) {
             SolidBrush brush = new SolidBrush(hot ? ThemeColors.SelectionBackColor : ThemeColors.HeaderBackColor);
             try {
                 graphics.FillRectangle(brush, bounds);
@@ -124,7 +124,7 @@ public class HeaderPainter {
     }
 
     public virtual void DrawVerticalGridLines(ColumnCollection columns, Graphics graphics, Rectangle bounds, int scrollOffset) {
-        Pen pen = AppSettings.Instance.UsesCompactLayout ? new Pen(ThemeColors.BorderColor) : GridPens.GridLine;
+        Pen pen = AppSettings.Instance.UsesDarkTheme ? new Pen(ThemeColors.BorderColor) : GridPens.GridLine;
         try {
             if (columns.ColumnArray.Length > 0) {
                 Rectangle firstArea = columns.ColumnArray[0].Area;
@@ -140,7 +140,7 @@ public class HeaderPainter {
                 }
             }
         } finally {
-            if (AppSettings.Instance.UsesCompactLayout && pen != null) {
+            if (AppSettings.Instance.UsesDarkTheme && pen != null) {
                 pen.Dispose();
             }
         }

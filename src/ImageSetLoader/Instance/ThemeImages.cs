@@ -36,7 +36,7 @@ internal static class ThemeImages
     
     public static Image[] DefaultIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.defaultIcons.Value;
             }
             return ThemeImages.darkIcons.Value;
@@ -44,7 +44,7 @@ internal static class ThemeImages
     }
     public static Image[] ListIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.listIcons.Value;
             }
             return ThemeImages.darkListIcons.Value;
@@ -52,7 +52,7 @@ internal static class ThemeImages
     }
     public static Image[] ToolbarIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.toolbarIcons.Value;
             }
             return ThemeImages.darkToolbarIcons.Value;
@@ -60,7 +60,7 @@ internal static class ThemeImages
     }
     public static Image[] MenuIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.menuIcons.Value;
             }
             return ThemeImages.darkMenuIcons.Value;
@@ -68,7 +68,7 @@ internal static class ThemeImages
     }
     public static Image[] TreeIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.treeIcons.Value;
             }
             return ThemeImages.darkTreeIcons.Value;
@@ -76,7 +76,7 @@ internal static class ThemeImages
     }
     public static Image[] StatusIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.statusIcons.Value;
             }
             return ThemeImages.darkStatusIcons.Value;
@@ -84,7 +84,7 @@ internal static class ThemeImages
     }
     public static Image[] TabIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.tabIcons.Value;
             }
             return ThemeImages.darkTabIcons.Value;
@@ -92,7 +92,7 @@ internal static class ThemeImages
     }
     public static Image[] ButtonIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.buttonIcons.Value;
             }
             return ThemeImages.darkButtonIcons.Value;
@@ -100,7 +100,7 @@ internal static class ThemeImages
     }
     public static Image[] SharedIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ImageArrayCatalog.ImageArray26;
             }
             return ThemeImages.darkTabIcons.Value;
@@ -108,7 +108,7 @@ internal static class ThemeImages
     }
     public static Image[] SharedDefaultIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.defaultIcons.Value;
             }
             return ImageArrayCatalog.ImageArray05;
@@ -116,7 +116,7 @@ internal static class ThemeImages
     }
     public static Image[] ListIconsOrShared {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ListIcons;
             }
             return ImageArrayCatalog.ImageArray30;
@@ -124,7 +124,7 @@ internal static class ThemeImages
     }
     public static Image[] ShadedIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.scaledListIcons.Value;
             }
             return ThemeImages.scaledSharedIcons.Value;
@@ -132,7 +132,7 @@ internal static class ThemeImages
     }
     public static Image[] OverlayIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.scaledToolbarIcons.Value;
             }
             return ThemeImages.scaledSharedDarkIcons.Value;
@@ -140,7 +140,7 @@ internal static class ThemeImages
     }
     public static Image[] BadgeIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.scaledStatusIcons.Value;
             }
             return ThemeImages.scaledTabIcons.Value;
@@ -179,7 +179,7 @@ internal static class ThemeImages
 
     public static Image[] SharedShadedIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.ToolbarIcons;
             }
             return ImageArrayCatalog.ImageArray29;
@@ -187,7 +187,7 @@ internal static class ThemeImages
     }
     public static Image[] CursorIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.scrollIcons.Value;
             }
             return ThemeImages.arrowIcons.Value;
@@ -195,7 +195,7 @@ internal static class ThemeImages
     }
     public static Image[] ScrollIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.gripIcons.Value;
             }
             return ThemeImages.cursorIcons.Value;
@@ -203,7 +203,7 @@ internal static class ThemeImages
     }
     public static Image[] GripIcons {
         get {
-            if ((!AppSettings.Instance.UsesCompactLayout ? 0 : 1) == 0) {
+            if ((!AppSettings.Instance.UsesDarkTheme ? 0 : 1) == 0) {
                 return ThemeImages.badgeIcons.Value;
             }
             return ThemeImages.overlayIcons.Value;

@@ -7,7 +7,7 @@ static internal class IconSets
     static readonly int[] sizes = new int[] { 16, 20, 24, 28, 32, 36, 40, 48 };
     static readonly Lazy<Image[][]> lz_classic = new Lazy<Image[][]>(() => LoadIcons(false));
     static readonly Lazy<Image[][]> lz_black = new Lazy<Image[][]>(() => LoadIcons(true));
-    static Image[][] lzTabsResource { get { return AppSettings.Instance.UsesCompactLayout ? lz_black.Value : lz_classic.Value; } }
+    static Image[][] lzTabsResource { get { return AppSettings.Instance.UsesDarkTheme ? lz_black.Value : lz_classic.Value; } }
     static Image[][] LoadIcons(bool isBlack)
     {
         Image[][] arr = new Image[4][];

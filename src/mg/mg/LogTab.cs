@@ -283,7 +283,7 @@ sealed class LogTab : TabPage
 
         public void ApplyColors()
         {
-            this.ForeColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.ControlText;
+            this.ForeColor = AppSettings.Instance.UsesDarkTheme ? ThemeColors.TextColor : SystemColors.ControlText;
             if (2 == this.kind) this.ForeColor = ThemeAssets.PrimaryColor;
             if (3 == this.kind) this.ForeColor = ThemeAssets.SecondaryColor;
         }

@@ -48,7 +48,7 @@ sealed class ThemedProgressBar : ProgressBar
     {
         SetStyle(ControlStyles.UserPaint |
             ControlStyles.AllPaintingInWmPaint |
-            ControlStyles.OptimizedDoubleBuffer, AppSettings.Instance.UsesCompactLayout);
+            ControlStyles.OptimizedDoubleBuffer, AppSettings.Instance.UsesDarkTheme);
         Invalidate();
         UpdateStyles();
     }
@@ -58,7 +58,7 @@ sealed class ThemedProgressBar : ProgressBar
     /// </summary>
     /// <param name="a">the paint args</param>
     protected override void OnPaint(PaintEventArgs a) {
-        if (AppSettings.Instance.UsesCompactLayout == false) {
+        if (AppSettings.Instance.UsesDarkTheme == false) {
             // draw normal
             base.OnPaint(a);
             return;

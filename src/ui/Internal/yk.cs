@@ -5,7 +5,7 @@ sealed class TitledGroupBox : GroupBox
 {
     protected override void OnPaint(PaintEventArgs a)
     {
-        if (AppSettings.Instance.UsesCompactLayout)
+        if (AppSettings.Instance.UsesDarkTheme)
         {
             int top = DpiScaling.ScaleValue(7, ControlDpi.Of(this));
             int titleLeft = DpiScaling.ScaleValue(7, ControlDpi.Of(this));

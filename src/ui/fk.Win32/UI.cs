@@ -431,7 +431,7 @@ internal sealed partial class MainForm2 : MainForm6
     {
         base.OnHandleCreated(e);
 
-        if (isConfigured != AppSettings.Instance.UsesCompactLayout)
+        if (isConfigured != AppSettings.Instance.UsesDarkTheme)
         {
             base.RefreshDisplay();
         }
@@ -462,7 +462,7 @@ internal sealed partial class MainForm2 : MainForm6
 
     private void UpdateTheme()
     {
-        var isDarkMode = AppSettings.Instance.UsesCompactLayout;
+        var isDarkMode = AppSettings.Instance.UsesDarkTheme;
 
         if (isConfigured == isDarkMode)
         {

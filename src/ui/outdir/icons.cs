@@ -44,7 +44,7 @@ internal static class IconSets5
     {
         get
         {
-            if (!AppSettings.Instance.UsesCompactLayout)
+            if (!AppSettings.Instance.UsesDarkTheme)
             {
                 return frameSet05.Value;
             }

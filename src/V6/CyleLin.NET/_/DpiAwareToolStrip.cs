@@ -44,7 +44,7 @@ class DpiAwareToolStrip : ToolStrip
 
     public void ApplyDefaultRenderer()
     {
-        if (AppSettings.Instance.UsesCompactLayout)
+        if (AppSettings.Instance.UsesDarkTheme)
         {
             RenderMode = ToolStripRenderMode.Professional;
             Renderer = new CustomRenderer();

@@ -191,7 +191,7 @@ internal sealed class SettingsForm4 : MainForm6
         int padding = DpiScaling.ScaleValue(6, dpi);
         this.tabControl.Padding = new Point(padding, padding);
         this.tabControl.ImageList = null;
-        DpiScaling.PopulateImageList(this.tabImageList, 24, dpi, AppSettings.Instance.UsesCompactLayout ? CompactTabImages : NormalTabImages);
+        DpiScaling.PopulateImageList(this.tabImageList, 24, dpi, AppSettings.Instance.UsesDarkTheme ? CompactTabImages : NormalTabImages);
         this.tabControl.ImageList = this.tabImageList;
         this.openLogsLink.Left = this.showHeaderHint.Right + DpiScaling.ScaleValue(6, dpi);
     }

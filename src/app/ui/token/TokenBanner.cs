@@ -40,7 +40,7 @@ sealed class StatusPanel : Panel
 
 	public void ApplyTheme()
 	{
-		if (AppSettings.Instance.UsesCompactLayout)
+		if (AppSettings.Instance.UsesDarkTheme)
 		{
 			this.BackColor = ThemeColors.DarkBackground;
 			messageLabel.ForeColor = System.Drawing.Color.FromArgb(0, 255, 0);
@@ -50,12 +50,12 @@ sealed class StatusPanel : Panel
 			this.BackColor = System.Drawing.Color.PaleGreen;
 			messageLabel.ForeColor = SystemColors.ControlText;
 		}
-		messageLabel.Highlighted = AppSettings.Instance.UsesCompactLayout;
-		int top = (AppSettings.Instance.UsesCompactLayout ? 3 : 5);
+		messageLabel.Highlighted = AppSettings.Instance.UsesDarkTheme;
+		int top = (AppSettings.Instance.UsesDarkTheme ? 3 : 5);
 		messageLabel.Top = top;
 		helpLink.Top = top;
 		closeLink.Top = top;
-		this.BorderStyle = (AppSettings.Instance.UsesCompactLayout ? BorderStyle.FixedSingle : BorderStyle.None);
+		this.BorderStyle = (AppSettings.Instance.UsesDarkTheme ? BorderStyle.FixedSingle : BorderStyle.None);
 		this.UpdateLayout();
 	}
 

@@ -106,8 +106,8 @@ internal sealed class PathPickerControl : PathPicker
     protected override void OnTextChanged(EventArgs e)
     {
         base.OnTextChanged(e);
-        this.BackColor = AppSettings.Instance.UsesCompactLayout ? ThemeColors.Input : SystemColors.Control;
-        this.ForeColor = HasValue ? (AppSettings.Instance.UsesCompactLayout ? ThemeColors.TextColor : SystemColors.ControlText) : (AppSettings.Instance.UsesCompactLayout ? ThemeColors.Muted : SystemColors.ControlDarkDark);
+        this.BackColor = AppSettings.Instance.UsesDarkTheme ? ThemeColors.Input : SystemColors.Control;
+        this.ForeColor = HasValue ? (AppSettings.Instance.UsesDarkTheme ? ThemeColors.TextColor : SystemColors.ControlText) : (AppSettings.Instance.UsesDarkTheme ? ThemeColors.Muted : SystemColors.ControlDarkDark);
     }
 }
 

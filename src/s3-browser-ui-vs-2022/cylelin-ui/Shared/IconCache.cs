@@ -96,7 +96,7 @@ public static class IconCache
         {
             foreach (var list in imageLists.Values)
             {
-                list.Images[KindFour] = DpiScaling.FindClosestImage(AppSettings.Instance.UsesCompactLayout ? compactLayoutImages : standardLayoutImages, list.ImageSize.Height);
+                list.Images[KindFour] = DpiScaling.FindClosestImage(AppSettings.Instance.UsesDarkTheme ? compactLayoutImages : standardLayoutImages, list.ImageSize.Height);
             }
         }
     }
@@ -159,7 +159,7 @@ public static class IconCache
         imageList.Images.Add(DpiScaling.FindClosestImage(kindOneImages, size));
         imageList.Images.Add(DpiScaling.FindClosestImage(kindTwoImages, size));
         imageList.Images.Add(DpiScaling.FindClosestImage(kindThreeImages, size));
-        imageList.Images.Add(DpiScaling.FindClosestImage(AppSettings.Instance.UsesCompactLayout ? compactLayoutImages : standardLayoutImages, size));
+        imageList.Images.Add(DpiScaling.FindClosestImage(AppSettings.Instance.UsesDarkTheme ? compactLayoutImages : standardLayoutImages, size));
         imageList.Images.Add(DpiScaling.FindClosestImage(ImageSets4.SecondSet, size));
     }
 

@@ -52,7 +52,7 @@ internal static class IconSets4
   {
     get
     {
-      if (!AppSettings.Instance.UsesCompactLayout)
+      if (!AppSettings.Instance.UsesDarkTheme)
         return oneStandard.Value;
       return oneAlternate.Value;
     }
@@ -62,7 +62,7 @@ internal static class IconSets4
   {
     get
     {
-      if (!AppSettings.Instance.UsesCompactLayout)
+      if (!AppSettings.Instance.UsesDarkTheme)
         return twoStandard.Value;
       return twoAlternate.Value;
     }
@@ -72,7 +72,7 @@ internal static class IconSets4
   {
     get
     {
-      if (!AppSettings.Instance.UsesCompactLayout)
+      if (!AppSettings.Instance.UsesDarkTheme)
         return threeStandard.Value;
       return threeAlternate.Value;
     }

@@ -100,11 +100,11 @@ internal static class ConditionalImageSets
         Resources.Image0802
     });
 
-    public static Image[] FirstSwitchableImages => AppSettings.Instance.UsesCompactLayout ? _firstAlternateImages.Value : _firstDefaultImages.Value;
+    public static Image[] FirstSwitchableImages => AppSettings.Instance.UsesDarkTheme ? _firstAlternateImages.Value : _firstDefaultImages.Value;
 
-    public static Image[] SecondSwitchableImages => AppSettings.Instance.UsesCompactLayout ? _secondAlternateImages.Value : _secondDefaultImages.Value;
+    public static Image[] SecondSwitchableImages => AppSettings.Instance.UsesDarkTheme ? _secondAlternateImages.Value : _secondDefaultImages.Value;
 
-    public static Image[] ThirdSwitchableImages => AppSettings.Instance.UsesCompactLayout ? _thirdAlternateImages.Value : _thirdDefaultImages.Value;
+    public static Image[] ThirdSwitchableImages => AppSettings.Instance.UsesDarkTheme ? _thirdAlternateImages.Value : _thirdDefaultImages.Value;
 
-    public static Image[] FourthSwitchableImages => AppSettings.Instance.UsesCompactLayout ? _fourthAlternateImages.Value : _fourthDefaultImages.Value;
+    public static Image[] FourthSwitchableImages => AppSettings.Instance.UsesDarkTheme ? _fourthAlternateImages.Value : _fourthDefaultImages.Value;
 }
