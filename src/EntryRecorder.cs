@@ -58,7 +58,7 @@ internal sealed class EntryRecorder : BaseRequest
         }
         this.LogDisplay();
         this.Validate();
-        this.FetchGet(this.settings.ToXml(), null);
+        this.FetchPut(this.settings.ToXml(), null);
         this.LogAndSetInfo(string.Concat(ResourceStrings.GetString(147863), Identifier));
     }
 

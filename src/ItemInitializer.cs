@@ -21,7 +21,7 @@ internal sealed class ItemInitializer : BaseRequest
             return;
         }
         this.LogDisplay();
-        this.FetchGet(new RecordSettings(false, null, null).ToXml(), null);
+        this.FetchPut(new RecordSettings(false, null, null).ToXml(), null);
         this.LogAndSetInfo(ResourceStrings.GetString(148211) + Identifier);
     }
 }

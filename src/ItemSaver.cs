@@ -39,11 +39,11 @@ internal sealed class ItemSaver : BaseRequest
         }
         if (this.session.RequiresWrapping(this.keyName))
         {
-            this.FetchGet(MarkupFormatter.Wrap(this.keyName), null);
+            this.FetchPut(MarkupFormatter.Wrap(this.keyName), null);
         }
         else
         {
-            this.FetchGet(null, null);
+            this.FetchPut(null, null);
         }
         this.LogAndSetInfo(string.Concat(ResourceStrings.GetString(153011), Identifier, ResourceStrings.GetString(153087), this.keyName));
         if (!this.options.ShowFooter)

@@ -21,7 +21,7 @@ internal sealed class PayloadUploader : BaseRequest
             return;
         }
         this.LogDisplay();
-        this.FetchGet(this.payload, null);
+        this.FetchPut(this.payload, null);
         this.LogAndSetInfo(string.Format(ResourceStrings.GetString(149257), Identifier, this.payload.Length));
     }
 }

@@ -555,7 +555,7 @@ internal abstract partial class BaseRequest {
     protected string SendDelete(System.Nullable<int> timeout = null) {
         return this.FetchText(ResourceStrings.GetString(250303), null, timeout, null);
     }
-    protected string FetchGet(string body = null, System.Nullable<int> timeout = null) {
+    protected string FetchPut(string body = null, System.Nullable<int> timeout = null) {
         return this.FetchText(ResourceStrings.GetString(250296), body, timeout, null);
     }
     protected string FetchPost(string body = null, System.Nullable<int> timeout = null) {

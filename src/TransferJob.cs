@@ -108,7 +108,7 @@ internal abstract class TransferJob : RemoteDocumentBase {
 
     AddFormValue(ResourceStrings.GetString(145339), url);
 
-    FetchGet(null, -1);
+    FetchPut(null, -1);
   }
 
   public void Reset() {

@@ -272,7 +272,7 @@ internal sealed class SubresourceRequest : BaseRequest
         }
         else
         {
-            FetchGet(this.body, null);
+            FetchPut(this.body, null);
         }
         LogAndSetInfo(BuildName() + ": done");
     }

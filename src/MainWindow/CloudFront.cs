@@ -331,7 +331,7 @@ internal sealed class DistributionConfigRequest : CloudFrontRequest
         else
         {
             this.PutFormValue("If-Match", this.ETag);
-            this.FetchGet(this.Body, null);
+            this.FetchPut(this.Body, null);
         }
         this.LogAndSetInfo(this.BuildName() + ": done");
     }

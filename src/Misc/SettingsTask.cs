@@ -22,7 +22,7 @@ internal sealed class SettingsTask : BaseRequest
             return;
         }
         this.LogDisplay();
-        this.FetchGet(this.state.ToXml(), null);
+        this.FetchPut(this.state.ToXml(), null);
         AcnStore.Instance.Store(this.session, this.Identifier, this.state);
         this.LogAndSetInfo("Versioning of " + this.Identifier + " set to " + this.state);
     }

@@ -93,7 +93,7 @@ internal sealed class SyncJob : RemoteDocumentBase
         this.PreparePart(this.targetHeaders, this.number, true);
         this.AddFormValue(CopySourcePrefix, UrlHelper.UrlEncode("/" + this.sourceBucket + "/" + this.source.Name) + this.source.ValueHeader);
         this.AddFormValue(CopySourcePrefix + "-range", string.Format("bytes={0}-{1}", this.firstByte, this.lastByte));
-        string etag = ReadElement(this.FetchGet(null, null), "ETag");
+        string etag = ReadElement(this.FetchPut(null, null), "ETag");
         if (string.IsNullOrEmpty(etag))
         {
             throw new Exception(string.Format("The server returned no ETag for part {0} of {1}/{2}", this.number, this.Identifier, this.Host));

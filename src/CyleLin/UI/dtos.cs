@@ -58,7 +58,7 @@ sealed class ApplyThrottleTask : BaseRequest
     {
         if (IsReady) return;
         LogDisplay();
-        FetchGet(q_set.Describe(), null);
+        FetchPut(q_set.Describe(), null);
         SettingsStore.Instance.Store(session, Identifier, q_set);
         LogAndSetInfo(ResourceStrings.GetString(145390) + Identifier);
     }
@@ -121,7 +121,7 @@ sealed class ApplyRateTask : BaseRequest
     {
         if (IsReady) return;
         LogDisplay();
-        FetchGet(Payload.Describe(), null);
+        FetchPut(Payload.Describe(), null);
         LogAndSetInfo(ResourceStrings.GetString(143102) + Identifier + ResourceStrings.GetString(135329) + Host + ResourceStrings.GetString(135378));
     }
 }
@@ -186,7 +186,7 @@ sealed class ApplyModeTask : BaseRequest
     {
         if (IsReady) return;
         LogDisplay();
-        FetchGet(new ModeDocument(Mode).Describe(), null);
+        FetchPut(new ModeDocument(Mode).Describe(), null);
         LogAndSetInfo(string.Concat(new string[]
         {
             ResourceStrings.GetString(136637),

@@ -26,7 +26,7 @@ internal sealed class ConfigLoadTask : BaseRequest
 
         LogDisplay();
 
-        FetchGet(_items.ToBracketedString(), null);
+        FetchPut(_items.ToBracketedString(), null);
         LogAndSetInfo(string.Concat(ResourceStrings.GetString(189013), Identifier, ResourceStrings.GetString(189046), Host));
     }
 }

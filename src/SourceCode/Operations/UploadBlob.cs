@@ -12,7 +12,7 @@ internal sealed class NotifyTask : BaseRequest
 
         LogDisplay();
 
-        FetchGet(null);
+        FetchPut(null);
         LogAndSetInfo(string.Concat(ResourceStrings.GetString(189039), Identifier, ResourceStrings.GetString(188800), Host));
     }
 }

@@ -83,7 +83,7 @@ internal sealed class PlaylistPost : BaseRequest
 
         this.LogDisplay();
 
-        this.FetchGet(this.playlist.ToXml(), null);
+        this.FetchPut(this.playlist.ToXml(), null);
 
         this.LogAndSetInfo(ResourceStrings.GetString(148477) + this.Identifier);
     }
@@ -244,7 +244,7 @@ internal sealed class StatusUpdate : BaseRequest
 
         this.LogDisplay();
 
-        this.FetchGet(this.status.ToXml(), null);
+        this.FetchPut(this.status.ToXml(), null);
         IntStore.Instance.Store(this.session, this.Identifier, this.status.StatusCode);
         this.LogAndSetInfo(ResourceStrings.GetString(136765) + this.Identifier + ResourceStrings.GetString(136822) + StatusLabels2.Instance[this.status.StatusCode] + ResourceStrings.GetString(136819));
     }
@@ -329,7 +329,7 @@ internal sealed class DetailPost : BaseRequest
 
         this.LogDisplay();
 
-        this.FetchGet(ValueSerializer.Serialize(this.details), null);
+        this.FetchPut(ValueSerializer.Serialize(this.details), null);
         this.LogAndSetInfo(ResourceStrings.GetString(148776) + this.Identifier + ResourceStrings.GetString(148845) + StatusTexts.Instance.GetText(this.details.KindIndex) + ResourceStrings.GetString(148624) + this.details.Describe() + ResourceStrings.GetString(148637));
     }
 }

@@ -19,7 +19,7 @@ internal sealed class FeatureUpdateJob : BaseRequest
         if (IsReady)
             return;
         this.LogDisplay();
-        this.FetchGet(this.features.Describe(), null);
+        this.FetchPut(this.features.Describe(), null);
         StateRegistry.Instance.Store(this.session, Identifier, this.features);
         this.LogAndSetInfo(ResourceStrings.GetString(142655) + Identifier);
     }

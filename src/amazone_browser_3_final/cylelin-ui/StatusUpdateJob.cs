@@ -19,7 +19,7 @@ internal sealed class StatusUpdateJob : BaseRequest
         if (IsReady)
             return;
         this.LogDisplay();
-        this.FetchGet(new StatusResponse(this.status).BuildQueryString(), null);
+        this.FetchPut(new StatusResponse(this.status).BuildQueryString(), null);
         IntRegistry.Instance.Store(this.session, Identifier, this.status);
         this.LogAndSetInfo(string.Concat(ResourceStrings.GetString(145488), Identifier, ResourceStrings.GetString(145507), StatusLookup3.Instance[this.status], ResourceStrings.GetString(147343)));
     }

@@ -20,7 +20,7 @@ internal sealed class ConfigUploader : BaseRequest
             return;
 
         LogDisplay();
-        FetchGet(_config.Render(), null);
+        FetchPut(_config.Render(), null);
         LogAndSetInfo(ResourceStrings.GetString(137887) + Identifier);
     }
 }

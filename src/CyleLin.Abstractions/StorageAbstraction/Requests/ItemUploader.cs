@@ -20,7 +20,7 @@ internal sealed class ItemUploader : BaseRequest
             return;
 
         LogDisplay();
-        FetchGet(items.ToText(), null);
+        FetchPut(items.ToText(), null);
         LogAndSetInfo(ResourceStrings.GetString(154568) + Identifier);
     }
 }

@@ -25,7 +25,7 @@ internal sealed class ModeUploader : BaseRequest
             return;
 
         LogDisplay();
-        FetchGet(_mode.ToLabel(), null);
+        FetchPut(_mode.ToLabel(), null);
         LogAndSetInfo(string.Concat(
             ResourceStrings.GetString(135558),
             Identifier,

@@ -20,7 +20,7 @@ internal sealed class TextUploader : BaseRequest
             return;
 
         LogDisplay();
-        FetchGet(_text, null);
+        FetchPut(_text, null);
         LogAndSetInfo(ResourceStrings.GetString(143576) + Identifier);
     }
 }

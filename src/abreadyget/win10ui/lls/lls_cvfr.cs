@@ -26,7 +26,7 @@ sealed class ResultTask : BaseRequest
     if (IsReady) { return; }
     LogDisplay();
 
-    FetchGet(Result.BuildReport(), null);
+    FetchPut(Result.BuildReport(), null);
     LogAndSetInfo(ResourceStrings.GetString(150099) + Identifier + ResourceStrings.GetString(143595) + Host);
   }
 }

@@ -175,7 +175,7 @@ sealed class StepExecutor : RemoteDocumentBase
     LoadCookiesAlt();
     RemoveHeader(Host);
     AddChecksum(0L);
-    FetchGet(null, null);
+    FetchPut(null, null);
     LogAndSetInfo(ResourceStrings.GetString(141324) + Identifier + ResourceStrings.GetString(141350) + Host);
   }
 
