@@ -90,7 +90,7 @@ internal sealed class AppSettings : SettingsFile
 
     public ConfigItem2 ConfirmOverwrite = new ConfigItem2(ResourceStrings.GetString(170919), true);
 
-    public ConfigItem2 ReadOnly = new ConfigItem2(ResourceStrings.GetString(170970), false);
+    public ConfigItem2 VerifyDownloads = new ConfigItem2(ResourceStrings.GetString(170970), false);
 
     public ConfigItem2 PrioritySetting = new ConfigItem2(ResourceStrings.GetString(171001), 4);
 

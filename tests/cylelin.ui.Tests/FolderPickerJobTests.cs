@@ -84,7 +84,7 @@ public class FolderPickerJobTests
         string target = Path.Combine(Local, "down");
         Directory.CreateDirectory(target);
         long segmentSize = AppSettings.Instance.MaxFileBytes.LongValue;
-        bool verify = AppSettings.Instance.ReadOnly.Enabled;
+        bool verify = AppSettings.Instance.VerifyDownloads.Enabled;
         var segments = new HashSet<BaseRequest>();
         EventHandler<ValueEventArgs> seen = (sender, e) =>
         {
@@ -96,7 +96,7 @@ public class FolderPickerJobTests
             // Objects above the segment size (of a checksum-verified download) come in ranges, here three.
             AppSettings.Instance.MaxFileBytes.LongValue = 1024 * 1024;
             // Tools > Options "Verify downloaded files": each file's MD5 must match its ETag.
-            AppSettings.Instance.ReadOnly.Enabled = true;
+            AppSettings.Instance.VerifyDownloads.Enabled = true;
             HookRegistry.HookChanged += seen;
             Select(window, "docs/report.txt", "docs/big.txt", "docs/sub/");
             Respond(f => PickFolder(f, target));
@@ -111,7 +111,7 @@ public class FolderPickerJobTests
         {
             HookRegistry.HookChanged -= seen;
             AppSettings.Instance.MaxFileBytes.LongValue = segmentSize;
-            AppSettings.Instance.ReadOnly.Enabled = verify;
+            AppSettings.Instance.VerifyDownloads.Enabled = verify;
             Close(window);
         }
     }

@@ -77,7 +77,7 @@ public class OptionsTests
             Assert.Equal(30, restarted.SecondaryRootLocation.PageSize);
             Assert.Equal(20000L, restarted.TimeoutMs.Value);
             Assert.True(restarted.StartMinimized.Value);
-            Assert.True(restarted.ReadOnly.Value);
+            Assert.True(restarted.VerifyDownloads.Value);
             Assert.Equal(1, restarted.Mode);
             Assert.Equal(Path.Combine(storage, "S3BrowserCache"), restarted.StoragePath);
             Assert.Equal(512, restarted.BufferSize.IntValue);

@@ -220,7 +220,7 @@ internal sealed class SettingsForm4 : MainForm6
         this.bufferSizeUpDown.Value = (decimal)settings.BufferSize.Value;
         this.confirmOverwriteCheckBox.Checked = settings.ConfirmOverwrite.Value;
         this.priorityComboBox.Text = AlgorithmNames.Instance[settings.Priority];
-        this.readOnlyCheckBox.Checked = settings.ReadOnly.Value;
+        this.readOnlyCheckBox.Checked = settings.VerifyDownloads.Value;
 
         int mode = settings.Mode;
         if (mode == 0)
@@ -303,7 +303,7 @@ internal sealed class SettingsForm4 : MainForm6
         settings.LogLevel = StatusMessages.Instance[this.logLevelComboBox.Text];
         settings.ConfirmOverwrite.Value = this.confirmOverwriteCheckBox.Checked;
         settings.Priority = AlgorithmNames.Instance[this.priorityComboBox.Text];
-        settings.ReadOnly.Value = this.readOnlyCheckBox.Checked;
+        settings.VerifyDownloads.Value = this.readOnlyCheckBox.Checked;
 
         if (this.firstModeRadioButton.Checked)
         {

@@ -115,7 +115,7 @@ internal abstract class ResumableDownload : ThrottledTransfer
    }
    private bool VerifyDownload(Digest a, string b, long c)
    {
-      if (!AppSettings.Instance.ReadOnly.Enabled)
+      if (!AppSettings.Instance.VerifyDownloads.Enabled)
       {
          this.LogInfo(ResourceStrings.GetString(157086));
          return true;
