@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Xunit;
 using static TestUi;
 
-// Issue 11, "apply a setting to selected or all items": the file list's Status > Enable / Disable (PageLoader.LoadPages,
+// Apply a setting to selected or all items: the file list's Status > Enable / Disable (PageLoader.LoadPages,
 // the Server-Side Encryption dialog, one PackageTransferJob per object copying it onto itself), as a user drives it.
 // Results are read from s3rver (HEAD answers the kept x-amz-server-side-encryption) and the program's log.
 public class ApplySettingTests

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Xunit;
 using static TestUi;
 
-// The jobs that open a folder picker from the main window's menus (issue 21): Files > Upload Folder... and Download...
+// The jobs that open a folder picker from the main window's menus: Files > Upload Folder... and Download...
 // (FileDialogWrapper, under Mono WinForms' FolderBrowserDialog), Files > Copy To... and Move To... (BrowserForm2), and
 // Buckets > Delete Bucket. The dialogs are answered as a user does; the results are read on s3rver and on disk.
 public class FolderPickerJobTests

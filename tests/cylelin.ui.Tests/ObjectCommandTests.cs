@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Xunit;
 using static TestUi;
 
-// Jobs 7-8 of issue 11 from the main window's file list, as a user drives it: a folder opened from the bucket tree,
+// The object commands of the main window's file list, as a user drives it: a folder opened from the bucket tree,
 // rows selected, the list's context menu items clicked (Copy Special, Web URLs, Export File List, Delete), the
 // dialogs they open answered. Results are read from the clipboard (it works in-process under Mono/Xvfb), the files
 // written, s3rver's data and the refreshed list.
