@@ -10,7 +10,7 @@ using ParquetSharp;
 using Encoding = System.Text.Encoding;
 using Xunit;
 
-// Jobs 13 and 14: the web-link dialog (presigned and shortened links) and the preview tab, against s3rver and the
+// The web-link dialog (presigned and shortened links) and the preview tab, against s3rver and the
 // shortener stand-in, driven through the dialog's and the tab's own controls as the menu handlers open them.
 public class LinkAndPreviewTests
 {
