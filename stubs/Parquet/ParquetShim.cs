@@ -1,4 +1,4 @@
-// Parquet shim: the few Parquet.Net 4.x types ParquetHandle.cs uses (ParquetReader, row groups, schema fields, DataColumn), read through ParquetSharp, which restores for net48.
+// Parquet shim: the few Parquet.Net 4.x types ParquetDocument (src/DocumentBase.cs) uses (ParquetReader, row groups, schema fields, DataColumn), read through ParquetSharp, which restores for net48.
 using System;
 using System.Collections.Generic;
 using System.IO;

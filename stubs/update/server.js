@@ -1,4 +1,4 @@
-// Stand-in for the update server of the daily update check (UpdateCheckTask, src/SourceCode/Operations/CheckS3Update.cs).
+// Stand-in for the update server of the daily update check (UpdateCheckTask, src/UpdateCheckTask.cs).
 // No dependencies. Listens on 127.0.0.1; port from the first argument, else $UPDATE_PORT, else 4571.
 // The release list: second argument, else $UPDATE_RELEASES, else ./releases.json; read again on every request, so a
 // test can change it while the stand-in runs. Either a JSON array of {"version", "appUrl", "changelogUrl"} (or an

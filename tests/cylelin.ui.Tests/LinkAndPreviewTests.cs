@@ -33,7 +33,7 @@ public class LinkAndPreviewTests
         SessionState.Path = bucket;
     }
 
-    // The link dialog as f.cs's "Web URLs" handlers open it (whole bucket), with links over http, signed for 5 minutes.
+    // The link dialog as MainForm2.MenuCallbacks.cs' "Web URLs" handlers open it (whole bucket), with links over http, signed for 5 minutes.
     private static UrlBatchForm OpenLinkDialog(string bucket)
     {
         AppSettings.Instance.PreferredTheme = new PayloadRecord

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using Xunit;
 using static TestUi;
 
-// The rule lists of ItemListForm and the bucket dialogs the main window opens (ui/f.cs): lifecycle rule sets (MainForm3),
+// The rule lists of ItemListForm and the bucket dialogs the main window opens (MainForm2.MenuCallbacks.cs): lifecycle rule sets (MainForm3),
 // the public bucket scan (ServerBrowserForm), restore of archived objects (StorageReportForm) and the session tabs
 // (TabbedBrowserForm), driven through their own controls against the S3 stand-in; modal dialogs are answered by Respond.
 public class RuleListTests

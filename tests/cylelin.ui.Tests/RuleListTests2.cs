@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Xunit;
 using static TestUi;
 
-// The other rule lists of ItemListForm (Tools menu, ui/f.cs: OnShowItemPicker, OnShowItemListView, OnShowImageListEditor,
+// The other rule lists of ItemListForm (Tools menu, MainForm2.MenuCallbacks.cs: OnShowItemPicker, OnShowItemListView, OnShowImageListEditor,
 // OnShowColumnListEditor), kept in rules.xml (RuleStore) and read by an upload's request (RemoteDocumentBase.RemoveHeader):
 // tag rules (x-amz-tagging), encryption rules (SSE headers), object lock rules (lock headers), storage class rules.
 public class RuleListTests2

@@ -182,7 +182,7 @@ internal static class TestUi
         }
     }
 
-    // A menu handler of the main window (MainForm2.PredicateCache, ui/f.cs).
+    // A menu handler of the main window (MainForm2.PredicateCache, MainForm2.MenuCallbacks.cs).
     public static EventHandler Handler(string name)
     {
         Type cache = typeof(MainForm2).GetNestedType("PredicateCache", System.Reflection.BindingFlags.NonPublic);
