@@ -339,7 +339,7 @@ internal static class DateTimeExtensions
 {
     public static string ToUniversalTimeString(this DateTime value)
     {
-        return value.ToUniversalTime().ToString(ResourceStrings.GetString(219811), (IFormatProvider)CultureInfo.InvariantCulture);
+        return value.ToUniversalTime().ToString(ResourceStrings.GetString(219811), CultureInfo.InvariantCulture);
     }
 
     public static string ToUniversalTimeStringOrEmpty(this DateTime? value)
@@ -454,7 +454,7 @@ internal static class StringExtensions
     public static int ToIntOrDefault(this string text, int defaultValue = 0)
     {
         int result;
-        if (!int.TryParse(text, NumberStyles.Integer, (IFormatProvider)CultureInfo.InvariantCulture, out result))
+        if (!int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out result))
         {
             return defaultValue;
         }
@@ -465,7 +465,7 @@ internal static class StringExtensions
     public static long ToLongOrDefault(this string text, long defaultValue = 0L)
     {
         long result;
-        if (!long.TryParse(text, NumberStyles.Integer, (IFormatProvider)CultureInfo.InvariantCulture, out result))
+        if (!long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out result))
         {
             return defaultValue;
         }
@@ -481,7 +481,7 @@ internal static class StringExtensions
         }
 
         DateTime result;
-        if (!DateTime.TryParse(text, (IFormatProvider)CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out result))
+        if (!DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out result))
         {
             return default(DateTime?);
         }
@@ -504,7 +504,7 @@ internal static class XmlNodeExtensions
 
     public static DateTime GetDateTime(this XmlNode node, string name)
     {
-        return XmlNodeExtensions.GetConverted<DateTime>(node, name, text => DateTime.Parse(text, (IFormatProvider)CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal), DateTime.MinValue);
+        return XmlNodeExtensions.GetConverted<DateTime>(node, name, text => DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal), DateTime.MinValue);
     }
 
     public static bool GetBool(this XmlNode node, string name)

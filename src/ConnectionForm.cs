@@ -274,7 +274,7 @@ namespace cylelin.ui
 
             MinimumSize = scaled;
 
-            if (b == true)
+            if (b)
             {
                 Size = scaled;
             }

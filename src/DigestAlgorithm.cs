@@ -69,7 +69,7 @@ internal sealed class DigestAlgorithm : System.Security.Cryptography.HashAlgorit
 
     protected override void HashCore(byte[] array, int ibStart, int cbSize)
     {
-        if (array == null == true)
+        if (array == null)
             throw new ArgumentNullException("arr");
         if (isFinalized)
             throw new System.Security.Cryptography.CryptographicException("Cannot update a finalized hash");

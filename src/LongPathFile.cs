@@ -8,7 +8,7 @@ public static class LongPathFile
 	{
 		string root = NormalizePath(path).Trim(System.IO.Path.DirectorySeparatorChar);
 		string combined = NormalizePath(root + System.IO.Path.DirectorySeparatorChar + child).Trim(System.IO.Path.DirectorySeparatorChar);
-		if (path.StartsWith(NetworkPrefix) == true)
+		if (path.StartsWith(NetworkPrefix))
 		{
 			if (combined.StartsWith(NetworkPrefix) == false) { combined = combined.Insert(0, NetworkPrefix); }
 		}
@@ -39,12 +39,12 @@ public static class LongPathFile
 	{
 		try
 		{
-			if (DirectoryExists(path) == true)
+			if (DirectoryExists(path))
 			{
 				return true;
 			}
 
-			if (CreateDirectory(path) == true)
+			if (CreateDirectory(path))
 			{
 				return true;
 			}
@@ -63,7 +63,7 @@ public static class LongPathFile
 	public static bool CreateDirectory(string path)
 	{
 		string normalized = NormalizePath(path);
-		if (DirectoryExists(normalized) == true) { return true; }
+		if (DirectoryExists(normalized)) { return true; }
 		if (normalized.Length < 248) { return System.IO.Directory.CreateDirectory(normalized) != null; }
 
 		return NativeMethods.CreateDirectory(ToExtendedPath(normalized), System.IntPtr.Zero);
@@ -71,7 +71,7 @@ public static class LongPathFile
 
 	public static bool DirectoryExists(string path)
 	{
-		if (string.IsNullOrEmpty(path) == true) { return false; }
+		if (string.IsNullOrEmpty(path)) { return false; }
 		string normalized = NormalizePath(path);
 		if (normalized.Length < 248) { return System.IO.Directory.Exists(normalized); }
 		uint attribute = NativeMethods.GetFileAttributes(ToExtendedPath(normalized));
@@ -80,7 +80,7 @@ public static class LongPathFile
 
 	public static bool FileExists(string path)
 	{
-		if (string.IsNullOrEmpty(path) == true) { return false; }
+		if (string.IsNullOrEmpty(path)) { return false; }
 		string normalized = NormalizePath(path);
 		if (normalized.Length < 248) { return System.IO.File.Exists(normalized); }
 		uint attribute = NativeMethods.GetFileAttributes(ToExtendedPath(normalized));
@@ -241,7 +241,7 @@ public static class LongPathFile
 		string directory = GetDirectoryName(path);
 		while (!string.IsNullOrEmpty(directory))
 		{
-			if (FileExists(path) == true)
+			if (FileExists(path))
 			{
 				if ((GetAttributes(directory) & System.IO.FileAttributes.ReparsePoint) != 0) { return true; }
 			}
@@ -421,7 +421,7 @@ public static class LongPathFile
 		string normalized = NormalizePath(path);
 		if (normalized.Length < 248)
 		{
-			if (IsDirectory(path) == true)
+			if (IsDirectory(path))
 			{
 				if (System.DateTime.MinValue != times.CreationTime)
 				{
@@ -593,7 +593,7 @@ public static class LongPathFile
 		while (index < entries.Length)
 		{
 			entry = entries[index];
-			if (IsDirectory(entry) == true)
+			if (IsDirectory(entry))
 			{
 				DeleteDirectoryTree(entry);
 			}
@@ -622,7 +622,7 @@ public static class LongPathFile
 
 	public static void MoveFile(string sourcePath, string targetPath)
 	{
-		if (FileExists(targetPath) == true) { DeleteFileWithRetry(targetPath); }
+		if (FileExists(targetPath)) { DeleteFileWithRetry(targetPath); }
 		string source = NormalizePath(sourcePath);
 		string target = NormalizePath(targetPath);
 		if (source.Length < 248 && target.Length < 248)
@@ -633,7 +633,7 @@ public static class LongPathFile
 			}
 			catch (System.IO.IOException)
 			{
-				if (FileExists(targetPath) == true) { DeleteFileWithRetry(targetPath); }
+				if (FileExists(targetPath)) { DeleteFileWithRetry(targetPath); }
 				System.IO.File.Move(source, target);
 			}
 		}
@@ -650,8 +650,8 @@ public static class LongPathFile
 		{
 			if (normalized.LastIndexOf(':') > 1) { while (true) { int colonIndex = normalized.LastIndexOf(':'); if (colonIndex <= 1) { break; } normalized = normalized.Remove(colonIndex, 1); normalized = normalized.Insert(colonIndex, ResourceStrings.GetString(221724)); } }
 		}
-		if (normalized.Contains(ResourceStrings.GetString(221445)) == true) { normalized = normalized.Replace(ResourceStrings.GetString(221445), System.IO.Path.DirectorySeparatorChar.ToString()); }
-		if (normalized.Contains(ResourceStrings.GetString(221486)) == true) { normalized = normalized.Replace(ResourceStrings.GetString(221486), ResourceStrings.GetString(221484)); }
+		if (normalized.Contains(ResourceStrings.GetString(221445))) { normalized = normalized.Replace(ResourceStrings.GetString(221445), System.IO.Path.DirectorySeparatorChar.ToString()); }
+		if (normalized.Contains(ResourceStrings.GetString(221486))) { normalized = normalized.Replace(ResourceStrings.GetString(221486), ResourceStrings.GetString(221484)); }
 		if (-1 == normalized.IndexOfAny(System.IO.Path.GetInvalidPathChars()))
 		{
 			return ExpandShortPath(normalized);

@@ -15,7 +15,7 @@ public static class ServerClock
       DateTime now;
       try
       {
-        DateTime dateTime = DateTime.Parse(serverTime, (IFormatProvider) CultureInfo.InvariantCulture);
+        DateTime dateTime = DateTime.Parse(serverTime, CultureInfo.InvariantCulture);
         now = DateTime.Now;
         ServerClock.isCalibrated = true;
         ServerClock.minuteOffset = dateTime.Minute - now.Minute;
@@ -55,36 +55,36 @@ public static class ServerClock
     public static string ToUtcKey(DateTime value)
     {
       DateTime universalTime = ServerClock.ApplyOffset(value).ToUniversalTime();
-      return universalTime.ToString(ServerClock.keyFormat, (IFormatProvider) CultureInfo.InvariantCulture);
+      return universalTime.ToString(ServerClock.keyFormat, CultureInfo.InvariantCulture);
     }
 
     public static string CorrectedNowText()
     {
       DateTime a = ServerClock.ApplyOffset(DateTime.Now);
       DateTime universalTime = new DateTime(a.Year, a.Month, a.Day, a.Hour, a.Minute, a.Second, a.Millisecond, DateTimeKind.Local).ToUniversalTime();
-      return universalTime.ToString(ServerClock.timestampFormat, (IFormatProvider) CultureInfo.InvariantCulture);
+      return universalTime.ToString(ServerClock.timestampFormat, CultureInfo.InvariantCulture);
     }
 
     public static string ToUtcText(DateTime value)
     {
       DateTime universalTime = value.ToUniversalTime();
-      return universalTime.ToString(ServerClock.timestampFormat, (IFormatProvider) CultureInfo.InvariantCulture);
+      return universalTime.ToString(ServerClock.timestampFormat, CultureInfo.InvariantCulture);
     }
 
     public static string ToUtcTimestamp(DateTime value)
     {
       DateTime universalTime = new DateTime(value.Year, value.Month, value.Day, value.Hour, value.Minute, value.Second, value.Millisecond, DateTimeKind.Local).ToUniversalTime();
-      return universalTime.ToString(ResourceStrings.GetString(162660), (IFormatProvider) CultureInfo.InvariantCulture);
+      return universalTime.ToString(ResourceStrings.GetString(162660), CultureInfo.InvariantCulture);
     }
 
     public static DateTime ParseTimestamp(string text)
     {
-      return DateTime.ParseExact(text, ResourceStrings.GetString(162449), (IFormatProvider) CultureInfo.InvariantCulture).ToLocalTime();
+      return DateTime.ParseExact(text, ResourceStrings.GetString(162449), CultureInfo.InvariantCulture).ToLocalTime();
     }
 
     public static string ToUtcDisplay(DateTime value)
     {
-      return value.ToUniversalTime().ToString(ResourceStrings.GetString(162440), (IFormatProvider) CultureInfo.InvariantCulture);
+      return value.ToUniversalTime().ToString(ResourceStrings.GetString(162440), CultureInfo.InvariantCulture);
     }
 
     public static DateTime FromUnixSeconds(double seconds)

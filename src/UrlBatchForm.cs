@@ -40,7 +40,7 @@ internal sealed partial class UrlBatchForm : StatusDialog {
             items.AddRange(selection.Where(item => item.IsFolder == false));
         }
 
-        ScanPrefixes(selection.Where(item => item.IsFolder == true).Select(item => item.Name).ToArray());
+        ScanPrefixes(selection.Where(item => item.IsFolder).Select(item => item.Name).ToArray());
         RefreshLinks();
     }
 

@@ -27,7 +27,7 @@ public class TranslationCache
             lock (_mimeCache)
             {
                 var normalizedKey = LongPathFile.GetExtension(key);
-                if (_mimeCache.ContainsKey(normalizedKey) == true)
+                if (_mimeCache.ContainsKey(normalizedKey))
                 {
                     return _mimeCache[normalizedKey];
                 }
