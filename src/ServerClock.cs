@@ -6,7 +6,6 @@ public static class ServerClock
     private static readonly string timestampFormat;
     private static readonly string keyFormat;
     private static bool isCalibrated;
-    private static DateTime serverDate;
     private static int hourOffset;
     private static int minuteOffset;
 
@@ -20,7 +19,6 @@ public static class ServerClock
         ServerClock.isCalibrated = true;
         ServerClock.minuteOffset = dateTime.Minute - now.Minute;
         ServerClock.hourOffset = dateTime.Hour - now.Hour;
-        ServerClock.serverDate = dateTime;
       }
       catch (Exception ex)
       {

@@ -126,7 +126,6 @@ public static class JsonFormatter
         }
 
         input = input.Replace("\r\n", "\n");
-        input = input.Replace("\t", "");
         input = input.Replace("\r", "");
         input = input.Replace(@"	", "");
         input = input.Replace(@" ,", @",");
