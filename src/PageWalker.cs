@@ -120,7 +120,6 @@ internal sealed class PageWalker : BaseRequest
 
             info = PackageInfo.Load(this.FetchWithKey(-1, null));
 
-            this.IsDone = string.IsNullOrEmpty(this.NextToken);
             this.NextToken = null;
             if (info.IsEnabled)
             {
@@ -130,6 +129,7 @@ internal sealed class PageWalker : BaseRequest
                     this.NextToken = info.Items.Last().Name;
                 }
             }
+            this.IsDone = string.IsNullOrEmpty(this.NextToken);
 
             if (!IsTerminal)
             {

@@ -68,12 +68,15 @@ public class S3JobTests
             TestHost.PutObject(bucket, "dir/obj " + i + ".txt", "hello " + i);
 
         int pages = 0, items = 0;
+        string done = string.Empty;
         var walker = new PageWalker(bucket, "dir/") { PageSize = 2 };
-        walker.PageFetched = (s, e) => { pages++; items += e.Second.Items.Length; };
+        walker.PageFetched = (s, e) => { pages++; items += e.Second.Items.Length; done += e.First.IsDone ? "y" : "n"; };
 
         Assert.True(WorkerPool.TryExecute(walker), walker.ErrorSummary);
         Assert.Equal(3, pages);
         Assert.Equal(5, items);
+        // Only the last page is the end of the listing.
+        Assert.Equal("nny", done);
     }
 
     [Fact]
