@@ -18,8 +18,8 @@ public class ConfigDocument
     {
         var builder = new StringBuilder();
         builder.Append(ResourceStrings.GetString(188467));
-        builder.Append(ResourceStrings.GetString(188450) + Data.Key + ResourceStrings.GetString(188489));
-        builder.Append(ResourceStrings.GetString(190376) + Data.Value + ResourceStrings.GetString(190431));
+        builder.Append(ResourceStrings.GetString(188450) + System.Security.SecurityElement.Escape(Data.Key) + ResourceStrings.GetString(188489));
+        builder.Append(ResourceStrings.GetString(190376) + System.Security.SecurityElement.Escape(Data.Value) + ResourceStrings.GetString(190431));
         builder.Append(ResourceStrings.GetString(190405));
         return builder.ToString();
     }

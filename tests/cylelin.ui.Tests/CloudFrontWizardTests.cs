@@ -40,7 +40,7 @@ public class CloudFrontWizardTests
         try
         {
 
-            // Create Access Links (ConfirmAndRun): bucket, no logging, a comment and a minimum TTL, Finish; on OK the
+            // Create Access Links (ConfirmAndRun): bucket, logging to a prefix with markup characters, a comment and a minimum TTL, Finish; on OK the
             // window lists the account's distributions
             DialogResult result = Drive<PagedSettingsForm>((s, e) => Call(window, "ConfirmAndRun"), wizard => WizardSteps(wizard, bucket)).DialogResult;
             Assert.Equal(DialogResult.OK, result);
@@ -51,7 +51,7 @@ public class CloudFrontWizardTests
             Assert.Equal("wizard link", config["Comment"].InnerText);
             Assert.Equal("true", config["Enabled"].InnerText);
             Assert.Equal("120", config["CachingBehavior"]["MinTTL"].InnerText);
-            Assert.Null(config["Logging"]);
+            Assert.Equal("logs & more/", config["Logging"]["Prefix"].InnerText);
             Assert.True(PumpUntil(() => TrackLookup.HasName(bucket), 30), "the distribution listed by the window");
             EntryDefinition listed = TrackLookup.FindByName(bucket).Single();
             Assert.Equal(id, listed.Key);
@@ -107,6 +107,8 @@ public class CloudFrontWizardTests
         next.PerformClick();
         Assert.Equal(1, Field<int>(wizard, "current"));
         Assert.False(Field<CheckBox>(pages[1], "chkOutputCsv").Checked);
+        Field<CheckBox>(pages[1], "chkOutputCsv").Checked = true;
+        Field<Control>(pages[1], "txtOutputCsvFilePath").Text = bucket + "/logs & more/";
         next.PerformClick();
         Field<TextBox>(pages[2], "txtAlias").Text = "wizard link";
         Field<NumericUpDown>(pages[2], "numDuration").Value = 2;
