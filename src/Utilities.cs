@@ -135,6 +135,28 @@ public static class JsonFormatter
         input = input.Replace(@" }", @"}");
         input = input.Replace(@" ]", @"]");
 
+        // One line for each value: a break after an opening bracket and a comma, and before a closing bracket, outside strings.
+        var broken = new StringBuilder();
+        bool quoted = false, escaped = false;
+        foreach (char c in input)
+        {
+            if (quoted)
+            {
+                quoted = escaped || c != '"';
+                escaped = !escaped && c == '\\';
+            }
+            else if (c == '"')
+                quoted = true;
+            else if (c == '\n' || (char.IsWhiteSpace(c) && (broken.Length == 0 || broken[broken.Length - 1] == '\n')))
+                continue;
+            else if ((c == '}' || c == ']') && broken.Length > 0 && broken[broken.Length - 1] != '\n')
+                broken.Append('\n');
+            broken.Append(c);
+            if (!quoted && (c == '{' || c == '[' || c == ','))
+                broken.Append('\n');
+        }
+        input = broken.ToString();
+
         var lines = input.Split('\n');
         var intline = new int[lines.Length];
         for (int i = 0; i < lines.Length; i++)

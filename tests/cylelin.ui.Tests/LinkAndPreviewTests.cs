@@ -141,6 +141,13 @@ public class LinkAndPreviewTests
                 Field<ToolStripButton>(toolbar, "tsbLast").PerformClick();
                 Pump(() => box.Text.StartsWith("line 032768"));
                 Assert.Contains("line 039999", box.Text);
+
+                // A JSON object on one line is shown a value to a line, indented; a comma in a string stays.
+                const string json = "{\"name\":\"a,b\",\"list\":[1,{}]}";
+                TestHost.PutObject("preview-text", "data.json", json);
+                preview.Show(new Cookie("data.json") { Size = json.Length }, home);
+                Pump(() => box.Text.Contains("\"name\""), () => box.Text);
+                Assert.Equal("{\n  \"name\":\"a,b\",\n  \"list\":[\n    1,\n    {\n    }\n  ]\n}", box.Text.Replace("\r\n", "\n"));
             });
         }
         finally
