@@ -1,6 +1,7 @@
-// Proxy settings (mode, host, port, credentials), kept in a setting as Base64 of XML.
+// Proxy settings (mode, host, port, credentials), kept in a setting as Base64 of XML; the password protected for the current user.
 using System;
 using System.Globalization;
+using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
 
@@ -29,7 +30,9 @@ internal sealed class ServerSettings2
             result.Port = int.Parse(Read(root, "port", "8080"), CultureInfo.InvariantCulture);
             result.UseProxy = bool.Parse(Read(root, "auth", "false"));
             result.ProxyUser = Read(root, "user", string.Empty);
-            result.ProxyPassword = Read(root, "password", string.Empty);
+            XmlElement protectedPassword = root["protectedPassword"];
+            result.ProxyPassword = protectedPassword == null ? Read(root, "password", string.Empty)
+                : Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(protectedPassword.InnerText), null, DataProtectionScope.CurrentUser));
             result.ProxyDomain = Read(root, "domain", string.Empty);
         }
         catch (Exception ex)
@@ -55,7 +58,7 @@ internal sealed class ServerSettings2
         Write(root, "port", this.Port.ToString(CultureInfo.InvariantCulture));
         Write(root, "auth", this.UseProxy ? "true" : "false");
         Write(root, "user", this.ProxyUser);
-        Write(root, "password", this.ProxyPassword);
+        Write(root, "protectedPassword", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(this.ProxyPassword ?? string.Empty), null, DataProtectionScope.CurrentUser)));
         Write(root, "domain", this.ProxyDomain);
         return Convert.ToBase64String(Encoding.UTF8.GetBytes(document.OuterXml));
     }

@@ -120,6 +120,8 @@ public class OptionsTests
                     return true;
                 });
                 Click(Field<ToolStripItem>(window, "redoItem"));
+                // The settings keep the password protected, not as typed.
+                Assert.DoesNotContain("secret", Encoding.UTF8.GetString(Convert.FromBase64String(settings.PrimaryRootSetting.Text)));
 
                 // 127.0.0.1 itself never goes through a proxy (WebProxy bypasses loopback): the account names this
                 // machine, which s3rver takes as path-style; only the proxy connects, to s3rver on 127.0.0.1.
