@@ -84,11 +84,11 @@ internal abstract class PropertyListTab : ToolStripTabPage
     private void Load(string path, Cookie item)
     {
         BaseRequest request = this.CreateRequest(path, item);
+        this.pending = request;
         if (request == null)
         {
             return;
         }
-        this.pending = request;
         request.session = EntryStore.Current;
         this.Loader.DispatchWithCallback(request, new EventHandler(this.OnLoaded));
     }
