@@ -380,9 +380,9 @@ public class TreeNode3
 		{
 			next.previousSibling = previous;
 		}
-		owner = null;
 		nextSibling = null;
 		NotifyVisibleCountChanged(VisibleCount, 0);
+		owner = null;
 		previousSibling = null;
 		rowIndex = -1;
 	}
