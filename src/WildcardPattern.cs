@@ -2,7 +2,7 @@ using System;
 
 public class WildcardPattern
 {
-    private PatternRegex _regex;
+    private PatternRegex _regex = new PatternRegex(ResourceStrings.GetString(190068));
     private string _pattern = ResourceStrings.GetString(190068);
 
     public string Pattern
