@@ -424,7 +424,7 @@ internal class CompositeKey {
 	{
 		if (Version == other.Version && string.Equals(Key, other.Key) && string.Equals(Label, other.Label))
 		{
-			return System.Linq.Enumerable.SequenceEqual(Weights, other.Weights);
+			return Weights.Count == other.Weights.Count && System.Linq.Enumerable.All(Weights, w => other.Weights.TryGetValue(w.Key, out var rates) && rates.Count == w.Value.Count && !System.Linq.Enumerable.Any(System.Linq.Enumerable.Except(rates, w.Value)));
 		}
 		return false;
 	}
@@ -437,7 +437,7 @@ internal class CompositeKey {
 			hash = (hash * 16777619) ^ Version.GetHashCode();
 			hash = (hash * 16777619) ^ ((Key == null) ? 0 : Key.GetHashCode());
 			hash = (hash * 16777619) ^ ((Label == null) ? 0 : Label.GetHashCode());
-			hash = (hash * 16777619) ^ ((Weights == null) ? 0 : Weights.GetHashCode());
+			hash = (hash * 16777619) ^ ((Weights == null) ? 0 : Weights.Count.GetHashCode());
 			return hash;
 		}
 	}
