@@ -40,8 +40,8 @@ public class CloudFrontWizardTests
         try
         {
 
-            // Create Access Links (ConfirmAndRun): bucket, logging to a prefix with markup characters, a comment and a minimum TTL, Finish; on OK the
-            // window lists the account's distributions
+            // Create Access Links (ConfirmAndRun): bucket, logging to a prefix with markup characters, a comment and a
+            // minimum TTL, Finish; on OK the window lists the account's distributions
             DialogResult result = Drive<PagedSettingsForm>((s, e) => Call(window, "ConfirmAndRun"), wizard => WizardSteps(wizard, bucket)).DialogResult;
             Assert.Equal(DialogResult.OK, result);
             XmlElement summary = CloudFront("").ChildNodes.OfType<XmlElement>()
